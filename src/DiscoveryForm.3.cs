@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace AliasEditor
+{
+	public partial class DiscoveryForm : Form
+	{
+		#region EventHandler functions
+
+		private void ToggleButtonClick(object sender, EventArgs e)
+		{
+			bool previousActiveModeState = isRefreshing;
+			isRefreshing = !isRefreshing;
+			// Duplicates are collapsed only on the change from active to static mode; entering
+			// active mode leaves every row in place.
+			if (isRefreshing == false && previousActiveModeState == true)
+			{
+				RemoveDuplicateRows();
+				boldLabel.Text = "Static Mode";
+				boldLabel.ForeColor = System.Drawing.Color.Black;
+			}
+			else if (isRefreshing == true)
+			{
+				boldLabel.Text = "Active Mode";
+				boldLabel.ForeColor = System.Drawing.Color.Green;
+			}
+
+			UpdateRowCount();
+			ExportKml();
+		}
+
+		#endregion
+
+		#region Helper functions
+
+		// Remove all but the most recent entry for each name found in the unit table
+		private void RemoveDuplicateRows()
+		{
+			// Group the rows by name:
+			var groups = unitTable.AsEnumerable().GroupBy(GetRowName).ToList();
+
+			foreach(var group in groups.ToList())
+			{
+				// Find the newest message
+				DataRow newestMessage = group.OrderByDescending(r => r.Field<DateTime>("time")).First();
+
+				// Mark isRepeater true if any message in the group has been repeated
+				newestMessage["isRepeater"] = group.Any(r => r.Field<bool>("isRepeater"));
+
+				// Remove other rows if there is more than one:
+				if (group.Count() > 1)
+				{
+					// Except compares row references, so only the chosen newest row stays; ToList
+					// copies the rows first so the table is not changed while the group is still
+					// being enumerated.
+					foreach (var row in group.Except(new[] { newestMessage }).ToList())
+						unitTable.Rows.Remove(row);
+				}
+			}
+
+			// Merging runs after the duplicates are removed, so each unit has at most one existing
+			// row to update and FirstOrDefault finds that row.
+			MergeRecords();
+			if (bindingSource != null)
+				bindingSource.ResetBindings(false);
+		}
+
+		private static bool HasValidPosition(DataRow drRecord)
+		{
+			string drLat = drRecord.Field<string>("Latitude");
+			string drLong = drRecord.Field<string>("Longitude");
+
+			// "N/A" is the placeholder written by ToUnitRecord, so it counts as missing in the
+			// same way as null or empty.
+			if (!string.IsNullOrEmpty(drLat) && !string.IsNullOrEmpty(drLong) && drLat != "N/A" && drLong != "N/A")
+				return true;
+			else
+				return false;
+		}
+
+		// Add or update one row per unit from the most recent record in the history
+		private void MergeRecords()
+		{
+			var records = history.Select(ToUnitRecord).Where(x => x != null);
+
+			// Only the last record per unit in history order is used, so this relies on history
+			// being appended in arrival order rather than sorted by time.
+			foreach (var latest in records.GroupBy(x => x.UnitId).Select(g => g.Last()).ToList())
+			{
+				string unitId = latest.UnitId;
+				string talkGroup = latest.TalkGroupDisplay;
+				// The repeater flag is read from every row matching the base alias before any row
+				// is changed, so a flag set by RemoveDuplicateRows survives the update.
+				bool isRepeater = unitTable.AsEnumerable().Any(r => ExtractBaseAlias(r.Field<string>("UnitID")) == unitId && r.Field<bool>("isRepeater"));
+				DataRow existing = unitTable.AsEnumerable().FirstOrDefault(r => ExtractBaseAlias(r.Field<string>("UnitID")) == unitId);
+
+				// Rows whose stored time is the same or newer than the latest history record keep
+				// their data; only the repeater flag is refreshed, so an older history entry never
+				// overwrites newer row contents.
+				if (existing != null && existing.Field<DateTime>(StringTable.ReadString(1139)) >= latest.Time)
+				{
+					existing["isRepeater"] = isRepeater;
+					continue;
+				}
+
+				DataRow row = existing ?? unitTable.NewRow();
+				row["isRepeater"] = isRepeater;
+				row[StringTable.ReadString(19514)] = latest.Emergency;
+				row[StringTable.ReadString(1139)] = latest.Time;
+				row["TalkGroup"] = talkGroup;
+				row[StringTable.ReadString(19554)] = latest.TalkGroupName;
+				row["UnitID"] = PassThrough(unitId);
+				row[StringTable.ReadString(19585)] = GetUnitAlias(unitId);
+				row[StringTable.ReadString(19604)] = latest.Rssi;
+				row["Latitude"] = latest.Latitude;
+				row["Longitude"] = latest.Longitude;
+				row["Altitude"] = latest.Altitude;
+				row["GpsFix"] = latest.GpsFix;
+				row[StringTable.ReadString(19645)] = latest.Message;
+
+				if (existing == null)
+					unitTable.Rows.Add(row);
+			}
+		}
+
+		private UnitCallRecord ToUnitRecord(HistoryEntry entry)
+		{
+			ExtendedResponse customMessage = entry.Item2 as ExtendedResponse;
+			if (customMessage != null && customMessage.ArgumentThree == "MsgGroupStatus")
+			{
+				GpsFixParser packetParser = new GpsFixParser();
+				// Surrounding double quotes are stripped before parsing; a line the parser rejects
+				// drops the whole message from the table.
+				var info = packetParser.ParseLine(customMessage.QuotedValue.Trim(new char[] {'"'}));
+				if (info == null)
+					return null;
+				UnitCallRecord temp = new UnitCallRecord();
+				temp.UnitId = ExtractBaseAlias(customMessage.ValueText);
+				temp.TalkGroupDisplay = FormatId(customMessage.Channel);
+				temp.TalkGroupName = GetTalkGroupAlias(customMessage.Channel);
+				temp.Time = customMessage.Timestamp;
+				temp.Emergency = entry.Item1;
+				temp.Rssi = customMessage.ArgumentTwo;
+				temp.Message = @"None";
+				temp.GpsFix = !string.IsNullOrEmpty(info.GpsFixDescription) ? info.GpsFixDescription : string.Empty;
+				if (info.IsLatValid && info.IsLongValid)
+				{
+					temp.Latitude = info.Latitude.ToString("N5");
+					temp.Longitude = info.Longitude.ToString("N5");
+				}
+				else
+				{
+					temp.Latitude = @"N/A";
+					temp.Longitude = @"N/A";
+				}
+				if (info.IsAltValid)
+				{
+					if (configuration.DisplayAsImperialMeasurements)
+					{
+						// Metres to feet: 100 m becomes 328.08 ft.
+						var converted = Math.Round(info.Altitude * 3.2808, 2);
+						temp.Altitude = converted.ToString("N2") + @" ft";
+					}
+					else
+					{
+						temp.Altitude = info.Altitude.ToString("N2") + @" m";
+					}
+				}
+				else
+				{
+					temp.Altitude = string.Empty;
+				}
+
+				return temp;
+			}
+
+			PortRangeResponse message = entry.Item2 as PortRangeResponse;
+			if (message != null)
+			{
+				UnitCallRecord temp = new UnitCallRecord();
+				temp.UnitId = ExtractBaseAlias(message.ValueText);
+				temp.TalkGroupDisplay = FormatId(message.Channel);
+				temp.TalkGroupName = GetTalkGroupAlias(message.Channel);
+				temp.Time = message.Timestamp;
+				temp.Emergency = entry.Item1;
+				temp.Rssi = message.ArgumentTwo;
+				temp.Latitude = @"N/A";
+				temp.Longitude = @"N/A";
+				temp.Altitude = string.Empty;
+				temp.GpsFix = string.Empty;
+				// Status-only messages carry no position, so the location fields get the same
+				// placeholders used for an invalid fix.
+				temp.Message = entry.Item1 ? @"EMERGENCY" : @"NORMAL";
+				return temp;
+			}
+
+			return null;
+		}
+
+		private UnitCallRecord GetLatestRecord(DataRow drRecord)
+		{
+			if (HasValidPosition(drRecord))
+			{
+				return new UnitCallRecord { Latitude = drRecord.Field<string>("Latitude"), Longitude = drRecord.Field<string>("Longitude"), Altitude = drRecord.Field<string>("Altitude"), GpsFix = drRecord.Field<string>("GpsFix") };
+			}
+
+			var recordUnitId = ExtractBaseAlias(drRecord.Field<string>("UnitID"));
+
+			var matchingMessages = history.Select(ToUnitRecord).Where(x => x != null && x.UnitId == recordUnitId);
+
+			// Returns null when the unit has no message with a position in history; callers must
+			// handle that.
+			var result = matchingMessages.Where(x => x.Latitude != "N/A" && x.Longitude != "N/A").LastOrDefault();
+
+			return result;
+		}
+
+		private UnitCallRecord FindNearestRecord(string unitId, string tg, DateTime recordTime)
+		{
+			var matchingMessages = history.Select(ToUnitRecord).Where(x => x != null && x.UnitId == unitId);
+
+			var result = matchingMessages.Where(x => x.Latitude != "N/A" && x.Longitude != "N/A");
+
+			// Find the most recent record close to the given time
+			return result.Where(x => Math.Abs((x.Time - recordTime).TotalSeconds) <= 2).OrderByDescending(x => x.Time).FirstOrDefault();
+		}
+
+		private void ApplyGpsFix(DataRow drMessage, string unitId, string tg, DateTime messageTime)
+		{
+			var gpsData = FindNearestRecord(unitId, tg, messageTime);
+			if (gpsData == null)
+				return;
+			drMessage["Latitude"] = gpsData.Latitude;
+			drMessage["Longitude"] = gpsData.Longitude;
+			drMessage["Altitude"] = gpsData.Altitude;
+			drMessage["GpsFix"] = gpsData.GpsFix;
+		}
+
+		private bool TryCopyGpsFix(string recordUnitId, string recordTg, DateTime recordDateTime, DataRow gpsRecord)
+		{
+			DataRow target = unitTable.AsEnumerable()
+				.Where(r => ExtractBaseAlias(r.Field<string>("UnitID")) == recordUnitId)
+				.Where(r => !HasValidPosition(r))
+				.Where(r => Math.Abs((r.Field<DateTime>("time") - recordDateTime).TotalSeconds) <= 2)
+				.OrderByDescending(r => r.Field<DateTime>("time"))
+				.FirstOrDefault();
+			if (target == null)
+				return false;
+			target["Latitude"] = gpsRecord["Latitude"];
+			target["Longitude"] = gpsRecord["Longitude"];
+			target["Altitude"] = gpsRecord["Altitude"];
+			target["GpsFix"] = gpsRecord["GpsFix"];
+			return true;
+		}
+
+		#endregion
+	}
+}

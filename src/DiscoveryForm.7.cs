@@ -1,0 +1,432 @@
+using RadioDiscoveryTool;
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace AliasEditor
+{
+	public partial class DiscoveryForm : Form
+	{
+		private string GetUnitAlias(string unitId)
+		{
+			ValueMatcher matcher = new ValueMatcher();
+			matcher.valueToMatch = unitId;
+			// Find returns the first alias entry the matcher accepts, or null when none does; a
+			// later entry with the same unit never wins.
+			IDASAliasInfo item = this.configuration.IDASUnitAliasList.Find(new Predicate<IDASAliasInfo>(matcher.MatchesValue));
+			if (item != null)
+			{
+				if (!string.IsNullOrEmpty(item.Alias))
+				{
+					return item.Alias;
+				}
+			}
+			// Missing entries and blank or null aliases both come back as an empty string, so
+			// callers never get null.
+			return string.Empty;
+		}
+
+		private void ApplyColumnWidths2()
+		{
+			// The widths are reset to the 115/55/65 defaults on every call, which undoes any value
+			// stored in these fields earlier.
+			this.firstColumnWidth = 115;
+			this.secondColumnWidth = 55;
+			this.rssiColumnWidth = 65;
+			// Each column is resized only if present, because the indexer by name returns null for
+			// an unknown column and setting Width would throw.
+			if (this.dataGrid.Columns.Contains("Device Key"))
+			{
+				this.dataGrid.Columns["Device Key"].Width = this.firstColumnWidth;
+			}
+			if (this.dataGrid.Columns.Contains("Calibration Value"))
+			{
+				this.dataGrid.Columns["Calibration Value"].Width = this.secondColumnWidth;
+			}
+			if (this.dataGrid.Columns.Contains("Serial Number"))
+			{
+				this.dataGrid.Columns["Serial Number"].Width = this.rssiColumnWidth;
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			// Managed components are disposed only on an explicit Dispose call, not during
+			// finalization.
+			if (disposing)
+			{
+				if (this.components != null)
+				{
+					this.components.Dispose();
+				}
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(DiscoveryForm));
+			this.statusStrip = new StatusStrip();
+			this.comPortLabel = new ToolStripStatusLabel();
+			this.connectionLabel = new ToolStripStatusLabel();
+			this.statusLabel = new ToolStripStatusLabel();
+			this.gridStyle = new OwnerDrawTabControl();
+			this.dataTabPage = new TabPage();
+			this.dataGrid = new DataGridView();
+			this.statusController = new NoActivateToolStrip();
+			this.connectButton = new ToolStripButton();
+			this.connectSeparator = new ToolStripSeparator();
+			this.exportKmlButton = new ToolStripButton();
+			this.boldLabel = new ToolStripLabel();
+			this.exportSeparator = new ToolStripSeparator();
+			this.thirdToolButton = new ToolStripButton();
+			this.thirdSeparator = new ToolStripSeparator();
+			this.clearButton = new ToolStripButton();
+			this.clearSeparator = new ToolStripSeparator();
+			this.displayUnitsDropDown = new ToolStripDropDownButton();
+			this.menuItemOne = new ToolStripMenuItem();
+			this.allUnitsMenuItem = new ToolStripMenuItem();
+			this.displayMenuSeparator = new ToolStripSeparator();
+			this.unitsButton = new ToolStripDropDownButton();
+			this.imperialMenuItem = new ToolStripMenuItem();
+			this.menuItemFour = new ToolStripMenuItem();
+			this.statusStrip.SuspendLayout();
+			this.gridStyle.SuspendLayout();
+			this.dataTabPage.SuspendLayout();
+			((ISupportInitialize)this.dataGrid).BeginInit();
+			this.statusController.SuspendLayout();
+			base.SuspendLayout();
+			// 
+			// statusStrip1
+			// 
+			this.statusStrip.ImageScalingSize = new Size(24, 24);
+			this.statusStrip.Items.AddRange(new ToolStripItem[]
+			{
+				this.comPortLabel,
+				this.connectionLabel,
+				this.statusLabel
+			});
+			this.statusStrip.Location = new Point(0, 528);
+			this.statusStrip.Name = "statusStrip1";
+			this.statusStrip.Padding = new Padding(3, 0, 19, 0);
+			this.statusStrip.Size = new Size(1067, 26);
+			this.statusStrip.TabIndex = 2;
+			this.statusStrip.Text = "statusStrip1";
+			// 
+			// tsslbl_RADIO_CBSD_CONNECTION_STATUS
+			// 
+			this.comPortLabel.Name = "tsslbl_RADIO_CBSD_CONNECTION_STATUS";
+			this.comPortLabel.Size = new Size(22, 20);
+			this.comPortLabel.Text = "...";
+			// 
+			// tsslbl_RADIO_CBSD_CONNECTION_SERIAL
+			// 
+			this.connectionLabel.Name = "tsslbl_RADIO_CBSD_CONNECTION_SERIAL";
+			this.connectionLabel.Size = new Size(86, 20);
+			this.connectionLabel.Text = "tsslbl_RADIO_CBSD_CONNECTION_SERIAL";
+			// 
+			// tsslbl_RADIO_CBSD_CONNECTION_VIN
+			// 
+			this.statusLabel.Name = "tsslbl_RADIO_CBSD_CONNECTION_VIN";
+			this.statusLabel.Size = new Size(128, 20);
+			this.statusLabel.Text = "RADIO_CBSD_CONNECTION_VIN";
+			// 
+			// tbc_OCT_RADIOCBSD
+			// 
+			this.gridStyle.Controls.Add(this.dataTabPage);
+			this.gridStyle.Dock = DockStyle.Fill;
+			this.gridStyle.DrawMode = TabDrawMode.OwnerDrawFixed;
+			this.gridStyle.Location = new Point(0, 31);
+			this.gridStyle.Margin = new Padding(4);
+			this.gridStyle.Name = "tbc_OCT_RADIOCBSD";
+			this.gridStyle.Padding = new Point(20, 5);
+			this.gridStyle.SelectedIndex = 0;
+			this.gridStyle.Size = new Size(1067, 497);
+			this.gridStyle.TabIndex = 5;
+			// 
+			// tbpg_OCT_RADIOCBSD
+			// 
+			this.dataTabPage.Controls.Add(this.dataGrid);
+			this.dataTabPage.Location = new Point(4, 29);
+			this.dataTabPage.Margin = new Padding(4);
+			this.dataTabPage.Name = "tbpg_OCT_RADIOCBSD";
+			this.dataTabPage.Padding = new Padding(4);
+			this.dataTabPage.Size = new Size(1059, 464);
+			this.dataTabPage.TabIndex = 1;
+			this.dataTabPage.Text = "CBSD";
+			this.dataTabPage.UseVisualStyleBackColor = true;
+			// 
+			// dgv_OCT_RADIOCBSD
+			// 
+			this.dataGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+			this.dataGrid.Dock = DockStyle.Fill;
+			this.dataGrid.Location = new Point(4, 4);
+			this.dataGrid.Margin = new Padding(4);
+			this.dataGrid.Name = "dgv_OCT_RADIOCBSD";
+			this.dataGrid.RowHeadersWidth = 51;
+			this.dataGrid.Size = new Size(1051, 456);
+			this.dataGrid.TabIndex = 0;
+			// 
+			// ToolBar
+			// 
+			this.statusController.Font = new Font("Tahoma", 10f);
+			this.statusController.ImageScalingSize = new Size(24, 24);
+			this.statusController.Items.AddRange(new ToolStripItem[]
+			{
+				this.connectButton,
+				this.connectSeparator,
+				this.exportKmlButton,
+				this.boldLabel,
+				this.exportSeparator,
+				this.thirdToolButton,
+				this.thirdSeparator,
+				this.clearButton,
+				this.clearSeparator,
+				this.displayUnitsDropDown,
+				this.displayMenuSeparator,
+				this.unitsButton
+			});
+			this.statusController.Location = new Point(0, 0);
+			this.statusController.Name = "ToolBar";
+			this.statusController.Padding = new Padding(0, 0, 3, 0);
+			this.statusController.Size = new Size(1067, 31);
+			this.statusController.TabIndex = 4;
+			this.statusController.Text = "ToolBar";
+			// 
+			// tsbtn_OCT_RADIOCBSD_REFRESH
+			// 
+			this.connectButton.BackColor = SystemColors.ControlLight;
+			this.connectButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.connectButton.Font = new Font("Tahoma", 10f);
+			this.connectButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_REFRESH.Image");
+			this.connectButton.ImageTransparentColor = Color.Magenta;
+			this.connectButton.Name = "tsbtn_OCT_RADIOCBSD_REFRESH";
+			this.connectButton.Size = new Size(78, 28);
+			this.connectButton.Text = "REFRESH";
+			this.connectButton.ToolTipText = "Refresh any newly discorvered RDU devices";
+			// 
+			// tss_OCT_Seperator_01
+			// 
+			this.connectSeparator.Name = "tss_OCT_Seperator_01";
+			this.connectSeparator.Size = new Size(6, 31);
+			// 
+			// tsbtn_OCT_RADIOCBSD_STARTCALIBRATION
+			// 
+			this.exportKmlButton.BackColor = SystemColors.ControlLight;
+			this.exportKmlButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.exportKmlButton.ForeColor = Color.Maroon;
+			this.exportKmlButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_STARTCALIBRATION.Image");
+			this.exportKmlButton.ImageTransparentColor = Color.Magenta;
+			this.exportKmlButton.Name = "tsbtn_OCT_RADIOCBSD_STARTCALIBRATION";
+			this.exportKmlButton.Size = new Size(135, 28);
+			this.exportKmlButton.Text = "STARTCALIBRATION";
+			this.exportKmlButton.ToolTipText = "Start CBSD calibration process. This should only be used by the manufacturer";
+			// 
+			// tslbl_OCT_RADIOCBSD_COUNT
+			// 
+			this.boldLabel.Font = new Font("Tahoma", 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			this.boldLabel.ForeColor = Color.Green;
+			this.boldLabel.Name = "tslbl_OCT_RADIOCBSD_COUNT";
+			this.boldLabel.Size = new Size(75, 28);
+			this.boldLabel.Text = "UnitCount";
+			// 
+			// tss_OCT_Seperator_02
+			// 
+			this.exportSeparator.Name = "tss_OCT_Seperator_02";
+			this.exportSeparator.Size = new Size(6, 31);
+			// 
+			// tsbtn_OCT_RADIOCBSD_CONFIGURELTE
+			// 
+			this.thirdToolButton.BackColor = SystemColors.ControlLight;
+			this.thirdToolButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.thirdToolButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_CONFIGURELTE.Image");
+			this.thirdToolButton.ImageTransparentColor = Color.Magenta;
+			this.thirdToolButton.Name = "tsbtn_OCT_RADIOCBSD_CONFIGURELTE";
+			this.thirdToolButton.Size = new Size(89, 28);
+			this.thirdToolButton.Text = "CONFIGURE";
+			// 
+			// tss_OCT_Seperator_03
+			// 
+			this.thirdSeparator.Name = "tss_OCT_Seperator_03";
+			this.thirdSeparator.Size = new Size(6, 31);
+			// 
+			// tsbtn_OCT_RADIOCBSD_GPS_LTE
+			// 
+			this.clearButton.BackColor = SystemColors.ControlLight;
+			this.clearButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.clearButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_GPS_LTE.Image");
+			this.clearButton.ImageTransparentColor = Color.Magenta;
+			this.clearButton.Name = "tsbtn_OCT_RADIOCBSD_GPS_LTE";
+			this.clearButton.Size = new Size(163, 28);
+			this.clearButton.Text = "CONFIGURE GPS";
+			// 
+			// tss_OCT_Seperator_04
+			// 
+			this.clearSeparator.Name = "tss_OCT_Seperator_04";
+			this.clearSeparator.Size = new Size(6, 31);
+			// 
+			// tsbtn_OCT_IDAS_TOOLS
+			// 
+			this.displayUnitsDropDown.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.displayUnitsDropDown.DropDownItems.AddRange(new ToolStripItem[]
+			{
+				this.menuItemOne,
+				this.allUnitsMenuItem
+			});
+			this.displayUnitsDropDown.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_IDAS_TOOLS.Image");
+			this.displayUnitsDropDown.ImageTransparentColor = Color.Magenta;
+			this.displayUnitsDropDown.Name = "tsbtn_OCT_IDAS_TOOLS";
+			this.displayUnitsDropDown.Size = new Size(89, 28);
+			this.displayUnitsDropDown.Text = "IDAS TOOLS";
+			this.displayUnitsDropDown.ToolTipText = "Open tools required uisng the IDAS";
+			// 
+			// tsmi_OCT_IDAS_AKLIAS
+			// 
+			this.menuItemOne.Name = "tsmi_OCT_IDAS_AKLIAS";
+			this.menuItemOne.Size = new Size(207, 28);
+			this.menuItemOne.Tag = "OCT_LINKTOOL_PATH";
+			this.menuItemOne.Text = "IDAS TOOLS";
+			// 
+			// tsmi_OCT_IDAS_PROPAGATION
+			// 
+			this.allUnitsMenuItem.Name = "tsmi_OCT_IDAS_PROPAGATION";
+			this.allUnitsMenuItem.Size = new Size(207, 28);
+			this.allUnitsMenuItem.Tag = "OCT_REALIGNTOOL_PATH";
+			this.allUnitsMenuItem.Text = "IDAS PROPAGATION";
+			// 
+			// tss_OCT_Seperator_05
+			// 
+			this.displayMenuSeparator.Name = "tss_OCT_Seperator_05";
+			this.displayMenuSeparator.Size = new Size(6, 31);
+			// 
+			// tsbtn_OCT_RDU_TOOLS
+			// 
+			this.unitsButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.unitsButton.DropDownItems.AddRange(new ToolStripItem[]
+			{
+				this.imperialMenuItem,
+				this.menuItemFour
+			});
+			this.unitsButton.ImageTransparentColor = Color.Magenta;
+			this.unitsButton.Name = "tsbtn_OCT_RDU_TOOLS";
+			this.unitsButton.Size = new Size(189, 28);
+			this.unitsButton.Text = "RDU MFG TOOLS";
+			this.unitsButton.ToolTipText = "Open tools required uisng the RDU";
+			// 
+			// tsmi_OCT_RDU_IO
+			// 
+			this.imperialMenuItem.Name = "tsmi_OCT_RDU_IO";
+			this.imperialMenuItem.Size = new Size(209, 28);
+			this.imperialMenuItem.Tag = "OCT_PCT_PATH";
+			this.imperialMenuItem.Text = "RDU IO";
+			// 
+			// tsmi_OCT_RDU_MASTERLEVELOR
+			// 
+			this.menuItemFour.Name = "tsmi_OCT_RDU_MASTERLEVELOR";
+			this.menuItemFour.Size = new Size(209, 28);
+			this.menuItemFour.Tag = "OCT_PCT_PATH";
+			this.menuItemFour.Text = "RDU MASTER LEVELOR";
+			// 
+			// OCT_RADIOCBSD_UI
+			// 
+			this.AutoScaleDimensions = new SizeF(8f, 16f);
+			this.AutoScaleMode = AutoScaleMode.Font;
+			base.ClientSize = new Size(1067, 554);
+			base.Controls.Add(this.gridStyle);
+			base.Controls.Add(this.statusStrip);
+			base.Controls.Add(this.statusController);
+			this.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
+			this.Margin = new Padding(4);
+			base.Name = "OCT_RADIOCBSD_UI";
+			this.Text = "RDU Tool";
+			this.statusStrip.ResumeLayout(false);
+			this.statusStrip.PerformLayout();
+			this.gridStyle.ResumeLayout(false);
+			this.dataTabPage.ResumeLayout(false);
+			((ISupportInitialize)this.dataGrid).EndInit();
+			this.statusController.ResumeLayout(false);
+			this.statusController.PerformLayout();
+			base.ResumeLayout(false);
+			base.PerformLayout();
+		}
+
+		private string GetRowName(DataRow row)
+		{
+			return this.ExtractBaseAlias(row.Field<string>("Calibration Value"));
+		}
+
+		private void RefreshLayout()
+		{
+			// Checked state is applied before the count is updated so the count reflects the new
+			// selection.
+			this.ApplyCheckedState(true);
+			this.UpdateRowCount();
+		}
+
+		private const int DefaultTalkGroupWidth = 115;
+
+		private const int DefaultUnitIdWidth = 55;
+
+		private const int DefaultRssiWidth = 65;
+
+		private int firstColumnWidth;
+
+		private int secondColumnWidth;
+
+		private int rssiColumnWidth;
+
+		private IDASConfigurationItems configuration;
+
+		private IContainer components = null;
+
+		private StatusStrip statusStrip;
+
+		private ToolStripStatusLabel comPortLabel;
+
+		private ToolStripStatusLabel connectionLabel;
+
+		private ToolStripStatusLabel statusLabel;
+
+		private NoActivateToolStrip statusController;
+
+		private ToolStripButton connectButton;
+
+		private ToolStripSeparator connectSeparator;
+
+		private ToolStripButton exportKmlButton;
+
+		private ToolStripSeparator exportSeparator;
+
+		private ToolStripButton thirdToolButton;
+
+		private ToolStripSeparator thirdSeparator;
+
+		private ToolStripButton clearButton;
+
+		private ToolStripSeparator clearSeparator;
+
+		private TabPage dataTabPage;
+
+		private OwnerDrawTabControl gridStyle;
+
+		private DataGridView dataGrid;
+
+		private ToolStripLabel boldLabel;
+
+		private ToolStripDropDownButton displayUnitsDropDown;
+
+		private ToolStripMenuItem menuItemOne;
+
+		private ToolStripMenuItem allUnitsMenuItem;
+
+		private ToolStripSeparator displayMenuSeparator;
+
+		private ToolStripDropDownButton unitsButton;
+
+		private ToolStripMenuItem imperialMenuItem;
+
+		private ToolStripMenuItem menuItemFour;
+	}
+}

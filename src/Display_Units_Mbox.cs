@@ -1,0 +1,7 @@
+namespace AliasEditor
+{
+    /// <summary>
+    /// Handler signature that carries a MessageEventArgs payload.
+    /// </summary>
+    internal delegate void ValueChangedHandler(object sender, MessageEventArgs e);
+}

@@ -1,0 +1,259 @@
+using RadioDiscoveryTool;
+using SharpKml.Base;
+using SharpKml.Dom;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace AliasEditor
+{
+    internal class KmlExporter
+    {
+        public KmlExporter()
+        {
+        }
+
+        /// <summary>
+        /// Builds one KML document for a radio from all its tracks, writes it to outputFolder and
+        /// opens it. Returns true only when the file was written; a failure after writing still
+        /// returns true.
+        /// </summary>
+        public bool ExportTracks(string outputFolder,
+            string radioId, List<TrackStatistics> tracks,
+            RDTSettings settings)
+        {
+            var flag = false;
+            // Collects one folder per exported track; a track that throws is logged and left out,
+            // so the other tracks still export.
+            List<SharpKml.Dom.Folder> orgFolderList
+                = new List<SharpKml.Dom.Folder>();
+            foreach (var track in tracks)
+            {
+                // Tracks with no points are skipped, since First() and Last() below would throw on
+                // an empty sequence.
+                if (track.Points.Count() > 0)
+                {
+                    try
+                    {
+                        var folder = new SharpKml.Dom.Folder();
+
+                        if (settings.GPSLogConfiguration.UseRadioIdInFileName)
+                        {
+                            folder.Name = "GPS Points: " + radioId + "/" + track.Title;
+                        }
+                        else
+                        {
+                            folder.Name = track.Title;
+                        }
+                        folder.Visibility = true;
+                        var folder2 = new SharpKml.Dom.Folder();
+                        var folder3 = new SharpKml.Dom.Folder();
+                        folder2.Name = "Route";
+                        folder3.Name = "Reads";
+                        var color = new SharpKml.Dom.Placemark();
+                        color.Name = string.Format("Route: {0} / {1}", track.Label, track.Title);
+                        color.GXBalloonVisibility = false;
+                        color.Description = new SharpKml.Dom.Description();
+                        // The labels in this text do not match the values passed; the values, in
+                        // order, are distance km, average km/h, moving time, distance miles and
+                        // average mph.
+                        var text = string.Format(
+                            "DevType: {0}\r\nRadioID: {1}\r\nLink Log Type: {2}\r\nRSSI: {3}\r\nCRC Errors: {4}", new object[]
+                            {
+                                track.DistanceKm, track.AverageKmh,
+                                track.MovingTime.ToString(), track.DistanceMiles,
+                                track.AverageMph
+                            });
+                        // The template is read from the string table with two slots: a heading,
+                        // then the summary text.
+                        color.Description.Text = string.Format(KmlTemplates.DescriptionTableTemplate, "Route Summary:", text);
+                        color.Visibility = true;
+                        // The route line's style is added inline on this placemark, while point
+                        // styles are shared from the document by relative id.
+                        color.AddStyle(CreateLineStyle(KmlTemplates.YellowColor));
+                        var timeSpan = new SharpKml.Dom.TimeSpan();
+                        // The span runs from the first point to the last in list order, so it is
+                        // only right if the points are in time order.
+                        if (settings.GPSLogConfiguration.UseLocalTime)
+                        {
+                            timeSpan.Begin = track.Points.First().LocalWhen;
+                            timeSpan.End = track.Points.Last().LocalWhen;
+                        }
+                        else
+                        {
+                            timeSpan.Begin = track.Points.First().When;
+                            timeSpan.End = track.Points.Last().When;
+                        }
+                        color.Time = timeSpan;
+                        System.DateTime pointTime;
+                        var lineString = new SharpKml.Dom.LineString();
+                        lineString.Tessellate = true;
+                        lineString.Coordinates = new CoordinateCollection();
+                        var num = 0;
+                        foreach (var point in track.Points)
+                        {
+                            // A point with neither timestamp keeps DateTime.MinValue for its time
+                            // and its marker timestamp.
+                            pointTime = System.DateTime.MinValue;
+                            if (point.When == null && point.LocalWhen == null)
+                            {
+                                DailyFileLog.WriteLog(string.Format("logProcessing.ExportPointsToKmlFile() - GPS Log missing timestamps for point", new object[0]), Mode.Enabled);
+                            }
+                            // With local time chosen, a point without local time falls back to UTC
+                            // and logs that. With UTC chosen, there is no fallback to local time.
+                            if (settings.GPSLogConfiguration.UseLocalTime)
+                            {
+                                if (point.LocalWhen != null)
+                                {
+                                    pointTime = point.LocalWhen.Value;
+                                }
+                                else if (point.When != null)
+                                {
+                                    pointTime = point.When.Value;
+                                    DailyFileLog.WriteLog(string.Format("logProcessing.ExportPointsToKmlFile() - GPS point missing local time; using UTC instead", new object[0]), Mode.Enabled);
+                                }
+                            }
+                            else if (point.When != null)
+                            {
+                                pointTime = point.When.Value;
+                            }
+                            // Vector takes latitude first. The same coordinate is used for the
+                            // route vertex and the point marker, so every point adds one vertex.
+                            lineString.Coordinates.Add(new SharpKml.Base.Vector(point.Latitude, point.Longitude, point.Altitude));
+                            var placemark = new SharpKml.Dom.Placemark();
+                            placemark.Name = string.Format("Point {0}", (num + 1).ToString());
+                            placemark.Geometry = new SharpKml.Dom.Point
+                            {
+                                Coordinate = new SharpKml.Base.Vector(point.Latitude, point.Longitude, point.Altitude)
+                            };
+                            placemark.Description = new SharpKml.Dom.Description();
+                            var text2 = "";
+                            // Altitude and speed lines stay empty when the point marks them
+                            // invalid, so the labels appear with no value.
+                            if (point.IsAltValid)
+                            {
+                                text2 = string.Format("{0}m / {1}ft", point.Altitude.ToString("F2"), point.FtAltitude.ToString("F2"));
+                            }
+                            var text3 = "";
+                            if (point.IsSpeedValid)
+                            {
+                                text3 = string.Format("{0}Kph / {1}Mph", point.SpeedKph.ToString(), point.SpeedMph.ToString());
+                            }
+                            var text4 = string.Format(
+                                "\r\nTime: {0}" + "\r\nLat: {1}" + "\r\nLon: {2}" + "\r\nSpeed: {3}" +
+                                "\r\nAlt: {4}", pointTime.ToString(), point.Latitude.ToString(),
+                                point.Longitude.ToString(), text3, text2);
+                            // Battery details are added only when the point has a context.
+                            if (point.Context != null)
+                            {
+                                var str13 = "\r\n";
+                                var value = point.Context.GetChargeCounter();
+                                var str14 =
+                                    $"Charge Counter: {value}\r\nBattery Voltage: {point.Context.batteryVoltage.ToString()}\r\nBattery State: {point.Context.GetBatteryState()}\r\nBattery Health: {point.Context.GetBatteryHealth()}\r\nBattery Health Percentage: {point.Context.batteryChargePercentage.ToString()}";
+                                text4 += $"{str13}{str14}";
+                            }
+                            placemark.Description.Text = string.Format(KmlTemplates.DescriptionHtmlTemplate, text4);
+                            var timestamp = new SharpKml.Dom.Timestamp();
+                            timestamp.When = new System.DateTime?(pointTime);
+                            placemark.Time = timestamp;
+                            // The first point and the last point get their own styles, and all the
+                            // others share a third. A track with one point only gets the
+                            // first-point style.
+                            if (num == 0)
+                            {
+                                placemark.StyleUrl = new System.Uri(StyleCatalog.Style01Id, UriKind.Relative);
+                            }
+                            else if (num == track.Points.Count - 1)
+                            {
+                                placemark.StyleUrl = new System.Uri(StyleCatalog.Style37Id, UriKind.Relative);
+                            }
+                            else
+                            {
+                                placemark.StyleUrl = new System.Uri(StyleCatalog.Style38Id, UriKind.Relative);
+                            }
+                            // Counts from 0, so marker names run from "Point 1" up to the number
+                            // of points.
+                            num++;
+                            folder3.AddFeature(placemark);
+                        }
+                        color.Geometry = lineString;
+                        folder2.AddFeature(color);
+                        folder.AddFeature(folder2);
+                        folder.AddFeature(folder3);
+                        orgFolderList.Add(folder);
+                    }
+                    catch (Exception ex)
+                    {
+                        DailyFileLog.WriteLog(string.Format("exportPointsToKmlFile() - 1 {0} (folder:{1})", ex.Message, track.Title), Mode.Enabled);
+                    }
+                }
+                else
+                {
+                    DailyFileLog.WriteLog(string.Format("exportPointsToKmlFile() - No Points for folder: \"{0}\"", track.Title), Mode.Enabled);
+                }
+            }
+            if (orgFolderList.Count() > 0)
+            {
+                try
+                {
+                    var document = new SharpKml.Dom.Document();
+                    document.Name = radioId;
+                    // These styles are registered once on the document so that the relative
+                    // StyleUrl ids on the point markers resolve. Only styles 01, 37 and 38 are
+                    // used by this method.
+                    document.AddStyle(StyleCatalog.CreateStyle36(0d));
+                    document.AddStyle(StyleCatalog.CreateStyle01(0d));
+                    document.AddStyle(StyleCatalog.CreateStyle37(0d));
+                    document.AddStyle(StyleCatalog.CreateStyle38(0d));
+                    foreach (var munged in orgFolderList)
+                    {
+                        document.AddFeature(munged);
+                    }
+                    var str6 = "ExportedLogRoutes.kml";
+                    // The same setting also puts the radio id into each folder name.
+                    if (settings.GPSLogConfiguration.UseRadioIdInFileName)
+                    {
+                        str6 = string.Format("ExportedLogRoutes_{0}.kml", radioId);
+                    }
+                    var serializer = new Serializer();
+                    var str7 = Path.Combine(outputFolder, str6);
+                    // FileMode.Create overwrites an existing file with the same name.
+                    using (var stream = new FileStream(str7, FileMode.Create))
+                    {
+                        serializer.Serialize(document, stream);
+                    }
+                    // Set before opening the file, so a failure in OpenAndFocus is logged but
+                    // still returns true.
+                    flag = true;
+                    WindowHelpers.OpenAndFocus(str7);
+                }
+                catch (Exception ex2)
+                {
+                    DailyFileLog.WriteLog(string.Format("exportPointsToKmlFile() - 2 {0}", ex2.Message), Mode.Enabled);
+                }
+            }
+            else
+            {
+                DailyFileLog.WriteLog(string.Format("exportPointsToKmlFile() - Nothing to output to .KML", new object[0]), Mode.Enabled);
+            }
+            return flag;
+        }
+
+        private SharpKml.Dom.Style CreateLineStyle(uint color)
+        {
+            var style = new SharpKml.Dom.Style();
+            style.Line = new LineStyle();
+            // The uint is cast to int and keeps its bit pattern. SharpKml Color32 reads it in KML
+            // aabbggrr order.
+            style.Line.Color = new Color32?(new SharpKml.Base.Color32((int)color));
+            style.Line.Width = 3.0;
+            style.Balloon = new BalloonStyle();
+            // The balloon shows the placemark's description through the KML entity.
+            style.Balloon.Text = "$[description]";
+            return style;
+        }
+
+        // End of class 'KmlExporter'.
+    }
+}

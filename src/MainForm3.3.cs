@@ -1,0 +1,387 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace AliasEditor
+{
+
+    public partial class MainForm3 : Form
+    {
+        /// <summary>
+        /// Stopping the connection also clears both pending flags. Starting enables the timer
+        /// before UpdatePolling runs.
+        /// </summary>
+        private void OnPollingToggled(object sender, EventArgs args)
+        {
+            comPortConfigured = !comPortConfigured;
+            if (!comPortConfigured)
+            {
+                connection.Stop();
+                hasUnsavedChanges = false;
+                isLoadPending = false;
+            }
+            else
+            {
+                pollTimer.Enabled = true;
+                UpdatePolling();
+            }
+            RefreshPortStatus();
+            RefreshStatusLabels();
+        }
+
+        /// <summary>
+        /// Deduplication runs only on the grouped-to-ungrouped transition, not when grouping is
+        /// switched on.
+        /// </summary>
+        private void OnMonitoringToggled(object sender, EventArgs args)
+        {
+            bool wasGrouped = groupByTalkgroup;
+            groupByTalkgroup = !groupByTalkgroup;
+            if (!groupByTalkgroup & wasGrouped)
+            {
+                RemoveDuplicateRows();
+
+                filterLabel.Text = "P25: Disconnected";
+                filterLabel.ForeColor = Color.Black;
+            }
+            else if (groupByTalkgroup)
+            {
+                filterLabel.Text = "P25: Connected";
+                filterLabel.ForeColor = Color.Green;
+            }
+            UpdateCountLabel();
+            ExportKml();
+        }
+
+        /// <summary>
+        /// Collapses unitTable to one row per UnitId, keeping the row with the latest StartTime,
+        /// then refreshes rows from logEntries. A unit's Received flag stays true if any of its
+        /// rows, including the discarded ones, held a position.
+        /// </summary>
+        private void RemoveDuplicateRows()
+        {
+            // ToList materialises the groups before rows are removed, so the table is not changed
+            // while LINQ is still enumerating it.
+            foreach (IGrouping<string, DataRow> unitGroup in
+                unitTable
+                    .AsEnumerable()
+                    .GroupBy(row => row.Field<string>("UnitId"))
+                    .ToList())
+            {
+                DataRow latestRow =
+                    unitGroup
+                        .OrderByDescending(
+                            row =>
+                                row.Field<DateTime>("StartTime"))
+                        .First();
+
+                // Received is worked out before the older rows are dropped, because once they are
+                // gone their positions no longer count.
+                latestRow["Received"] =
+                    unitGroup.Any(row =>
+                        HasValidPosition(row));
+
+                if (unitGroup
+                        .Count() >
+                    1)
+                {
+                    // Except works on DataRow reference equality, so only latestRow survives even
+                    // if other rows hold identical values.
+                    foreach (DataRow olderRow in
+                        unitGroup.Except(new[] { latestRow }).ToList()
+                    )
+                            unitTable.Rows.Remove(olderRow);
+                }
+            }
+
+            // Runs after deduplication, so the FirstOrDefault lookup in UpsertTalkGroupRows finds
+            // the single remaining row for each unit.
+            UpsertTalkGroupRows();
+
+            if (aliasBindingSource != null)
+                aliasBindingSource.ResetBindings(false);
+        }
+
+        /// <summary>
+        /// A position counts only when both coordinates are non-empty and neither is the literal
+        /// "0.0". Parsed records use "0.0" to mean no fix, and formatted fixes are written with six
+        /// decimals, so a genuine zero reads "0.000000" and still passes.
+        /// </summary>
+        private static
+        bool HasValidPosition(DataRow row) {
+            string latitude = row.Field<string>("Latitude"),
+                   longitude = row.Field<string>("Longitude");
+
+            return !string.IsNullOrEmpty(latitude) &&
+                   !string.IsNullOrEmpty(longitude) &&
+                   latitude != "0.0" &&
+                   longitude != "0.0";
+        }
+
+        /// <summary>
+        /// For each unit, takes the last parsed record in logEntries order. It updates only
+        /// Received when the existing row is as new or newer; otherwise it overwrites every column,
+        /// or adds a row if the unit has none.
+        /// </summary>
+        private void UpsertTalkGroupRows() {
+            IEnumerable<UnitLocation> records =
+                logEntries.Select(ParseTupleToRecord);
+
+            // Nulls are dropped first because ParseTupleToRecord returns null for unrecognised
+            // messages and for extended ones whose GPS line fails to parse.
+            foreach (UnitLocation record in
+                records
+                    .Where(candidate =>
+                        candidate != null)
+                    .GroupBy(
+                        candidate => candidate.UnitId)
+                    .Select(
+                        unitGroup =>
+                            unitGroup.Last())
+                    .ToList())
+            {
+                string unitId = record.UnitId;
+                string talkGroup = record.TalkGroupDisplay;
+
+                // Unlike HasValidPosition, this check treats null or empty coordinates as a
+                // position, since it only compares against "0.0".
+                bool received = unitTable.AsEnumerable()
+                        .Any(
+                            row =>
+                                (row.Field<string>("UnitId") ==
+                                    unitId) &&
+                                (row.Field<string>("Latitude") != "0.0") &&
+                                (row.Field<string>("Longitude") != "0.0"));
+
+                DataRow existingRow =
+                   unitTable.AsEnumerable()
+                       .FirstOrDefault(
+                           row =>
+                               row.Field<string>("UnitId") ==
+                                   unitId);
+
+                // A greater-or-equal comparison means a record with the same timestamp does not
+                // overwrite the row.
+                if ((existingRow != null) &&
+                    (
+                        existingRow.Field<DateTime>("StartTime")
+                        >=
+                        record.Time))
+                {
+                    existingRow["Received"] = received;
+                }
+                else
+                {
+                    DataRow targetRow = existingRow ?? unitTable.NewRow();
+                    targetRow["Received"] = received;
+                    targetRow["Emergency"] = record.Emergency;
+                    targetRow["StartTime"] = record.Time;
+                    targetRow["TalkGroupDisplay"] = talkGroup;
+                    targetRow["TalkGroupName"] = record.TalkGroupName;
+                    targetRow["UnitId"] = PassThrough(unitId);
+                    targetRow["Vehicle"] = ResolveVehicleName(unitId);
+                    targetRow["CarRSSI"] = record.Rssi;
+                    targetRow["Latitude"] = record.Latitude;
+                    targetRow["Longitude"] = record.Longitude;
+                    targetRow["Altitude"] = record.Altitude;
+                    targetRow["GpsStatus"] = record.GpsFix;
+                    targetRow["Message"] = record.Message;
+
+                    if (existingRow == null)
+                        unitTable.Rows.Add(targetRow);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Turns a log entry into a UnitLocation. Item1 is used as the emergency flag. Extended
+        /// messages with Edition "GRP_V_REQ" carry a GPS line, while basic messages always get
+        /// "0.0" coordinates and a no-fix message. Anything else yields null.
+        /// </summary>
+        private UnitLocation ParseTupleToRecord(ChannelRecord entry) {
+            if (entry.Item2 is ExtendedLicenseMessage extendedMessage)
+            {
+                if (extendedMessage
+                        .Edition ==
+                    "GRP_V_REQ") {
+                    GpsFixParser parser = new GpsFixParser();
+
+                    // The quoted channel text is stripped of surrounding double quotes before
+                    // parsing.
+                    GpsPosition position =
+                       parser.ParseLine(extendedMessage
+                            .QuotedChannel
+                            .Trim('"'));
+
+                    if (position == null)
+                        return null;
+
+                    UnitLocation location = new UnitLocation();
+                    
+                    location.UnitId = StripComment(extendedMessage.MinorVersionText);
+                    location.TalkGroupDisplay =
+                        IdToString(extendedMessage.MajorVersion);
+                    location.TalkGroupName =
+                        ResolveAlias(extendedMessage.MajorVersion);
+                    location.Time = extendedMessage.Timestamp;
+                    location.Emergency = entry.Item1;
+                    location.Rssi = extendedMessage.Version;
+                    location.Message = "Transmitting...";
+                    // A null fix description becomes string.Empty, so GpsStatus is never null for
+                    // these records.
+                    location.GpsFix = 
+                        (!string.IsNullOrEmpty(position.GpsFixDescription) ? position.GpsFixDescription : string.Empty);
+
+                    if (
+                        position
+                            .IsLatValid &&
+                        position
+                            .IsLongValid)
+                    {
+                        // F6 gives six decimals, for example 47.1234567 becomes "47.123457", and
+                        // uses the current culture's decimal separator.
+                        location.Latitude =
+                            position
+                                .Latitude.ToString("F6");
+                        location.Longitude =
+                           position
+                               .Longitude.ToString("F6");
+                    } else {
+                        // "0.0" marks an invalid fix, and every "0.0" comparison in this class
+                        // depends on this exact string.
+                        location.Latitude = "0.0";
+                        location.Longitude = "0.0";
+                    }
+
+                    if (
+                            position
+                                .IsAltValid)
+                        {
+                        if (configuration
+                               .DisplayAsImperialMeasurements) {
+                            // Converts metres to feet at 3.2808 ft per metre and rounds to two
+                            // places, for example 100 m becomes 328.08 ft, shown as "328.08 ft".
+                            double altitudeFeet =
+                                Math.Round(
+                                    position
+                                        .Altitude * 3.2808, 2);
+
+                            location.Altitude =
+                                altitudeFeet.ToString(
+                                    "F2") +
+                                " ft";
+                        } else {
+                                location.Altitude =
+                                    position
+                                        .Altitude.ToString(
+                                            "F2") +
+                                    " m";
+                            }
+                        } else {
+                            location.Altitude =
+                                string
+                                    .Empty;
+                        }
+
+                   return  location;
+                }
+            }
+
+            // Checked after the extended branch, so an extended message whose Edition is not
+            // "GRP_V_REQ" can still match here if it is also a BasicLicenseMessage.
+            if (entry.Item2 is BasicLicenseMessage basicMessage) {
+                return new UnitLocation
+                {
+                    UnitId =
+                        StripComment(
+                            basicMessage
+                                .MinorVersionText),
+                    TalkGroupDisplay =
+                        IdToString(
+                            basicMessage
+                                .MajorVersion),
+                    TalkGroupName =
+                        ResolveAlias(
+                            basicMessage
+                                .MajorVersion),
+                    Time = basicMessage.Timestamp,
+                    Emergency = entry.Item1,
+                    Rssi = basicMessage.Version,
+                    Latitude = "0.0",
+                    Longitude = "0.0",
+                    Altitude = string.Empty,
+                    GpsFix = String.Empty,
+                    Message = (entry.Item1 ? "EMRG Call - No GPS Fix" : "No GPS Fix")
+                };
+            }
+
+
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the row's own position when it has one. Otherwise it looks for the unit's last
+        /// positioned record in the log, or null if there is none. The row-based result fills only
+        /// the four GPS fields.
+        /// </summary>
+        private UnitLocation GetLatestRecordForRow(DataRow row) {
+            if (HasValidPosition(row))
+                return new UnitLocation
+                {
+                    Latitude = row.Field<string>("Latitude"),
+                    Longitude = row.Field<string>("Longitude"),
+                    Altitude = row.Field<string>("Altitude"),
+                    GpsFix = row.Field<string>("GpsStatus")
+                };
+
+            // The row's UnitId is passed through StripComment again so it matches the form
+            // produced by ParseTupleToRecord.
+            string unitId =
+                StripComment(row.Field<string>("UnitId"));
+
+            
+            return logEntries.Select(ParseTupleToRecord).Where(record => record != null && record.UnitId == unitId).Where(record => record.Latitude != "0.0" && record.Longitude != "0.0").LastOrDefault();
+        }
+
+        /// <summary>
+        /// talkGroup does not affect the search; only unitId and time do. The result is the latest
+        /// positioned record at or before time.
+        /// </summary>
+        private UnitLocation FindNearestRecord(string unitId, string talkGroup, DateTime time)
+        {
+            IEnumerable<UnitLocation> records =
+                logEntries.Select(ParseTupleToRecord).Where(
+                                record =>
+                                    record != null && record.UnitId == unitId);
+
+            return
+                records
+                    .Where(
+                        record => record.Latitude != "0.0" && record.Longitude != "0.0")
+                .Where(
+                    record => record.Time <= time)
+                .OrderByDescending(
+                    record => record.Time)
+                .FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Leaves the row untouched when no earlier positioned record exists for the unit.
+        /// </summary>
+        private void ApplyLocation(DataRow row, string unitId, string talkGroup, DateTime time)
+        {
+            UnitLocation location = FindNearestRecord(unitId, talkGroup, time);
+
+            if (location == null)
+                return;
+
+            row["Latitude"] = location.Latitude;
+            row["Longitude"] = location.Longitude;
+            row["Altitude"] = location.Altitude;
+            row["GpsStatus"] = location.GpsFix;
+        }
+    }
+}

@@ -1,0 +1,567 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Management;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using System.Timers;
+using AliasEditor;
+using RadioDiscoveryTool;
+using System.Collections.Concurrent;
+
+namespace AliasEditor
+{
+	public partial class MainForm3 : Form
+	{
+		private bool filterActive;
+
+		private bool isLoadPending;
+
+		private System.Timers.Timer pollTimer;
+
+		private int pollingGate;
+
+		private volatile bool isClosing;
+
+		private bool comPortConfigured;
+
+		private bool hasUnsavedChanges;
+
+		private bool isFiltered;
+
+		private DateTime lastPollTime;
+
+		private DataTable unitTable;
+
+		private int rowCount;
+
+		private int selectedRow;
+
+		private int messageCount;
+
+		private bool isInitialized;
+
+		private MessageReceiver connection;
+
+		private P25ConfigurationItems configuration;
+
+		private ToolStripStatusLabel comPortLabel;
+
+		private ToolStripStatusLabel statusLabel2;
+
+		private DataGridView unitGrid;
+
+		private ToolStripDropDownButton filterButton;
+
+		private ToolStripDropDownButton measurementButton;
+
+		private void ApplyColumnWidths()
+		{
+			// While this flag is set, OnColumnWidthChanged ignores width events, so setting widths
+			// here cannot overwrite the stored values midway through.
+			this.isInitialized = true;
+			if (this.unitGrid.Columns.Contains(StringTable.ReadString(19533)))
+			{
+				this.unitGrid.Columns[StringTable.ReadString(19533)].Width = this.rowCount;
+			}
+			if (this.unitGrid.Columns.Contains(StringTable.ReadString(4282)))
+			{
+				this.unitGrid.Columns[StringTable.ReadString(4282)].Width = this.selectedRow;
+			}
+			if (this.unitGrid.Columns.Contains(StringTable.ReadString(19604)))
+			{
+				this.unitGrid.Columns[StringTable.ReadString(19604)].Width = this.messageCount;
+			}
+			this.isInitialized = false;
+		}
+
+		private void SaveColumnWidths()
+		{
+			if (this.unitGrid.Columns.Contains(StringTable.ReadString(19533)))
+			{
+				this.rowCount = this.unitGrid.Columns[StringTable.ReadString(19533)].Width;
+			}
+			if (this.unitGrid.Columns.Contains(StringTable.ReadString(4282)))
+			{
+				this.selectedRow = this.unitGrid.Columns[StringTable.ReadString(4282)].Width;
+			}
+			if (this.unitGrid.Columns.Contains(StringTable.ReadString(19604)))
+			{
+				this.messageCount = this.unitGrid.Columns[StringTable.ReadString(19604)].Width;
+			}
+			if (this.configuration != null)
+			{
+				this.configuration.TalkGroupColumnWidth = this.rowCount;
+				this.configuration.UnitIdColumnWidth = this.selectedRow;
+				this.configuration.RssiColumnWidth = this.messageCount;
+				AliasEditorForm.SaveP25Configuration(this.configuration);
+			}
+		}
+
+		private void OnColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
+		{
+			if (e.Column == null)
+			{
+				return;
+			}
+			// Skips changes raised by ApplyColumnWidths, so only widths the user sets are stored.
+			if (this.isInitialized)
+			{
+				return;
+			}
+			if (e.Column.Name == StringTable.ReadString(19533))
+			{
+				this.rowCount = e.Column.Width;
+				return;
+			}
+			if (e.Column.Name == StringTable.ReadString(4282))
+			{
+				this.selectedRow = e.Column.Width;
+				return;
+			}
+			if (e.Column.Name == StringTable.ReadString(19604))
+			{
+				this.messageCount = e.Column.Width;
+			}
+		}
+
+		private void OnGridMouseUp(object sender, MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Left)
+			{
+				// Widths go to the configuration only on left mouse-up, so one save happens per
+				// drag instead of one for each width-change event.
+				this.SaveColumnWidths();
+			}
+		}
+
+		private void OnCellToolTipTextNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
+		{
+			if (e.RowIndex < 0 || e.ColumnIndex < 0)
+			{
+				return;
+			}
+			DataGridView dataGridView = sender as DataGridView;
+			if (dataGridView == null)
+			{
+				return;
+			}
+			string text = dataGridView.Columns[e.ColumnIndex].Name;
+			if (!(text == StringTable.ReadString(19533)) && !(text == StringTable.ReadString(4282)))
+			{
+				return;
+			}
+			object obj = dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+			if (obj != null)
+			{
+				e.ToolTipText = obj.ToString();
+			}
+		}
+
+		public void FormatUnitRows()
+		{
+			if (this.configuration == null)
+			{
+				return;
+			}
+			foreach (object obj in this.unitTable.Rows)
+			{
+				DataRow dataRow = (DataRow)obj;
+				// The stripped unit text feeds both the displayed unit and the alias lookup, so
+				// both use the same value.
+				string text = MainForm3.StripComment(dataRow.Field<string>(StringTable.ReadString(4282)));
+				dataRow[StringTable.ReadString(4282)] = MainForm3.PassThrough(text);
+				dataRow[StringTable.ReadString(19585)] = MainForm3.ResolveUnitAlias(text);
+				string text2 = dataRow.Field<string>(StringTable.ReadString(19533));
+				if (!string.IsNullOrEmpty(text2))
+				{
+					int num;
+					// Only the text before the separator is parsed as the numeric ID. When parsing
+					// fails, both the ID and its alias column stay unchanged.
+					if (int.TryParse(text2.Split(new string[] { StringTable.ReadString(169) }, StringSplitOptions.None)[0].Trim(), out num))
+					{
+						dataRow[StringTable.ReadString(19533)] = MainForm3.IdToString(num);
+						dataRow[StringTable.ReadString(19554)] = MainForm3.ResolveAlias(num);
+					}
+				}
+				string text3 = dataRow.Field<string>(StringTable.ReadString(19613));
+				if (!string.IsNullOrEmpty(text3))
+				{
+					if (!(text3 == StringTable.ReadString(19499)))
+					{
+						if (!(text3 == StringTable.ReadString(19682)))
+						{
+							double num2 = 0.0;
+							bool flag = false;
+							if (text3.EndsWith(StringTable.ReadString(19670)))
+							{
+								double num3;
+								if (double.TryParse(text3.Replace(StringTable.ReadString(19670), "").Trim(), out num3))
+								{
+									// A value in feet is turned back into meters first, so both
+									// branches below start from meters. Example: 328.08 ft /
+									// 3.2808 = 100 m.
+									num2 = num3 / 3.2808;
+									flag = true;
+								}
+							}
+							else if (text3.EndsWith(StringTable.ReadString(19677)) && double.TryParse(text3.Replace(StringTable.ReadString(19677), "").Trim(), out num2))
+							{
+								flag = true;
+							}
+							// Values that fail to parse or carry neither unit suffix stay as they
+							// are.
+							if (flag)
+							{
+								if (this.configuration.DisplayAsImperialMeasurements)
+								{
+									// Example: 100 m becomes Math.Round(100 * 3.2808, 2) = 328.08
+									// ft.
+									double num4 = Math.Round(num2 * 3.2808, 2);
+									dataRow[StringTable.ReadString(19613)] = num4.ToString(StringTable.ReadString(19665)) + StringTable.ReadString(19670);
+								}
+								else
+								{
+									dataRow[StringTable.ReadString(19613)] = num2.ToString(StringTable.ReadString(19665)) + StringTable.ReadString(19677);
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+
+		private void AppendLogEntry(DeviceMessageEventArgs args)
+		{
+			BasicLicenseMessage basicMessage = new BasicLicenseMessage(args);
+			ExtendedLicenseMessage extendedMessage = new ExtendedLicenseMessage(args);
+			ShortLicenseMessage shortMessage = new ShortLicenseMessage(args);
+			string text = "";
+			string text2 = DateTime.Now.ToString(StringTable.ReadString(19685));
+			string text3 = "";
+			// The message kinds are checked in a fixed order, basic, then short, then extended,
+			// and the first valid one wins.
+			string text4 = "";
+			if (basicMessage.IsValid)
+			{
+				text4 = basicMessage.MajorVersion.ToString();
+				text3 = MainForm3.StripComment(basicMessage.MinorVersionText);
+				text = string.Concat(new string[]
+				{
+					text2,
+					StringTable.ReadString(25286),
+					text4,
+					StringTable.ReadString(19737),
+					text3,
+					StringTable.ReadString(19740),
+					basicMessage.Version
+				});
+			}
+			else if (shortMessage.IsValid)
+			{
+				text4 = shortMessage.MajorVersion.ToString();
+				text3 = MainForm3.StripComment(shortMessage.MinorVersionText);
+				text = string.Concat(new string[]
+				{
+					text2,
+					StringTable.ReadString(25286),
+					text4,
+					StringTable.ReadString(19737),
+					text3,
+					StringTable.ReadString(19775),
+					shortMessage.Version
+				});
+			}
+			else if (extendedMessage.IsValid)
+			{
+				text4 = extendedMessage.MajorVersion.ToString();
+				text3 = MainForm3.StripComment(extendedMessage.MinorVersionText);
+				if (extendedMessage.Edition == StringTable.ReadString(554))
+				{
+					GpsFixParser gpsFixParser = new GpsFixParser();
+					GpsPosition gpsPosition = gpsFixParser.ParseLine(extendedMessage.QuotedChannel);
+					// The position line is written only when both latitude and longitude are
+					// valid. Otherwise the fallback line further down is logged.
+					if (gpsPosition != null && gpsPosition.IsLatValid && gpsPosition.IsLongValid)
+					{
+						string text5 = "";
+						// With no valid altitude, the altitude field in the formatted line is left
+						// empty.
+						if (gpsPosition.IsAltValid)
+						{
+							if (this.configuration.DisplayAsImperialMeasurements)
+							{
+								double num = Math.Round(gpsPosition.Altitude * 3.2808, 2);
+								text5 = num.ToString(StringTable.ReadString(19665));
+							}
+							else
+							{
+								text5 = gpsPosition.Altitude.ToString(StringTable.ReadString(19665));
+							}
+						}
+						text = string.Format(StringTable.ReadString(25297), new object[]
+						{
+							text2,
+							text4,
+							text3,
+							gpsPosition.Latitude,
+							gpsPosition.Longitude,
+							text5,
+							extendedMessage.Version
+						});
+					}
+					else
+					{
+						text = string.Concat(new string[]
+						{
+							text2,
+							StringTable.ReadString(25286),
+							text4,
+							StringTable.ReadString(19737),
+							text3,
+							StringTable.ReadString(19905),
+							extendedMessage.Version
+						});
+					}
+				}
+				else
+				{
+					text = string.Concat(new object[]
+					{
+						text2,
+						StringTable.ReadString(25286),
+						text4,
+						StringTable.ReadString(19737),
+						text3,
+						StringTable.ReadString(19942),
+						extendedMessage.Channel,
+						StringTable.ReadString(19737),
+						extendedMessage.Version
+					});
+				}
+			}
+			if (!string.IsNullOrEmpty(text))
+			{
+				// Entries without a unit string are never written, since the folder and file names
+				// are built from it.
+				if (!string.IsNullOrEmpty(text3))
+				{
+					try
+					{
+						// The timestamp is taken again in the file-name format, so the file is
+						// chosen by the date at the time of writing.
+						text2 = DateTime.Now.ToString(StringTable.ReadString(19965));
+						string text6 = Path.Combine(AppConstants.CommonDataPathG, StringTable.ReadString(25396) + text3);
+						string text7 = Path.Combine(text6, text2 + StringTable.ReadString(19993) + text3 + StringTable.ReadString(25405));
+						Directory.CreateDirectory(text6);
+						List<string> list = new List<string>();
+						if (File.Exists(text7))
+						{
+							list.AddRange(File.ReadAllLines(text7));
+						}
+						// The new entry goes first, so each daily file reads newest first. The
+						// whole file is read and rewritten on every message, so the cost grows
+						// with the file's size.
+						list.Insert(0, text);
+						File.WriteAllLines(text7, list);
+					}
+					catch (Exception)
+					{
+					}
+				}
+			}
+		}
+
+		private void RefreshStatusLabels()
+		{
+			// The timer raises its event on a worker thread, so label updates are marshalled to
+			// the UI thread. Invoke blocks until the update is done.
+			if (base.InvokeRequired)
+			{
+				MainForm3.RefreshHandler refreshHandler = new MainForm3.RefreshHandler(this.RefreshStatusLabels);
+				base.Invoke(refreshHandler);
+				return;
+			}
+			if (this.hasUnsavedChanges)
+			{
+				this.statusLabel2.BackColor = Color.LawnGreen;
+				this.statusLabel2.Text = StringTable.ReadString(20013);
+			}
+			else
+			{
+				this.statusLabel2.BackColor = Color.LightCoral;
+				this.statusLabel2.Text = StringTable.ReadString(20032);
+			}
+			this.comPortLabel.Text = this.configuration.P25ComPort;
+		}
+
+		private void OnFormLoad(object sender, EventArgs e)
+		{
+			this.hasUnsavedChanges = false;
+			this.isLoadPending = false;
+			this.RefreshStatusLabels();
+			this.RefreshPortStatus();
+			DailyFileLog.WriteLog(StringTable.ReadString(25420), Mode.Off);
+		}
+
+		public void StartMonitoring()
+		{
+			// BeginInvoke returns at once, so a caller on another thread does not wait for
+			// monitoring to start.
+			if (base.InvokeRequired)
+			{
+				IAsyncResult asyncResult = base.BeginInvoke(new MethodInvoker(this.StartMonitoring));
+				return;
+			}
+			// With no port configured, monitoring never starts and the timer stays off.
+			if (string.IsNullOrEmpty(this.configuration.P25ComPort))
+			{
+				return;
+			}
+			this.comPortConfigured = true;
+			this.RefreshPortStatus();
+			this.RefreshStatusLabels();
+			this.pollTimer.Enabled = true;
+			this.UpdatePolling();
+		}
+
+		private void UpdatePolling()
+		{
+			if (this.isClosing)
+			{
+				return;
+			}
+			if (this.comPortConfigured && !this.connection.IsRunning)
+			{
+				this.hasUnsavedChanges = false;
+				// The gate admits one connect attempt at a time: the exchange sets it to 1 only
+				// when it was 0, so timer ticks arriving while a connect is still running only log
+				// and return. Something has to put it back to 0 once the attempt ends, or no
+				// attempt ever starts again.
+				if (Interlocked.CompareExchange(ref this.pollingGate, 1, 0) == 0)
+				{
+					Task.Run(new Action(this.ConnectPort));
+					return;
+				}
+				DailyFileLog.WriteLog(StringTable.ReadString(25545), Mode.Off);
+				return;
+			}
+			else
+			{
+				if (!this.comPortConfigured)
+				{
+					DailyFileLog.WriteLog(StringTable.ReadString(25691), Mode.Off);
+				}
+				if (this.connection.IsRunning)
+				{
+					DailyFileLog.WriteLog(StringTable.ReadString(25837), Mode.Off);
+				}
+				return;
+			}
+		}
+
+		private void OnPollTimerElapsed(object sender, ElapsedEventArgs e)
+		{
+			if (this.isClosing)
+			{
+				return;
+			}
+			this.RefreshIfDue();
+			// The KML export runs at most once every 30 seconds, however often the timer fires.
+			if (DateTime.Now - this.lastPollTime > TimeSpan.FromSeconds(30.0))
+			{
+				this.ExportKml();
+				this.lastPollTime = DateTime.Now;
+			}
+			// A log line is written only when the state changes, not on every tick.
+			if (this.isFiltered != this.hasUnsavedChanges)
+			{
+				this.isFiltered = this.hasUnsavedChanges;
+				DailyFileLog.WriteLog(string.Format(StringTable.ReadString(25981), this.hasUnsavedChanges), Mode.Off);
+			}
+			this.UpdatePolling();
+			// The previous running state is kept here, so aliases refresh once each time the
+			// connection changes to running, not on every tick.
+			if (this.isLoadPending != this.connection.IsRunning)
+			{
+				this.isLoadPending = this.connection.IsRunning;
+				if (this.connection.IsRunning)
+				{
+					Task task = Task.Run(new Action(this.RefreshAliases));
+				}
+			}
+			// Labels are not refreshed while the form is hidden.
+			if (base.Visible)
+			{
+				this.RefreshStatusLabels();
+			}
+		}
+
+		private void OnFilterMenuClick(object sender, EventArgs e)
+		{
+			ToolStripMenuItem toolStripMenuItem = sender as ToolStripMenuItem;
+			if (toolStripMenuItem == null)
+			{
+				return;
+			}
+			bool flag = this.filterActive;
+			// A tag that matches neither value leaves the filter state as it is, but the row
+			// filter is still applied again below.
+			if (toolStripMenuItem.Tag.ToString() == StringTable.ReadString(20699))
+			{
+				this.filterActive = true;
+				this.filterButton.Text = StringTable.ReadString(20714);
+			}
+			else if (toolStripMenuItem.Tag.ToString() == StringTable.ReadString(20753))
+			{
+				this.filterActive = false;
+				this.filterButton.Text = StringTable.ReadString(20768);
+			}
+			if (!this.filterActive)
+			{
+				this.unitTable.DefaultView.RowFilter = StringTable.ReadString(20819);
+			}
+			else
+			{
+				this.unitTable.DefaultView.RowFilter = null;
+			}
+			this.ApplyGridFilter();
+			// The count and the KML are rebuilt only when the filter state actually changed.
+			if (flag != this.filterActive)
+			{
+				this.UpdateCountLabel();
+				this.ExportKml();
+			}
+		}
+
+		private void OnMeasurementMenuClick(object sender, EventArgs e)
+		{
+			ToolStripMenuItem toolStripMenuItem = sender as ToolStripMenuItem;
+			if (toolStripMenuItem == null)
+			{
+				return;
+			}
+			if (toolStripMenuItem.Tag.ToString() == StringTable.ReadString(21083))
+			{
+				this.configuration.DisplayAsImperialMeasurements = true;
+				this.measurementButton.Text = StringTable.ReadString(21100);
+			}
+			else if (toolStripMenuItem.Tag.ToString() == StringTable.ReadString(21147))
+			{
+				this.configuration.DisplayAsImperialMeasurements = false;
+				this.measurementButton.Text = StringTable.ReadString(21160);
+			}
+			// The unit choice is saved before the rows are converted, and FormatUnitRows converts
+			// every distance to the new unit.
+			AliasEditorForm.SaveP25Configuration(this.configuration);
+			this.FormatUnitRows();
+		}
+	}
+}

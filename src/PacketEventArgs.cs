@@ -1,0 +1,22 @@
+using System;
+using System.Net;
+
+namespace AliasEditor
+{
+    /// <summary>
+    /// Event data for a received packet, carrying the raw address, the parsed address and the
+    /// payload.
+    /// </summary>
+    internal class PacketEventArgs : EventArgs
+    {
+        public uint RawAddress;
+
+        public IPAddress Address;
+
+        public Rank Kind;
+
+        public string Note;
+
+        public byte[] Payload;
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+namespace AliasEditor
+{
+    class ProtocolState
+    {
+        internal int Position;
+        internal byte[] Buffer;
+        internal bool IsComplete = false;
+        internal int Length;
+        internal int Checksum;
+        internal ProtocolMode Mode;
+        internal ParseState Stage;
+        internal CommandFrame Frame;
+
+        /// <summary>
+        /// Starts in an idle, empty state. The buffer is fixed at 75 bytes, so Position must stay
+        /// below that when storing.
+        /// </summary>
+        internal ProtocolState()
+        {
+            Buffer = new byte[75];
+            Position = 0;
+            IsComplete = false;
+            Checksum = 0;
+            Mode = ProtocolMode.Idle;
+            Length = 0;
+            Stage = ParseState.None;
+            Frame = new CommandFrame();
+        }
+    }
+}

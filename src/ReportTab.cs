@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+
+namespace AliasEditor
+{
+    /// <summary>
+    /// One report tab: its grid control, the table bound to it, and the samples shown. TabName is
+    /// the key every lookup matches against the selected tab's text.
+    /// </summary>
+    public class ReportTab
+    {
+        public TabPage tabPage;
+        public TimelineControl utp;
+        public DataTable dt;
+        public string TabName;
+        /// <summary>
+        /// Starts empty, never null, so Append, Clear and Refresh work on a new tab.
+        /// </summary>
+        public List<BatterySample> bhiList = new List<BatterySample>();
+    }
+}

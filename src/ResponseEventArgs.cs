@@ -1,0 +1,17 @@
+using System;
+
+namespace AliasEditor
+{
+    public class ResponseEventArgs : EventArgs
+    {
+        /// <summary>
+        /// Carries a severity and its message text.
+        /// </summary>
+        public Severity Packet;
+        public string Text;
+
+        public ResponseEventArgs()
+        {
+        }
+    }
+}

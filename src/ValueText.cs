@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace AliasEditor
+{
+    public partial class ValueText
+    {
+        /// <summary>
+        /// Value text: role, name, attributes that match no member, and character content.
+        /// </summary>
+        private string roleField;
+        private string nameField;
+        private List<XmlAttribute> attributesField;
+        private List<string> textField;
+
+        /// <summary>
+        /// The lists start empty.
+        /// </summary>
+        public ValueText()
+        {
+            this.textField = new System.Collections.Generic.List<string>();
+            this.attributesField = new System.Collections.Generic.List<XmlAttribute>();
+        }
+
+        public string Role
+        {
+            get {
+                return this.roleField;
+            }
+            set {
+                this.roleField = value;
+            }
+        }
+        
+        public string Name
+        {
+            get {
+                return this.nameField;
+            }
+            set {
+                this.nameField = value;
+            }
+        }
+        
+        /// <summary>
+        /// Unknown attributes are kept so they survive a round trip.
+        /// </summary>
+        [System.Xml.Serialization.XmlAnyAttributeAttribute()]
+        public System.Collections.Generic.List<XmlAttribute> Attributes
+        {
+            get {
+                return this.attributesField;
+            }
+            set {
+                this.attributesField = value;
+            }
+        }
+        
+        /// <summary>
+        /// XmlText puts each text node into this list in order, and it is written back the same
+        /// way.
+        /// </summary>
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public System.Collections.Generic.List<string> Text
+        {
+            get {
+                return this.textField;
+            }
+            set {
+                this.textField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace AliasEditor {
+    using System.Net;
+
+    /// <summary>
+    /// Passes an HttpWebRequest to event handlers so they can inspect it before it is used.
+    /// </summary>
+    internal class WebRequestEventArgs : System.EventArgs {
+        internal HttpWebRequest Request2;
+        internal WebRequestEventArgs(HttpWebRequest request) {
+            this.Request2 = request;
+        }
+        public HttpWebRequest Request {
+            get {
+                return Request2;
+            }
+        }
+    }
+}
