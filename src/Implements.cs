@@ -15,7 +15,10 @@ namespace AliasEditor
     {
         Off = 0,
         Enabled = 1,
-        Automatic = 2
+        Automatic = 2,
+        Error = 3,
+        Warning = 4,
+        Default = 5
     }
 
     public enum Switch
