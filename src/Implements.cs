@@ -1,3 +1,5 @@
+global using KeyKind = AliasEditor.DistanceUnit;
+global using ActivationState = AliasEditor.LicenseState;
 using System.Windows.Forms.VisualStyles;
 using System.Windows.Forms;
 using System.Windows.Forms.ComponentModel;
@@ -112,5 +114,112 @@ namespace AliasEditor
         Preset3 = 302182720,
         Preset4 = 641728512,
         Preset5 = 33685760
+    }
+    /// <summary>
+    /// The radio type a licence key grants (also called KeyKind). Default is what a key without a
+    /// kind gives; Extended is file-only mode, in which the call-log parser takes every layout;
+    /// Primary and Secondary are the kinds the settings dialog trims its tabs for.
+    /// </summary>
+    public enum DistanceUnit
+    {
+        Kilometers = 0,
+        Default = 0,
+        Full = 1,
+        Limited = 2,
+        FileOnly = 3,
+        Extended = FileOnly,
+        KeyOnly = Full,
+        Primary = Full,
+        Secondary = Limited
+    }
+
+    /// <summary>
+    /// The radio model (0 to 4), which is also the layout of a call log: a log's name marker is
+    /// the model's name, so each layout shares its model's value.
+    /// </summary>
+    public enum FileKind
+    {
+        Basic = 0,
+        Standard = 1,
+        Advanced = 2,
+        Premium = 3,
+        Extended = 4,
+        Unknown = Basic,
+        GpsLog = Basic,
+        Full = Standard,
+        Strict = Advanced,
+        Minimal = Premium
+    }
+
+    /// <summary>
+    /// The licence state (also called ActivationState).
+    /// </summary>
+    public enum LicenseState
+    {
+        Unknown = 0,
+        Trial = 1,
+        Licensed = 2,
+        Activated = Licensed,
+        Expired = 3,
+        None = 4
+    }
+
+    public enum MessageCategory
+    {
+        Information,
+        General,
+        Warning
+    }
+
+    public enum RssiRating
+    {
+        Unknown,
+        Poor,
+        Fair,
+        Good,
+        Excellent
+    }
+
+    /// <summary>
+    /// Call-log field indexes; the parser's token maps are indexed in this order.
+    /// </summary>
+    public enum CallInfoField
+    {
+        TrunkSite,
+        Latitude,
+        Longitude,
+        Altitude,
+        CallType
+    }
+
+    public enum CallPartField
+    {
+        CallType,
+        CallTo,
+        CallFrom
+    }
+
+    public enum CallDetailField
+    {
+        TxPower,
+        RxRssi,
+        RxLatitude,
+        RxLongitude,
+        RxAltitude,
+        Volume,
+        ZoneChannel,
+        SquelchSetting,
+        SquelchTight,
+        ScanSetting,
+        AlertSetting,
+        CallMarkSetting
+    }
+
+    public enum CallRoutingField
+    {
+        From,
+        To,
+        RxRepeater,
+        DSquelchCode
     }
 }

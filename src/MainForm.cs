@@ -300,7 +300,7 @@ namespace AliasEditor
             // severity not listed here is dropped without being queued.
             if (e.Category == MessageCategory.Information)
             {
-                switch (e.Radio.Level)
+                switch (e.Radio.Packet)
                 {
                     case Severity.Critical:
                     case Severity.Fatal:
@@ -329,8 +329,8 @@ namespace AliasEditor
             }
             else if (e.Category == MessageCategory.General)
             {
-                item.Text = string.Format(StringTable.ReadString(30302), e.Status.Description);
-                if (e.Status.Success)
+                item.Text = string.Format(StringTable.ReadString(30302), e.Status.Text);
+                if (e.Status.Succeeded)
                 {
                     item.Color = System.Drawing.Color.Green;
                 }
@@ -342,8 +342,8 @@ namespace AliasEditor
             }
             else if (e.Category == MessageCategory.Warning)
             {
-                item.Text = string.Format(StringTable.ReadString(30341), e.Status.Description);
-                if (e.Status.Success)
+                item.Text = string.Format(StringTable.ReadString(30341), e.Status.Text);
+                if (e.Status.Succeeded)
                 {
                     item.Color = System.Drawing.Color.Green;
                 }
@@ -673,7 +673,7 @@ namespace AliasEditor
                             this.m_Controller.m_settings.RadioSerialConfiguration.UseUSBMode = settingsForm.ModeSelection;
 
                             // Keep copies of the edited configurations
-                            this.m_Controller.m_settings.LTEConfiguration.CopyFrom(settingsForm.LteConfiguration);
+                            this.m_Controller.m_settings.LTEConfiguration.CopyLteSettingsFrom(settingsForm.LteConfiguration);
                             this.m_Controller.m_settings.SATConfiguration = new RadioDiscoveryTool.SATConfigurationItems(settingsForm.SatConfiguration);
                             this.m_Controller.m_settings.P25Configuration = new RadioDiscoveryTool.P25ConfigurationItems(settingsForm.P25Configuration);
                             this.m_Controller.m_settings.IDASConfiguration = new RadioDiscoveryTool.IDASConfigurationItems(settingsForm.IdasConfig);

@@ -44,7 +44,7 @@ namespace RadioDiscoveryTool.ToKML
 			IsLongValid = other.IsLongValid;
 		}
 
-		public void ParseLatitude(string latitude)
+		public void SetLatitude(string latitude)
 		{
 			// Parsing needs an apostrophe after at least one character, otherwise the value is
 			// left unchanged.
@@ -127,9 +127,9 @@ namespace RadioDiscoveryTool.ToKML
 			}
 		}
 
-		public void ParseLongitude(string longitude)
+		public void SetLongitude(string longitude)
 		{
-			// The same two formats as ParseLatitude, with 'W' making the value negative.
+			// The same two formats as SetLatitude, with 'W' making the value negative.
 			int num = longitude.IndexOf('\'', 0);
 			if (num <= 0)
 			{
@@ -197,7 +197,7 @@ namespace RadioDiscoveryTool.ToKML
 			}
 		}
 
-		public void ParseAltitude(string altitude)
+		public void SetAltitude(string altitude)
 		{
 			// Removes any 'm' or 'f' unit letter, so "123.456m" becomes 123.46. No conversion is
 			// made between metres and feet.
