@@ -3,6 +3,11 @@ using System.Windows.Forms;
 
 namespace AliasEditor
 {
+    enum KeywordIndex
+    {
+        Main = 0
+    }
+
     class ContextHelper
     {
         private HelpProvider provider;

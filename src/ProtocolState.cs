@@ -2,6 +2,20 @@ using System;
 
 namespace AliasEditor
 {
+    internal enum ProtocolMode
+    {
+        Idle,
+        WriteValue
+    }
+
+    internal enum ParseState
+    {
+        None,
+        Delay,
+        WaitHeader,
+        Body
+    }
+
     class ProtocolState
     {
         internal int Position;

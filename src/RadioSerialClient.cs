@@ -9,6 +9,8 @@ using RadioDiscoveryTool;
 
 namespace AliasEditor
 {
+    internal delegate void RadioMessageHandler(object sender, ResponseEventArgs e);
+
     /// <summary>
     /// Drives one gateway transaction at a time. Commands wait in m_gw_queueExpectedEcho, and only
     /// the front item is ever sent or awaited. A 10 ms UI timer does the sending, parsing and
