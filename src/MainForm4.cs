@@ -261,10 +261,10 @@ namespace AliasEditor
                   time,
                   bh.GetBatteryLevelText(),
                   bh.GetBatteryHealthText(),
-                  bh.batteryVoltage.ToString(),
                   bh.GetHealthStatusText(),
                   bh.batteryCycleCount.ToString(),
                   bh.batteryChargePercentage.ToString(),
+                  bh.batteryVoltage.ToString(),
                   bh.GetPowerStateText(),
                   r});
                         r++;
@@ -326,7 +326,7 @@ namespace AliasEditor
             this.reportTabPage.Padding = new System.Windows.Forms.Padding(6);
             this.reportTabPage.Size = new System.Drawing.Size(1456, 482);
             this.reportTabPage.TabIndex = 0;
-            this.reportTabPage.Text = "Report";
+            this.reportTabPage.Text = StringTable.ReadString(1301);
             this.reportTabPage.UseVisualStyleBackColor = true;
             // 
             // Form
@@ -338,7 +338,7 @@ namespace AliasEditor
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Margin = new System.Windows.Forms.Padding(6);
             this.MinimumSize = new System.Drawing.Size(1400, 600);
-            this.Name = "Form";
+            this.Name = StringTable.ReadString(1337);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Form";
             this.utp_tabControl.ResumeLayout(false);
