@@ -10,37 +10,6 @@ namespace AliasEditor
 {
 	public partial class AliasEditorForm : Form
 	{
-		private ResultsGridControl satAliasTable;
-		private ResultsGridControl p25Grid;
-		private ResultsGridControl p25TalkGroupTable;
-		private ResultsGridControl idasUnitAliasTable;
-		private ResultsGridControl idasTalkGroupTable;
-		private List<ExtendedAliasRecord> aliasRecords;
-		private List<SimpleAliasRecord> p25Entries;
-		private LTEConfigurationItems lteConfig;
-		private SATConfigurationItems satConfig;
-		private P25ConfigurationItems p25Config;
-		private IDASConfigurationItems idasConfig;
-		private Dictionary<string, string> comPortMap;
-		private TextBox hostBox;
-		private TextBox lteGpsUdpPortTextBox;
-		private TextBox lteGpsUserNameTextBox;
-		private TextBox lteGpsPasswordTextBox;
-		private TextBox ipAddressBox;
-		private RadioButton ipAddressRadio;
-		private ComboBox satBaudCombo;
-		private ComboBox satBaudRateComboBox;
-		private RadioButton radioBeta;
-		private TextBox ipPortBox;
-		private ComboBox p25BaudCombo;
-		private ComboBox p25ComPortCombo;
-		private GroupBox groupNu;
-		private GroupBox groupXi;
-		private ComboBox baudRateBox;
-		private ComboBox comPortBox;
-		public int[] BaudRates;
-		public SATConfigurationItems SatConfiguration { get; set; }
-		public P25ConfigurationItems P25Configuration { get; set; }
 		/// <summary>
 		/// Both checks run. If both fail, the baud-rate message overwrites the COM-port message, so
 		/// only the last failure is reported.

@@ -31,19 +31,19 @@ namespace AliasEditor
 
 		public int ModeSelection;
 
-		private AliasGridPanel satPage;
+		private ResultsGridControl satPage;
 
-		private AliasGridPanel p25Page;
+		private ResultsGridControl p25Page;
 
-		private AliasGridPanel satAliasTable;
+		private ResultsGridControl satAliasTable;
 
-		private AliasGridPanel p25Grid;
+		private ResultsGridControl p25Grid;
 
-		private AliasGridPanel p25TalkGroupTable;
+		private ResultsGridControl p25TalkGroupTable;
 
-		private AliasGridPanel idasUnitAliasTable;
+		private ResultsGridControl idasUnitAliasTable;
 
-		private AliasGridPanel idasTalkGroupTable;
+		private ResultsGridControl idasTalkGroupTable;
 
 		private List<ExtendedAliasRecord> aliasRecords;
 
@@ -535,6 +535,210 @@ namespace AliasEditor
 			primaryAddressBox.Text = BrowseForFolder(primaryAddressBox.Text.Trim());
 			secondaryCheck.Checked = true;
 			SecondaryEnabled = true;
+		}
+
+		/// <summary>
+		/// Builds the five pages: general options, folders and radio port (One), LTE (Two), SAT
+		/// (Three), P25 (Four) and IDAS (Five). The grids are added to their group boxes when the
+		/// form loads.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			mainTabs = new TabControl();
+			tabPageOne = new TabPage();
+			tabPageTwo = new TabPage();
+			tabPageThree = new TabPage();
+			tabPageFour = new TabPage();
+			tabPageFive = new TabPage();
+			groupAlpha = new GroupBox();
+			checkAlpha = new CheckBox();
+			checkBeta = new CheckBox();
+			checkGamma = new CheckBox();
+			groupBeta = new GroupBox();
+			secondaryCheck = new CheckBox();
+			primaryAddressBox = new TextBox();
+			applyPrimaryButton = new Button();
+			primaryCheck = new CheckBox();
+			secondaryAddressBox = new TextBox();
+			applySecondaryButton = new Button();
+			groupGamma = new GroupBox();
+			lteComPortCombo = new ComboBox();
+			lteBaudCombo = new ComboBox();
+			modeGroup = new GroupBox();
+			modeOneRadio = new RadioButton();
+			modeTwoRadio = new RadioButton();
+			groupZeta = new GroupBox();
+			altModeOnRadio = new RadioButton();
+			altModeOffRadio = new RadioButton();
+			groupEpsilon = new GroupBox();
+			customModeOnRadio = new RadioButton();
+			customModeOffRadio = new RadioButton();
+			groupIota = new GroupBox();
+			hostBox = new TextBox();
+			lteGpsUdpPortTextBox = new TextBox();
+			lteGpsUserNameTextBox = new TextBox();
+			lteGpsPasswordTextBox = new TextBox();
+			groupTheta = new GroupBox();
+			groupEta = new GroupBox();
+			groupLambda = new GroupBox();
+			radioBeta = new RadioButton();
+			satBaudRateComboBox = new ComboBox();
+			satBaudCombo = new ComboBox();
+			ipAddressRadio = new RadioButton();
+			ipAddressBox = new TextBox();
+			ipPortBox = new TextBox();
+			groupKappa = new GroupBox();
+			groupMu = new GroupBox();
+			p25ComPortCombo = new ComboBox();
+			p25BaudCombo = new ComboBox();
+			groupXi = new GroupBox();
+			groupNu = new GroupBox();
+			groupOmicron = new GroupBox();
+			comPortBox = new ComboBox();
+			baudRateBox = new ComboBox();
+			groupRho = new GroupBox();
+			groupPi = new GroupBox();
+			spareButtonOne = new Button();
+			spareButtonTwo = new Button();
+			SuspendLayout();
+			// general page: options, preset folders, radio serial port and baud, modes
+			checkAlpha.Location = new System.Drawing.Point(16, 20);
+			checkBeta.Location = new System.Drawing.Point(16, 44);
+			checkGamma.Location = new System.Drawing.Point(16, 68);
+			groupAlpha.Controls.AddRange(new Control[] { checkAlpha, checkBeta, checkGamma });
+			groupAlpha.Location = new System.Drawing.Point(8, 8);
+			groupAlpha.Size = new System.Drawing.Size(580, 96);
+			secondaryCheck.Location = new System.Drawing.Point(16, 20);
+			secondaryCheck.Size = new System.Drawing.Size(20, 24);
+			primaryAddressBox.Location = new System.Drawing.Point(40, 22);
+			primaryAddressBox.Size = new System.Drawing.Size(440, 20);
+			applyPrimaryButton.Location = new System.Drawing.Point(490, 20);
+			primaryCheck.Location = new System.Drawing.Point(16, 50);
+			primaryCheck.Size = new System.Drawing.Size(20, 24);
+			secondaryAddressBox.Location = new System.Drawing.Point(40, 52);
+			secondaryAddressBox.Size = new System.Drawing.Size(440, 20);
+			applySecondaryButton.Location = new System.Drawing.Point(490, 50);
+			groupBeta.Controls.AddRange(new Control[] { secondaryCheck, primaryAddressBox, applyPrimaryButton, primaryCheck, secondaryAddressBox, applySecondaryButton });
+			groupBeta.Location = new System.Drawing.Point(8, 110);
+			groupBeta.Size = new System.Drawing.Size(580, 84);
+			lteComPortCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+			lteComPortCombo.Location = new System.Drawing.Point(16, 24);
+			lteComPortCombo.Size = new System.Drawing.Size(300, 21);
+			lteBaudCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+			lteBaudCombo.Location = new System.Drawing.Point(330, 24);
+			lteBaudCombo.Size = new System.Drawing.Size(120, 21);
+			groupGamma.Controls.AddRange(new Control[] { lteComPortCombo, lteBaudCombo });
+			groupGamma.Location = new System.Drawing.Point(8, 200);
+			groupGamma.Size = new System.Drawing.Size(580, 60);
+			modeOneRadio.Location = new System.Drawing.Point(16, 20);
+			modeTwoRadio.Location = new System.Drawing.Point(16, 44);
+			modeGroup.Controls.AddRange(new Control[] { modeOneRadio, modeTwoRadio });
+			modeGroup.Location = new System.Drawing.Point(8, 266);
+			modeGroup.Size = new System.Drawing.Size(186, 76);
+			altModeOnRadio.Location = new System.Drawing.Point(16, 20);
+			altModeOffRadio.Location = new System.Drawing.Point(16, 44);
+			groupZeta.Controls.AddRange(new Control[] { altModeOnRadio, altModeOffRadio });
+			groupZeta.Location = new System.Drawing.Point(205, 266);
+			groupZeta.Size = new System.Drawing.Size(186, 76);
+			customModeOnRadio.Location = new System.Drawing.Point(16, 20);
+			customModeOffRadio.Location = new System.Drawing.Point(16, 44);
+			groupEpsilon.Controls.AddRange(new Control[] { customModeOnRadio, customModeOffRadio });
+			groupEpsilon.Location = new System.Drawing.Point(402, 266);
+			groupEpsilon.Size = new System.Drawing.Size(186, 76);
+			tabPageOne.Controls.AddRange(new Control[] { groupAlpha, groupBeta, groupGamma, modeGroup, groupZeta, groupEpsilon });
+			tabPageOne.Text = "General";
+			// LTE page: GPS server, alias grid (groupTheta) and status message grid (groupEta)
+			hostBox.Location = new System.Drawing.Point(16, 20);
+			hostBox.Size = new System.Drawing.Size(260, 20);
+			lteGpsUdpPortTextBox.Location = new System.Drawing.Point(300, 20);
+			lteGpsUdpPortTextBox.Size = new System.Drawing.Size(100, 20);
+			lteGpsUserNameTextBox.Location = new System.Drawing.Point(16, 48);
+			lteGpsUserNameTextBox.Size = new System.Drawing.Size(260, 20);
+			lteGpsPasswordTextBox.Location = new System.Drawing.Point(300, 48);
+			lteGpsPasswordTextBox.Size = new System.Drawing.Size(260, 20);
+			groupIota.Controls.AddRange(new Control[] { hostBox, lteGpsUdpPortTextBox, lteGpsUserNameTextBox, lteGpsPasswordTextBox });
+			groupIota.Location = new System.Drawing.Point(8, 8);
+			groupIota.Size = new System.Drawing.Size(580, 80);
+			groupTheta.Location = new System.Drawing.Point(8, 94);
+			groupTheta.Size = new System.Drawing.Size(286, 330);
+			groupEta.Location = new System.Drawing.Point(302, 94);
+			groupEta.Size = new System.Drawing.Size(286, 330);
+			tabPageTwo.Controls.AddRange(new Control[] { groupIota, groupTheta, groupEta });
+			tabPageTwo.Text = "LTE";
+			// SAT page: serial (radioBeta) or TCP (ipAddressRadio) link, and the IMEI alias grid
+			radioBeta.Location = new System.Drawing.Point(16, 20);
+			radioBeta.Size = new System.Drawing.Size(20, 24);
+			radioBeta.CheckedChanged += OnConnectionModeChanged;
+			satBaudRateComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+			satBaudRateComboBox.Location = new System.Drawing.Point(40, 22);
+			satBaudRateComboBox.Size = new System.Drawing.Size(300, 21);
+			satBaudCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+			satBaudCombo.Location = new System.Drawing.Point(350, 22);
+			satBaudCombo.Size = new System.Drawing.Size(120, 21);
+			ipAddressRadio.Location = new System.Drawing.Point(16, 50);
+			ipAddressRadio.Size = new System.Drawing.Size(20, 24);
+			ipAddressRadio.CheckedChanged += OnConnectionModeChanged;
+			ipAddressBox.Location = new System.Drawing.Point(40, 52);
+			ipAddressBox.Size = new System.Drawing.Size(300, 20);
+			ipPortBox.Location = new System.Drawing.Point(350, 52);
+			ipPortBox.Size = new System.Drawing.Size(120, 20);
+			groupLambda.Controls.AddRange(new Control[] { radioBeta, satBaudRateComboBox, satBaudCombo, ipAddressRadio, ipAddressBox, ipPortBox });
+			groupLambda.Location = new System.Drawing.Point(8, 8);
+			groupLambda.Size = new System.Drawing.Size(580, 84);
+			groupKappa.Location = new System.Drawing.Point(8, 98);
+			groupKappa.Size = new System.Drawing.Size(580, 326);
+			tabPageThree.Controls.AddRange(new Control[] { groupLambda, groupKappa });
+			tabPageThree.Text = "SAT";
+			// P25 page: serial port and baud, unit grid (groupXi) and talk-group grid (groupNu)
+			p25ComPortCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+			p25ComPortCombo.Location = new System.Drawing.Point(16, 24);
+			p25ComPortCombo.Size = new System.Drawing.Size(300, 21);
+			p25BaudCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+			p25BaudCombo.Location = new System.Drawing.Point(330, 24);
+			p25BaudCombo.Size = new System.Drawing.Size(120, 21);
+			groupMu.Controls.AddRange(new Control[] { p25ComPortCombo, p25BaudCombo });
+			groupMu.Location = new System.Drawing.Point(8, 8);
+			groupMu.Size = new System.Drawing.Size(580, 60);
+			groupXi.Location = new System.Drawing.Point(8, 74);
+			groupXi.Size = new System.Drawing.Size(286, 350);
+			groupNu.Location = new System.Drawing.Point(302, 74);
+			groupNu.Size = new System.Drawing.Size(286, 350);
+			tabPageFour.Controls.AddRange(new Control[] { groupMu, groupXi, groupNu });
+			tabPageFour.Text = "P25";
+			// IDAS page: serial port and baud, unit grid (groupRho) and talk-group grid (groupPi)
+			comPortBox.DropDownStyle = ComboBoxStyle.DropDownList;
+			comPortBox.Location = new System.Drawing.Point(16, 24);
+			comPortBox.Size = new System.Drawing.Size(300, 21);
+			baudRateBox.DropDownStyle = ComboBoxStyle.DropDownList;
+			baudRateBox.Location = new System.Drawing.Point(330, 24);
+			baudRateBox.Size = new System.Drawing.Size(120, 21);
+			groupOmicron.Controls.AddRange(new Control[] { comPortBox, baudRateBox });
+			groupOmicron.Location = new System.Drawing.Point(8, 8);
+			groupOmicron.Size = new System.Drawing.Size(580, 60);
+			groupRho.Location = new System.Drawing.Point(8, 74);
+			groupRho.Size = new System.Drawing.Size(286, 350);
+			groupPi.Location = new System.Drawing.Point(302, 74);
+			groupPi.Size = new System.Drawing.Size(286, 350);
+			tabPageFive.Controls.AddRange(new Control[] { groupOmicron, groupRho, groupPi });
+			tabPageFive.Text = "IDAS";
+			mainTabs.TabPages.AddRange(new TabPage[] { tabPageOne, tabPageTwo, tabPageThree, tabPageFour, tabPageFive });
+			mainTabs.Location = new System.Drawing.Point(8, 8);
+			mainTabs.Size = new System.Drawing.Size(604, 462);
+			// OK and Cancel close the dialog with their DialogResult; ValidateAndSaveOnClose
+			// checks and saves on OK.
+			spareButtonOne.DialogResult = DialogResult.OK;
+			spareButtonOne.Location = new System.Drawing.Point(456, 482);
+			spareButtonOne.Text = StringTable.ReadString(7075);
+			spareButtonTwo.DialogResult = DialogResult.Cancel;
+			spareButtonTwo.Location = new System.Drawing.Point(537, 482);
+			spareButtonTwo.Text = StringTable.ReadString(7099);
+			ClientSize = new System.Drawing.Size(620, 516);
+			Controls.AddRange(new Control[] { mainTabs, spareButtonOne, spareButtonTwo });
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			MaximizeBox = false;
+			MinimizeBox = false;
+			StartPosition = FormStartPosition.CenterParent;
+			ResumeLayout(false);
 		}
 	}
 }

@@ -32,9 +32,8 @@ namespace AliasEditor
         {
             // Returns before validation when the user closes the window directly (title-bar X,
             // Alt+F4), so the dialog then closes without checks and without saving. Validation and
-            // saving below run only for programmatic closes such as an OK button with a
-            // DialogResult.
-            if (e.CloseReason == CloseReason.UserClosing)
+            // saving below run for an OK close, which Mono also reports as UserClosing.
+            if (e.CloseReason == CloseReason.UserClosing && this.DialogResult != DialogResult.OK)
                 return;
 
             if (this.DialogResult == DialogResult.OK)
@@ -509,7 +508,7 @@ namespace AliasEditor
 
 
 
-            if (SatConfiguration.connectionMode == RadioDiscoveryTool.SATConfigurationItems.connectionModeType.Serial)
+            if (SatConfiguration.connectionMode == RadioDiscoveryTool.SATConfigurationItems.connectionModeType.SERIAL)
             {
                 radioBeta.Checked = true;
                 ipAddressRadio.Checked = false;

@@ -98,9 +98,9 @@ namespace AliasEditor {
         // ==========================================================================
         private void LocationEntryForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs
 			e) {
-            // Validation runs only when the close reason is not UserClosing, and only for an OK
-            // result. Cancel and other results close without checks.
-            if (e.CloseReason != System.Windows.Forms.CloseReason.UserClosing) {
+            // Validation runs only for an OK result, whatever the close reason (Mono reports an
+            // OK close as UserClosing). Cancel and other results close without checks.
+            if (e.CloseReason != System.Windows.Forms.CloseReason.UserClosing || DialogResult == System.Windows.Forms.DialogResult.OK) {
                 if (DialogResult == System.Windows.Forms.DialogResult.OK) {
                     bool valid = true;
                     string message = "";

@@ -138,13 +138,13 @@ namespace AliasEditor
         }
 
         /// <summary>
-        /// Runs only for closes that are not UserClosing, so closing from the title bar skips
-        /// validation. The OK and Cancel buttons set DialogResult, and their closes are checked
-        /// here.
+        /// Runs for closes that are not UserClosing and for an OK close (Mono reports that as
+        /// UserClosing), so closing from the title bar skips validation. The OK and Cancel buttons
+        /// set DialogResult, and their closes are checked here.
         /// </summary>
         private void NumberInputDialog_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
-            if (e.CloseReason != System.Windows.Forms.CloseReason.UserClosing)
+            if (e.CloseReason != System.Windows.Forms.CloseReason.UserClosing || this.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
                 DialogResult dialogResult = this.DialogResult;
                 if (dialogResult == System.Windows.Forms.DialogResult.OK)
