@@ -232,8 +232,8 @@ namespace AliasEditor
           return;
         SettingsStore store = new SettingsStore();
         bool fileExists = false;
-        // Nothing is written when the settings file is missing or fails to load; the new
-        // configuration is dropped rather than creating a file.
+        // Nothing is written when the settings file fails to load; the new configuration is then
+        // dropped. A missing file is first created with the defaults by LoadSettings.
         RDTSettings settings = store.LoadSettings(ref fileExists);
         if (fileExists && settings != null)
         {
