@@ -58,8 +58,9 @@ namespace AliasEditor
 			}
 
 			Sentence = mess;
-			// Splits only before a "*" followed by two letters and a comma, not at every comma.
-			var array = Regex.Split(Sentence, "(?=\\*[a-zA-Z]{2},)");
+			// Splits at every comma outside double quotes, so a quoted field (an NMEA sentence)
+			// stays one field.
+			var array = Regex.Split(Sentence, ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
 
 			// Fewer than three parts means a type, id or status is missing.
 			if (array.Length < 3)

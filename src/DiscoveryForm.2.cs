@@ -99,6 +99,13 @@ namespace AliasEditor
                 ColumnName = StringTable.ReadString(19585),
                 DataType = typeof(String)
             });
+            // Hidden, as in the P25 monitor: whether any row of the unit held a position.
+            unitTable.Columns.Add(new DataColumn
+            {
+                ColumnName = StringTable.ReadString(25265),
+                DataType = typeof(Boolean),
+                DefaultValue = false
+            });
             unitTable.Columns.Add(new DataColumn
             {
                 ColumnName = StringTable.ReadString(19604),
@@ -167,6 +174,7 @@ namespace AliasEditor
             dataGrid.Columns[StringTable.ReadString(19585)].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
             dataGrid.Columns[StringTable.ReadString(19585)].Resizable = DataGridViewTriState.True;
             dataGrid.Columns[StringTable.ReadString(19585)].DefaultCellStyle.WrapMode = DataGridViewTriState.False;
+            dataGrid.Columns[StringTable.ReadString(25265)].Visible = false;
             dataGrid.Columns[StringTable.ReadString(19604)].HeaderText = StringTable.ReadString(25213);
             dataGrid.Columns[StringTable.ReadString(19604)].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             dataGrid.Columns[StringTable.ReadString(19604)].Resizable = DataGridViewTriState.True;

@@ -45,10 +45,10 @@ namespace AliasEditor
 			foreach(var group in groups.ToList())
 			{
 				// Find the newest message
-				DataRow newestMessage = group.OrderByDescending(r => r.Field<DateTime>("time")).First();
+				DataRow newestMessage = group.OrderByDescending(r => r.Field<DateTime>(StringTable.ReadString(1139))).First();
 
 				// Mark isRepeater true if any message in the group has been repeated
-				newestMessage["isRepeater"] = group.Any(r => r.Field<bool>("isRepeater"));
+				newestMessage[StringTable.ReadString(25265)] = group.Any(r => r.Field<bool>(StringTable.ReadString(25265)));
 
 				// Remove other rows if there is more than one:
 				if (group.Count() > 1)
@@ -70,12 +70,12 @@ namespace AliasEditor
 
 		private static bool HasValidPosition(DataRow drRecord)
 		{
-			string drLat = drRecord.Field<string>("Latitude");
-			string drLong = drRecord.Field<string>("Longitude");
+			string drLat = drRecord.Field<string>(StringTable.ReadString(19463));
+			string drLong = drRecord.Field<string>(StringTable.ReadString(19480));
 
-			// "N/A" is the placeholder written by ToUnitRecord, so it counts as missing in the
+			// StringTable.ReadString(19499) is the placeholder written by ToUnitRecord, so it counts as missing in the
 			// same way as null or empty.
-			if (!string.IsNullOrEmpty(drLat) && !string.IsNullOrEmpty(drLong) && drLat != "N/A" && drLong != "N/A")
+			if (!string.IsNullOrEmpty(drLat) && !string.IsNullOrEmpty(drLong) && drLat != StringTable.ReadString(19499) && drLong != StringTable.ReadString(19499))
 				return true;
 			else
 				return false;
@@ -94,31 +94,31 @@ namespace AliasEditor
 				string talkGroup = latest.TalkGroupDisplay;
 				// The repeater flag is read from every row matching the base alias before any row
 				// is changed, so a flag set by RemoveDuplicateRows survives the update.
-				bool isRepeater = unitTable.AsEnumerable().Any(r => ExtractBaseAlias(r.Field<string>("UnitID")) == unitId && r.Field<bool>("isRepeater"));
-				DataRow existing = unitTable.AsEnumerable().FirstOrDefault(r => ExtractBaseAlias(r.Field<string>("UnitID")) == unitId);
+				bool isRepeater = unitTable.AsEnumerable().Any(r => ExtractBaseAlias(r.Field<string>(StringTable.ReadString(4282))) == unitId && r.Field<bool>(StringTable.ReadString(25265)));
+				DataRow existing = unitTable.AsEnumerable().FirstOrDefault(r => ExtractBaseAlias(r.Field<string>(StringTable.ReadString(4282))) == unitId);
 
 				// Rows whose stored time is the same or newer than the latest history record keep
 				// their data; only the repeater flag is refreshed, so an older history entry never
 				// overwrites newer row contents.
 				if (existing != null && existing.Field<DateTime>(StringTable.ReadString(1139)) >= latest.Time)
 				{
-					existing["isRepeater"] = isRepeater;
+					existing[StringTable.ReadString(25265)] = isRepeater;
 					continue;
 				}
 
 				DataRow row = existing ?? unitTable.NewRow();
-				row["isRepeater"] = isRepeater;
+				row[StringTable.ReadString(25265)] = isRepeater;
 				row[StringTable.ReadString(19514)] = latest.Emergency;
 				row[StringTable.ReadString(1139)] = latest.Time;
-				row["TalkGroup"] = talkGroup;
+				row[StringTable.ReadString(19533)] = talkGroup;
 				row[StringTable.ReadString(19554)] = latest.TalkGroupName;
-				row["UnitID"] = PassThrough(unitId);
+				row[StringTable.ReadString(4282)] = PassThrough(unitId);
 				row[StringTable.ReadString(19585)] = GetUnitAlias(unitId);
 				row[StringTable.ReadString(19604)] = latest.Rssi;
-				row["Latitude"] = latest.Latitude;
-				row["Longitude"] = latest.Longitude;
-				row["Altitude"] = latest.Altitude;
-				row["GpsFix"] = latest.GpsFix;
+				row[StringTable.ReadString(19463)] = latest.Latitude;
+				row[StringTable.ReadString(19480)] = latest.Longitude;
+				row[StringTable.ReadString(19613)] = latest.Altitude;
+				row[StringTable.ReadString(19630)] = latest.GpsFix;
 				row[StringTable.ReadString(19645)] = latest.Message;
 
 				if (existing == null)
@@ -129,7 +129,7 @@ namespace AliasEditor
 		private UnitCallRecord ToUnitRecord(HistoryEntry entry)
 		{
 			ExtendedResponse customMessage = entry.Item2 as ExtendedResponse;
-			if (customMessage != null && customMessage.ArgumentThree == "MsgGroupStatus")
+			if (customMessage != null && customMessage.ArgumentThree == StringTable.ReadString(554))
 			{
 				GpsFixParser packetParser = new GpsFixParser();
 				// Surrounding double quotes are stripped before parsing; a line the parser rejects
@@ -153,8 +153,8 @@ namespace AliasEditor
 				}
 				else
 				{
-					temp.Latitude = @"N/A";
-					temp.Longitude = @"N/A";
+					temp.Latitude = StringTable.ReadString(19499);
+					temp.Longitude = StringTable.ReadString(19499);
 				}
 				if (info.IsAltValid)
 				{
@@ -162,11 +162,11 @@ namespace AliasEditor
 					{
 						// Metres to feet: 100 m becomes 328.08 ft.
 						var converted = Math.Round(info.Altitude * 3.2808, 2);
-						temp.Altitude = converted.ToString("N2") + @" ft";
+						temp.Altitude = converted.ToString("N2") + StringTable.ReadString(19670);
 					}
 					else
 					{
-						temp.Altitude = info.Altitude.ToString("N2") + @" m";
+						temp.Altitude = info.Altitude.ToString("N2") + StringTable.ReadString(19677);
 					}
 				}
 				else
@@ -187,8 +187,8 @@ namespace AliasEditor
 				temp.Time = message.Timestamp;
 				temp.Emergency = entry.Item1;
 				temp.Rssi = message.ArgumentTwo;
-				temp.Latitude = @"N/A";
-				temp.Longitude = @"N/A";
+				temp.Latitude = StringTable.ReadString(19499);
+				temp.Longitude = StringTable.ReadString(19499);
 				temp.Altitude = string.Empty;
 				temp.GpsFix = string.Empty;
 				// Status-only messages carry no position, so the location fields get the same
@@ -204,16 +204,16 @@ namespace AliasEditor
 		{
 			if (HasValidPosition(drRecord))
 			{
-				return new UnitCallRecord { Latitude = drRecord.Field<string>("Latitude"), Longitude = drRecord.Field<string>("Longitude"), Altitude = drRecord.Field<string>("Altitude"), GpsFix = drRecord.Field<string>("GpsFix") };
+				return new UnitCallRecord { Latitude = drRecord.Field<string>(StringTable.ReadString(19463)), Longitude = drRecord.Field<string>(StringTable.ReadString(19480)), Altitude = drRecord.Field<string>(StringTable.ReadString(19613)), GpsFix = drRecord.Field<string>(StringTable.ReadString(19630)) };
 			}
 
-			var recordUnitId = ExtractBaseAlias(drRecord.Field<string>("UnitID"));
+			var recordUnitId = ExtractBaseAlias(drRecord.Field<string>(StringTable.ReadString(4282)));
 
 			var matchingMessages = history.Select(ToUnitRecord).Where(x => x != null && x.UnitId == recordUnitId);
 
 			// Returns null when the unit has no message with a position in history; callers must
 			// handle that.
-			var result = matchingMessages.Where(x => x.Latitude != "N/A" && x.Longitude != "N/A").LastOrDefault();
+			var result = matchingMessages.Where(x => x.Latitude != StringTable.ReadString(19499) && x.Longitude != StringTable.ReadString(19499)).LastOrDefault();
 
 			return result;
 		}
@@ -222,7 +222,7 @@ namespace AliasEditor
 		{
 			var matchingMessages = history.Select(ToUnitRecord).Where(x => x != null && x.UnitId == unitId);
 
-			var result = matchingMessages.Where(x => x.Latitude != "N/A" && x.Longitude != "N/A");
+			var result = matchingMessages.Where(x => x.Latitude != StringTable.ReadString(19499) && x.Longitude != StringTable.ReadString(19499));
 
 			// Find the most recent record close to the given time
 			return result.Where(x => Math.Abs((x.Time - recordTime).TotalSeconds) <= 2).OrderByDescending(x => x.Time).FirstOrDefault();
@@ -233,26 +233,26 @@ namespace AliasEditor
 			var gpsData = FindNearestRecord(unitId, tg, messageTime);
 			if (gpsData == null)
 				return;
-			drMessage["Latitude"] = gpsData.Latitude;
-			drMessage["Longitude"] = gpsData.Longitude;
-			drMessage["Altitude"] = gpsData.Altitude;
-			drMessage["GpsFix"] = gpsData.GpsFix;
+			drMessage[StringTable.ReadString(19463)] = gpsData.Latitude;
+			drMessage[StringTable.ReadString(19480)] = gpsData.Longitude;
+			drMessage[StringTable.ReadString(19613)] = gpsData.Altitude;
+			drMessage[StringTable.ReadString(19630)] = gpsData.GpsFix;
 		}
 
 		private bool TryCopyGpsFix(string recordUnitId, string recordTg, DateTime recordDateTime, DataRow gpsRecord)
 		{
 			DataRow target = unitTable.AsEnumerable()
-				.Where(r => ExtractBaseAlias(r.Field<string>("UnitID")) == recordUnitId)
+				.Where(r => ExtractBaseAlias(r.Field<string>(StringTable.ReadString(4282))) == recordUnitId)
 				.Where(r => !HasValidPosition(r))
-				.Where(r => Math.Abs((r.Field<DateTime>("time") - recordDateTime).TotalSeconds) <= 2)
-				.OrderByDescending(r => r.Field<DateTime>("time"))
+				.Where(r => Math.Abs((r.Field<DateTime>(StringTable.ReadString(1139)) - recordDateTime).TotalSeconds) <= 2)
+				.OrderByDescending(r => r.Field<DateTime>(StringTable.ReadString(1139)))
 				.FirstOrDefault();
 			if (target == null)
 				return false;
-			target["Latitude"] = gpsRecord["Latitude"];
-			target["Longitude"] = gpsRecord["Longitude"];
-			target["Altitude"] = gpsRecord["Altitude"];
-			target["GpsFix"] = gpsRecord["GpsFix"];
+			target[StringTable.ReadString(19463)] = gpsRecord[StringTable.ReadString(19463)];
+			target[StringTable.ReadString(19480)] = gpsRecord[StringTable.ReadString(19480)];
+			target[StringTable.ReadString(19613)] = gpsRecord[StringTable.ReadString(19613)];
+			target[StringTable.ReadString(19630)] = gpsRecord[StringTable.ReadString(19630)];
 			return true;
 		}
 

@@ -240,7 +240,7 @@ namespace AliasEditor
             writer.WriteElementString(StringTable.ReadString(21878), section.groupKey);
 
             // Entries within a new group are written in time order.
-            foreach (var entry in section.entries.Values.OrderBy(e => e.time))
+            foreach (var entry in section.entries.Values.OrderBy(e => e.reading.time))
             {
                 WriteEntry(writer, entry);
             }

@@ -107,7 +107,7 @@ namespace AliasEditor
                 var rows = unitTable.DefaultView.Cast<DataRowView>().ToList();
                 // Counts come from DefaultView, so rows hidden by the view's filter are left out
                 // of both numbers.
-                int numFlagged = rows.Count(r => r.Row["Flagged"].ToString() == StringTable.ReadString(36533));
+                int numFlagged = rows.Count(r => r.Row[StringTable.ReadString(19440)].ToString() == StringTable.ReadString(36533));
                 statusLabel.Text = string.Format(StringTable.ReadString(22032), numFlagged, rows.Count);
             }
             catch (Exception)
@@ -381,7 +381,7 @@ namespace AliasEditor
         private string GetTalkGroupAlias(int talkGroup)
         {
             string aliasName = null;
-            var unitInfo = configuration.IDASTalkGroupAliasList.Find(x => x.svcAliasId == talkGroup);
+            var unitInfo = configuration.IDASTalkGroupAliasList.Find(x => x.ID == talkGroup.ToString());
             // A non-empty alias in the configured list wins. Otherwise the dictionary is used, and
             // an id found in neither gives an empty string.
             if (unitInfo != null && !string.IsNullOrEmpty(unitInfo.Alias)) aliasName = unitInfo.Alias;

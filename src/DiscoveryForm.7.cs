@@ -286,14 +286,14 @@ namespace AliasEditor
 			// 
 			this.menuItemOne.Name = "tsmi_OCT_IDAS_AKLIAS";
 			this.menuItemOne.Size = new Size(207, 28);
-			this.menuItemOne.Tag = "OCT_LINKTOOL_PATH";
+			this.menuItemOne.Tag = StringTable.ReadString(20699);
 			this.menuItemOne.Text = "IDAS TOOLS";
 			// 
 			// tsmi_OCT_IDAS_PROPAGATION
 			// 
 			this.allUnitsMenuItem.Name = "tsmi_OCT_IDAS_PROPAGATION";
 			this.allUnitsMenuItem.Size = new Size(207, 28);
-			this.allUnitsMenuItem.Tag = "OCT_REALIGNTOOL_PATH";
+			this.allUnitsMenuItem.Tag = StringTable.ReadString(20753);
 			this.allUnitsMenuItem.Text = "IDAS PROPAGATION";
 			// 
 			// tss_OCT_Seperator_05
@@ -319,14 +319,14 @@ namespace AliasEditor
 			// 
 			this.imperialMenuItem.Name = "tsmi_OCT_RDU_IO";
 			this.imperialMenuItem.Size = new Size(209, 28);
-			this.imperialMenuItem.Tag = "OCT_PCT_PATH";
+			this.imperialMenuItem.Tag = StringTable.ReadString(21083);
 			this.imperialMenuItem.Text = "RDU IO";
 			// 
 			// tsmi_OCT_RDU_MASTERLEVELOR
 			// 
 			this.menuItemFour.Name = "tsmi_OCT_RDU_MASTERLEVELOR";
 			this.menuItemFour.Size = new Size(209, 28);
-			this.menuItemFour.Tag = "OCT_PCT_PATH";
+			this.menuItemFour.Tag = StringTable.ReadString(21147);
 			this.menuItemFour.Text = "RDU MASTER LEVELOR";
 			// 
 			// OCT_RADIOCBSD_UI
@@ -354,7 +354,7 @@ namespace AliasEditor
 
 		private string GetRowName(DataRow row)
 		{
-			return this.ExtractBaseAlias(row.Field<string>("Calibration Value"));
+			return this.ExtractBaseAlias(row.Field<string>(StringTable.ReadString(4282)));
 		}
 
 		private void RefreshLayout()
@@ -371,21 +371,9 @@ namespace AliasEditor
 
 		private const int DefaultRssiWidth = 65;
 
-		private int firstColumnWidth;
-
-		private int secondColumnWidth;
-
-		private int rssiColumnWidth;
-
-		private IDASConfigurationItems configuration;
-
 		private IContainer components = null;
 
 		private StatusStrip statusStrip;
-
-		private ToolStripStatusLabel comPortLabel;
-
-		private ToolStripStatusLabel connectionLabel;
 
 		private ToolStripStatusLabel statusLabel;
 
@@ -415,15 +403,11 @@ namespace AliasEditor
 
 		private ToolStripLabel boldLabel;
 
-		private ToolStripDropDownButton displayUnitsDropDown;
-
 		private ToolStripMenuItem menuItemOne;
 
 		private ToolStripMenuItem allUnitsMenuItem;
 
 		private ToolStripSeparator displayMenuSeparator;
-
-		private ToolStripDropDownButton unitsButton;
 
 		private ToolStripMenuItem imperialMenuItem;
 

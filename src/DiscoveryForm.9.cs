@@ -58,11 +58,11 @@ namespace AliasEditor
             /// </summary>
             internal bool MatchesUnitRow(DataRow row)
             {
-                return (this.Owner.ExtractBaseAlias(row.Field<string>("UnitId")) == this.UnitIdToMatch);
+                return (this.Owner.ExtractBaseAlias(row.Field<string>(StringTable.ReadString(4282))) == this.UnitIdToMatch);
             }
             internal bool IsRowWithinTwoSeconds(DataRow row)
             {
-                return ((this.ReferenceTime - row.Field<DateTime>("EventTime")).Duration() <= TimeSpan.FromSeconds(2.0));
+                return ((this.ReferenceTime - row.Field<DateTime>(StringTable.ReadString(1139))).Duration() <= TimeSpan.FromSeconds(2.0));
             }
         }
 
@@ -78,7 +78,7 @@ namespace AliasEditor
             }
             internal bool MatchesRowUnitId(DataRow row)
             {
-                return (this.Owner.ExtractBaseAlias(row.Field<string>("UnitId")) == this.UnitIdToFind);
+                return (this.Owner.ExtractBaseAlias(row.Field<string>(StringTable.ReadString(4282))) == this.UnitIdToFind);
             }
         }
 
@@ -94,7 +94,7 @@ namespace AliasEditor
             }
             internal bool RowHasUnitId(DataRow row)
             {
-                return (this.Owner.ExtractBaseAlias(row.Field<string>("UnitId")) == this.UnitIdToCheck);
+                return (this.Owner.ExtractBaseAlias(row.Field<string>(StringTable.ReadString(4282))) == this.UnitIdToCheck);
             }
         }
 
@@ -110,7 +110,7 @@ namespace AliasEditor
             }
             internal bool RowMatchesUnitId(DataRow row)
             {
-                return (this.Owner.ExtractBaseAlias(row.Field<string>("UnitId")) == this.UnitIdToVerify);
+                return (this.Owner.ExtractBaseAlias(row.Field<string>(StringTable.ReadString(4282))) == this.UnitIdToVerify);
             }
         }
 
@@ -146,13 +146,13 @@ namespace AliasEditor
             {
             }
             /// <summary>
-            /// Returns null for anything that should not become a position: non-"UI" responses,
+            /// Returns null for anything that should not become a position: responses without the GPS marker (id 554),
             /// units outside AllowedUnitIds, and fixes without valid latitude and longitude.
             /// </summary>
             internal UnitRecord BuildUnitRecord(HistoryEntry entry)
             {
                 ExtendedResponse response = entry.Item2 as ExtendedResponse;
-                if ((response == null) || (response.ArgumentThree != "UI"))
+                if ((response == null) || (response.ArgumentThree != StringTable.ReadString(554)))
                 {
                     return null;
                 }
@@ -187,11 +187,11 @@ namespace AliasEditor
                     {
                         // Metres to feet at 3.2808 and rounded to two places, e.g. 100 m becomes
                         // "328.08 ft"; metres are shown unrounded.
-                        altitude = Math.Round(location.Altitude * 3.2808, 2).ToString(StringTable.ReadString(19665)) + " ft";
+                        altitude = Math.Round(location.Altitude * 3.2808, 2).ToString(StringTable.ReadString(19665)) + StringTable.ReadString(19670);
                     }
                     else
                     {
-                        altitude = location.Altitude.ToString(StringTable.ReadString(19665)) + " m";
+                        altitude = location.Altitude.ToString(StringTable.ReadString(19665)) + StringTable.ReadString(19677);
                     }
                 }
                 // RawUnitId keeps the unreduced value text next to the base alias in UnitId;

@@ -202,7 +202,7 @@ namespace AliasEditor
             lastPollTime = DateTime.MinValue;
 
             connection = new MessageReceiver();
-            logEntries = new List<ChannelRecord>();
+            logEntries = new List<HistoryEntry>();
             aliasCache = new Dictionary<int, string>();
 
             connection.FrameReceived += OnFrameReceived;

@@ -68,19 +68,19 @@ namespace AliasEditor
             foreach (IGrouping<string, DataRow> unitGroup in
                 unitTable
                     .AsEnumerable()
-                    .GroupBy(row => row.Field<string>("UnitId"))
+                    .GroupBy(row => row.Field<string>(StringTable.ReadString(4282)))
                     .ToList())
             {
                 DataRow latestRow =
                     unitGroup
                         .OrderByDescending(
                             row =>
-                                row.Field<DateTime>("StartTime"))
+                                row.Field<DateTime>(StringTable.ReadString(1139)))
                         .First();
 
                 // Received is worked out before the older rows are dropped, because once they are
                 // gone their positions no longer count.
-                latestRow["Received"] =
+                latestRow[StringTable.ReadString(25265)] =
                     unitGroup.Any(row =>
                         HasValidPosition(row));
 
@@ -106,19 +106,19 @@ namespace AliasEditor
         }
 
         /// <summary>
-        /// A position counts only when both coordinates are non-empty and neither is the literal
-        /// "0.0". Parsed records use "0.0" to mean no fix, and formatted fixes are written with six
-        /// decimals, so a genuine zero reads "0.000000" and still passes.
+        /// A position counts only when both coordinates are non-empty and neither is the
+        /// no-fix text (id 19499). Parsed records use that text to mean no fix, and formatted fixes
+        /// are written with six decimals, so a genuine zero reads "0.000000" and still passes.
         /// </summary>
         private static
         bool HasValidPosition(DataRow row) {
-            string latitude = row.Field<string>("Latitude"),
-                   longitude = row.Field<string>("Longitude");
+            string latitude = row.Field<string>(StringTable.ReadString(19463)),
+                   longitude = row.Field<string>(StringTable.ReadString(19480));
 
             return !string.IsNullOrEmpty(latitude) &&
                    !string.IsNullOrEmpty(longitude) &&
-                   latitude != "0.0" &&
-                   longitude != "0.0";
+                   latitude != StringTable.ReadString(19499) &&
+                   longitude != StringTable.ReadString(19499);
         }
 
         /// <summary>
@@ -127,12 +127,12 @@ namespace AliasEditor
         /// or adds a row if the unit has none.
         /// </summary>
         private void UpsertTalkGroupRows() {
-            IEnumerable<UnitLocation> records =
+            IEnumerable<UnitCallRecord> records =
                 logEntries.Select(ParseTupleToRecord);
 
             // Nulls are dropped first because ParseTupleToRecord returns null for unrecognised
             // messages and for extended ones whose GPS line fails to parse.
-            foreach (UnitLocation record in
+            foreach (UnitCallRecord record in
                 records
                     .Where(candidate =>
                         candidate != null)
@@ -147,48 +147,48 @@ namespace AliasEditor
                 string talkGroup = record.TalkGroupDisplay;
 
                 // Unlike HasValidPosition, this check treats null or empty coordinates as a
-                // position, since it only compares against "0.0".
+                // position, since it only compares against the no-fix text (id 19499).
                 bool received = unitTable.AsEnumerable()
                         .Any(
                             row =>
-                                (row.Field<string>("UnitId") ==
+                                (row.Field<string>(StringTable.ReadString(4282)) ==
                                     unitId) &&
-                                (row.Field<string>("Latitude") != "0.0") &&
-                                (row.Field<string>("Longitude") != "0.0"));
+                                (row.Field<string>(StringTable.ReadString(19463)) != StringTable.ReadString(19499)) &&
+                                (row.Field<string>(StringTable.ReadString(19480)) != StringTable.ReadString(19499)));
 
                 DataRow existingRow =
                    unitTable.AsEnumerable()
                        .FirstOrDefault(
                            row =>
-                               row.Field<string>("UnitId") ==
+                               row.Field<string>(StringTable.ReadString(4282)) ==
                                    unitId);
 
                 // A greater-or-equal comparison means a record with the same timestamp does not
                 // overwrite the row.
                 if ((existingRow != null) &&
                     (
-                        existingRow.Field<DateTime>("StartTime")
+                        existingRow.Field<DateTime>(StringTable.ReadString(1139))
                         >=
                         record.Time))
                 {
-                    existingRow["Received"] = received;
+                    existingRow[StringTable.ReadString(25265)] = received;
                 }
                 else
                 {
                     DataRow targetRow = existingRow ?? unitTable.NewRow();
-                    targetRow["Received"] = received;
-                    targetRow["Emergency"] = record.Emergency;
-                    targetRow["StartTime"] = record.Time;
-                    targetRow["TalkGroupDisplay"] = talkGroup;
-                    targetRow["TalkGroupName"] = record.TalkGroupName;
-                    targetRow["UnitId"] = PassThrough(unitId);
-                    targetRow["Vehicle"] = ResolveVehicleName(unitId);
-                    targetRow["CarRSSI"] = record.Rssi;
-                    targetRow["Latitude"] = record.Latitude;
-                    targetRow["Longitude"] = record.Longitude;
-                    targetRow["Altitude"] = record.Altitude;
-                    targetRow["GpsStatus"] = record.GpsFix;
-                    targetRow["Message"] = record.Message;
+                    targetRow[StringTable.ReadString(25265)] = received;
+                    targetRow[StringTable.ReadString(19514)] = record.Emergency;
+                    targetRow[StringTable.ReadString(1139)] = record.Time;
+                    targetRow[StringTable.ReadString(19533)] = talkGroup;
+                    targetRow[StringTable.ReadString(19554)] = record.TalkGroupName;
+                    targetRow[StringTable.ReadString(4282)] = PassThrough(unitId);
+                    targetRow[StringTable.ReadString(19585)] = ResolveUnitAlias(unitId);
+                    targetRow[StringTable.ReadString(19604)] = record.Rssi;
+                    targetRow[StringTable.ReadString(19463)] = record.Latitude;
+                    targetRow[StringTable.ReadString(19480)] = record.Longitude;
+                    targetRow[StringTable.ReadString(19613)] = record.Altitude;
+                    targetRow[StringTable.ReadString(19630)] = record.GpsFix;
+                    targetRow[StringTable.ReadString(19645)] = record.Message;
 
                     if (existingRow == null)
                         unitTable.Rows.Add(targetRow);
@@ -197,16 +197,16 @@ namespace AliasEditor
         }
 
         /// <summary>
-        /// Turns a log entry into a UnitLocation. Item1 is used as the emergency flag. Extended
-        /// messages with Edition "GRP_V_REQ" carry a GPS line, while basic messages always get
-        /// "0.0" coordinates and a no-fix message. Anything else yields null.
+        /// Turns a log entry into a UnitCallRecord. Item1 is used as the emergency flag. Extended
+        /// messages whose Edition is the GPS marker (id 554) carry a GPS line, while basic messages
+        /// always get no-fix coordinates (id 19499) and a no-fix message. Anything else yields null.
         /// </summary>
-        private UnitLocation ParseTupleToRecord(ChannelRecord entry) {
+        private UnitCallRecord ParseTupleToRecord(HistoryEntry entry) {
             if (entry.Item2 is ExtendedLicenseMessage extendedMessage)
             {
                 if (extendedMessage
                         .Edition ==
-                    "GRP_V_REQ") {
+                    StringTable.ReadString(554)) {
                     GpsFixParser parser = new GpsFixParser();
 
                     // The quoted channel text is stripped of surrounding double quotes before
@@ -219,7 +219,7 @@ namespace AliasEditor
                     if (position == null)
                         return null;
 
-                    UnitLocation location = new UnitLocation();
+                    UnitCallRecord location = new UnitCallRecord();
                     
                     location.UnitId = StripComment(extendedMessage.MinorVersionText);
                     location.TalkGroupDisplay =
@@ -250,10 +250,10 @@ namespace AliasEditor
                            position
                                .Longitude.ToString("F6");
                     } else {
-                        // "0.0" marks an invalid fix, and every "0.0" comparison in this class
+                        // The no-fix text (id 19499) marks an invalid fix, and every no-fix comparison in this class
                         // depends on this exact string.
-                        location.Latitude = "0.0";
-                        location.Longitude = "0.0";
+                        location.Latitude = StringTable.ReadString(19499);
+                        location.Longitude = StringTable.ReadString(19499);
                     }
 
                     if (
@@ -272,13 +272,13 @@ namespace AliasEditor
                             location.Altitude =
                                 altitudeFeet.ToString(
                                     "F2") +
-                                " ft";
+                                StringTable.ReadString(19670);
                         } else {
                                 location.Altitude =
                                     position
                                         .Altitude.ToString(
                                             "F2") +
-                                    " m";
+                                    StringTable.ReadString(19677);
                             }
                         } else {
                             location.Altitude =
@@ -291,9 +291,9 @@ namespace AliasEditor
             }
 
             // Checked after the extended branch, so an extended message whose Edition is not
-            // "GRP_V_REQ" can still match here if it is also a BasicLicenseMessage.
+            // the GPS marker (id 554) can still match here if it is also a BasicLicenseMessage.
             if (entry.Item2 is BasicLicenseMessage basicMessage) {
-                return new UnitLocation
+                return new UnitCallRecord
                 {
                     UnitId =
                         StripComment(
@@ -310,8 +310,8 @@ namespace AliasEditor
                     Time = basicMessage.Timestamp,
                     Emergency = entry.Item1,
                     Rssi = basicMessage.Version,
-                    Latitude = "0.0",
-                    Longitude = "0.0",
+                    Latitude = StringTable.ReadString(19499),
+                    Longitude = StringTable.ReadString(19499),
                     Altitude = string.Empty,
                     GpsFix = String.Empty,
                     Message = (entry.Item1 ? "EMRG Call - No GPS Fix" : "No GPS Fix")
@@ -327,32 +327,32 @@ namespace AliasEditor
         /// positioned record in the log, or null if there is none. The row-based result fills only
         /// the four GPS fields.
         /// </summary>
-        private UnitLocation GetLatestRecordForRow(DataRow row) {
+        private UnitCallRecord GetLatestRecordForRow(DataRow row) {
             if (HasValidPosition(row))
-                return new UnitLocation
+                return new UnitCallRecord
                 {
-                    Latitude = row.Field<string>("Latitude"),
-                    Longitude = row.Field<string>("Longitude"),
-                    Altitude = row.Field<string>("Altitude"),
-                    GpsFix = row.Field<string>("GpsStatus")
+                    Latitude = row.Field<string>(StringTable.ReadString(19463)),
+                    Longitude = row.Field<string>(StringTable.ReadString(19480)),
+                    Altitude = row.Field<string>(StringTable.ReadString(19613)),
+                    GpsFix = row.Field<string>(StringTable.ReadString(19630))
                 };
 
             // The row's UnitId is passed through StripComment again so it matches the form
             // produced by ParseTupleToRecord.
             string unitId =
-                StripComment(row.Field<string>("UnitId"));
+                StripComment(row.Field<string>(StringTable.ReadString(4282)));
 
             
-            return logEntries.Select(ParseTupleToRecord).Where(record => record != null && record.UnitId == unitId).Where(record => record.Latitude != "0.0" && record.Longitude != "0.0").LastOrDefault();
+            return logEntries.Select(ParseTupleToRecord).Where(record => record != null && record.UnitId == unitId).Where(record => record.Latitude != StringTable.ReadString(19499) && record.Longitude != StringTable.ReadString(19499)).LastOrDefault();
         }
 
         /// <summary>
         /// talkGroup does not affect the search; only unitId and time do. The result is the latest
         /// positioned record at or before time.
         /// </summary>
-        private UnitLocation FindNearestRecord(string unitId, string talkGroup, DateTime time)
+        private UnitCallRecord FindNearestRecord(string unitId, string talkGroup, DateTime time)
         {
-            IEnumerable<UnitLocation> records =
+            IEnumerable<UnitCallRecord> records =
                 logEntries.Select(ParseTupleToRecord).Where(
                                 record =>
                                     record != null && record.UnitId == unitId);
@@ -360,7 +360,7 @@ namespace AliasEditor
             return
                 records
                     .Where(
-                        record => record.Latitude != "0.0" && record.Longitude != "0.0")
+                        record => record.Latitude != StringTable.ReadString(19499) && record.Longitude != StringTable.ReadString(19499))
                 .Where(
                     record => record.Time <= time)
                 .OrderByDescending(
@@ -373,15 +373,15 @@ namespace AliasEditor
         /// </summary>
         private void ApplyLocation(DataRow row, string unitId, string talkGroup, DateTime time)
         {
-            UnitLocation location = FindNearestRecord(unitId, talkGroup, time);
+            UnitCallRecord location = FindNearestRecord(unitId, talkGroup, time);
 
             if (location == null)
                 return;
 
-            row["Latitude"] = location.Latitude;
-            row["Longitude"] = location.Longitude;
-            row["Altitude"] = location.Altitude;
-            row["GpsStatus"] = location.GpsFix;
+            row[StringTable.ReadString(19463)] = location.Latitude;
+            row[StringTable.ReadString(19480)] = location.Longitude;
+            row[StringTable.ReadString(19613)] = location.Altitude;
+            row[StringTable.ReadString(19630)] = location.GpsFix;
         }
     }
 }

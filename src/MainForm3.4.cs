@@ -20,48 +20,6 @@ namespace AliasEditor
 {
 	public partial class MainForm3 : Form
 	{
-		private bool filterActive;
-
-		private bool isLoadPending;
-
-		private System.Timers.Timer pollTimer;
-
-		private int pollingGate;
-
-		private volatile bool isClosing;
-
-		private bool comPortConfigured;
-
-		private bool hasUnsavedChanges;
-
-		private bool isFiltered;
-
-		private DateTime lastPollTime;
-
-		private DataTable unitTable;
-
-		private int rowCount;
-
-		private int selectedRow;
-
-		private int messageCount;
-
-		private bool isInitialized;
-
-		private MessageReceiver connection;
-
-		private P25ConfigurationItems configuration;
-
-		private ToolStripStatusLabel comPortLabel;
-
-		private ToolStripStatusLabel statusLabel2;
-
-		private DataGridView unitGrid;
-
-		private ToolStripDropDownButton filterButton;
-
-		private ToolStripDropDownButton measurementButton;
-
 		private void ApplyColumnWidths()
 		{
 			// While this flag is set, OnColumnWidthChanged ignores width events, so setting widths
@@ -176,9 +134,9 @@ namespace AliasEditor
 				DataRow dataRow = (DataRow)obj;
 				// The stripped unit text feeds both the displayed unit and the alias lookup, so
 				// both use the same value.
-				string text = MainForm3.StripComment(dataRow.Field<string>(StringTable.ReadString(4282)));
-				dataRow[StringTable.ReadString(4282)] = MainForm3.PassThrough(text);
-				dataRow[StringTable.ReadString(19585)] = MainForm3.ResolveUnitAlias(text);
+				string text = StripComment(dataRow.Field<string>(StringTable.ReadString(4282)));
+				dataRow[StringTable.ReadString(4282)] = PassThrough(text);
+				dataRow[StringTable.ReadString(19585)] = ResolveUnitAlias(text);
 				string text2 = dataRow.Field<string>(StringTable.ReadString(19533));
 				if (!string.IsNullOrEmpty(text2))
 				{
@@ -187,8 +145,8 @@ namespace AliasEditor
 					// fails, both the ID and its alias column stay unchanged.
 					if (int.TryParse(text2.Split(new string[] { StringTable.ReadString(169) }, StringSplitOptions.None)[0].Trim(), out num))
 					{
-						dataRow[StringTable.ReadString(19533)] = MainForm3.IdToString(num);
-						dataRow[StringTable.ReadString(19554)] = MainForm3.ResolveAlias(num);
+						dataRow[StringTable.ReadString(19533)] = IdToString(num);
+						dataRow[StringTable.ReadString(19554)] = ResolveAlias(num);
 					}
 				}
 				string text3 = dataRow.Field<string>(StringTable.ReadString(19613));
@@ -252,7 +210,7 @@ namespace AliasEditor
 			if (basicMessage.IsValid)
 			{
 				text4 = basicMessage.MajorVersion.ToString();
-				text3 = MainForm3.StripComment(basicMessage.MinorVersionText);
+				text3 = StripComment(basicMessage.MinorVersionText);
 				text = string.Concat(new string[]
 				{
 					text2,
@@ -267,7 +225,7 @@ namespace AliasEditor
 			else if (shortMessage.IsValid)
 			{
 				text4 = shortMessage.MajorVersion.ToString();
-				text3 = MainForm3.StripComment(shortMessage.MinorVersionText);
+				text3 = StripComment(shortMessage.MinorVersionText);
 				text = string.Concat(new string[]
 				{
 					text2,
@@ -282,7 +240,7 @@ namespace AliasEditor
 			else if (extendedMessage.IsValid)
 			{
 				text4 = extendedMessage.MajorVersion.ToString();
-				text3 = MainForm3.StripComment(extendedMessage.MinorVersionText);
+				text3 = StripComment(extendedMessage.MinorVersionText);
 				if (extendedMessage.Edition == StringTable.ReadString(554))
 				{
 					GpsFixParser gpsFixParser = new GpsFixParser();

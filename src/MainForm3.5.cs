@@ -25,32 +25,19 @@ namespace AliasEditor
 
             if (groupByTalkgroup)
             {
-                // This set collects alias names for rows whose TGID is between 1 and 0xFFFF.
+                // This set collects the unit ids of the rows ticked for plotting.
                 HashSet<string> talkGroupNames = new HashSet<string>(
                     from r in unitTable.DefaultView.Cast<DataRowView>().Select(v => v.Row)
-                    where r.Field<int>("TGID") > 0 && r.Field<int>("TGID") <= 0xFFFF
+                    where r.Field<bool>(StringTable.ReadString(19440))
                     select ReadAliasName(r)
                 );
 
                 var gpsFixParser = new GpsFixParser();
                 // Entries whose stripped unit id is null or empty are dropped, so every report
                 // left in the list has a key in the grouping and first/last dictionaries.
-                List<UnitReport> reports = logEntries
-                    .Select(c => new UnitReport
-                    {
-                        RawUnitId = c.LocationSource,
-                        UnitId = StripComment(c.LocationSource),
-                        LatitudeText = c.Latitude,
-                        LongitudeText = c.Longitude,
-                        Altitude = c.Altitude ?? string.Empty,
-                        GPSFix = c.GPSFix ?? string.Empty,
-                        Emergency = c.Emergency,
-                        TalkGroup = c.TalkGroup,
-                        TalkGroupName = c.TalkGroupName ?? string.Empty,
-                        RSSI = c.RSSI,
-                        EventTime = c.EventTime
-                    })
-                                .Where(c => !string.IsNullOrEmpty(c.UnitId))
+                List<UnitRecord> reports = logEntries
+                    .Select(c => BuildUnitReport(c, talkGroupNames))
+                                .Where(c => c != null && !string.IsNullOrEmpty(c.UnitId))
                                 .OrderBy(c => c.EventTime)
                                 .ToList();
 
@@ -66,8 +53,8 @@ namespace AliasEditor
                     unitToColorIndex[group.Key] = colorIndexCounter++;
                 }
 
-                Dictionary<string, UnitReport> unitIdFirstPCTEntries = new Dictionary<string, UnitReport>();
-                Dictionary<string, UnitReport> unitIdLastPCTEntries = new Dictionary<string, UnitReport>();
+                Dictionary<string, UnitRecord> unitIdFirstPCTEntries = new Dictionary<string, UnitRecord>();
+                Dictionary<string, UnitRecord> unitIdLastPCTEntries = new Dictionary<string, UnitRecord>();
 
                 // Reports are already in EventTime order, so the first report stored per unit is
                 // its earliest fix, and the last one written is its latest fix.
@@ -92,7 +79,7 @@ namespace AliasEditor
 
                     string alias = string.Empty;
 
-                    var aliasInfo = configuration.P25UnitAliasList.Find(s => s.AliasID == unit.Id);
+                    var aliasInfo = configuration.P25UnitAliasList.Find(s => s.ID == unit.Id);
                     if (aliasInfo != null)
                         alias = aliasInfo.Alias;
 
@@ -135,7 +122,7 @@ namespace AliasEditor
                 int colorIndex = 0;
                 // ToList takes a snapshot of the filtered view, so changes to the table during the
                 // loop do not affect which rows are exported.
-                foreach (DataRow row in unitTable.DefaultView.Cast<DataRowView>().Select(r => r.Row).Where(r => r.Field<int>("Unit") > 0).ToList())
+                foreach (DataRow row in unitTable.DefaultView.Cast<DataRowView>().Select(r => r.Row).Where(r => r.Field<bool>(StringTable.ReadString(19440))).ToList())
                 {
                     string unitId = string.Empty;
 
@@ -148,20 +135,20 @@ namespace AliasEditor
                         {
                             string alias = string.Empty;
 
-                            string radioId = (string)row["RadioId"];
+                            string radioId = (string)row[StringTable.ReadString(4282)];
                             unitId = StripComment(radioId);
 
-                            var aliasInfo = configuration.P25UnitAliasList.Find(s => s.AliasID == unitId);
+                            var aliasInfo = configuration.P25UnitAliasList.Find(s => s.ID == unitId);
                             if (aliasInfo != null)
                                 alias = aliasInfo.Alias;
 
                             List<string> details = new List<string>();
-                            String frequency = row["Frequency"] as string;
+                            String frequency = row[StringTable.ReadString(19554)] as string;
 
-                            details.Add(string.IsNullOrEmpty(frequency) ? $"Talk Group: {row["Unit"]}" : $"Talk Group: {row["Unit"]} ({frequency})");
+                            details.Add(string.IsNullOrEmpty(frequency) ? $"Talk Group: {row[StringTable.ReadString(19533)]}" : $"Talk Group: {row[StringTable.ReadString(19533)]} ({frequency})");
 
-                            details.Add($"Emergency: {(row.Field<Boolean>("Emergency") ? "Emergency" : "No")}");
-                            details.Add($"RSSI: {row["RSSI"]}");
+                            details.Add($"Emergency: {(row.Field<Boolean>(StringTable.ReadString(19514)) ? "Emergency" : "No")}");
+                            details.Add($"RSSI: {row[StringTable.ReadString(19604)]}");
                             details.Add($"Latitude: {location.Latitude}");
                             details.Add($"Longitude: {location.Longitude}");
                             string altitude = location.Altitude;
@@ -172,13 +159,13 @@ namespace AliasEditor
                             if (!String.IsNullOrEmpty(gpsFix))
                                 details.Add($"GPS Fix: {gpsFix}");
 
-                            details.Add($"Time: {((DateTime)row["DateTime"]).ToString("yyyy-MM-dd HH:mm:ss")}");
+                            details.Add($"Time: {((DateTime)row[StringTable.ReadString(1139)]).ToString("yyyy-MM-dd HH:mm:ss")}");
 
                             string styleId = StyleCatalog.StyleIdGroupOne[colorIndex % StyleCatalog.StyleIdGroupOne.Length];
                             string deviceId = KmlBuilder.FormatDeviceId(unitId);
                             string deviceName = KmlBuilder.FormatDeviceName(unitId);
                             string deviceTag = KmlBuilder.FormatDeviceTag(unitId);
-                            DateTime eventTime = row.Field<DateTime>("DateTime");
+                            DateTime eventTime = row.Field<DateTime>(StringTable.ReadString(1139));
 
                             // Coordinates are parsed with the invariant culture, so the text must
                             // use a dot as the decimal separator; anything else makes Double.Parse
@@ -222,6 +209,25 @@ namespace AliasEditor
 
                 SaveSections(entries, groupByTalkgroup);
             }
+        }
+
+        /// <summary>
+        /// A positioned report of a unit in allowedUnitIds as a UnitRecord, or null; the twin of
+        /// DiscoveryForm.UnitQuery.BuildUnitRecord.
+        /// </summary>
+        private UnitRecord BuildUnitReport(HistoryEntry entry, HashSet<string> allowedUnitIds)
+        {
+            UnitCallRecord record = ParseTupleToRecord(entry);
+            if (record == null || !allowedUnitIds.Contains(record.UnitId) || !(entry.Item2 is ExtendedLicenseMessage message)
+                || record.Latitude == StringTable.ReadString(19499) || record.Longitude == StringTable.ReadString(19499))
+                return null;
+            return new UnitRecord
+            {
+                RawUnitId = message.MinorVersionText, UnitId = record.UnitId, TalkGroup = record.TalkGroupDisplay, TalkGroupName = record.TalkGroupName,
+                EventTime = record.Time, Latitude = double.Parse(record.Latitude), Longitude = double.Parse(record.Longitude),
+                LatitudeText = record.Latitude, LongitudeText = record.Longitude, Altitude = record.Altitude, GPSFix = record.GpsFix,
+                RSSI = record.Rssi, Emergency = record.Emergency
+            };
         }
 
         /// <summary>

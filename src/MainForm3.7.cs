@@ -481,7 +481,7 @@ namespace AliasEditor
 			// The talkgroup alias list is checked first, and an empty alias there counts as
 			// missing; otherwise aliasCache is used, and a miss gives an empty string rather than
 			// null.
-			P25AliasInfo TempAliasInfo = configuration.P25TalkGroupAliasList.Find( singlerecord => singlerecord.P25Id == BooksNotesToSelf.P25UnitId );
+			P25AliasInfo TempAliasInfo = configuration.P25TalkGroupAliasList.Find( singlerecord => singlerecord.ID == BooksNotesToSelf.P25UnitId.ToString() );
 			if( TempAliasInfo != null && !String.IsNullOrEmpty( TempAliasInfo.Alias ) )
 			{
 				FoundAlias = TempAliasInfo.Alias;

@@ -82,7 +82,7 @@ namespace AliasEditor
 
 		private bool isPaused;
 
-		private List<ChannelRecord> logEntries;
+		private List<HistoryEntry> logEntries;
 
 		private Dictionary<int, string> aliasCache;
 
