@@ -286,15 +286,15 @@ namespace AliasEditor
 			// 
 			this.menuItemOne.Name = "tsmi_OCT_IDAS_AKLIAS";
 			this.menuItemOne.Size = new Size(207, 28);
-			this.menuItemOne.Tag = StringTable.ReadString(20699);
-			this.menuItemOne.Text = "IDAS TOOLS";
+			this.menuItemOne.Tag = StringTable.ReadString(20753);
+			this.menuItemOne.Text = DisplayValidGpsText;
 			// 
 			// tsmi_OCT_IDAS_PROPAGATION
 			// 
 			this.allUnitsMenuItem.Name = "tsmi_OCT_IDAS_PROPAGATION";
 			this.allUnitsMenuItem.Size = new Size(207, 28);
-			this.allUnitsMenuItem.Tag = StringTable.ReadString(20753);
-			this.allUnitsMenuItem.Text = "IDAS PROPAGATION";
+			this.allUnitsMenuItem.Tag = StringTable.ReadString(20699);
+			this.allUnitsMenuItem.Text = DisplayAllText;
 			// 
 			// tss_OCT_Seperator_05
 			// 
@@ -320,14 +320,14 @@ namespace AliasEditor
 			this.imperialMenuItem.Name = "tsmi_OCT_RDU_IO";
 			this.imperialMenuItem.Size = new Size(209, 28);
 			this.imperialMenuItem.Tag = StringTable.ReadString(21083);
-			this.imperialMenuItem.Text = "RDU IO";
+			this.imperialMenuItem.Text = ImperialUnitsText;
 			// 
 			// tsmi_OCT_RDU_MASTERLEVELOR
 			// 
 			this.menuItemFour.Name = "tsmi_OCT_RDU_MASTERLEVELOR";
 			this.menuItemFour.Size = new Size(209, 28);
 			this.menuItemFour.Tag = StringTable.ReadString(21147);
-			this.menuItemFour.Text = "RDU MASTER LEVELOR";
+			this.menuItemFour.Text = MetricUnitsText;
 			// 
 			// OCT_RADIOCBSD_UI
 			// 

@@ -225,14 +225,14 @@ namespace AliasEditor
 			// 
 			this.showValidGpsItem.Name = "showValidGpsItem";
 			this.showValidGpsItem.Size = new Size(207, 28);
-			this.showValidGpsItem.Tag = StringTable.ReadString(20699);
+			this.showValidGpsItem.Tag = StringTable.ReadString(20753);
 			this.showValidGpsItem.Text = validGpsUnitsOption;
 			// 
 			// showAllItem
 			// 
 			this.showAllItem.Name = "showAllItem";
 			this.showAllItem.Size = new Size(207, 28);
-			this.showAllItem.Tag = StringTable.ReadString(20753);
+			this.showAllItem.Tag = StringTable.ReadString(20699);
 			this.showAllItem.Text = allUnitsOption;
 			// 
 			// menuSeparator
