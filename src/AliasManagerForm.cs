@@ -9,14 +9,14 @@ using System.Runtime.InteropServices;
 
 namespace AliasEditor
 {
-    public class AliasManagerForm : Form
+    public class BatteryLogForm : Form
     {
         private DataTable signalsTable;
         private DataTable unitsTable;
 
         private delegate void RefreshAction();
 
-        public AliasManagerForm()
+        public BatteryLogForm()
         {
             InitializeComponent();
 
@@ -62,12 +62,12 @@ namespace AliasEditor
             // Double buffering is turned on through a non-public property read by reflection,
             // because the grid does not expose it publicly. It is skipped in terminal server
             // sessions, where buffered painting adds cost for each remote redraw. If the name
-            // resolved by StringTable ever stops matching a property, GetProperty returns null and
-            // the constructor throws.
+            // resolved by StringTable does not match a property, GetProperty returns null and the
+            // grid stays single buffered.
             if (!SystemInformation.TerminalServerSession)
             {
                 this.unitsGrid.GetType().GetProperty(StringTable.ReadString(34584),
-                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(this.unitsGrid, true, null);
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(this.unitsGrid, true, null);
             }
 
 
@@ -105,8 +105,16 @@ namespace AliasEditor
             signalsTable.Columns.Add(dc5);
 
 
-            // Visibility filtering string
-            signalsTable.DefaultView.RowFilter = StringTable.ReadString(37450);
+            // Visibility filtering string. A filter text the table cannot evaluate is logged and
+            // the signals stay unfiltered.
+            try
+            {
+                signalsTable.DefaultView.RowFilter = StringTable.ReadString(37450);
+            }
+            catch (EvaluateException ex)
+            {
+                DailyFileLog.WriteLog(ex.Message, Mode.Error);
+            }
 
 
             //  Setup the right DataGrid columns.
@@ -125,7 +133,26 @@ namespace AliasEditor
             if (!SystemInformation.TerminalServerSession)
             {
                 this.signalsGrid.GetType().GetProperty(StringTable.ReadString(34584),
-                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(this.signalsGrid, true, null);
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(this.signalsGrid, true, null);
+            }
+        }
+
+        private RadioDiscoveryTool.SATConfigurationItems satConfiguration;
+
+        /// <summary>
+        /// Keeps the configuration and puts its aliases on the units and signals shown. An alias
+        /// the tables cannot look up (see ApplyAliases) is logged, not thrown.
+        /// </summary>
+        internal void SetSatConfiguration(RadioDiscoveryTool.SATConfigurationItems configuration)
+        {
+            satConfiguration = configuration;
+            try
+            {
+                ApplyAliases(configuration.SATAliasList);
+            }
+            catch (EvaluateException ex)
+            {
+                DailyFileLog.WriteLog(ex.Message, Mode.Error);
             }
         }
 
@@ -495,7 +522,7 @@ namespace AliasEditor
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AliasManagerForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BatteryLogForm));
             this.unitsGrid = new System.Windows.Forms.DataGridView();
             this.signalsGrid = new System.Windows.Forms.DataGridView();
             this.unitsLabel = new System.Windows.Forms.Label();

@@ -10,11 +10,11 @@ namespace AliasEditor
     {
         public string Title;
 
-        public DeviceInfo Device;
+        public NotificationKind Device;
 
         public bool IsHandled;
 
-        public RadioOptions Options;
+        public ConnectionState Options;
 
         public ParsedRecord Record;
 

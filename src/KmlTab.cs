@@ -15,7 +15,7 @@ namespace AliasEditor
     /// State of one map-export tab: its name, unit, tenant, export file, grid, data table and
     /// right-click menu.
     /// </summary>
-    internal class KmlTab
+    internal class TabItem
     {
         private string tabName;
         private int unitId;
@@ -33,7 +33,7 @@ namespace AliasEditor
         /// Starts with an empty file name, no selection and not busy; grid, table and menu are
         /// attached later.
         /// </summary>
-        internal KmlTab()
+        internal TabItem()
         {
             KMLFileName = string.Empty;
             SelectedIndices = new List<int>();
@@ -90,7 +90,7 @@ namespace AliasEditor
             }
         }
 
-        public GridView Tracker
+        public GridView urtp
         {
             get
             {
@@ -102,7 +102,7 @@ namespace AliasEditor
             }
         }
 
-        public System.Data.DataTable Table
+        public System.Data.DataTable dt
         {
             get
             {
@@ -119,9 +119,9 @@ namespace AliasEditor
         /// </summary>
         void ContextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (Tracker != null)
+            if (urtp != null)
             {
-                e.Cancel = Tracker.Grid.SelectedRows.Count <= 0;
+                e.Cancel = urtp.Grid.SelectedRows.Count <= 0;
             }
             else
             {

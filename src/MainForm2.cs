@@ -13,7 +13,7 @@ namespace AliasEditor
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ToolStrip toolStrip;
         private System.Windows.Forms.StatusStrip statusStrip;
-        private System.Windows.Forms.TabControl tabControl;
+        private OwnerDrawTabControl tabControl;
         private System.Windows.Forms.ToolStripButton sendButton;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator;
         private System.Windows.Forms.ToolStripButton closeButton;
@@ -208,7 +208,7 @@ namespace AliasEditor
             var resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm2));
             toolStrip = new System.Windows.Forms.ToolStrip();
             statusStrip = new System.Windows.Forms.StatusStrip();
-            tabControl = new System.Windows.Forms.TabControl();
+            tabControl = new OwnerDrawTabControl();
             sendButton = new System.Windows.Forms.ToolStripButton();
             toolStripSeparator = new System.Windows.Forms.ToolStripSeparator();
             closeButton = new System.Windows.Forms.ToolStripButton();

@@ -1,7 +1,8 @@
 namespace AliasEditor
 {
     /// <summary>
-    /// Members have implicit values 0 to 5, in ascending order.
+    /// Members have implicit values 0 to 5, in ascending order. UdpDiscoveryClient raises a connect
+    /// as Low, a stop as Medium and received data as Higher; the last three names say so.
     /// </summary>
     enum Rank
     {
@@ -11,5 +12,8 @@ namespace AliasEditor
         High,
         Higher,
         Highest,
+        Connected = Low,
+        ConnectionClosed = Medium,
+        DataReceived = Higher,
     }
 }

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace AliasEditor
+{
+    /// <summary>
+    /// One record from the LTE GPS server, read from its "key=value" lines (the keys are
+    /// DevicePacket's). Every text field starts empty, never null: StatusEntry trims and searches
+    /// them. The record carries no time of its own, so it is stamped when read.
+    /// </summary>
+    internal class ParsedRecord
+    {
+        /// <summary>Tenant number, the key of the alias and status lists (tn=).</summary>
+        internal string Tenant = "";
+
+        /// <summary>Unit id, the DeviceEntry key (uid=).</summary>
+        internal string Mode = "";
+
+        /// <summary>Unit type, an index into Config.UnitNames (type=).</summary>
+        internal string Flight = "";
+
+        internal string CreatedAtText = "";
+
+        internal DateTime? CreatedAt;
+
+        /// <summary>Registration, an index into Config.Headers (reg=).</summary>
+        internal string Origin = "";
+
+        /// <summary>Antenna, an index into Config.Labels (ant=).</summary>
+        internal string Route = "";
+
+        /// <summary>Status number (sts=).</summary>
+        internal string Registration = "";
+
+        /// <summary>GPS type, an index into Config.ErrorTexts (g_type=).</summary>
+        internal string Source = "";
+
+        /// <summary>GPS sentence for GpsFixParser (gps1=).</summary>
+        internal string Owner = "";
+
+        /// <summary>
+        /// Fills this record from the lines and returns it. Lines with no known key are skipped.
+        /// </summary>
+        internal ParsedRecord FromLines(List<string> lines)
+        {
+            CreatedAt = DateTime.Now;
+            CreatedAtText = CreatedAt.Value.ToString(StringTable.ReadString(45176), CultureInfo.InvariantCulture);
+            foreach (string line in lines)
+            {
+                string text = line.Trim();
+                if (text.StartsWith(DevicePacket.TnKey)) Tenant = text.Substring(DevicePacket.TnKey.Length);
+                else if (text.StartsWith(DevicePacket.UserIdKey)) Mode = text.Substring(DevicePacket.UserIdKey.Length);
+                else if (text.StartsWith(DevicePacket.TypeKey)) Flight = text.Substring(DevicePacket.TypeKey.Length);
+                else if (text.StartsWith(DevicePacket.RegKey)) Origin = text.Substring(DevicePacket.RegKey.Length);
+                else if (text.StartsWith(DevicePacket.AntKey)) Route = text.Substring(DevicePacket.AntKey.Length);
+                else if (text.StartsWith(DevicePacket.StatusKey)) Registration = text.Substring(DevicePacket.StatusKey.Length);
+                else if (text.StartsWith(DevicePacket.GpsTypeKey)) Source = text.Substring(DevicePacket.GpsTypeKey.Length);
+                else if (text.StartsWith(DevicePacket.Gps1Key)) Owner = text.Substring(DevicePacket.Gps1Key.Length);
+            }
+            return this;
+        }
+
+        internal void CopyFrom(ParsedRecord other)
+        {
+            Tenant = other.Tenant;
+            Mode = other.Mode;
+            Flight = other.Flight;
+            CreatedAtText = other.CreatedAtText;
+            CreatedAt = other.CreatedAt;
+            Origin = other.Origin;
+            Route = other.Route;
+            Registration = other.Registration;
+            Source = other.Source;
+            Owner = other.Owner;
+        }
+    }
+}
