@@ -184,7 +184,8 @@ namespace AliasEditor
         }
 
         /// <summary>
-        /// A tab with a grid; unit is null for the first tab, which lists all units.
+        /// A tab with a grid; unit is null for the first tab, which lists all units. The columns are
+        /// those of MainForm2's grid, the same layout without a data source.
         /// </summary>
         private void AddTab(string tabName, DeviceEntry unit)
         {
