@@ -441,7 +441,7 @@ namespace AliasEditor
             this.KeyPreview = true;
             this.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.MinimumSize = new System.Drawing.Size(383, 383);
-            this.Name = "ReceiverCore";
+            this.Name = StringTable.ReadString(12187);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "ReceiverCore";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.RecReceiver_FormClosing);

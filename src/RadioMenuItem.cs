@@ -6,6 +6,11 @@ using System.Windows.Forms.VisualStyles;
 
 namespace AliasEditor
 {
+    public enum RadioAppearance
+    {
+        CheckBox,
+        RadioButton
+    }
 
     /// <summary>
     /// Wraps a ToolStripMenuItem with a built-in RadioButton.
