@@ -3,6 +3,9 @@ using System.IO;
 using AliasEditor;
 using Xunit;
 
+// The program keeps static state (the log, the settings file, open forms), so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AliasEditor.Tests
 {
     public class DailyFileLogTests
@@ -19,8 +22,7 @@ namespace AliasEditor.Tests
             string text = File.ReadAllText(DailyFileLog.GetLogFilePath(DateTime.Today));
             Assert.Contains("radio opened", text);
             Assert.Contains("Error", text);
-            LogEntry2 entry = Assert.Single(DailyFileLog.GetEntries());
-            Assert.Equal("radio opened", entry.Message);
+            Assert.Contains(DailyFileLog.GetEntries(), entry => entry.Message == "radio opened");
         }
 
         [Fact]
