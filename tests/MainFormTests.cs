@@ -1,0 +1,179 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace AliasEditor.Tests
+{
+    public class MainFormTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        private static void Pump(Func<bool> done, int milliseconds)
+        {
+            for (int waited = 0; waited < milliseconds && !done(); waited += 20)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// Starts the main window as Program.Main does (state Unknown, no stored key) and answers
+        /// the trial reminder with its cancel button.
+        /// </summary>
+        private static MainForm StartInTrial()
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in new ArrayList(Application.OpenForms))
+                {
+                    if (open is AboutForm2 && open.Visible)
+                    {
+                        open.BeginInvoke((Action)(() => open.DialogResult = DialogResult.Cancel));
+                    }
+                }
+            };
+            timer.Start();
+            var main = new MainForm(LicenseState.Unknown, DistanceUnit.Default);
+            main.Show();
+            Pump(() => Field<ToolStripStatusLabel>(main, "licenseStatusLabel").Text == StringTable.ReadString(32510), 10000);
+            timer.Dispose();
+            return main;
+        }
+
+        private static string EnabledButtons(MainForm main)
+        {
+            string[] names = { "btnGpsLog", "btnVoiceLog", "btnTools", "btnTestRadio", "btnEventLog", "btnBatteryLog", "btnP25", "btnIdas" };
+            return string.Join(",", names.Where(name => Field<Button>(main, name).Enabled));
+        }
+
+        [Fact]
+        public void StartShowsTheTrialWithTheModelsButtons()
+        {
+            using (MainForm main = StartInTrial())
+            {
+                Assert.EndsWith(StringTable.ReadString(30424), main.Text);
+                Assert.Equal(Color.DarkOliveGreen, Field<ToolStripStatusLabel>(main, "licenseStatusLabel").ForeColor);
+                Assert.True(Field<ToolStripMenuItem>(main, "settingsMenuItem").Enabled);
+                Assert.False(Field<Button>(main, "btnSecondary").Visible);
+                Assert.NotEqual("", EnabledButtons(main));
+            }
+        }
+
+        [Fact]
+        public void EachModelEnablesItsButtons()
+        {
+            using (MainForm main = StartInTrial())
+            {
+                var expected = new Dictionary<string, string>
+                {
+                    { "basicModelMenuItem", "btnGpsLog,btnVoiceLog,btnTools,btnTestRadio,btnIdas" },
+                    { "standardModelMenuItem", "btnGpsLog,btnVoiceLog,btnTools,btnTestRadio,btnIdas" },
+                    { "advancedModelMenuItem", "btnGpsLog,btnVoiceLog,btnTools,btnP25" },
+                    { "premiumModelMenuItem", "btnGpsLog,btnVoiceLog" },
+                    { "extendedModelMenuItem", "btnEventLog,btnBatteryLog" },
+                };
+                foreach (var model in expected)
+                {
+                    Field<ToolStripMenuItem>(main, model.Key).PerformClick();
+                    Assert.Equal(model.Value, EnabledButtons(main));
+                }
+                Assert.False(Field<ToolStripMenuItem>(main, "gpsLogMenuItem").Enabled);
+            }
+        }
+
+        [DllImport("libc")]
+        private static extern int openpty(out int master, out int slave, IntPtr name, IntPtr termios, IntPtr winsize);
+
+        [DllImport("libc")]
+        private static extern IntPtr ttyname(int fd);
+
+        [DllImport("libc")]
+        private static extern int read(int fd, byte[] buffer, IntPtr count);
+
+        [DllImport("libc")]
+        private static extern int write(int fd, byte[] buffer, IntPtr count);
+
+        /// <summary>
+        /// Test radio over a pseudo-terminal (Mono opens it with stubs/radio's LD_PRELOAD shim):
+        /// the write path sends the 13-byte value frame; the probe's reply reaches the main
+        /// window's status queue in green, which the clock shows for five ticks.
+        /// </summary>
+        [Fact]
+        public void TestRadioWritesAndProbesOverTheSerialPort()
+        {
+            Assert.Equal(0, openpty(out int master, out int slave, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero));
+            string port = Marshal.PtrToStringAnsi(ttyname(slave));
+            var received = new List<byte>();
+            var reader = new Thread(() =>
+            {
+                var buffer = new byte[256];
+                int count;
+                while ((count = read(master, buffer, (IntPtr)buffer.Length)) > 0)
+                {
+                    lock (received) received.AddRange(buffer.Take(count));
+                }
+            }) { IsBackground = true };
+            reader.Start();
+            Func<byte[]> sent = () => { lock (received) return received.ToArray(); };
+
+            using (MainForm main = StartInTrial())
+            {
+                DiscoveryController controller = Field<DiscoveryController>(main, "m_Controller");
+                string oldPort = controller.m_settings.RadioSerialConfiguration.comPort;
+                int oldBaud = controller.m_settings.RadioSerialConfiguration.baudRate;
+                try
+                {
+                    controller.WriteRadioSetting(port, 9600);
+                    Assert.True(controller.WriteRadioValue(119, 12338));
+                    Pump(() => sent().Length >= 13, 3000);
+                    Assert.Equal(new byte[] { 0xFE, 0xFE, 0xEE, 0xEF, 0xE8, 0x37, 0x68, 0x00, 0x00, 0x77, 0x30, 0x32, 0xFD }, sent());
+
+                    ItemGroup queue = Field<ItemGroup>(main, "m_StatusMessages");
+                    queue.Items.Clear();
+                    lock (received) received.Clear();
+                    Assert.True(controller.ProbeRadio(FileKind.Advanced));
+                    Pump(() => sent().Contains((byte)0x03), 3000);
+                    Assert.Equal((byte)0x02, sent()[0]);
+                    byte[] reply = System.Text.Encoding.ASCII.GetBytes("\u0002*" + StringTable.ReadString(301) + "," + StringTable.ReadString(373) + "," + StringTable.ReadString(378) + ",OK\u0003");
+                    write(master, reply, (IntPtr)reply.Length);
+                    Pump(() => queue.Items.Any(item => item.Color == Color.Green), 3000);
+                    ColoredItem green = queue.Items.Last();
+                    Assert.Equal(StringTable.ReadString(30220), green.Text);
+
+                    // The clock shows the first queued message and counts it down over five ticks.
+                    queue.Items.RemoveAll(item => item != green);
+                    queue.Index = 0;
+                    MethodInfo tick = typeof(MainForm).GetMethod("OnStatusBarClocK_Tick", BindingFlags.Instance | BindingFlags.NonPublic);
+                    Label label = Field<Label>(main, "lblStatusMessage");
+                    tick.Invoke(main, new object[] { null, EventArgs.Empty });
+                    Assert.Equal(green.Text, label.Text);
+                    Assert.Equal(Color.Green, label.ForeColor);
+                    Assert.Empty(queue.Items);
+                    for (int i = 0; i < 4; i++) tick.Invoke(main, new object[] { null, EventArgs.Empty });
+                    Assert.Equal(green.Text, label.Text);
+                    tick.Invoke(main, new object[] { null, EventArgs.Empty });
+                    Assert.Equal("", label.Text);
+                }
+                finally
+                {
+                    controller.CloseRadio();
+                    controller.WriteRadioSetting(oldPort, oldBaud);
+                }
+            }
+        }
+    }
+}
