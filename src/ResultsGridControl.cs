@@ -72,6 +72,10 @@ namespace AliasEditor
             // CreateResultTable, or the indexer finds no column.
             ResultTable = CreateResultTable();
             resultsGrid.DataSource = ResultTable;
+            // Mono's grid drops rows added to a bound table while it shows the new-row line, so
+            // after each change it is bound to a copy of the table as it then stands.
+            ResultTable.RowChanged += (s, e) => resultsGrid.DataSource = ResultTable.Copy();
+            ResultTable.TableCleared += (s, e) => resultsGrid.DataSource = ResultTable.Copy();
             resultsGrid.Columns[StringTable.ReadString(4323)].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
             resultsGrid.Columns[StringTable.ReadString(4323)].SortMode = DataGridViewColumnSortMode.Automatic;
             resultsGrid.Columns[StringTable.ReadString(4291)].SortMode = DataGridViewColumnSortMode.Automatic;

@@ -107,7 +107,7 @@ namespace AliasEditor.Tests
             form.Shown += (s, e) => { try { drive(); } catch (Exception ex) { failure = ex; form.Close(); } };
             var guard = new Timer { Interval = 30000 };
             timers.Add(guard);
-            guard.Tick += (s, e) => OnThreadException(null, new System.Threading.ThreadExceptionEventArgs(new TimeoutException()));
+            guard.Tick += (s, e) => { string open = ""; foreach (Form f in Application.OpenForms) open += f.GetType().Name + "/" + f.Visible + " "; OnThreadException(null, new System.Threading.ThreadExceptionEventArgs(new TimeoutException(open))); };
             guard.Start();
             DialogResult result = form.ShowDialog();
             guard.Stop();
@@ -149,6 +149,9 @@ namespace AliasEditor.Tests
                 Field<TabControl>(form, "mainTabs").SelectedTab = Field<TabPage>(form, "tabPageThree");
                 AnswerDialog("LocationEntryForm", "codeTextBox", "123456789012345", "locationNameTextBox", "Boat 7");
                 Click(Field<ResultsGridControl>(form, "satAliasTable"), "primaryButton");
+                DataGridViewRowCollection rows = Field<ResultsGridControl>(form, "satAliasTable").ResultsGrid.Rows;
+                Assert.Equal("Boat 7", rows[0].Cells[StringTable.ReadString(4291)].Value);
+                Assert.True(rows[1].IsNewRow);
                 Field<TabControl>(form, "mainTabs").SelectedTab = Field<TabPage>(form, "tabPageFour");
                 AnswerDialog("NumberInputDialog", "numberTextBox", "1234", "nameTextBox", "Car 5");
                 Click(Field<ResultsGridControl>(form, "p25Grid"), "primaryButton");
@@ -185,6 +188,15 @@ namespace AliasEditor.Tests
             second.Close();
         }
 
+        /// <summary>Presses OK in form and, once its closing handler has refused the close, Cancel.</summary>
+        static void OkRefusedThenCancel(Form form, string ok, string cancel)
+        {
+            bool refused = false;
+            form.FormClosing += (s, e) => refused = e.Cancel;
+            When(() => refused, () => Click(form, cancel));
+            Click(form, ok);
+        }
+
         /// <summary>OK with a bad entry shows its alert and keeps the dialog open; nothing is taken over.</summary>
         [Theory]
         [InlineData("folder")]
@@ -201,12 +213,7 @@ namespace AliasEditor.Tests
                 else
                     Field<TextBox>(form, "ipAddressBox").Text = "bad host!";
                 OnMessage(text => alert = text);
-                When(() => alert != null && Open("MessageBoxForm") == null, () =>
-                {
-                    Assert.True(form.Visible);
-                    Click(form, "spareButtonTwo");
-                });
-                Click(form, "spareButtonOne");
+                OkRefusedThenCancel(form, "spareButtonOne", "spareButtonTwo");
             });
             Assert.Equal(DialogResult.Cancel, result);
             Assert.Equal(bad == "folder" ? ResourceTextTable.GetCommonRDTMessage("MsgFolderNotFound") : StringTable.ReadString(6046), alert);
@@ -224,8 +231,12 @@ namespace AliasEditor.Tests
             ShowSettings(settings, form, () =>
             {
                 OnMessage(text => alert = text);
-                When(() => alert != null && Open("MessageBoxForm") == null, () => Click(Open("NumberInputDialog"), "cancelButton"));
-                AnswerDialog("NumberInputDialog", "numberTextBox", "0", "nameTextBox", "Car 0");
+                WhenOpen("NumberInputDialog", d =>
+                {
+                    Field<TextBox>(d, "numberTextBox").Text = "0";
+                    Field<TextBox>(d, "nameTextBox").Text = "Car 0";
+                    OkRefusedThenCancel(d, "okButton", "cancelButton");
+                });
                 Field<TabControl>(form, "mainTabs").SelectedTab = Field<TabPage>(form, "tabPageFive");
                 Click(Field<ResultsGridControl>(form, "idasUnitAliasTable"), "primaryButton");
                 Click(form, "spareButtonTwo");
