@@ -238,7 +238,7 @@ namespace AliasEditor
 
             this.m_frmVoiceLog = new VoiceLogOptions();
             this.m_frmVoiceLog.VolumeAsPercentage = this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayRxVolumeAsPercentage;
-            this.m_frmVoiceLog.UseMetricMeasurements = this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayAsImperialMeasurements;
+            this.m_frmVoiceLog.UseMetricMeasurements = !this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayAsImperialMeasurements;
             this.m_frmVoiceLog.InitialDirectory = this.m_Controller.m_settings.GPSVoiceLogConfiguration.KmzFileLocation;
             // Without a stored KMZ folder, the voice log window starts in the shared data folder.
             if (string.IsNullOrEmpty(this.m_frmVoiceLog.InitialDirectory))
@@ -684,7 +684,7 @@ namespace AliasEditor
                             saveSettings.SaveSettings(this.m_Controller.m_settings);
 
                             this.m_frmVoiceLog.VolumeAsPercentage = this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayRxVolumeAsPercentage;
-                            this.m_frmVoiceLog.UseMetricMeasurements = this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayAsImperialMeasurements;
+                            this.m_frmVoiceLog.UseMetricMeasurements = !this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayAsImperialMeasurements;
                             this.m_frmVoiceLog.InitialDirectory = this.m_Controller.m_settings.GPSVoiceLogConfiguration.KmzFileLocation;
                             this.m_EventLogForm.SetLteConfiguration(settingsForm.LteConfiguration, false);
                             this.m_BatteryLogForm.SetSatConfiguration(settingsForm.SatConfiguration);

@@ -35,6 +35,9 @@ namespace AliasEditor.Tests
         /// </summary>
         private static MainForm StartInTrial()
         {
+            // As Program.Main does: window errors go to the log.
+            Application.ThreadException -= LogError;
+            Application.ThreadException += LogError;
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
@@ -52,6 +55,11 @@ namespace AliasEditor.Tests
             Pump(() => Field<ToolStripStatusLabel>(main, "licenseStatusLabel").Text == StringTable.ReadString(32510), 10000);
             timer.Dispose();
             return main;
+        }
+
+        private static void LogError(object sender, ThreadExceptionEventArgs e)
+        {
+            DailyFileLog.WriteLog(e.Exception.ToString(), Mode.Error);
         }
 
         private static string EnabledButtons(MainForm main)
