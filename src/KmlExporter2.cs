@@ -39,8 +39,8 @@ namespace AliasEditor
 			{
 				folderName = radioEsn;
 			}
-			outputFolder = outputFolder + "\\" + folderName;
-			string wavFolder = outputFolder + "\\WavFiles";
+			outputFolder = Path.Combine(outputFolder, folderName);
+			string wavFolder = Path.Combine(outputFolder, "WavFiles");
 			if (!Directory.Exists(outputFolder))
 			{
 				DirectoryInfo directoryInfo = Directory.CreateDirectory(outputFolder);
@@ -123,8 +123,8 @@ namespace AliasEditor
 		public void RefreshKmlFolder(string outputFolder, List<VoiceCallLogInfo> callLogs, bool displayRxVolumeAsPercentage, bool displayAsImperialMeasurements)
 		{
 			string fileName = "doc.kml";
-			outputFolder += "\\WavFiles";
-			string currentFolder = Path.Combine(outputFolder, "Current\\");
+			outputFolder = Path.Combine(outputFolder, "WavFiles");
+			string currentFolder = Path.Combine(outputFolder, "Current");
 			if (!Directory.Exists(outputFolder))
 			{
 				DirectoryInfo directoryInfo = Directory.CreateDirectory(outputFolder);

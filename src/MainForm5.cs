@@ -50,7 +50,7 @@ Load+=MainForm5_Load;
 Duration=new TimeSpan();
 ResetFields();}
 
-internal static readonly string ResultFormat="{0}\\{1}.wav";
+internal static readonly string ResultFormat=Path.Combine("{0}","{1}.wav");
 void MainForm5_Load(object sender,EventArgs e){sourceFindButton.Select();}
 
 void checkButton_Click(object sender,EventArgs e)
@@ -187,7 +187,7 @@ if(subDirectory.ToUpper().Contains("PRTELEX"))
 {found=true;
 break;}}
 if(found)
-{TargetDirectory=directory + "\\ADVT\\SW";
+{TargetDirectory=Path.Combine(directory,"ADVT","SW");
 break;}}
 }catch(Exception)
 {}
