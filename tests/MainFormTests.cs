@@ -183,5 +183,21 @@ namespace AliasEditor.Tests
                 }
             }
         }
+
+        [Fact]
+        public void RealTimeLogShowsTheLogsEntries()
+        {
+            DailyFileLog.WriteLog("probe <sent> & answered", Mode.Enabled);
+            using (var viewer = new LogViewerForm())
+            {
+                viewer.Show();
+                viewer.RenderLog();
+                Application.DoEvents();
+                // Mono's WebBrowser has no engine here to show the page, so the page as built is read.
+                string page = Field<System.Text.StringBuilder>(viewer, "cHTMLBuilder").ToString();
+                Assert.Contains(System.Security.SecurityElement.Escape("probe <sent> & answered"), page);
+                Assert.StartsWith(StringTable.ReadString(11575), page);
+            }
+        }
     }
 }
