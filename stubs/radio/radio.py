@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 """Stand-in for a P25 or IDAS radio on its serial port (jobs J7 and J8; J4/J6 serial can use the
-same link). It opens a pseudo-terminal, links its slave side as /dev/ttyUSBn (Mono's
+same link; J4's Test radio probe is answered too). It opens a pseudo-terminal, links its slave side as /dev/ttyUSBn (Mono's
 SerialPort.GetPortNames lists only ttyS*/ttyUSB*/ttyACM*), answers the monitor's link check and
 sends unit reports framed as STX sentence ETX.
 
@@ -84,6 +84,9 @@ def main():
                     if len(parts) >= 3 and parts[0] == "*" + s(294):
                         reply = "*%s,%s,%s" % (s(301), parts[1], parts[2])
                         send(master, reply)
+                    # Test radio's probe (its packet is the format text s47914 here): the key reply.
+                    elif body == s(47914):
+                        send(master, "*%s,%s,%s,OK" % (s(301), s(373), s(378)))
             if time.time() >= next_send:
                 unit = units[step % len(units)]
                 rssi = -60 - step % 20
