@@ -64,13 +64,13 @@ namespace AliasEditor
 						row[StringTable.ReadString(19554)] = record.TalkGroupName;
 						row[StringTable.ReadString(4282)] = PassThrough(record.UnitId);
 						row[StringTable.ReadString(19585)] = ResolveUnitAlias(record.UnitId);
-						row[StringTable.ReadString(25265)] = HasValidPosition(row);
 						row[StringTable.ReadString(19604)] = record.Rssi;
 						row[StringTable.ReadString(19463)] = record.Latitude;
 						row[StringTable.ReadString(19480)] = record.Longitude;
 						row[StringTable.ReadString(19613)] = record.Altitude;
 						row[StringTable.ReadString(19630)] = record.GpsFix;
 						row[StringTable.ReadString(19645)] = record.Message;
+						row[StringTable.ReadString(25265)] = HasValidPosition(row);
 						unitTable.Rows.InsertAt(row, 0);
 					}
 					else
