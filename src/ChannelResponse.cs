@@ -68,11 +68,19 @@ namespace AliasEditor {
             }
         }
 
+        /// <summary>
+        /// The device id a reply must carry: the IDAS radio's here, the P25 radio's in
+        /// NumericResponse.
+        /// </summary>
+        protected virtual string ExpectedDeviceId {
+            get { return StringTable.ReadString(561); }
+        }
+
         private void Validate() {
             if (!ParsedOk) {
                 return;
             }
-            if ((DeviceId != StringTable.ReadString(561)) || !Status.StartsWith(StringTable.ReadString(478))) {
+            if ((DeviceId != ExpectedDeviceId) || !Status.StartsWith(StringTable.ReadString(478))) {
                 ParsedOk = false;
                 return;
             }
