@@ -11,8 +11,6 @@ namespace AliasEditor
     public class GridView : UserControl
     {
         private DataGridView grid;
-        private List<string> folders;
-        private string folder;
 
         public event DataGridViewCellFormattingEventHandler CellFormatting;
 
@@ -42,12 +40,10 @@ namespace AliasEditor
         }
 
         /// <summary>
-        /// Keeps the folder names and the chosen one; nothing here reads them yet.
+        /// The grid shows no folder list, so the folder names and the chosen one are not used.
         /// </summary>
         public void LoadFolders(List<string> names, string selected)
         {
-            folders = names;
-            folder = selected;
         }
 
         public void RefreshGrid()
