@@ -403,7 +403,7 @@ namespace AliasEditor
                     // int.Parse throws FormatException on any segment that is not a whole number,
                     // so the stored setting must stay well formed. With two segments only the
                     // position is restored; with four, the size is restored too.
-                    String[] segments = location.Split(',');
+                    String[] segments = location.Split(new[] { StringTable.ReadString(284) }, StringSplitOptions.None);
                     if (segments.Length >= 2)
                     {
                         formPosition = new System.Drawing.Point(int.Parse(segments[0]), int.Parse(segments[1]));

@@ -103,6 +103,28 @@ namespace AliasEditor.Tests
             }
         }
 
+        /// <summary>
+        /// File > Exit closes the window (its closing handler saves the bounds), the load step
+        /// runs through to the status-bar clock, and the next window opens at the saved bounds.
+        /// </summary>
+        [Fact]
+        public void ExitClosesTheWindowAndTheNextStartRestoresItsBounds()
+        {
+            var bounds = new Rectangle(31, 42, 700, 360);
+            using (MainForm main = StartInTrial())
+            {
+                Assert.True(Field<Timer>(main, "m_TimerStatusBar").Enabled);
+                main.Bounds = bounds;
+                Field<ToolStripMenuItem>(main, "exitMenuItem").PerformClick();
+                Pump(() => main.IsDisposed, 3000);
+                Assert.True(main.IsDisposed);
+            }
+            using (MainForm main = StartInTrial())
+            {
+                Assert.Equal(bounds, main.Bounds);
+            }
+        }
+
         [DllImport("libc")]
         private static extern int openpty(out int master, out int slave, IntPtr name, IntPtr termios, IntPtr winsize);
 

@@ -7,6 +7,17 @@ namespace RadioDiscoveryTool.Properties {
         
         private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
         
+        // The accessors below read the setting through the string table, while the settings base
+        // registers it under the property's own name: register that name too, as the same setting.
+        public Settings() {
+            string name = global::AliasEditor.StringTable.ReadString(52251);
+            if (this.Properties[name] == null) {
+                global::System.Configuration.SettingsProperty property = new global::System.Configuration.SettingsProperty(this.Properties[nameof(InitialLocation)]);
+                property.Name = name;
+                this.Properties.Add(property);
+            }
+        }
+        
         public static Settings Default {
             get {
                 return defaultInstance;
