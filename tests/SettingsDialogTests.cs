@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AliasEditor;
@@ -21,11 +22,15 @@ namespace AliasEditor.Tests
         readonly string folder = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N"));
         Exception failure;
         static readonly ArrayList timers = new ArrayList();
+        // The port the settings name, made present for SerialPort.GetPortNames (root may write /dev).
+        const string TestPort = "/dev/ttyUSB0";
+        readonly bool portMade = !File.Exists(TestPort);
 
         public SettingsDialogTests()
         {
             kept = File.Exists(SettingsPath) ? File.ReadAllBytes(SettingsPath) : null;
             Directory.CreateDirectory(folder);
+            if (portMade) File.WriteAllText(TestPort, "");
             DailyFileLog.LogFolder = folder;
             Application.ThreadException += OnThreadException;
         }
@@ -37,6 +42,7 @@ namespace AliasEditor.Tests
             timers.Clear();
             if (kept != null) File.WriteAllBytes(SettingsPath, kept); else File.Delete(SettingsPath);
             Directory.Delete(folder, true);
+            if (portMade) File.Delete(TestPort);
         }
 
         void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
@@ -143,6 +149,7 @@ namespace AliasEditor.Tests
             DialogResult result = ShowSettings(settings, form, () =>
             {
                 Assert.Equal(5, Field<TabControl>(form, "mainTabs").TabPages.Count);
+                Assert.Contains(TestPort, Field<ComboBox>(form, "lteComPortCombo").Items.Cast<string>());
                 Field<TextBox>(form, "hostBox").Text = "127.0.0.1";
                 Field<RadioButton>(form, "ipAddressRadio").Checked = true;
                 Field<TextBox>(form, "ipAddressBox").Text = "127.0.0.1";
