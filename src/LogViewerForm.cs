@@ -122,7 +122,7 @@ namespace AliasEditor
             // number makes int.Parse throw.
             if (!string.IsNullOrWhiteSpace(savedBounds))
             {
-                string[] parts = savedBounds.Split(new char[] { ',' });
+                string[] parts = savedBounds.Split(new[] { StringTable.ReadString(284) }, StringSplitOptions.None);
                 if (parts.Length >= 2)
                 {
                     location = new Point(int.Parse(parts[0]), int.Parse(parts[1]));

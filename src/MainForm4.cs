@@ -43,9 +43,9 @@ namespace AliasEditor
             utp_tabControl.MouseClick += new System.Windows.Forms.MouseEventHandler(TabControl_MouseClick);
         }
         /// <summary>
-        /// Reads "x,y,width,height", e.g. "100,50,1400,600" gives location (100,50) and size
-        /// 1400x600. With fewer than two parts the window goes to (0,0); with fewer than four the
-        /// current size stays. Non-numeric parts make int.Parse throw.
+        /// Reads x, y, width and height as SaveWindowBounds joins them, e.g. 100, 50, 1400 and 600
+        /// give location (100,50) and size 1400x600. With fewer than two parts the window goes to
+        /// (0,0); with fewer than four the current size stays. Non-numeric parts make int.Parse throw.
         /// </summary>
         internal void RestoreWindowBounds()
         {
@@ -53,7 +53,7 @@ namespace AliasEditor
             System.Drawing.Size sz = Size;
             if (!string.IsNullOrWhiteSpace(windowBounds))
             {
-                string[] s = windowBounds.Split(',');
+                string[] s = windowBounds.Split(new[] { StringTable.ReadString(284) }, System.StringSplitOptions.None);
                 if (s.Length >= 2)
                     p = new System.Drawing.Point(int.Parse(s[0]), int.Parse(s[1]));
                 if (s.Length >= 4)

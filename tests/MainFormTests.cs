@@ -207,6 +207,21 @@ namespace AliasEditor.Tests
         }
 
         [Fact]
+        public void RealTimeLogWindowComesBackWhereItWasShown()
+        {
+            using (var viewer = new LogViewerForm())
+            {
+                viewer.StartPosition = FormStartPosition.Manual;
+                viewer.Location = new Point(300, 200);
+                viewer.Show();
+                Application.DoEvents();
+                viewer.Location = new Point(10, 20);
+                viewer.RestoreWindowBounds();
+                Assert.Equal(new Point(300, 200), viewer.Location);
+            }
+        }
+
+        [Fact]
         public void RealTimeLogShowsTheLogsEntries()
         {
             DailyFileLog.WriteLog("probe <sent> & answered", Mode.Enabled);
