@@ -81,8 +81,6 @@ namespace AliasEditor
         {
             DeviceGroup.FindFilter filter = new DeviceGroup.FindFilter();
             filter.Report = report;
-            // Key is reset to "1" on every update, overwriting any label set through SetLabel.
-            this.Key = 1.ToString();
             // Entries are matched on the report's Mode, which Apply stores as the entry Key. This
             // makes each Mode value one entry within the group.
             if (!this.Entries.Exists(new System.Predicate<DeviceEntry>(filter.MatchesKey)))

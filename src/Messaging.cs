@@ -3,10 +3,11 @@ using AliasEditor;
 namespace RadioDiscoveryTool.VEPG4Interface.Messaging
 {
     /// <summary>
-    /// A message UdpDiscoveryClient queues for sending.
+    /// A message UdpDiscoveryClient queues for sending; it sends the bytes Serialize gives.
     /// </summary>
-    internal class MessageBase
+    internal abstract class MessageBase
     {
+        public abstract byte[] Serialize();
     }
 
     /// <summary>
@@ -17,7 +18,7 @@ namespace RadioDiscoveryTool.VEPG4Interface.Messaging
     {
         public byte[] md5Auth = new byte[16];
 
-        public byte[] Serialize()
+        public override byte[] Serialize()
         {
             DevicePacket packet = new DevicePacket();
             packet.payloadLength = (ushort)md5Auth.Length;

@@ -31,18 +31,17 @@ namespace AliasEditor
             _sendTimer.Elapsed += (sender, args) =>
             {
                 // The timer thread reads and removes from this list while QueueMessage adds to it
-                // from the caller's thread, with no lock between them.
-                if (_messageQueue.Count() > 0)
+                // from the caller's thread, so both lock it.
+                lock (_messageQueue)
                 {
-                    // Only an authorization packet at the head is sent; any other message type
-                    // stays at index 0 and blocks the queue for good.
-                    if (_messageQueue.ElementAt(0) is TXPkt_Authorization)
+                    if (_messageQueue.Count() > 0)
                     {
-                        var authorization = (TXPkt_Authorization)_messageQueue.ElementAt(0);
+                        // The head is taken off and sent, whatever its message type.
+                        var message = _messageQueue.ElementAt(0);
                         _messageQueue.RemoveAt(0);
-                        bool sent = SendBytes(authorization.Serialize());
-                    }
-                } // end if
+                        bool sent = SendBytes(message.Serialize());
+                    } // end if
+                }
             };
         }// end constructor
 
@@ -119,7 +118,10 @@ namespace AliasEditor
 
         internal void Stop()
         {
-            _messageQueue.Clear();
+            lock (_messageQueue)
+            {
+                _messageQueue.Clear();
+            }
             try
             {
                 if (_udpClient != null)
@@ -164,7 +166,7 @@ namespace AliasEditor
                     RaisePacketEvent(remoteEndPoint.Address, (ushort)remoteEndPoint.Port, Rank.Higher, data);
 
                 // Stop sets _isConnected to false so no new receive is posted; the pending one
-                // ends in an exception from the closed client, which the empty catch absorbs.
+                // ends in an exception from the closed client, which the catch absorbs.
                 if (_isConnected)
                 {
                     IAsyncResult receiveResult = client.BeginReceive(new AsyncCallback(OnReceive), nextListener);
@@ -172,6 +174,16 @@ namespace AliasEditor
             } // end try
             catch (Exception)
             {
+                // A failed receive (such as a refused earlier send) or a throwing listener does not
+                // end receiving while running; a closed client refuses the new receive at once.
+                try
+                {
+                    if (_isConnected)
+                        client.BeginReceive(new AsyncCallback(OnReceive), asyncResult.AsyncState);
+                }
+                catch (Exception)
+                {
+                }
             } // end try-catch
         }// end method OnReceive
 
@@ -182,15 +194,14 @@ namespace AliasEditor
             if (!_sendTimer.Enabled)
             {
                 _sendTimer.Start();
-                if (message is TXPkt_Authorization)
-                {
-                    var authorization = (TXPkt_Authorization)message;
-                    SendBytes(authorization.Serialize());
-                }
+                SendBytes(message.Serialize());
                 return;
             }
 
-            _messageQueue.Add(message);
+            lock (_messageQueue)
+            {
+                _messageQueue.Add(message);
+            }
         }// end void QueueMessage
 
         internal bool SendBytes(byte[] payload)
@@ -208,8 +219,10 @@ namespace AliasEditor
             }
             catch (Exception ex)
             {
-                string.Format(StringTable.ReadString(54589),
-                    ex.Message);
+                DailyFileLog.WriteLog(
+                    string.Format(StringTable.ReadString(54589),
+                    ex.Message),
+                    Mode.Enabled);
             }
 
             return success;

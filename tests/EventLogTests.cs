@@ -147,6 +147,60 @@ namespace AliasEditor.Tests
             Assert.Empty(records);
         }
 
+        private class Probe : RadioDiscoveryTool.VEPG4Interface.Messaging.MessageBase
+        {
+            public byte Tag;
+
+            public override byte[] Serialize()
+            {
+                return new[] { Tag };
+            }
+        }
+
+        [Fact]
+        public void EveryQueuedMessageIsSentInTurn()
+        {
+            using (UdpClient server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                UdpDiscoveryClient client = new UdpDiscoveryClient();
+                Assert.True(client.Start("127.0.0.1", ((IPEndPoint)server.Client.LocalEndPoint).Port));
+                // The first goes out at once, the rest one per timer tick, whatever their type.
+                client.QueueMessage(new Probe { Tag = 1 });
+                client.QueueMessage(new Probe { Tag = 2 });
+                client.QueueMessage(new RadioDiscoveryTool.VEPG4Interface.Messaging.TXPkt_Authorization());
+                IPEndPoint from = null;
+                server.Client.ReceiveTimeout = 3000;
+                Assert.Equal(new byte[] { 1 }, server.Receive(ref from));
+                Assert.Equal(new byte[] { 2 }, server.Receive(ref from));
+                Assert.Equal(18, server.Receive(ref from).Length);
+                client.Stop();
+            }
+        }
+
+        [Fact]
+        public void ReceivingGoesOnAfterASendNobodyTook()
+        {
+            int port;
+            using (UdpClient gone = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                port = ((IPEndPoint)gone.Client.LocalEndPoint).Port;
+            }
+            UdpDiscoveryClient client = new UdpDiscoveryClient();
+            List<byte[]> received = new List<byte[]>();
+            client.PacketReceived += (sender, e) => { if (e.Payload != null) lock (received) received.Add(e.Payload); };
+            Assert.True(client.Start("127.0.0.1", port));
+            // No server yet: the refusal ends the pending receive with an exception.
+            Assert.True(client.SendBytes(new byte[] { 1 }));
+            System.Threading.Thread.Sleep(300);
+            using (UdpClient server = new UdpClient(new IPEndPoint(IPAddress.Loopback, port)))
+            {
+                server.Send(new byte[] { 2 }, 1, (IPEndPoint)Field<UdpClient>(client, "_udpClient").Client.LocalEndPoint);
+                PumpUntil(() => { lock (received) return received.Count > 0; }, 3000);
+                lock (received) Assert.Equal(new byte[] { 2 }, Assert.Single(received));
+            }
+            client.Stop();
+        }
+
         [Fact]
         public void RecordsBecomeUnitsWithAliasesStatusTextsAndCollapsedHistory()
         {
@@ -174,6 +228,11 @@ namespace AliasEditor.Tests
             Assert.Equal(S(53121), unit.History[0].Message);
             Assert.Equal("", unit.UnitAlias);
             Assert.Equal(Config.UnitNames[3], unit.UnitName);
+
+            // A label given to the group stays through later reports.
+            group.SetLabel("east", "");
+            group.AddOrUpdate(other, statuses, aliases);
+            Assert.Equal("east", group.Key);
         }
 
         [Fact]
