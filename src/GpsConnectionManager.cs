@@ -78,9 +78,9 @@ namespace AliasEditor
 				_countdown = _retryInterval;
 				if(_state == ConnectionState.Authenticating || _state == ConnectionState.Connected)
 				{
-					bool sent = Authenticate(_config.LTEGPS_UserName, _config.LTEGPS_Password);
 					_state = ConnectionState.Waiting;
 					_countdown = 10;
+					bool sent = Authenticate(_config.LTEGPS_UserName, _config.LTEGPS_Password);
 				}
 				else if(_state == ConnectionState.Waiting)
 				{
@@ -199,7 +199,7 @@ namespace AliasEditor
 					}
 					_state = ConnectionState.Connected;
 				}
-				else if(result == Alignment.Error)
+				if(records.Count() > 0)
 				{
 					NotifyConfigurationUpdated(null, records, NotificationKind.Alert);
 				}
