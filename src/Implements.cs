@@ -62,7 +62,7 @@ namespace AliasEditor
 
     /// <summary>
     /// Bit flags; values combine with bitwise OR. Combined members are unions of single bits, e.g.
-    /// FrontStereo = FrontLeft | FrontRight (1 + 2 = 6).
+    /// FrontStereo = FrontLeft | FrontRight (1 + 2 = 3).
     /// </summary>
     [Flags]
     enum SpeakerMask : uint
@@ -71,7 +71,7 @@ namespace AliasEditor
         FrontLeft = 1,
         FrontRight = 2,
         FrontCenter = 4,
-        FrontStereo = 6,
+        FrontStereo = 3,
         LowFrequency = 8,
         BackLeft = 16,
         BackRight = 32,

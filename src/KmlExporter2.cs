@@ -133,12 +133,17 @@ namespace AliasEditor
 			{
 				Directory.CreateDirectory(currentFolder);
 			}
-			// Emptying Current leaves only this batch's wav files. A file that cannot be deleted
-			// is logged and left in place. A later copy to the same name is then skipped, so the
-			// old file stays.
+			// Emptying Current leaves only this batch's wav files. A file that this batch already
+			// reads from Current (a repeat of an earlier refresh) is kept. A file that cannot be
+			// deleted is logged and left in place. A later copy to the same name is then skipped,
+			// so the old file stays.
 			string[] files = Directory.GetFiles(currentFolder);
 			foreach (string file in files)
 			{
+				if (callLogs.Exists(c => Path.Combine(c.WavFileStorageLocation, c.FileName) == file))
+				{
+					continue;
+				}
 				try
 				{
 					File.Delete(file);
@@ -306,14 +311,14 @@ namespace AliasEditor
 						string volume = item.CallDetails.LocalVolume;
 						if (displayVolumeAsPercentage)
 						{
-							volume = item.CallDetails.LocalVolumePercentage;
+							volume = item.CallDetails.LocalVolumePercentage + " %";
 						}
 						string averageRssi = string.Empty;
 						if (!string.IsNullOrWhiteSpace(item.CallDetails.RxRSSIAverage30Sec))
 						{
 							averageRssi = $"<br><b>RSSI (Avg over 30 seconds):</b> {item.CallDetails.RxRSSIAverage30Sec} dBm";
 						}
-						descriptionHtml = (isAlert ? $"<br><b>File:</b> {item.CreationDate}, {item.FreqOfCall} MHz, Tx Site ID {item.CallInfo.CallTrkSite}, {item.TypeOfCall}, RSSI {item.CallDetails.RxRSSI} dBm {volume} % <br> <b>Type:</b> {callType}, <br> <b>To:</b> {callTo} <br> <b>From:</b> {callFrom} <br><b>Call ID:</b> {item.FileName} <br><b>Radio ESN:</b> {item.RadioESN} <br><b>Radio Ch:</b> {item.CallDetails.LocalChannel} <br><b>Call Duration:</b> {durationText} <br> <b>GPS Altitude:</b> {altitudeText} <br><b>Trunk Site ID:</b> {item.CallInfo.CallTrkSite}{averageRssi}" : $"<br><b>File:</b> {item.CreationDate}, {item.FreqOfCall} MHz, {item.TypeOfCall}, RSSI {item.CallDetails.RxRSSI} dBm {volume} % <br> <b>Type:</b> {callType}, <br> <b>To:</b> {callTo} <br> <b>From:</b> {callFrom} <br> <b>Call ID:</b> {item.FileName} <br><b>Radio ESN:</b> {item.RadioESN} <br><b>Radio Ch:</b> {item.CallDetails.LocalChannel} <br><b>Call Duration:</b> {durationText} <br><b>GPS Altitude:</b> {altitudeText}{averageRssi}");
+						descriptionHtml = (isAlert ? $"<br><b>File:</b> {item.CreationDate}, {item.FreqOfCall} MHz, Tx Site ID {item.CallInfo.CallTrkSite}, {item.TypeOfCall}, RSSI {item.CallDetails.RxRSSI} dBm {volume} <br> <b>Type:</b> {callType}, <br> <b>To:</b> {callTo} <br> <b>From:</b> {callFrom} <br><b>Call ID:</b> {item.FileName} <br><b>Radio ESN:</b> {item.RadioESN} <br><b>Radio Ch:</b> {item.CallDetails.LocalChannel} <br><b>Call Duration:</b> {durationText} <br> <b>GPS Altitude:</b> {altitudeText} <br><b>Trunk Site ID:</b> {item.CallInfo.CallTrkSite}{averageRssi}" : $"<br><b>File:</b> {item.CreationDate}, {item.FreqOfCall} MHz, {item.TypeOfCall}, RSSI {item.CallDetails.RxRSSI} dBm {volume} <br> <b>Type:</b> {callType}, <br> <b>To:</b> {callTo} <br> <b>From:</b> {callFrom} <br> <b>Call ID:</b> {item.FileName} <br><b>Radio ESN:</b> {item.RadioESN} <br><b>Radio Ch:</b> {item.CallDetails.LocalChannel} <br><b>Call Duration:</b> {durationText} <br><b>GPS Altitude:</b> {altitudeText}{averageRssi}");
 						bool noCallMark = string.IsNullOrEmpty(item.CallDetails.LocalCallMarkSetting);
 						// The call-mark setting only matters for long calls, because the
 						// short-call style takes precedence. A rating not listed here falls to the
@@ -438,7 +443,7 @@ namespace AliasEditor
 				folder.AddFeature(dataFolder);
 				list.Add(folder);
 				// An existing file of the same name is never overwritten, so repeat exports keep
-				// the first copy. Copy errors are ignored, so the placemark can point at a missing
+				// the first copy. Copy errors are logged, and the placemark then points at a missing
 				// wav file.
 				string path = Path.Combine(wavFolder, item.FileName);
 				if (File.Exists(path))
@@ -449,8 +454,9 @@ namespace AliasEditor
 				{
 					File.Copy(sourceWavPath, path);
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
+					DailyFileLog.WriteLog($"Could not copy file: {sourceWavPath}{Environment.NewLine}{ex.Message}", Mode.Enabled);
 				}
 			}
 			// Every style id assigned to a placemark above must be registered here, or that

@@ -978,9 +978,13 @@ namespace AliasEditor
                 this.m_KMZProgressIndicator.Close();
             }
 
-            // An exception thrown in DoWork shows up here as e.Error. It is neither displayed nor
-            // logged here.
-            if (e.Error == null)
+            // An exception thrown in DoWork shows up here as e.Error; it is logged and shown.
+            if (e.Error != null)
+            {
+                DailyFileLog.WriteLog(e.Error.ToString(), Mode.Error);
+                this.ShowMessageBox(e.Error.Message, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+            }
+            else
             {
                 if (!e.Cancelled)
                 {
@@ -1246,16 +1250,21 @@ namespace AliasEditor
                 if (bGenerateAudio)
                 {
                     DailyFileLog.WriteLog(string.Format(StringTable.ReadString(32142), fileNames.Count()), Mode.Off);
-                    if (fileNames != null)
+                    // Runs of 15 files or fewer get no modal progress dialog, so the button can be
+                    // pressed again while an earlier run is still converting; that run must end
+                    // first, as RunWorkerAsync throws on a busy worker.
+                    if (fileNames != null && this.m_BackgroundVoiceKmzWorker.IsBusy)
+                    {
+                        this.ShowMessageBox("The voice logs chosen before are still being converted. Try again when they are done.", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                    }
+                    else if (fileNames != null)
                     {
                         object[] StartupArg = new object[] { fileNames, outputFilename };
                         // Conversion task will now run in a background thread
                         this.m_BackgroundVoiceKmzWorker.RunWorkerAsync(StartupArg);
                         // The worker is started before the progress dialog because ShowDialog
                         // blocks this thread until the form is closed. The completed handler
-                        // closes the dialog. Runs of 15 files or fewer get no progress dialog.
-                        // RunWorkerAsync throws InvalidOperationException if the worker is still
-                        // busy from an earlier run.
+                        // closes the dialog.
                         if (fileNames.Count() > 15)
                         {
                             string Msg = string.Format(StringTable.ReadString(32221), fileNames.Count());

@@ -84,7 +84,7 @@ if(valid)
 {DirectoryInfo created=Directory.CreateDirectory(TargetDirectory);}catch(Exception)
 {}
 }
-// The copy below also throws if the first-number subfolder is missing. Any exception is caught, so
+// The first-number subfolder is made before the copy. Any exception is caught and shown, and
 // outputLabel keeps its old text.
 string targetPath=Path.Combine(TargetDirectory,fileName);
 try
@@ -95,17 +95,18 @@ if(DialogResult.No==MessageBox.Show(question,Application.ProductName,MessageBoxB
 {copy=false;}
 }
 if(copy)
-{File.Copy(SourcePath,targetPath,true);
+{Directory.CreateDirectory(Path.GetDirectoryName(targetPath));
+File.Copy(SourcePath,targetPath,true);
 outputLabel.Text=string.Format("Đã gửi thành công đế {0}",targetPath);
 }
-}catch(Exception)
-{}
+}catch(Exception ex)
+{ShowMessage(ex.Message,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);}
 }
 }
 }
 void sourceFindButton_Click(object sender,EventArgs e)
 {ResetFields();
-var dialog = new OpenFileDialog();
+using(var dialog = new OpenFileDialog()){
 dialog.Multiselect=false;dialog.Title="Đặt file .WAV ";
 // The folder of the last pick wins over SourcePath.
 if(!string.IsNullOrEmpty(LastDirectory))
@@ -119,7 +120,7 @@ if(ValidateWaveFile(SourcePath))
 {sourceText.Text=Path.GetFileName(SourcePath);}
 else
 {DialogResult result = MessageBox.Show("Đường dẫn file không hợp lệ.",Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);ResetFields();}
-}}
+}}}
 void playButton_Click(object sender,EventArgs e)
 {if(!string.IsNullOrEmpty(SourcePath))
 {if(File.Exists(SourcePath))
@@ -174,11 +175,12 @@ foreach(DriveInfo drive in DriveInfo.GetDrives())
 {
 if(drive.DriveType==DriveType.Removable)
 {
-// A drive that is not ready, or a folder that cannot be read, throws here. That drive is then
-// skipped, and the search goes on to the next removable drive.
+// A drive that is not ready throws here. That drive is then skipped, and the search goes on to the
+// next removable drive. A first-level folder that cannot be read is skipped alone.
 try
 {foreach(string directory in Directory.GetDirectories(drive.Name))
 {
+try{
 foreach(string subDirectory in Directory.GetDirectories(directory))
 {
 // The match is case-insensitive on the name of a second-level folder. TargetDirectory is built
@@ -186,6 +188,8 @@ foreach(string subDirectory in Directory.GetDirectories(directory))
 if(subDirectory.ToUpper().Contains("PRTELEX"))
 {found=true;
 break;}}
+}catch(UnauthorizedAccessException)
+{}
 if(found)
 {TargetDirectory=Path.Combine(directory,"ADVT","SW");
 break;}}

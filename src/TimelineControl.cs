@@ -32,6 +32,8 @@ namespace AliasEditor
 
 		private System.Windows.Forms.Timer refreshTimer;
 
+		private System.Windows.Forms.ToolTip hoverToolTip;
+
 		private System.DateTime startTime;
 
 		private System.TimeSpan elapsed;
@@ -418,10 +420,9 @@ namespace AliasEditor
 				// tick counts, so a late or skipped tick never makes the display drift; the 50 ms
 				// interval only sets how often the text refreshes.
 				this.elapsed = System.DateTime.UtcNow - this.startTime;
-				// A limit of zero, which ShowEntry accepts when no limit is shown, makes the first
-				// tick past zero clamp and stop; a session with no limit set therefore never
-				// counts up.
-				if (this.elapsed <= this.limit) {
+				// A limit of zero or less, which ShowEntry leaves out of the limit box, means no
+				// limit, so such a session keeps counting up.
+				if (this.limit.TotalMilliseconds <= 0 || this.elapsed <= this.limit) {
 					// The "hh" custom format shows only the hours component of the span, so 25
 					// hours displays as 01:00:00; spans are expected to stay under a day.
 					this.elapsedTextBox.Text = this.elapsed.ToString("hh\\:mm\\:ss");
@@ -452,9 +453,8 @@ namespace AliasEditor
 
 		private void Button_MouseHover(object sender, System.EventArgs e) {
 
-			// A new ToolTip is made on every hover and never disposed or added to components, so
-			// repeated hovers keep creating ToolTip objects.
-			System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
+			// One ToolTip, made on the first hover and kept in components, serves every hover.
+			System.Windows.Forms.ToolTip toolTip = hoverToolTip ?? (hoverToolTip = new System.Windows.Forms.ToolTip(this.components));
 			System.Windows.Forms.Button button = (System.Windows.Forms.Button)sender;
 			// The hint text is whatever string is stored in Tag in the constructor;
 			// Convert.ToString gives an empty string if Tag is null.
@@ -463,7 +463,7 @@ namespace AliasEditor
 
 		private void TextBox_MouseHover(object sender, System.EventArgs e) {
 
-			System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
+			System.Windows.Forms.ToolTip toolTip = hoverToolTip ?? (hoverToolTip = new System.Windows.Forms.ToolTip(this.components));
 			System.Windows.Forms.TextBox textBox = (System.Windows.Forms.TextBox)sender;
 			toolTip.SetToolTip(textBox, Convert.ToString(textBox.Tag));
 		}
@@ -555,7 +555,7 @@ namespace AliasEditor
 			this.entryNameTextBox.Text = name;
 			this.elapsedTextBox.Text = "";
 			// Only a positive limit is written out; zero or negative leaves the box empty. The
-			// limit is stored either way, and RefreshTimer_Tick clamps against it.
+			// limit is stored either way, and RefreshTimer_Tick clamps against a positive one.
 			if (entryLimit.TotalMilliseconds > 0) {
 				this.limitTextBox.Text = entryLimit.ToString("hh\\:mm\\:ss");
 			} else {
@@ -634,12 +634,12 @@ namespace AliasEditor
 		}
 
 		/// <summary>
-		/// Only the components container is disposed here; refreshTimer is created outside it and
-		/// is not disposed by this method.
+		/// The components container and refreshTimer, created outside it, are disposed here.
 		/// </summary>
 		protected override void Dispose(bool disposing) {
 
 			if (disposing) {
+				refreshTimer.Dispose();
 				if (components != null) {
 					components.Dispose();
 				}

@@ -132,9 +132,8 @@ namespace AliasEditor
         }
 
         /// <summary>
-        /// Returns false when the file cannot be opened or parsing throws. On success it still
-        /// returns false, because result is never set; callers must check the Is*Valid flags and
-        /// properties instead.
+        /// Returns true when the file has a RIFF WAVE header, false when it has none, cannot be
+        /// opened or parsing throws. The Is*Valid flags tell which parts were found.
         /// </summary>
         public bool TryReadFile(string fileName)
         {
@@ -160,6 +159,7 @@ namespace AliasEditor
                         if (waveId == WaveTypeId)
                         {
                             IsFileValid = true;
+                            result = true;
                             // The 4-byte form type just read counts against the RIFF size, so
                             // subtract it before walking the sub-chunks.
                             remaining = remaining - 4;
@@ -174,9 +174,7 @@ namespace AliasEditor
                                 remaining = remaining - 8;
 
                                 // A chunk that claims more bytes than remain is not read, and
-                                // remaining is not reduced. The loop then reads the next 8 bytes
-                                // as a new header, so parsing continues from inside the rejected
-                                // chunk's data.
+                                // the walk stops there, so its data is never taken for headers.
                                 if (remaining >= chunkSize)
                                 {
                                     //
@@ -199,7 +197,8 @@ namespace AliasEditor
 
                                     if (string.Compare(chunkName, InfoListId) == 0)
                                     {
-                                        this.IsInfoValid = readInfoChunk(chunkData, chunkSize);
+                                        // A LIST of another type leaves an INFO list found earlier valid.
+                                        this.IsInfoValid = readInfoChunk(chunkData, chunkSize) || this.IsInfoValid;
                                     }
                                     else if (chunkId == ChunkIds.FormatChunkId)
                                     {
@@ -216,6 +215,10 @@ namespace AliasEditor
                                     // Subtracting the padded size keeps remaining in step with the
                                     // stream position.
                                     remaining = remaining - paddedSize;
+                                }
+                                else
+                                {
+                                    break;
                                 }
                             }
                         }

@@ -191,6 +191,44 @@ namespace AliasEditor.Tests
             Assert.Equal(rating, new CallLogParser().GetSignalRating(rssi));
         }
 
+        // Map > Show selected calls, twice on the same calls: the first run points the calls at
+        // WavFiles/Current, so the second must keep their copies there when it empties the folder.
+        // Each run stops at the style icon Uri after the copies.
+        [Fact]
+        public void MappingTheSameCallsAgainKeepsTheirWavFilesInCurrent()
+        {
+            string folder = TempFolder();
+            var call = new VoiceCallLogInfo { FileName = "call0.wav", LongFileName = WriteCallLog(folder, "call0.wav"), CallDirection = "RX", FileGenre = string.Empty };
+            var calls = new List<VoiceCallLogInfo> { call };
+
+            for (int run = 0; run < 2; run++)
+                Assert.Throws<UriFormatException>(() => new KmlExporter2().RefreshKmlFolder(folder, calls, false, false));
+
+            Assert.True(File.Exists(Path.Combine(folder, "WavFiles", "Current", "call0.wav")));
+        }
+
+        // The player's elapsed time: a call of no known duration gives a zero limit, which is no
+        // limit, so the timing keeps running past the first tick.
+        [Fact]
+        public void TimingWithNoLimitKeepsCounting()
+        {
+            using (var timeline = new TimelineControl())
+            {
+                timeline.ShowEntry("call0.wav", TimeSpan.Zero);
+                timeline.StartTiming();
+                System.Threading.Thread.Sleep(20);
+                typeof(TimelineControl).GetMethod("RefreshTimer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timeline, new object[] { null, EventArgs.Empty });
+
+                Assert.True(timeline.IsRunning());
+            }
+        }
+
+        [Fact]
+        public void FrontStereoIsFrontLeftAndRight()
+        {
+            Assert.Equal(SpeakerMask.FrontLeft | SpeakerMask.FrontRight, SpeakerMask.FrontStereo);
+        }
+
         // The export makes <out>/<ESN>/WavFiles and copies the WAV there, then stops at the style
         // icon Uri, a hidden string (StyleCatalog).
         [Fact]
