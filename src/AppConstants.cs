@@ -38,9 +38,9 @@ namespace AliasEditor
 		/// </summary>
 		public const double KilometersToMiles = 0.6214;
 
-		public const double KilometersToYards = 1.151;
+		public const double KilometersToYards = 1093.6133;
 
-		public const double KilometersToNauticalMiles = 1.852;
+		public const double KilometersToNauticalMiles = 0.53996;
 
 		public const double MetersToFeet = 3.2808;
 

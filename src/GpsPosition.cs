@@ -282,7 +282,7 @@ namespace AliasEditor
             if (!When.HasValue)
             {
                 System.DateTime parsedTime;
-                if (System.DateTime.TryParseExact(time, StringTable.ReadString(68947), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal, out parsedTime))
+                if (System.DateTime.TryParseExact(time, StringTable.ReadString(68947), System.Globalization.CultureInfo.InvariantCulture, (System.Globalization.DateTimeStyles.AdjustToUniversal | System.Globalization.DateTimeStyles.AssumeUniversal), out parsedTime))
                 {
                     if (parsedTime != default(System.DateTime))
                     {
@@ -310,6 +310,10 @@ namespace AliasEditor
                     }
                 }
             }
+            else
+            {
+                same = false;
+            }
             if (same)
             {
                 if (IsSpeedValid == other.IsSpeedValid)
@@ -321,6 +325,10 @@ namespace AliasEditor
                             same = false;
                         }
                     }
+                }
+                else
+                {
+                    same = false;
                 }
             }
             if (same)
@@ -335,6 +343,10 @@ namespace AliasEditor
                         }
                     }
                 }
+                else
+                {
+                    same = false;
+                }
             }
             if (same)
             {
@@ -347,6 +359,10 @@ namespace AliasEditor
                             same = false;
                         }
                     }
+                }
+                else
+                {
+                    same = false;
                 }
             }
             return same;

@@ -55,11 +55,8 @@ namespace AliasEditor
                         color.Name = string.Format("Route: {0} / {1}", track.Label, track.Title);
                         color.GXBalloonVisibility = false;
                         color.Description = new SharpKml.Dom.Description();
-                        // The labels in this text do not match the values passed; the values, in
-                        // order, are distance km, average km/h, moving time, distance miles and
-                        // average mph.
                         var text = string.Format(
-                            "DevType: {0}\r\nRadioID: {1}\r\nLink Log Type: {2}\r\nRSSI: {3}\r\nCRC Errors: {4}", new object[]
+                            "Distance: {0} km\r\nAverage Speed: {1} km/h\r\nMoving Time: {2}\r\nDistance: {3} miles\r\nAverage Speed: {4} mph", new object[]
                             {
                                 track.DistanceKm, track.AverageKmh,
                                 track.MovingTime.ToString(), track.DistanceMiles,

@@ -1085,7 +1085,7 @@ namespace AliasEditor
                 this.ShowMessageBox(StringTable.ReadString(31785), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
             }
 
-            System.Windows.Forms.OpenFileDialog myFileDlg = new System.Windows.Forms.OpenFileDialog();
+            using System.Windows.Forms.OpenFileDialog myFileDlg = new System.Windows.Forms.OpenFileDialog();
             myFileDlg.Multiselect = true;
             myFileDlg.Title = StringTable.ReadString(31840);
             myFileDlg.Filter = StringTable.ReadString(31909);
@@ -1123,7 +1123,7 @@ namespace AliasEditor
                     // goes ahead.
                     if (this.m_Controller.m_settings.GPSLogConfiguration.UseRadioIdInFileName)
                     {
-                        InputForm SetId = new InputForm();
+                        using InputForm SetId = new InputForm();
                         if (!String.IsNullOrEmpty(this.m_Controller.outputFolder))
                         {
                             SetId.Input = this.m_Controller.outputFolder;
@@ -1213,7 +1213,7 @@ namespace AliasEditor
                 this.ShowMessageBox(StringTable.ReadString(31785), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
             }
 
-            System.Windows.Forms.OpenFileDialog myFileDlg = new System.Windows.Forms.OpenFileDialog();
+            using System.Windows.Forms.OpenFileDialog myFileDlg = new System.Windows.Forms.OpenFileDialog();
             myFileDlg.Multiselect = true;
             myFileDlg.Title = StringTable.ReadString(32012);
             myFileDlg.Filter = StringTable.ReadString(32085);

@@ -336,6 +336,7 @@ namespace AliasEditor
             this.ClientSize = new System.Drawing.Size(1472, 529);
             this.Controls.Add(this.utp_tabControl);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.KeyPreview = true;
             this.Margin = new System.Windows.Forms.Padding(6);
             this.MinimumSize = new System.Drawing.Size(1400, 600);
             this.Name = StringTable.ReadString(1337);

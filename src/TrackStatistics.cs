@@ -26,8 +26,8 @@ namespace AliasEditor
 
         /// <summary>
         /// Sums great-circle distance between consecutive points and the time between their
-        /// timestamps. With fewer than two points every output stays zero except MovingTime, which
-        /// is never reset here, so a second call adds to the previous total.
+        /// timestamps. Every output is reset first, so with fewer than two points all stay zero and a
+        /// second call gives the same totals.
         /// </summary>
         public void Calculate()
         {
@@ -35,8 +35,11 @@ namespace AliasEditor
             GeoCoordinate to = new GeoCoordinate();
 
             DistanceKm = 0;
+            DistanceMiles = 0;
             AverageKmh = 0;
+            AverageMph = 0;
             TotalHours = 0;
+            MovingTime = new TimeSpan();
 
             if (Points.Count > 1)
             {
@@ -72,8 +75,7 @@ namespace AliasEditor
                     (Math.Round(DistanceKm / 1000, 3));
                 // Uses the already rounded kilometres, e.g. 12.346 × 0.6214 = 7.672 miles.
                 DistanceMiles = (Math.Round(DistanceKm * 0.6214, 3));
-                // Guards the division: with no elapsed time both averages keep their previous
-                // values.
+                // Guards the division: with no elapsed time both averages stay zero.
                 if (MovingTime.TotalHours != 0)
                 {
                     TotalHours = (Math.Round(MovingTime.TotalHours, 3));

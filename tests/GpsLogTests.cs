@@ -148,6 +148,34 @@ namespace AliasEditor.Tests
         }
 
         [Fact]
+        public void CalculateTwiceGivesTheSameTotals()
+        {
+            TrackStatistics track = new TrackStatistics("route");
+            DateTime start = new DateTime(2024, 3, 7, 10, 0, 0, DateTimeKind.Utc);
+            track.Points.Add(new GpsPosition { Latitude = 48.0, Longitude = 11.0, When = start });
+            track.Points.Add(new GpsPosition { Latitude = 48.1, Longitude = 11.0, When = start.AddMinutes(30) });
+
+            track.Calculate();
+            track.Calculate();
+
+            Assert.Equal(System.TimeSpan.FromMinutes(30), track.MovingTime);
+            Assert.Equal(0.5, track.TotalHours);
+            Assert.Equal(Math.Round(track.DistanceKm * 2, 3), track.AverageKmh);
+        }
+
+        [Fact]
+        public void IsSameFixAsSeesAFieldValidInOnlyOneFix()
+        {
+            GpsPosition withAltitude = new GpsPosition();
+            withAltitude.ParseAltitude("545.4");
+            GpsPosition withPosition = new GpsPosition();
+            withPosition.ParseLatitude("4807.038", "N");
+
+            Assert.False(withAltitude.IsSameFixAs(new GpsPosition()));
+            Assert.False(new GpsPosition().IsSameFixAs(withPosition));
+        }
+
+        [Fact]
         public void WriteEmptyDocumentIfMissingWritesAnEmptyKmlDocumentOnce()
         {
             string dir = TempDir();
