@@ -27,10 +27,10 @@ namespace AliasEditor {
 
         public int Channel {
             get {
-                if (ParsedOk && ExtraFields.Count >= 2) {
-                    // int.Parse throws if field 1 is not numeric; Validate does not check that
-                    // field.
-                    return int.Parse(ExtraFields[1]);
+                int channel;
+                // Validate does not check field 1, so a field that is not a number gives -1 too.
+                if (ParsedOk && ExtraFields.Count >= 2 && int.TryParse(ExtraFields[1], out channel)) {
+                    return channel;
                 }
                 return -1;
             }

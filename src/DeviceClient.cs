@@ -16,9 +16,9 @@ namespace AliasEditor {
         private DeviceMessageEventArgs response;
         private MessageReceiver receiver;
         /// <summary>
-        /// Static, so all instances share one wait handle; each SendAndWait replaces it.
+        /// Each instance has its own wait handle; each SendAndWait replaces it.
         /// </summary>
-        private static EventWaitHandle responseReceived;
+        private EventWaitHandle responseReceived;
         private string expectedDeviceId = string.Empty;
         private string expectedStatus = string.Empty;
         public DeviceClient(SerialPort port) {
@@ -114,6 +114,8 @@ namespace AliasEditor {
                 // With the default timeout of 0, WaitOne returns immediately, so a response is
                 // only seen if it arrived already.
                 responseReceived.WaitOne(timeout);
+                // A call that timed out leaves no handler behind to catch a later call's reply.
+                receiver.FrameReceived -= new EventHandler(OnFrameReceived);
             }
             return response;
         }

@@ -255,11 +255,15 @@ namespace AliasEditor
             StopScanning();
             unitTable.Clear();
             history.Clear();
-            Hide();
-            // Cancelling the close keeps this form instance alive for reuse. Scanning is stopped
-            // and the table and history are cleared first, so the next time the form is shown it
-            // starts empty with no port open.
-            e.Cancel = true;
+            // Cancelling a user's close keeps this form instance alive for reuse; any other close
+            // (application exit, shutdown) goes through. Scanning is stopped and the table and
+            // history are cleared first, so the next time the form is shown it starts empty with
+            // no port open.
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                Hide();
+                e.Cancel = true;
+            }
         }
 
         private void HandleVisibleChanged(object sender, EventArgs e)

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Net;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -153,6 +154,7 @@ namespace AliasEditor
             theTimeStamp.When = theTime;
             theKMLPlacemark.Time = theTimeStamp;
 
+            // The description is HTML, so the device's own texts are encoded into it.
             theKMLPlacemark.Description = new Description();
             var theText = string.Empty;
             if (!string.IsNullOrEmpty(placemarkNameSafe))
@@ -160,16 +162,16 @@ namespace AliasEditor
                 // When the id contains a dot the name line is left out of the description.
                 if (!atIDSafe.Contains("."))
                 {
-                    theText += string.Format("{0}:<br>{1}<br>{2}<br><br>", atidname, atIDSafe, placemarkNameSafe);
+                    theText += string.Format("{0}:<br>{1}<br>{2}<br><br>", atidname, WebUtility.HtmlEncode(atIDSafe), WebUtility.HtmlEncode(placemarkNameSafe));
                 }
                 else
                 {
-                    theText += string.Format("{0}:<br>{1}<br><br>", atidname, atIDSafe);
+                    theText += string.Format("{0}:<br>{1}<br><br>", atidname, WebUtility.HtmlEncode(atIDSafe));
                 }
             }
             else
             {
-                theText += string.Format("{0}:<br>{1}<br><br>", atidname, atIDSafe);
+                theText += string.Format("{0}:<br>{1}<br><br>", atidname, WebUtility.HtmlEncode(atIDSafe));
             }
 
             // A null measurement list adds nothing; each reading goes on its own line.
@@ -177,7 +179,7 @@ namespace AliasEditor
             {
                 foreach (var message in theCurrentMeasurements)
                 {
-                    theText += String.Format("{0}<br>", message);
+                    theText += String.Format("{0}<br>", WebUtility.HtmlEncode(message));
                 }
             }
 

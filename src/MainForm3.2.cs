@@ -223,9 +223,9 @@ namespace AliasEditor
         }
 
         /// <summary>
-        /// Closing is cancelled and the window only hides, so the form, its grid and its receiver
-        /// stay alive to be shown again. Widths are saved and monitoring stopped before the table
-        /// is emptied.
+        /// A user's close is cancelled and the window only hides, so the form, its grid and its
+        /// receiver stay alive to be shown again; any other close (application exit, shutdown)
+        /// goes through. Widths are saved and monitoring stopped before the table is emptied.
         /// </summary>
         private void HandleFormClosing(object Sender, FormClosingEventArgs ev)
         {
@@ -237,9 +237,12 @@ namespace AliasEditor
             // Clear collections to help GC
             logEntries.Clear();
 
-            this.Hide(); //Remove form from view until we open again
-            // Without this the form would be disposed and could not be reopened.
-            ev.Cancel = true;
+            if (ev.CloseReason == CloseReason.UserClosing)
+            {
+                this.Hide(); //Remove form from view until we open again
+                // Without this the form would be disposed and could not be reopened.
+                ev.Cancel = true;
+            }
         }
 
         /// <summary>

@@ -147,14 +147,17 @@ namespace AliasEditor
                 string talkGroup = record.TalkGroupDisplay;
 
                 // Unlike HasValidPosition, this check treats null or empty coordinates as a
-                // position, since it only compares against the no-fix text (id 19499).
+                // position, since it only compares against the no-fix text (id 19499). A row whose
+                // Received flag is already set keeps it, so a flag RemoveDuplicateRows took from
+                // the discarded rows survives the update.
                 bool received = unitTable.AsEnumerable()
                         .Any(
                             row =>
                                 (row.Field<string>(StringTable.ReadString(4282)) ==
                                     unitId) &&
-                                (row.Field<string>(StringTable.ReadString(19463)) != StringTable.ReadString(19499)) &&
-                                (row.Field<string>(StringTable.ReadString(19480)) != StringTable.ReadString(19499)));
+                                ((row.Field<string>(StringTable.ReadString(25265)) == bool.TrueString) ||
+                                ((row.Field<string>(StringTable.ReadString(19463)) != StringTable.ReadString(19499)) &&
+                                (row.Field<string>(StringTable.ReadString(19480)) != StringTable.ReadString(19499)))));
 
                 DataRow existingRow =
                    unitTable.AsEnumerable()

@@ -29,6 +29,7 @@ namespace AliasEditor
 					if (string.IsNullOrEmpty(configuration.P25ComPort))
 					{
 						DailyFileLog.WriteLog(StringTable.ReadString(26218), Mode.Off);
+						isPaused = false;
 						return;
 					}
 					DailyFileLog.WriteLog(string.Format(StringTable.ReadString(26331), (object)configuration.P25ComPort, (object)configuration.P25BaudRate), Mode.Off);

@@ -170,6 +170,7 @@ namespace AliasEditor
             this.tcpClient = null;
             this.serialPort = null;
             this.text = source;
+            this.textPosition = 0;
             return this.StartReading();
         }
 

@@ -207,8 +207,8 @@ namespace AliasEditor
                         if (ch == 0x03) {
 
                             // A reply counts only when processParsedEchoRsp accepts it. An
-                            // unaccepted frame leaves the parser in Body, and the response timer
-                            // keeps running.
+                            // unaccepted frame sends the parser back to wait for the next header,
+                            // and the response timer keeps running.
                             if (processParsedEchoRsp(m_gw_ePacket, m_gw_ePacketCount, m_gw_queueExpectedEcho.First()))
                             {
                                 //
@@ -229,6 +229,9 @@ namespace AliasEditor
                                 }
 
                                 miscUpdatePktOutStatus(false);
+                            }
+                            else {
+                                m_gw_parserState = ParseState.WaitHeader;
                             }
                         }
                         else {
@@ -336,6 +339,7 @@ namespace AliasEditor
                 ProtocolState rspItem = m_gw_queueExpectedEcho.First();
                 if (rspItem.Mode == ProtocolMode.WriteValue) {
                     m_gw_queueExpectedEcho.Remove(rspItem);
+                    m_gwRspTimoutTimer.Stop();
                     breakOut = false;
                 }
                 else if (rspItem.Checksum != 0) {
@@ -553,6 +557,7 @@ namespace AliasEditor
             }
             catch (Exception)
             {
+                cmd.Position = 0;
             }
 
             return success;

@@ -60,6 +60,15 @@ namespace AliasEditor.Tests
         }
 
         [Fact]
+        public void UserCloseHidesTheMonitorAndAnExitClosesIt()
+        {
+            using (var form = new DiscoveryForm())
+            {
+                P25MonitorTests.UserCloseHidesAndExitCloses(form);
+            }
+        }
+
+        [Fact]
         public void TrackLogPathGuardKeepsLogsInsideTheDataFolder()
         {
             string root = Path.Combine(Path.GetTempPath(), "idas-root");

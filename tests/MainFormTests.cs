@@ -139,8 +139,9 @@ namespace AliasEditor.Tests
 
         /// <summary>
         /// Test radio over a pseudo-terminal (Mono opens it with stubs/radio's LD_PRELOAD shim):
-        /// the write path sends the 13-byte value frame; the probe's reply reaches the main
-        /// window's status queue in green, which the clock shows for five ticks.
+        /// the write path sends the 13-byte value frame; the probe's reply, coming after an
+        /// unrelated frame, reaches the main window's status queue in green, which the clock shows
+        /// for five ticks. A queued delay item leaves the queue with the reply timer stopped.
         /// </summary>
         [Fact]
         public void TestRadioWritesAndProbesOverTheSerialPort()
@@ -178,7 +179,7 @@ namespace AliasEditor.Tests
                     Assert.True(controller.ProbeRadio(FileKind.Advanced));
                     Pump(() => sent().Contains((byte)0x03), 3000);
                     Assert.Equal((byte)0x02, sent()[0]);
-                    byte[] reply = System.Text.Encoding.ASCII.GetBytes("\u0002*" + StringTable.ReadString(301) + "," + StringTable.ReadString(373) + "," + StringTable.ReadString(378) + ",OK\u0003");
+                    byte[] reply = System.Text.Encoding.ASCII.GetBytes("\u0002*" + StringTable.ReadString(301) + ",EE,NTF,1\u0003\u0002*" + StringTable.ReadString(301) + "," + StringTable.ReadString(373) + "," + StringTable.ReadString(378) + ",OK\u0003");
                     write(master, reply, (IntPtr)reply.Length);
                     Pump(() => queue.Items.Any(item => item.Color == Color.Green), 3000);
                     ColoredItem green = queue.Items.Last();
@@ -197,6 +198,13 @@ namespace AliasEditor.Tests
                     Assert.Equal(green.Text, label.Text);
                     tick.Invoke(main, new object[] { null, EventArgs.Empty });
                     Assert.Equal("", label.Text);
+
+                    object client = Field<object>(controller, "radioClient");
+                    var pending = Field<List<ProtocolState>>(client, "m_gw_queueExpectedEcho");
+                    pending.Add(new ProtocolState { Mode = ProtocolMode.WriteValue });
+                    Pump(() => pending.Count == 0, 4000);
+                    Assert.Empty(pending);
+                    Assert.False(Field<Timer>(client, "m_gwRspTimoutTimer").Enabled);
                 }
                 finally
                 {

@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using RadioDiscoveryTool;
+using SharpKml.Base;
+using SharpKml.Dom;
 using Xunit;
 
 namespace AliasEditor.Tests
@@ -72,6 +75,91 @@ namespace AliasEditor.Tests
                 Assert.True(new NumericResponse(prefixed).IsValid);
                 Assert.False(new ExtendedLicenseMessage(prefixed).IsValid);
             }
+        }
+
+        /// <summary>
+        /// A user's close hides the shown window and is cancelled; an application exit's close is
+        /// let through.
+        /// </summary>
+        internal static void UserCloseHidesAndExitCloses(Form form)
+        {
+            MethodInfo closing = typeof(Form).GetMethod("OnFormClosing", BindingFlags.NonPublic | BindingFlags.Instance);
+            form.Show();
+            var user = new FormClosingEventArgs(CloseReason.UserClosing, false);
+            closing.Invoke(form, new object[] { user });
+            Assert.True(user.Cancel);
+            Assert.False(form.Visible);
+            var exit = new FormClosingEventArgs(CloseReason.ApplicationExitCall, false);
+            closing.Invoke(form, new object[] { exit });
+            Assert.False(exit.Cancel);
+        }
+
+        [Fact]
+        public void UserCloseHidesTheMonitorAndAnExitClosesIt()
+        {
+            using (var form = new MainForm3())
+            {
+                UserCloseHidesAndExitCloses(form);
+            }
+        }
+
+        /// <summary>A call report whose only failed check is the status no table text can meet.</summary>
+        private class CallPastTheStatusCheck : BasicLicenseMessage
+        {
+            public CallPastTheStatusCheck(DeviceMessageEventArgs message, DateTime time) : base(message)
+            {
+                ParsedOk = true;
+                ReceivedTime = time;
+            }
+        }
+
+        [Fact]
+        public void ReceiverReadsANewTextFromItsStartAndATimedOutWaitLeavesNoHandler()
+        {
+            var receiver = new MessageReceiver();
+            Assert.Single(Feed(receiver, "\x02*TR,A,B,f0\x03", 1));
+            var again = Feed(receiver, "\x02*CO,C,D\x03", 1);
+            Assert.Equal("C", Assert.Single(again).DeviceId);
+
+            var link = new MessageReceiver();
+            var client = new DeviceClient(new System.IO.Ports.SerialPort());
+            Assert.Null(client.SendAndWait(new DeviceMessageEventArgs("CO", S(532), S(411), new List<string>()), link, 50));
+            Assert.Null(typeof(MessageReceiver).GetField("FrameReceived", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(link));
+        }
+
+        [Fact]
+        public void LeavingGroupedModeKeepsReceivedSetByADroppedRow()
+        {
+            using (var form = new MainForm3())
+            {
+                DateTime t0 = new DateTime(2026, 1, 2, 3, 4, 5);
+                DataTable table = Get<DataTable>(form, "unitTable");
+                foreach (string latitude in new[] { "48.100000", S(19499) })
+                {
+                    DataRow row = table.NewRow();
+                    row[S(4282)] = "1001";
+                    row[S(1139)] = latitude == S(19499) ? t0.AddSeconds(5) : t0;
+                    row[S(19463)] = row[S(19480)] = latitude;
+                    table.Rows.Add(row);
+                }
+                string call = "*TR," + S(532) + "," + S(478) + "," + S(539) + ",4321,1001,x,-65";
+                Get<List<HistoryEntry>>(form, "logEntries").Add(new HistoryEntry(false, new CallPastTheStatusCheck(new DeviceMessageEventArgs(call), t0.AddSeconds(5))));
+
+                typeof(MainForm3).GetMethod("RemoveDuplicateRows", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+
+                Assert.Equal(bool.TrueString, Assert.Single(table.Rows.Cast<DataRow>())[S(25265)]);
+            }
+        }
+
+        [Fact]
+        public void PlacemarkDescriptionEncodesTheReportedTexts()
+        {
+            var document = new Document();
+            KmlBuilder.AddDevicePlacemark(document, "1001", "Car <b>7</b>", DateTime.Now, "High", new Vector(48.1, 11.5), new List<string> { "RSSI: <script>x</script>" }, "style");
+            Func<Feature, Feature> inner = f => ((SharpKml.Dom.Container)f).Features.Single();
+            string text = ((Placemark)inner(inner(inner(inner(document))))).Description.Text;
+            Assert.Contains("1001<br>Car &lt;b&gt;7&lt;/b&gt;<br>", text);
+            Assert.Contains("RSSI: &lt;script&gt;x&lt;/script&gt;<br>", text);
         }
 
         [Fact]
