@@ -88,6 +88,7 @@ namespace AliasEditor
             }
           }
           dialog.Close();
+          dialog.Dispose();
         }
       }
       else if (e.RowIndex + 1 == this.p25Page.ResultsGrid.Rows.Count && this.AddP25Entry())
@@ -180,6 +181,7 @@ namespace AliasEditor
             }
           }
           dialog.Close();
+          dialog.Dispose();
         }
       }
       else if (e.RowIndex + 1 == this.satPage.ResultsGrid.Rows.Count && this.AddSatEntry())
@@ -251,6 +253,7 @@ namespace AliasEditor
         }
       }
       dialog.Close();
+      dialog.Dispose();
       return changed;
     }
 
@@ -296,6 +299,7 @@ namespace AliasEditor
           });
       }
       form.Close();
+      form.Dispose();
       return true;
     }
 
@@ -332,6 +336,7 @@ namespace AliasEditor
         }
       }
       dialog.Close();
+      dialog.Dispose();
       return changed;
     }
 
@@ -382,9 +387,9 @@ namespace AliasEditor
           else
           {
             ushort result;
-            // Text that does not parse as a ushort sets no error here. Only a parsed value is
-            // range-checked.
-            bool flag2 = ushort.TryParse(this.lteGpsUdpPortTextBox.Text, out result);
+            // Text that does not parse as a ushort leaves result at 0, which fails the range
+            // check, as in the IP settings check; empty text skips it.
+            bool flag2 = ushort.TryParse(this.lteGpsUdpPortTextBox.Text, out result) || !string.IsNullOrEmpty(this.lteGpsUdpPortTextBox.Text);
             if (flag2 && ((int) result < 1 || (int) result > (int) ushort.MaxValue))
             {
               flag1 = false;

@@ -222,6 +222,7 @@ namespace AliasEditor
           resultAlias = dialog.ResultName;
         }
         dialog.Close();
+        dialog.Dispose();
         return flag;
       }
 

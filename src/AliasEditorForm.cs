@@ -368,11 +368,10 @@ namespace AliasEditor
 
                     foreach (string portName in portNames)
                     {
-                        // This is a substring match, so "COM1" also matches a caption containing
-                        // "COM10". Each device is assigned to the first port in the GetPortNames
-                        // order that matches, and a later device with a matching caption
-                        // overwrites an earlier one.
-                        if (name != null && name.Contains(portName))    // if port name in Name of Win32_PnPEntity
+                        // The port is matched with the brackets the caption puts round it, so
+                        // "COM1" does not match a caption ending in "(COM10)". A later device with
+                        // a matching caption overwrites an earlier one.
+                        if (name != null && name.Contains("(" + portName + ")"))    // if port name in Name of Win32_PnPEntity
                         {
                             comPortMap[portName] = name;  // replace empty-string to Win32_PnPEntity.Name
                             break;

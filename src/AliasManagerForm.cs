@@ -167,13 +167,17 @@ namespace AliasEditor
         }
 
         /// <summary>
-        /// Closing only hides the window, so the form and both tables outlive the close and keep
-        /// collecting units and signals; ClearAll is the only way to empty them.
+        /// A close by the user only hides the window, so the form and both tables outlive it and
+        /// keep collecting units and signals; ClearAll is the only way to empty them. Closes for
+        /// other reasons, such as application exit or shutdown, go ahead.
         /// </summary>
         private void HandleFormClosing(object sender, FormClosingEventArgs e)
         {
-            Hide();
-            e.Cancel = true;
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                Hide();
+                e.Cancel = true;
+            }
         }
 
         // mouse right click datagrid handler

@@ -303,7 +303,7 @@ namespace AliasEditor {
 			this.ClientSize = new System.Drawing.Size(445, 185);
 			this.Controls.Add(groupBox);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			LocationName = StringTable.ReadString(52509);
+			this.Name = StringTable.ReadString(52509);
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = StringTable.ReadString(52544);
 			groupBox.ResumeLayout(false);

@@ -692,6 +692,7 @@ namespace AliasEditor
                             this.m_IdasForm.ApplyConfiguration(settingsForm.IdasConfig);
                         }
                         settingsForm.Close();
+                        settingsForm.Dispose();
                     }
                     return;
 
@@ -757,7 +758,7 @@ namespace AliasEditor
                 case MainForm.MenuCommand.Help:
                     try
                     {
-                        WindowHelpers.OpenAndFocus(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase) + StringTable.ReadString(30774));
+                        WindowHelpers.OpenAndFocus(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + StringTable.ReadString(30774));
                     }
                     catch (System.Exception ex)
                     {
@@ -770,6 +771,7 @@ namespace AliasEditor
                         AboutForm aboutForm = new AboutForm();
                         aboutForm.ShowDialog(this);
                         aboutForm.Close();
+                        aboutForm.Dispose();
                     }
                     return;
 
@@ -782,6 +784,7 @@ namespace AliasEditor
                         SupportForm supportForm = new SupportForm();
                         supportForm.ShowDialog(this);
                         supportForm.Close();
+                        supportForm.Dispose();
                     }
                     return;
 
@@ -1384,6 +1387,7 @@ namespace AliasEditor
             this.ApplyLicenseState(this.m_eLicenseState, key);
             this.ConfigureControls((FileKind)this.m_Controller.m_settings.RadioModel);
             activationForm.Close();
+            activationForm.Dispose();
         }
 
         private void ApplyLicenseState(LicenseState state)

@@ -38,6 +38,7 @@ namespace AliasEditor
                 Font tabFont = new Font(Font, FontStyle.Bold);
 
                 e.Graphics.DrawString(tabTitle, tabFont, brush, new PointF(tabRect.X, tabRect.Y));
+                tabFont.Dispose();
             }
             // Normal tabpage
             else
@@ -56,7 +57,9 @@ namespace AliasEditor
                 // Right 100 gives x from 87 to 95.
                 e.Graphics.DrawLine(pen, tabRect.Right - 13, tabRect.Y, tabRect.Right - 5, tabRect.Y + 8);
                 e.Graphics.DrawLine(pen, tabRect.Right - 5, tabRect.Y, tabRect.Right -13, tabRect.Y + 8);
+                pen.Dispose();
             }
+            brush.Dispose();
         }
 
     }

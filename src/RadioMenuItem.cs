@@ -20,6 +20,7 @@ namespace AliasEditor
     public class RadioMenuItem : ToolStripMenuItem
     {
         private RadioAppearance appearance;
+        private bool painting;
 
         public RadioMenuItem()
         {
@@ -43,20 +44,34 @@ namespace AliasEditor
             // Let base function do its thing.
             base.OnClick( e );
         }
+
+        // The state OnPaint clears and puts back is no change, so no handler hears of it.
+        protected override void OnCheckedChanged( EventArgs e )
+        {
+            if ( !painting ) base.OnCheckedChanged( e );
+        }
+
+        protected override void OnCheckStateChanged( EventArgs e )
+        {
+            if ( !painting ) base.OnCheckStateChanged( e );
+        }
         
         /// <summary>
         /// The item is painted as unchecked so the base class draws no check mark, and the real
-        /// state is put back afterwards. The radio glyph is then drawn in its place.
+        /// state is put back afterwards, without raising the changed events. The radio glyph is
+        /// then drawn in its place.
         /// </summary>
         protected override void OnPaint( PaintEventArgs e )
         {
             CheckState savedState = CheckState;
             
+            painting = true;
             CheckState = CheckState.Unchecked;
             base.OnPaint( e );
             
             // Restore before anything else reads CheckState, or the item would stay unchecked.
             CheckState = savedState;
+            painting = false;
             
             if ( Appearance == RadioAppearance.RadioButton )
             {

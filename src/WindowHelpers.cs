@@ -41,6 +41,10 @@ namespace AliasEditor
             {
                 throw;
             }
+            finally
+            {
+                process2?.Dispose();
+            }
         }
 
         /// <summary>

@@ -84,6 +84,27 @@ namespace AliasEditor.Tests
             }
         }
 
+        /// <summary>The user's close hides the window; an application exit or shutdown is let through.</summary>
+        [Fact]
+        public void BatteryLogHidesOnTheUsersCloseOnlyAndLetsExitThrough()
+        {
+            using (BatteryLogForm form = new BatteryLogForm())
+            {
+                form.Show();
+                form.Close();
+                Assert.False(form.Visible);
+                Assert.False(form.IsDisposed);
+
+                MethodInfo closing = typeof(Form).GetMethod("OnFormClosing", BindingFlags.NonPublic | BindingFlags.Instance);
+                foreach (CloseReason reason in new[] { CloseReason.ApplicationExitCall, CloseReason.WindowsShutDown })
+                {
+                    FormClosingEventArgs e = new FormClosingEventArgs(reason, false);
+                    closing.Invoke(form, new object[] { e });
+                    Assert.False(e.Cancel);
+                }
+            }
+        }
+
         [Fact]
         public void UnitVisibilityTogglesAndAliasesAreClearedBeforeTheyAreLookedUp()
         {

@@ -206,6 +206,53 @@ namespace AliasEditor.Tests
             }
         }
 
+        /// <summary>
+        /// Help topics opens the help file beside the program (here an executable stand-in at the
+        /// path the hidden name gives, which leaves a mark when the shell starts it).
+        /// </summary>
+        [Fact]
+        public void HelpTopicsOpensTheFileBesideTheProgram()
+        {
+            string help = Path.GetDirectoryName(typeof(MainForm).Assembly.Location) + StringTable.ReadString(30774);
+            string mark = Path.Combine(Path.GetTempPath(), "help-opened-" + Guid.NewGuid().ToString("N"));
+            File.WriteAllText(help, "#!/bin/sh\ntouch '" + mark + "'\n");
+            try
+            {
+                System.Diagnostics.Process.Start("chmod", "+x \"" + help + "\"").WaitForExit();
+                using (MainForm main = StartInTrial())
+                {
+                    Field<ToolStripMenuItem>(main, "helpTopicsMenuItem").PerformClick();
+                    Pump(() => File.Exists(mark), 5000);
+                    Assert.True(File.Exists(mark));
+                }
+            }
+            finally
+            {
+                File.Delete(help);
+                File.Delete(mark);
+            }
+        }
+
+        /// <summary>Painting a checked radio item leaves its check alone and raises no change.</summary>
+        [Fact]
+        public void RadioMenuItemPaintsWithoutChangingItsCheck()
+        {
+            using (var strip = new ToolStrip())
+            using (var bitmap = new Bitmap(120, 30))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                var item = new RadioMenuItem { Text = "item", Checked = true };
+                strip.Items.Add(item);
+                int changes = 0;
+                item.CheckedChanged += (s, e) => changes++;
+                item.CheckStateChanged += (s, e) => changes++;
+                typeof(RadioMenuItem).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(item, new object[] { new PaintEventArgs(graphics, new Rectangle(0, 0, 120, 30)) });
+                Assert.Equal(0, changes);
+                Assert.True(item.Checked);
+            }
+        }
+
         [Fact]
         public void RealTimeLogWindowComesBackWhereItWasShown()
         {
