@@ -10,7 +10,7 @@ using Xunit;
 namespace AliasEditor.Tests
 {
     /// <summary>
-    /// The licence check (J13, the start-up reminder). LicenseKey keeps its key in the program's own
+    /// The licence check (activation, the start-up reminder). LicenseKey keeps its key in the program's own
     /// data folder, so each test moves any stored key files aside first and puts them back after.
     /// </summary>
     public class LicenseTests : IDisposable
