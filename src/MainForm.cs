@@ -903,7 +903,7 @@ namespace AliasEditor
             System.ComponentModel.BackgroundWorker worker = sender as System.ComponentModel.BackgroundWorker;
             object[] args = e.Argument as object[];
             string[] fileNames = (string[])args[0];
-            string outputFilename = (string)args[1];
+            string exportFolder = (string)args[1];
             // DoWork runs on a thread-pool thread, so nothing in it may touch controls. Only the
             // controller and the lists built here are used.
             Dictionary<string, FileKind> fileKinds = this.m_Controller.GetFileKinds(fileNames);
@@ -953,7 +953,7 @@ namespace AliasEditor
             string sRadioID = string.Empty;
             if (filesToConvert != null)
             {
-                this.m_Controller.ParseVoiceCallLogs(filesToConvert, outputFilename, out rawVoiceCallLogs, out sRadioID);
+                this.m_Controller.ParseVoiceCallLogs(filesToConvert, exportFolder, out rawVoiceCallLogs, out sRadioID);
             }
             // Cancellation is only checked after parsing has finished, so a cancel request cannot
             // stop a parse already under way; it only marks the result as cancelled.
@@ -1035,7 +1035,7 @@ namespace AliasEditor
         {
             bool bRtn = false;
             string[] fileNames;
-            string outputFilename;
+            string exportFolder;
             bool bFoundRadio = false;
             // This is the default start folder when auto-detect is off or finds nothing.
             string toKmlInitialDirectory = System.IO.Path.Combine(this.m_Controller.m_settings.LastRadioDirectoryUsed, StringTable.ReadString(31760));
@@ -1108,15 +1108,15 @@ namespace AliasEditor
                 // Use the shared kml log directory
                 if (this.m_Controller.m_settings.GPSLogConfiguration.UsePresetLocation)
                 {
-                    outputFilename = this.m_Controller.m_settings.GPSLogConfiguration.KmlFileLocation;
+                    exportFolder = this.m_Controller.m_settings.GPSLogConfiguration.KmlFileLocation;
                     bUserSelected = true;
                 }
                 else
                 {
-                    outputFilename = this.FileBrowser(this.m_OldGpsLocation);
-                    if (!String.IsNullOrEmpty(outputFilename))
+                    exportFolder = this.FileBrowser(this.m_OldGpsLocation);
+                    if (!String.IsNullOrEmpty(exportFolder))
                     {
-                        this.m_OldGpsLocation = outputFilename;
+                        this.m_OldGpsLocation = exportFolder;
                         bUserSelected = true;
                     }
                 }
@@ -1130,19 +1130,19 @@ namespace AliasEditor
                     // goes ahead.
                     if (this.m_Controller.m_settings.GPSLogConfiguration.UseRadioIdInFileName)
                     {
-                        using InputForm SetId = new InputForm();
+                        using InputForm radioIdForm = new InputForm();
                         if (!String.IsNullOrEmpty(this.m_Controller.outputFolder))
                         {
-                            SetId.Input = this.m_Controller.outputFolder;
+                            radioIdForm.Input = this.m_Controller.outputFolder;
                         }
 
-                        if (SetId.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                        if (radioIdForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                         {
-                            SelectedRadioID = SetId.Input;
+                            SelectedRadioID = radioIdForm.Input;
                         }
-                        SetId.Close();
+                        radioIdForm.Close();
                     }
-                    this.m_Controller.ImportGpsLogs(fileNames, outputFilename, SelectedRadioID, out samples);
+                    this.m_Controller.ImportGpsLogs(fileNames, exportFolder, SelectedRadioID, out samples);
                     // Null samples mean nothing was imported, so the GPS window is left untouched.
                     if (samples != null)
                     {
@@ -1169,7 +1169,7 @@ namespace AliasEditor
         {
             bool bRtn = false;
             string[] fileNames;
-            string outputFilename;
+            string exportFolder;
             bool bFoundRadio = false;
             string toKmzInitialDirectory = System.IO.Path.Combine(this.m_Controller.m_settings.LastRadioDirectoryUsed, StringTable.ReadString(31962));
 
@@ -1232,25 +1232,25 @@ namespace AliasEditor
             if (myFileDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 fileNames = myFileDlg.FileNames;
-                bool bGenerateAudio = false;
+                bool bUserSelected = false;
 
                 // Use the shared kmz log directory
                 if (this.m_Controller.m_settings.GPSVoiceLogConfiguration.UsePresetLocation)
                 {
-                    outputFilename = this.m_Controller.m_settings.GPSVoiceLogConfiguration.KmzFileLocation;
-                    bGenerateAudio = true;
+                    exportFolder = this.m_Controller.m_settings.GPSVoiceLogConfiguration.KmzFileLocation;
+                    bUserSelected = true;
                 }
                 else
                 {
-                    outputFilename = this.FileBrowser(this.m_OldVoiceLocation);
-                    if (!String.IsNullOrEmpty(outputFilename))
+                    exportFolder = this.FileBrowser(this.m_OldVoiceLocation);
+                    if (!String.IsNullOrEmpty(exportFolder))
                     {
-                        this.m_OldVoiceLocation = outputFilename;
-                        bGenerateAudio = true;
+                        this.m_OldVoiceLocation = exportFolder;
+                        bUserSelected = true;
                     }
                 }
 
-                if (bGenerateAudio)
+                if (bUserSelected)
                 {
                     DailyFileLog.WriteLog(string.Format(StringTable.ReadString(32142), fileNames.Count()), Mode.Off);
                     // Runs of 15 files or fewer get no modal progress dialog, so the button can be
@@ -1262,7 +1262,7 @@ namespace AliasEditor
                     }
                     else if (fileNames != null)
                     {
-                        object[] StartupArg = new object[] { fileNames, outputFilename };
+                        object[] StartupArg = new object[] { fileNames, exportFolder };
                         // Conversion task will now run in a background thread
                         this.m_BackgroundVoiceKmzWorker.RunWorkerAsync(StartupArg);
                         // The worker is started before the progress dialog because ShowDialog
