@@ -15,13 +15,13 @@ namespace AliasEditor
     }
 
     /// <summary>
-    /// The queue of status-bar messages; Index is the countdown, in clock ticks, of the one shown.
+    /// The queue of status-bar messages; Countdown counts the clock ticks left for the one shown.
     /// </summary>
     public class ItemGroup
     {
         public List<ColoredItem> Items = new List<ColoredItem>();
 
-        public int Index;
+        public int Countdown;
     }
 
     public static class ScreenUtils

@@ -445,7 +445,7 @@ namespace AliasEditor
             this.btnVoiceLog.Select();
 
             // Reset the status message countdown
-            this.m_StatusMessages.Index = 0;
+            this.m_StatusMessages.Countdown = 0;
             this.m_TimerStatusBar.Start();
         }
 
@@ -825,7 +825,7 @@ namespace AliasEditor
         private void OnStatusBarClocK_Tick(object sender, System.EventArgs e)
         {
             this.toolStripStatusClockLabel.Text = System.DateTime.Now.ToString(StringTable.ReadString(30944));
-            if (this.m_StatusMessages.Index == 0)
+            if (this.m_StatusMessages.Countdown == 0)
             {
                 // If we have anything in the list, show the first one.
                 if (this.m_StatusMessages.Items.Count() != 0)
@@ -837,7 +837,7 @@ namespace AliasEditor
                     // message stays up for five ticks and is cleared when the countdown reaches 0.
                     // The next queued message appears on the following tick, so messages show for
                     // about 5 s each with about 1 s of blank in between.
-                    this.m_StatusMessages.Index = 5;
+                    this.m_StatusMessages.Countdown = 5;
                     this.m_StatusMessages.Items.Remove(message);
                 }
             }
@@ -845,8 +845,8 @@ namespace AliasEditor
             {
                 // A countdown of 0 means the label is free, and the next tick takes the next
                 // queued message.
-                this.m_StatusMessages.Index--;
-                if (this.m_StatusMessages.Index == 0)
+                this.m_StatusMessages.Countdown--;
+                if (this.m_StatusMessages.Countdown == 0)
                 {
                     this.lblStatusMessage.Text = "";
                 }

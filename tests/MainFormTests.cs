@@ -187,7 +187,7 @@ namespace AliasEditor.Tests
 
                     // The clock shows the first queued message and counts it down over five ticks.
                     queue.Items.RemoveAll(item => item != green);
-                    queue.Index = 0;
+                    queue.Countdown = 0;
                     MethodInfo tick = typeof(MainForm).GetMethod("OnStatusBarClocK_Tick", BindingFlags.Instance | BindingFlags.NonPublic);
                     Label label = Field<Label>(main, "lblStatusMessage");
                     tick.Invoke(main, new object[] { null, EventArgs.Empty });
