@@ -254,7 +254,7 @@ namespace AliasEditor
             this.m_TimerStatusBar = new System.Windows.Forms.Timer();
             // One tick per second drives the clock and the status message countdown.
             this.m_TimerStatusBar.Interval = 1000;
-            this.m_TimerStatusBar.Tick += new System.EventHandler(this.OnStatusBarClocK_Tick);
+            this.m_TimerStatusBar.Tick += new System.EventHandler(this.OnStatusBarClock_Tick);
         }
         private void OnMenuStripShowToolTip(object sender, System.EventArgs e)
         {
@@ -822,7 +822,7 @@ namespace AliasEditor
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnStatusBarClocK_Tick(object sender, System.EventArgs e)
+        private void OnStatusBarClock_Tick(object sender, System.EventArgs e)
         {
             this.toolStripStatusClockLabel.Text = System.DateTime.Now.ToString(StringTable.ReadString(30944));
             if (this.m_StatusMessages.Countdown == 0)

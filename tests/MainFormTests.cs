@@ -188,7 +188,7 @@ namespace AliasEditor.Tests
                     // The clock shows the first queued message and counts it down over five ticks.
                     queue.Items.RemoveAll(item => item != green);
                     queue.Countdown = 0;
-                    MethodInfo tick = typeof(MainForm).GetMethod("OnStatusBarClocK_Tick", BindingFlags.Instance | BindingFlags.NonPublic);
+                    MethodInfo tick = typeof(MainForm).GetMethod("OnStatusBarClock_Tick", BindingFlags.Instance | BindingFlags.NonPublic);
                     Label label = Field<Label>(main, "lblStatusMessage");
                     tick.Invoke(main, new object[] { null, EventArgs.Empty });
                     Assert.Equal(green.Text, label.Text);
