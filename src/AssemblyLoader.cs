@@ -19,7 +19,7 @@ namespace AliasEditor
         /// </summary>
         public static void LoadEmbeddedAssembly(string resourceName, string fileName)
         {
-            byte[] array = null;
+            byte[] assemblyBytes = null;
             Assembly assembly = null;
             if (loadedAssemblies == null)
             {
@@ -29,11 +29,11 @@ namespace AliasEditor
             {
                 // A single Read call is assumed to fill the whole buffer, and the length cast
                 // limits resources to int size.
-                array = new byte[(int)manifestResourceStream.Length];
-                manifestResourceStream.Read(array, 0, (int)manifestResourceStream.Length);
+                assemblyBytes = new byte[(int)manifestResourceStream.Length];
+                manifestResourceStream.Read(assemblyBytes, 0, (int)manifestResourceStream.Length);
                 try
                 {
-                    assembly = Assembly.Load(array);
+                    assembly = Assembly.Load(assemblyBytes);
                     // If loading fails, or the full name is already in the cache, the exception is
                     // swallowed and the cache stays unchanged.
                     AssemblyLoader.loadedAssemblies.Add(assembly.FullName, assembly);
