@@ -361,7 +361,7 @@ namespace AliasEditor
         internal static byte[] DecodeStream(long seed, object source)
         {
             Stream stream = source as Stream;
-            Stream stream2 = stream;
+            Stream payloadStream = stream;
             MemoryStream memoryStream = null;
             for (int i = 1; i < 4; i++)
             {
@@ -371,14 +371,14 @@ namespace AliasEditor
             mode = (ushort)~mode;
             if ((mode & 2) != 0)
             {
-                DESCryptoServiceProvider cryptic = new DESCryptoServiceProvider();
-                byte[] keyiv = new byte[8];
-                stream.Read(keyiv, 0, 8);
-                cryptic.IV = keyiv;
-                byte[] keyk = new byte[8];
-                int bytes = stream.Read(keyk, 0, 8);
+                DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+                byte[] iv = new byte[8];
+                stream.Read(iv, 0, 8);
+                des.IV = iv;
+                byte[] key = new byte[8];
+                int bytes = stream.Read(key, 0, 8);
                 bool zero = true;
-                foreach (byte b in keyk)
+                foreach (byte b in key)
                     if (b != 0)
                     {
                         zero = false;
@@ -386,9 +386,9 @@ namespace AliasEditor
                     }
                 if (zero)
                 {
-                    keyk = GetPublicKeyToken(Assembly.GetExecutingAssembly());
+                    key = GetPublicKeyToken(Assembly.GetExecutingAssembly());
                 }
-                cryptic.Key = keyk;
+                des.Key = key;
                 if (DecryptBuffer == null)
                 {
                     if (DecryptCapacity == 2147483647)
@@ -402,26 +402,26 @@ namespace AliasEditor
                 }
                 DecryptBuffer.Position = 0L;
                 DecryptBuffer.SetLength(0);
-                ICryptoTransform decryptor = cryptic.CreateDecryptor();
-                int num = decryptor.InputBlockSize;
+                ICryptoTransform decryptor = des.CreateDecryptor();
+                int inputBlockSize = decryptor.InputBlockSize;
                 int outputBlockSize = decryptor.OutputBlockSize;
                 byte[] outputBuffer = new byte[decryptor.OutputBlockSize];
                 byte[] inputBuffer = new byte[decryptor.InputBlockSize];
                 int i = (int)stream.Position;
-                int num4;
-                while (i + num < stream.Length)
+                int count;
+                while (i + inputBlockSize < stream.Length)
                 {
-                    stream.Read(inputBuffer, 0, num);
-                    num4 = decryptor.TransformBlock(inputBuffer, 0, num, outputBuffer, 0);
-                    DecryptBuffer.Write(outputBuffer, 0, num4);
-                    i += num;
+                    stream.Read(inputBuffer, 0, inputBlockSize);
+                    count = decryptor.TransformBlock(inputBuffer, 0, inputBlockSize, outputBuffer, 0);
+                    DecryptBuffer.Write(outputBuffer, 0, count);
+                    i += inputBlockSize;
                 }
 
-                num4 = stream.Read(inputBuffer, 0, (int)(stream.Length - i));
-                byte[] array = decryptor.TransformFinalBlock(inputBuffer, 0, (int)(stream.Length - i));
-                DecryptBuffer.Write(array, 0, array.Length);
-                stream2 = DecryptBuffer;
-                stream2.Position = 0L;
+                count = stream.Read(inputBuffer, 0, (int)(stream.Length - i));
+                byte[] finalBlock = decryptor.TransformFinalBlock(inputBuffer, 0, (int)(stream.Length - i));
+                DecryptBuffer.Write(finalBlock, 0, finalBlock.Length);
+                payloadStream = DecryptBuffer;
+                payloadStream.Position = 0L;
                 memoryStream = DecryptBuffer;
             }
             if ((mode & 8) != 0)
@@ -430,7 +430,7 @@ namespace AliasEditor
                 {
                     if (InflateCapacity == -2147483648)
                     {
-                        InflateBuffer.Capacity = (int)stream2.Length * 2;
+                        InflateBuffer.Capacity = (int)payloadStream.Length * 2;
                     }
                     else
                     {
@@ -440,19 +440,19 @@ namespace AliasEditor
 
                 InflateBuffer.Position = 0L;
                 InflateBuffer.SetLength(0);
-                DeflateStream deflateStream = new DeflateStream(stream2, CompressionMode.Decompress);
-                int num6 = 1000;
-                byte[] array2 = new byte[num6];
-                int num5;
+                DeflateStream deflateStream = new DeflateStream(payloadStream, CompressionMode.Decompress);
+                int chunkSize = 1000;
+                byte[] chunk = new byte[chunkSize];
+                int count;
                 do
                 {
-                    num5 = deflateStream.Read(array2, 0, num6);
-                    if (num5 > 0)
+                    count = deflateStream.Read(chunk, 0, chunkSize);
+                    if (count > 0)
                     {
-                        InflateBuffer.Write(array2, 0, num5);
+                        InflateBuffer.Write(chunk, 0, count);
                     }
                 }
-                while (num5 >= num6);
+                while (count >= chunkSize);
 
                 memoryStream = InflateBuffer;
             }
@@ -460,9 +460,9 @@ namespace AliasEditor
             {
                 return memoryStream.ToArray();
             }
-            byte[] array3 = new byte[stream.Length - stream.Position];
-            int read = stream.Read(array3, 0, array3.Length);
-            return array3;
+            byte[] remaining = new byte[stream.Length - stream.Position];
+            int read = stream.Read(remaining, 0, remaining.Length);
+            return remaining;
         }
     }
 
