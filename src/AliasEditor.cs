@@ -391,7 +391,7 @@ namespace AliasEditor
                 des.Key = key;
                 if (DecryptBuffer == null)
                 {
-                    if (DecryptCapacity == 2147483647)
+                    if (DecryptCapacity == int.MaxValue)
                     {
                         DecryptBuffer.Capacity = (int)stream.Length;
                     }
@@ -428,7 +428,7 @@ namespace AliasEditor
             {
                 if (InflateBuffer == null)
                 {
-                    if (InflateCapacity == -2147483648)
+                    if (InflateCapacity == int.MinValue)
                     {
                         InflateBuffer.Capacity = (int)payloadStream.Length * 2;
                     }
