@@ -365,7 +365,7 @@ namespace AliasEditor
             MemoryStream memoryStream = null;
             for (int i = 1; i < 4; i++)
             {
-                int marker = stream.ReadByte();
+                stream.ReadByte();
             }
             ushort mode = (ushort)stream.ReadByte();
             mode = (ushort)~mode;
@@ -376,7 +376,7 @@ namespace AliasEditor
                 stream.Read(iv, 0, 8);
                 des.IV = iv;
                 byte[] key = new byte[8];
-                int bytes = stream.Read(key, 0, 8);
+                stream.Read(key, 0, 8);
                 bool zero = true;
                 foreach (byte b in key)
                     if (b != 0)
@@ -404,7 +404,6 @@ namespace AliasEditor
                 DecryptBuffer.SetLength(0);
                 ICryptoTransform decryptor = des.CreateDecryptor();
                 int inputBlockSize = decryptor.InputBlockSize;
-                int outputBlockSize = decryptor.OutputBlockSize;
                 byte[] outputBuffer = new byte[decryptor.OutputBlockSize];
                 byte[] inputBuffer = new byte[decryptor.InputBlockSize];
                 int i = (int)stream.Position;
@@ -417,7 +416,7 @@ namespace AliasEditor
                     i += inputBlockSize;
                 }
 
-                count = stream.Read(inputBuffer, 0, (int)(stream.Length - i));
+                stream.Read(inputBuffer, 0, (int)(stream.Length - i));
                 byte[] finalBlock = decryptor.TransformFinalBlock(inputBuffer, 0, (int)(stream.Length - i));
                 DecryptBuffer.Write(finalBlock, 0, finalBlock.Length);
                 payloadStream = DecryptBuffer;
@@ -461,7 +460,7 @@ namespace AliasEditor
                 return memoryStream.ToArray();
             }
             byte[] remaining = new byte[stream.Length - stream.Position];
-            int read = stream.Read(remaining, 0, remaining.Length);
+            stream.Read(remaining, 0, remaining.Length);
             return remaining;
         }
     }
@@ -488,7 +487,7 @@ namespace AliasEditor
                         var elements = element.Split('-');
                         if (elements.Length == 2)
                         {
-                            bool integer = Int32.TryParse(elements[0], out chunkCount);
+                            Int32.TryParse(elements[0], out chunkCount);
                             if (Int32.TryParse(elements[1], out chunkNo) && chunkNo > 0)
                                 if (!slots.ContainsKey(chunkNo))
                                 {
