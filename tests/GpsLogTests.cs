@@ -14,7 +14,7 @@ using Xunit;
 namespace AliasEditor.Tests
 {
     /// <summary>
-    /// GPS log files to KML (job J1). The log lines carry the table's own markers, as a radio's
+    /// GPS log files to KML. The log lines carry the table's own markers, as a radio's
     /// log holds the real texts of the same ids.
     /// </summary>
     public class GpsLogTests
