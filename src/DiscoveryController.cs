@@ -17,7 +17,7 @@ namespace AliasEditor
 
 		private RDTSettings settings;
 
-		public string outputFolder;
+		public string radioId;
 
 		public DistanceUnit distanceUnit;
 
@@ -178,7 +178,7 @@ namespace AliasEditor
 		/// the return value. batterySamples stays null when no samples were read.
 		/// </summary>
 		public bool ImportGpsLogs(string[] files,
-			string exportPath, string folder,
+			string exportPath, string selectedRadioId,
 			out List<BatterySample> batterySamples)
 		{
 			bool result = false;
@@ -191,13 +191,13 @@ namespace AliasEditor
 
 			List<TrackStatistics> list = new List<TrackStatistics>();
 			List<BatterySample> list2 = new List<BatterySample>();
-			outputFolder = folder;
+			radioId = selectedRadioId;
 			foreach (string text in files)
 			{
 				TrackStatistics track =
 					new TrackStatistics(Path.GetFileNameWithoutExtension(text));
 
-				track.Label = outputFolder;
+				track.RadioId = radioId;
 				// Every file adds samples to the same shared list2.
 				track.Points.AddRange(
 					gpsFixParser.ReadFixesFromFile(text, ref list2));
@@ -221,7 +221,7 @@ namespace AliasEditor
 					new KmlExporter();
 
 				bool flag3 = kmlExporter.ExportTracks(
-					exportPath, outputFolder, list, m_settings);
+					exportPath, radioId, list, m_settings);
 
 				if (flag3)
 				{

@@ -52,7 +52,7 @@ namespace AliasEditor
                         folder2.Name = "Route";
                         folder3.Name = "Reads";
                         var color = new SharpKml.Dom.Placemark();
-                        color.Name = string.Format("Route: {0} / {1}", track.Label, track.Title);
+                        color.Name = string.Format("Route: {0} / {1}", track.RadioId, track.Title);
                         color.GXBalloonVisibility = false;
                         color.Description = new SharpKml.Dom.Description();
                         var text = string.Format(

@@ -1131,9 +1131,9 @@ namespace AliasEditor
                     if (this.m_Controller.m_settings.GPSLogConfiguration.UseRadioIdInFileName)
                     {
                         using InputForm SetId = new InputForm();
-                        if (!String.IsNullOrEmpty(this.m_Controller.outputFolder))
+                        if (!String.IsNullOrEmpty(this.m_Controller.radioId))
                         {
-                            SetId.Input = this.m_Controller.outputFolder;
+                            SetId.Input = this.m_Controller.radioId;
                         }
 
                         if (SetId.ShowDialog() == System.Windows.Forms.DialogResult.OK)

@@ -6,7 +6,7 @@ namespace AliasEditor
 {
     class TrackStatistics
     {
-        public string Label;
+        public string RadioId;
         public string Title;
         public double DistanceKm;
         public double DistanceMiles;
