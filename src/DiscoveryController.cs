@@ -141,11 +141,11 @@ namespace AliasEditor
 		private void LoadAppSettings()
 		{
 			SettingsStore settingsStore = new SettingsStore();
-			bool flag = false;
-			m_settings = settingsStore.LoadSettings(ref flag);
+			bool success = false;
+			m_settings = settingsStore.LoadSettings(ref success);
 			// If loading fails, a warning is posted and execution continues with whatever
 			// LoadSettings returned.
-			bool flag2 = !flag;
+			bool flag2 = !success;
 			if (flag2)
 			{
 				StatusEventArgs status =
@@ -189,39 +189,39 @@ namespace AliasEditor
 			GpsFixParser gpsFixParser =
 				new GpsFixParser();
 
-			List<TrackStatistics> list = new List<TrackStatistics>();
-			List<BatterySample> list2 = new List<BatterySample>();
+			List<TrackStatistics> tracks = new List<TrackStatistics>();
+			List<BatterySample> samples = new List<BatterySample>();
 			radioId = selectedRadioId;
-			foreach (string text in files)
+			foreach (string file in files)
 			{
 				TrackStatistics track =
-					new TrackStatistics(Path.GetFileNameWithoutExtension(text));
+					new TrackStatistics(Path.GetFileNameWithoutExtension(file));
 
 				track.RadioId = radioId;
-				// Every file adds samples to the same shared list2.
+				// Every file adds samples to the same shared list.
 				track.Points.AddRange(
-					gpsFixParser.ReadFixesFromFile(text, ref list2));
+					gpsFixParser.ReadFixesFromFile(file, ref samples));
 
 				track.Calculate();
-				list.Add(track);
+				tracks.Add(track);
 			}
 
-			bool flag = list2.Count > 0;
+			bool flag = samples.Count > 0;
 			if (flag)
 			{
-				batterySamples = list2;
+				batterySamples = samples;
 			}
 
 			// One track is added for each input file, so this check fails only when files is
 			// empty.
-			bool flag2 = list.Count > 0;
+			bool flag2 = tracks.Count > 0;
 			if (flag2)
 			{
 				KmlExporter kmlExporter =
 					new KmlExporter();
 
 				bool flag3 = kmlExporter.ExportTracks(
-					exportPath, radioId, list, m_settings);
+					exportPath, radioId, tracks, m_settings);
 
 				if (flag3)
 				{
@@ -264,16 +264,16 @@ namespace AliasEditor
 				new StatusEventArgs();
 
 			CallLogParser callLogParser = new CallLogParser();
-			List<VoiceCallLogInfo> list = new List<VoiceCallLogInfo>();
-			foreach (string text in files)
+			List<VoiceCallLogInfo> loaded = new List<VoiceCallLogInfo>();
+			foreach (string file in files)
 			{
 				VoiceCallLogInfo voiceCallLogInfo =
-					callLogParser.LoadCallLog(text, distanceUnit);
+					callLogParser.LoadCallLog(file, distanceUnit);
 
 				bool flag = voiceCallLogInfo != null;
 				if (flag)
 				{
-					list.Add(voiceCallLogInfo);
+					loaded.Add(voiceCallLogInfo);
 				}
 				else
 				{
@@ -284,17 +284,17 @@ namespace AliasEditor
 				}
 			}
 
-			bool flag2 = list.Count > 0;
+			bool flag2 = loaded.Count > 0;
 			if (flag2)
 			{
 				KmlExporter2 kmlExporter =
 					new KmlExporter2();
 
 				kmlExporter.ExportCallLogs(
-					exportPath, list, m_settings, callLogParser,
+					exportPath, loaded, m_settings, callLogParser,
 					ref exportedFile);
 
-				callLogs = list;
+				callLogs = loaded;
 				status.Text =
 					StringTable.ReadString(47575);
 
@@ -317,25 +317,25 @@ namespace AliasEditor
 		public Dictionary<string, FileKind> GetFileKinds(
 			string[] files)
 		{
-			Dictionary<string, FileKind> dictionary =
+			Dictionary<string, FileKind> kinds =
 				new Dictionary<string, FileKind>();
 
 			CallLogParser callLogParser = new CallLogParser();
-			foreach (string text in files)
+			foreach (string file in files)
 			{
 				FileKind fileKind =
-					callLogParser.DetectCallLogType(text);
+					callLogParser.DetectCallLogType(file);
 
 				// Duplicate paths keep only their first entry, even though the type is detected
 				// for every occurrence.
-				bool flag = !dictionary.ContainsKey(text);
+				bool flag = !kinds.ContainsKey(file);
 				if (flag)
 				{
-					dictionary.Add(text, fileKind);
+					kinds.Add(file, fileKind);
 				}
 			}
 
-			return dictionary;
+			return kinds;
 		}
 
 		internal bool IsRadioConnected()
