@@ -79,15 +79,13 @@ namespace AliasEditor
 			ElapsedEventArgs e)
 		{
 			// A new log file is started only when IsLogForToday returns true.
-			bool flag = DailyFileLog.IsLogForToday();
-			if (flag)
+			if (DailyFileLog.IsLogForToday())
 			{
 				DailyFileLog.BeginLogFile(
 					StringTable.ReadString(44447));
 			}
 
-			bool flag2 = DailyFileLog.DeleteOldLogs();
-			if (flag2)
+			if (DailyFileLog.DeleteOldLogs())
 			{
 				DailyFileLog.WriteLog(
 					StringTable.ReadString(47113),
@@ -145,8 +143,7 @@ namespace AliasEditor
 			m_settings = settingsStore.LoadSettings(ref success);
 			// If loading fails, a warning is posted and execution continues with whatever
 			// LoadSettings returned.
-			bool flag2 = !success;
-			if (flag2)
+			if (!success)
 			{
 				StatusEventArgs status =
 					new StatusEventArgs();
@@ -206,24 +203,20 @@ namespace AliasEditor
 				tracks.Add(track);
 			}
 
-			bool flag = samples.Count > 0;
-			if (flag)
+			if (samples.Count > 0)
 			{
 				batterySamples = samples;
 			}
 
 			// One track is added for each input file, so this check fails only when files is
 			// empty.
-			bool flag2 = tracks.Count > 0;
-			if (flag2)
+			if (tracks.Count > 0)
 			{
 				KmlExporter kmlExporter =
 					new KmlExporter();
 
-				bool flag3 = kmlExporter.ExportTracks(
-					exportPath, radioId, tracks, m_settings);
-
-				if (flag3)
+				if (kmlExporter.ExportTracks(
+					exportPath, radioId, tracks, m_settings))
 				{
 					status.Text =
 						StringTable.ReadString(47253);
@@ -270,8 +263,7 @@ namespace AliasEditor
 				VoiceCallLogInfo voiceCallLogInfo =
 					callLogParser.LoadCallLog(file, distanceUnit);
 
-				bool flag = voiceCallLogInfo != null;
-				if (flag)
+				if (voiceCallLogInfo != null)
 				{
 					loaded.Add(voiceCallLogInfo);
 				}
@@ -284,8 +276,7 @@ namespace AliasEditor
 				}
 			}
 
-			bool flag2 = loaded.Count > 0;
-			if (flag2)
+			if (loaded.Count > 0)
 			{
 				KmlExporter2 kmlExporter =
 					new KmlExporter2();
@@ -328,8 +319,7 @@ namespace AliasEditor
 
 				// Duplicate paths keep only their first entry, even though the type is detected
 				// for every occurrence.
-				bool flag = !kinds.ContainsKey(file);
-				if (flag)
+				if (!kinds.ContainsKey(file))
 				{
 					kinds.Add(file, fileKind);
 				}
@@ -360,14 +350,12 @@ namespace AliasEditor
 		{
 			bool result = false;
 			// Without a configured COM port nothing is sent, and false is returned.
-			bool flag = !string.IsNullOrEmpty(m_settings.RadioSerialConfiguration.comPort);
-			if (flag)
+			if (!string.IsNullOrEmpty(m_settings.RadioSerialConfiguration.comPort))
 			{
 				KeyCommandFrame command = new KeyCommandFrame();
 				command.Function = StringTable.ReadString(378);
 				// Every kind other than GpsLog uses the second argument.
-				bool flag2 = kind == FileKind.GpsLog;
-				if (flag2)
+				if (kind == FileKind.GpsLog)
 				{
 					command.Arguments.Add(
 						StringTable.ReadString(19665));
@@ -388,8 +376,7 @@ namespace AliasEditor
 			ushort value)
 		{
 			bool result = false;
-			bool flag = !string.IsNullOrEmpty(m_settings.RadioSerialConfiguration.comPort);
-			if (flag)
+			if (!string.IsNullOrEmpty(m_settings.RadioSerialConfiguration.comPort))
 			{
 				ProgCmdWriteValue progCmdWriteValue = new ProgCmdWriteValue();
 				progCmdWriteValue.SetPayload(14184, address,
