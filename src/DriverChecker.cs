@@ -25,15 +25,15 @@ namespace AliasEditor
         /// </summary>
         public bool HasPrimaryDriver(string path)
         {
-            bool e = false;
+            bool exists = false;
 
             if (Directory.Exists(Path.Combine(path,
                 StringTable.ReadString(31760))))
             {
-                e = true;
+                exists = true;
             }
 
-            return e;
+            return exists;
         }
 
         /// <summary>
@@ -41,15 +41,15 @@ namespace AliasEditor
         /// </summary>
         public bool HasSecondaryDriver(string path)
         {
-            bool e = false;
+            bool exists = false;
 
             if (Directory.Exists(Path.Combine(path,
                 StringTable.ReadString(31962))))
             {
-                e = true;
+                exists = true;
             }
 
-            return e;
+            return exists;
         }
     }
 }
