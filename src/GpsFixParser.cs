@@ -27,24 +27,24 @@ namespace AliasEditor
 		public GpsPosition ParseLine(string line)
 		{
 			GpsPosition result = null;
-			Dictionary<string, GpsPosition> dictionary = new Dictionary<string, GpsPosition>();
+			Dictionary<string, GpsPosition> positions = new Dictionary<string, GpsPosition>();
 			if (!string.IsNullOrEmpty(line))
 			{
 				if (line.Contains(StringTable.ReadString(68960)))
 				{
-					ParseRmc(ref dictionary, line);
+					ParseRmc(ref positions, line);
 				}
 				else if (line.Contains(StringTable.ReadString(68967)))
 				{
-					ParseGga(ref dictionary, line);
+					ParseGga(ref positions, line);
 				}
 				else if (line.Contains(StringTable.ReadString(68974)))
 				{
-					ParseGll(ref dictionary, line);
+					ParseGll(ref positions, line);
 				}
-				if (dictionary.Count > 0)
+				if (positions.Count > 0)
 				{
-					result = dictionary.First().Value;
+					result = positions.First().Value;
 				}
 			}
 			return result;
@@ -59,8 +59,8 @@ namespace AliasEditor
 		public List<GpsPosition> ReadFixesFromFile(string path, ref List<BatterySample> batterySamples)
 		{
 			fixes.Clear();
-			Dictionary<string, GpsPosition> dictionary = new Dictionary<string, GpsPosition>();
-			Dictionary<string, BatterySample> dictionary2 = new Dictionary<string, BatterySample>();
+			Dictionary<string, GpsPosition> positions = new Dictionary<string, GpsPosition>();
+			Dictionary<string, BatterySample> samples = new Dictionary<string, BatterySample>();
 			if (File.Exists(path))
 			{
 				try
@@ -68,34 +68,34 @@ namespace AliasEditor
 					// Order matters: the first sentence seen for a time key creates the record and
 					// sets its fix quality, and later sentences with that key only fill in
 					// coordinates, speed or altitude.
-					foreach (string item in File.ReadAllLines(path).ToList())
+					foreach (string line in File.ReadAllLines(path).ToList())
 					{
-						if (item.Contains(StringTable.ReadString(68960)))
+						if (line.Contains(StringTable.ReadString(68960)))
 						{
-							ParseRmc(ref dictionary, item);
+							ParseRmc(ref positions, line);
 						}
-						else if (item.Contains(StringTable.ReadString(68967)))
+						else if (line.Contains(StringTable.ReadString(68967)))
 						{
-							ParseGga(ref dictionary, item);
+							ParseGga(ref positions, line);
 						}
-						else if (item.Contains(StringTable.ReadString(68974)))
+						else if (line.Contains(StringTable.ReadString(68974)))
 						{
-							ParseGll(ref dictionary, item);
+							ParseGll(ref positions, line);
 						}
-						else if (item.Contains(StringTable.ReadString(68981)))
+						else if (line.Contains(StringTable.ReadString(68981)))
 						{
-							ParseBatteryLine(ref dictionary2, ref dictionary, item);
+							ParseBatteryLine(ref samples, ref positions, line);
 						}
 					}
 					// Dictionary enumeration order is relied on here to keep records in the order
 					// they were first added.
-					foreach (KeyValuePair<string, GpsPosition> item2 in dictionary)
+					foreach (KeyValuePair<string, GpsPosition> entry in positions)
 					{
-						fixes.Add(item2.Value);
+						fixes.Add(entry.Value);
 					}
-					foreach (KeyValuePair<string, BatterySample> item3 in dictionary2)
+					foreach (KeyValuePair<string, BatterySample> entry in samples)
 					{
-						batterySamples.Add(item3.Value);
+						batterySamples.Add(entry.Value);
 					}
 				}
 				catch (Exception ex)
@@ -118,15 +118,15 @@ namespace AliasEditor
 			{
 				return;
 			}
-			string text = array[2].Trim();
+			string status = array[2].Trim();
 			// Lines whose status field fails the match are dropped without creating a record.
-			if (!(text == StringTable.ReadString(69148)))
+			if (!(status == StringTable.ReadString(69148)))
 			{
 				return;
 			}
 			string key = array[1].Trim();
 			string date = array[9].Trim();
-			string text2 = array[3].Trim();
+			string latitude = array[3].Trim();
 			string latHemisphere = array[4].Trim();
 			string longitude = array[5].Trim();
 			string longHemisphere = array[6].Trim();
@@ -134,7 +134,7 @@ namespace AliasEditor
 			if (positions.ContainsKey(key))
 			{
 				GpsPosition position = positions[key];
-				position.ParseLatitude(text2, latHemisphere);
+				position.ParseLatitude(latitude, latHemisphere);
 				position.ParseLongitude(longitude, longHemisphere);
 				position.ParseSpeed(speed);
 				// Parsed again under the When check below, which only matters if this first call
@@ -143,7 +143,7 @@ namespace AliasEditor
 				// Keeps the quality from whichever sentence came first for this time key.
 				if (string.IsNullOrEmpty(position.GpsFixQuality))
 				{
-					position.GpsFixQuality = text;
+					position.GpsFixQuality = status;
 					position.GpsFixDescription = StringTable.ReadString(69151);
 				}
 				if (!position.When.HasValue)
@@ -153,11 +153,11 @@ namespace AliasEditor
 				return;
 			}
 			GpsPosition newPosition = new GpsPosition();
-			newPosition.ParseLatitude(text2, latHemisphere);
+			newPosition.ParseLatitude(latitude, latHemisphere);
 			newPosition.ParseLongitude(longitude, longHemisphere);
 			newPosition.ParseSpeed(speed);
 			newPosition.ParseDateTime(date, key);
-			newPosition.GpsFixQuality = text;
+			newPosition.GpsFixQuality = status;
 			newPosition.GpsFixDescription = StringTable.ReadString(69151);
 			positions.Add(key, newPosition);
 		}
@@ -170,40 +170,40 @@ namespace AliasEditor
 			{
 				return;
 			}
-			string text = array[6].Trim();
+			string status = array[6].Trim();
 			// The status is the last field, so any checksum after '*' is cut off before the
 			// comparison.
-			int num = text.IndexOf('*');
-			if (num >= 0)
+			int checksumStart = status.IndexOf('*');
+			if (checksumStart >= 0)
 			{
-				text = text.Substring(0, num);
+				status = status.Substring(0, checksumStart);
 			}
-			if (!(text == StringTable.ReadString(69148)))
+			if (!(status == StringTable.ReadString(69148)))
 			{
 				return;
 			}
 			// The time key is field 5 here but field 1 in the other two sentence kinds.
 			string key = array[5].Trim();
-			string text2 = array[1].Trim();
+			string latitude = array[1].Trim();
 			string latHemisphere = array[2].Trim();
 			string longitude = array[3].Trim();
 			string longHemisphere = array[4].Trim();
 			if (positions.ContainsKey(key))
 			{
 				GpsPosition position = positions[key];
-				position.ParseLatitude(text2, latHemisphere);
+				position.ParseLatitude(latitude, latHemisphere);
 				position.ParseLongitude(longitude, longHemisphere);
 				if (string.IsNullOrEmpty(position.GpsFixQuality))
 				{
-					position.GpsFixQuality = text;
+					position.GpsFixQuality = status;
 					position.GpsFixDescription = StringTable.ReadString(69184);
 				}
 				return;
 			}
 			GpsPosition newPosition = new GpsPosition();
-			newPosition.ParseLatitude(text2, latHemisphere);
+			newPosition.ParseLatitude(latitude, latHemisphere);
 			newPosition.ParseLongitude(longitude, longHemisphere);
-			newPosition.GpsFixQuality = text;
+			newPosition.GpsFixQuality = status;
 			newPosition.GpsFixDescription = StringTable.ReadString(69184);
 			positions.Add(key, newPosition);
 		}
@@ -218,17 +218,17 @@ namespace AliasEditor
 				return;
 			}
 			string key = array[1].Trim();
-			string text = array[2].Trim();
+			string latitude = array[2].Trim();
 			string latHemisphere = array[3].Trim();
 			string longitude = array[4].Trim();
 			string longHemisphere = array[5].Trim();
-			string text2 = array[9].Trim();
+			string altitude = array[9].Trim();
 			if (positions.ContainsKey(key))
 			{
 				GpsPosition position = positions[key];
-				position.ParseLatitude(text, latHemisphere);
+				position.ParseLatitude(latitude, latHemisphere);
 				position.ParseLongitude(longitude, longHemisphere);
-				position.ParseAltitude(text2);
+				position.ParseAltitude(altitude);
 				if (string.IsNullOrEmpty(position.GpsFixQuality))
 				{
 					position.GpsFixQuality = array[6].Trim();
@@ -237,9 +237,9 @@ namespace AliasEditor
 				return;
 			}
 			GpsPosition newPosition = new GpsPosition();
-			newPosition.ParseLatitude(text, latHemisphere);
+			newPosition.ParseLatitude(latitude, latHemisphere);
 			newPosition.ParseLongitude(longitude, longHemisphere);
-			newPosition.ParseAltitude(text2);
+			newPosition.ParseAltitude(altitude);
 			newPosition.GpsFixQuality = array[6].Trim();
 			newPosition.GpsFixDescription = DescribeFixQuality(array[6].Trim());
 			positions.Add(key, newPosition);
@@ -287,7 +287,7 @@ namespace AliasEditor
 			{
 				return;
 			}
-			string text = array[2];
+			string time = array[2];
 			string date = array[1];
 			string field9 = array[9];
 			string field7 = array[7];
@@ -296,22 +296,22 @@ namespace AliasEditor
 			string field5 = array[5];
 			string field6 = array[6];
 			string field8 = array[8];
-			BatterySample value;
+			BatterySample sample;
 			// Only the first sample for each key is kept; later duplicates are ignored.
-			if (samples.ContainsKey(text))
+			if (samples.ContainsKey(time))
 			{
-				value = samples[text];
+				sample = samples[time];
 				return;
 			}
-			value = new BatterySample();
-			value.ParseDateTime(date, text);
-			value.ParseField7(field7);
-			value.ParseField8(field8);
-			value.ParseField5(field5);
-			value.ParseField6(field6);
-			value.ParseField3(field3);
-			value.ParseField4(field4);
-			value.ParseField9(field9);
+			sample = new BatterySample();
+			sample.ParseDateTime(date, time);
+			sample.ParseField7(field7);
+			sample.ParseField8(field8);
+			sample.ParseField5(field5);
+			sample.ParseField6(field6);
+			sample.ParseField3(field3);
+			sample.ParseField4(field4);
+			sample.ParseField9(field9);
 			// Attaches a copy of the sample to the most recently added position, but only if that
 			// position has no sample yet. So a sample goes to the position seen just before it in
 			// the file.
@@ -321,10 +321,10 @@ namespace AliasEditor
 				if (lastPosition != null && lastPosition.Context == null)
 				{
 					lastPosition.Context = new BatterySample();
-					lastPosition.Context.CopyFrom(value);
+					lastPosition.Context.CopyFrom(sample);
 				}
 			}
-			samples.Add(text, value);
+			samples.Add(time, sample);
 		}
 	}
 }
