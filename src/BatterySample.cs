@@ -41,17 +41,17 @@ namespace AliasEditor
             LocalWhen = position.LocalWhen;
         }
 
-        public void ParseField3(string value)
+        public void ParseBatteryLevel(string value)
         {
             batteryLevel = value.Trim();
         }
 
-        public void ParseField4(string value)
+        public void ParseBatteryHealth(string value)
         {
             batteryHealth = value.Trim();
         }
 
-        public void ParseField5(string value)
+        public void ParseBatteryVoltage(string value)
         {
             double.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out batteryVoltage);
         }
@@ -59,7 +59,7 @@ namespace AliasEditor
         /// <summary>
         /// Takes the status by number or by name; anything else stays Unknown.
         /// </summary>
-        public void ParseField6(string value)
+        public void ParseHealthStatus(string value)
         {
             HealthStatus status;
             if (Enum.TryParse(value.Trim(), true, out status))
@@ -68,17 +68,17 @@ namespace AliasEditor
             }
         }
 
-        public void ParseField7(string value)
+        public void ParseCycleCount(string value)
         {
             int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out batteryCycleCount);
         }
 
-        public void ParseField8(string value)
+        public void ParseChargePercentage(string value)
         {
             int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out batteryChargePercentage);
         }
 
-        public void ParseField9(string value)
+        public void ParsePowerState(string value)
         {
             powerState = value.Trim();
         }

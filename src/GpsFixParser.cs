@@ -289,13 +289,13 @@ namespace AliasEditor
 			}
 			string time = array[2];
 			string date = array[1];
-			string field9 = array[9];
-			string field7 = array[7];
-			string field3 = array[3];
-			string field4 = array[4];
-			string field5 = array[5];
-			string field6 = array[6];
-			string field8 = array[8];
+			string powerState = array[9];
+			string cycleCount = array[7];
+			string batteryLevel = array[3];
+			string batteryHealth = array[4];
+			string batteryVoltage = array[5];
+			string healthStatus = array[6];
+			string chargePercentage = array[8];
 			BatterySample sample;
 			// Only the first sample for each key is kept; later duplicates are ignored.
 			if (samples.ContainsKey(time))
@@ -305,13 +305,13 @@ namespace AliasEditor
 			}
 			sample = new BatterySample();
 			sample.ParseDateTime(date, time);
-			sample.ParseField7(field7);
-			sample.ParseField8(field8);
-			sample.ParseField5(field5);
-			sample.ParseField6(field6);
-			sample.ParseField3(field3);
-			sample.ParseField4(field4);
-			sample.ParseField9(field9);
+			sample.ParseCycleCount(cycleCount);
+			sample.ParseChargePercentage(chargePercentage);
+			sample.ParseBatteryVoltage(batteryVoltage);
+			sample.ParseHealthStatus(healthStatus);
+			sample.ParseBatteryLevel(batteryLevel);
+			sample.ParseBatteryHealth(batteryHealth);
+			sample.ParsePowerState(powerState);
 			// Attaches a copy of the sample to the most recently added position, but only if that
 			// position has no sample yet. So a sample goes to the position seen just before it in
 			// the file.
