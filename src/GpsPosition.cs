@@ -200,7 +200,7 @@ namespace AliasEditor
                     if (double.TryParse(value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out parsed))
                     {
                         Altitude = System.Math.Round(parsed, 2);
-                        FtAltitude = System.Math.Round((Altitude * 3.2808), 2);
+                        FtAltitude = System.Math.Round((Altitude * AppConstants.MetersToFeet), 2);
                         this.IsAltValid = true;
                     }
                     else

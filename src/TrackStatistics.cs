@@ -74,7 +74,7 @@ namespace AliasEditor
                 DistanceKm =
                     (Math.Round(DistanceKm / 1000, 3));
                 // Uses the already rounded kilometres, e.g. 12.346 × 0.6214 = 7.672 miles.
-                DistanceMiles = (Math.Round(DistanceKm * 0.6214, 3));
+                DistanceMiles = (Math.Round(DistanceKm * AppConstants.KilometersToMiles, 3));
                 // Guards the division: with no elapsed time both averages stay zero.
                 if (MovingTime.TotalHours != 0)
                 {
