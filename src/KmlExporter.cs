@@ -23,10 +23,10 @@ namespace AliasEditor
             string radioId, List<TrackStatistics> tracks,
             RDTSettings settings)
         {
-            var flag = false;
+            var written = false;
             // Collects one folder per exported track; a track that throws is logged and left out,
             // so the other tracks still export.
-            List<SharpKml.Dom.Folder> orgFolderList
+            List<SharpKml.Dom.Folder> trackFolders
                 = new List<SharpKml.Dom.Folder>();
             foreach (var track in tracks)
             {
@@ -47,15 +47,15 @@ namespace AliasEditor
                             folder.Name = track.Title;
                         }
                         folder.Visibility = true;
-                        var folder2 = new SharpKml.Dom.Folder();
-                        var folder3 = new SharpKml.Dom.Folder();
-                        folder2.Name = "Route";
-                        folder3.Name = "Reads";
-                        var color = new SharpKml.Dom.Placemark();
-                        color.Name = string.Format("Route: {0} / {1}", track.RadioId, track.Title);
-                        color.GXBalloonVisibility = false;
-                        color.Description = new SharpKml.Dom.Description();
-                        var text = string.Format(
+                        var routeFolder = new SharpKml.Dom.Folder();
+                        var pointsFolder = new SharpKml.Dom.Folder();
+                        routeFolder.Name = "Route";
+                        pointsFolder.Name = "Reads";
+                        var route = new SharpKml.Dom.Placemark();
+                        route.Name = string.Format("Route: {0} / {1}", track.RadioId, track.Title);
+                        route.GXBalloonVisibility = false;
+                        route.Description = new SharpKml.Dom.Description();
+                        var summary = string.Format(
                             "Distance: {0} km\r\nAverage Speed: {1} km/h\r\nMoving Time: {2}\r\nDistance: {3} miles\r\nAverage Speed: {4} mph", new object[]
                             {
                                 track.DistanceKm, track.AverageKmh,
@@ -64,11 +64,11 @@ namespace AliasEditor
                             });
                         // The template is read from the string table with two slots: a heading,
                         // then the summary text.
-                        color.Description.Text = string.Format(KmlTemplates.DescriptionTableTemplate, "Route Summary:", text);
-                        color.Visibility = true;
+                        route.Description.Text = string.Format(KmlTemplates.DescriptionTableTemplate, "Route Summary:", summary);
+                        route.Visibility = true;
                         // The route line's style is added inline on this placemark, while point
                         // styles are shared from the document by relative id.
-                        color.AddStyle(CreateLineStyle(KmlTemplates.YellowColor));
+                        route.AddStyle(CreateLineStyle(KmlTemplates.YellowColor));
                         var timeSpan = new SharpKml.Dom.TimeSpan();
                         // The span runs from the first point to the last in list order, so it is
                         // only right if the points are in time order.
@@ -82,12 +82,12 @@ namespace AliasEditor
                             timeSpan.Begin = track.Points.First().When;
                             timeSpan.End = track.Points.Last().When;
                         }
-                        color.Time = timeSpan;
+                        route.Time = timeSpan;
                         System.DateTime pointTime;
                         var lineString = new SharpKml.Dom.LineString();
                         lineString.Tessellate = true;
                         lineString.Coordinates = new CoordinateCollection();
-                        var num = 0;
+                        var pointIndex = 0;
                         foreach (var point in track.Points)
                         {
                             // A point with neither timestamp keeps DateTime.MinValue for its time
@@ -119,49 +119,49 @@ namespace AliasEditor
                             // route vertex and the point marker, so every point adds one vertex.
                             lineString.Coordinates.Add(new SharpKml.Base.Vector(point.Latitude, point.Longitude, point.Altitude));
                             var placemark = new SharpKml.Dom.Placemark();
-                            placemark.Name = string.Format("Point {0}", (num + 1).ToString());
+                            placemark.Name = string.Format("Point {0}", (pointIndex + 1).ToString());
                             placemark.Geometry = new SharpKml.Dom.Point
                             {
                                 Coordinate = new SharpKml.Base.Vector(point.Latitude, point.Longitude, point.Altitude)
                             };
                             placemark.Description = new SharpKml.Dom.Description();
-                            var text2 = "";
+                            var altitudeText = "";
                             // Altitude and speed lines stay empty when the point marks them
                             // invalid, so the labels appear with no value.
                             if (point.IsAltValid)
                             {
-                                text2 = string.Format("{0}m / {1}ft", point.Altitude.ToString("F2"), point.FtAltitude.ToString("F2"));
+                                altitudeText = string.Format("{0}m / {1}ft", point.Altitude.ToString("F2"), point.FtAltitude.ToString("F2"));
                             }
-                            var text3 = "";
+                            var speedText = "";
                             if (point.IsSpeedValid)
                             {
-                                text3 = string.Format("{0}Kph / {1}Mph", point.SpeedKph.ToString(), point.SpeedMph.ToString());
+                                speedText = string.Format("{0}Kph / {1}Mph", point.SpeedKph.ToString(), point.SpeedMph.ToString());
                             }
-                            var text4 = string.Format(
+                            var details = string.Format(
                                 "\r\nTime: {0}" + "\r\nLat: {1}" + "\r\nLon: {2}" + "\r\nSpeed: {3}" +
                                 "\r\nAlt: {4}", pointTime.ToString(), point.Latitude.ToString(),
-                                point.Longitude.ToString(), text3, text2);
+                                point.Longitude.ToString(), speedText, altitudeText);
                             // Battery details are added only when the point has a context.
                             if (point.Context != null)
                             {
                                 var str13 = "\r\n";
-                                var value = point.Context.GetChargeCounter();
-                                var str14 =
-                                    $"Charge Counter: {value}\r\nBattery Voltage: {point.Context.batteryVoltage.ToString()}\r\nBattery State: {point.Context.GetBatteryState()}\r\nBattery Health: {point.Context.GetBatteryHealth()}\r\nBattery Health Percentage: {point.Context.batteryChargePercentage.ToString()}";
-                                text4 += $"{str13}{str14}";
+                                var chargeCounter = point.Context.GetChargeCounter();
+                                var batteryText =
+                                    $"Charge Counter: {chargeCounter}\r\nBattery Voltage: {point.Context.batteryVoltage.ToString()}\r\nBattery State: {point.Context.GetBatteryState()}\r\nBattery Health: {point.Context.GetBatteryHealth()}\r\nBattery Health Percentage: {point.Context.batteryChargePercentage.ToString()}";
+                                details += $"{str13}{batteryText}";
                             }
-                            placemark.Description.Text = string.Format(KmlTemplates.DescriptionHtmlTemplate, text4);
+                            placemark.Description.Text = string.Format(KmlTemplates.DescriptionHtmlTemplate, details);
                             var timestamp = new SharpKml.Dom.Timestamp();
                             timestamp.When = new System.DateTime?(pointTime);
                             placemark.Time = timestamp;
                             // The first point and the last point get their own styles, and all the
                             // others share a third. A track with one point only gets the
                             // first-point style.
-                            if (num == 0)
+                            if (pointIndex == 0)
                             {
                                 placemark.StyleUrl = new System.Uri(StyleCatalog.Style01Id, UriKind.Relative);
                             }
-                            else if (num == track.Points.Count - 1)
+                            else if (pointIndex == track.Points.Count - 1)
                             {
                                 placemark.StyleUrl = new System.Uri(StyleCatalog.Style37Id, UriKind.Relative);
                             }
@@ -171,14 +171,14 @@ namespace AliasEditor
                             }
                             // Counts from 0, so marker names run from "Point 1" up to the number
                             // of points.
-                            num++;
-                            folder3.AddFeature(placemark);
+                            pointIndex++;
+                            pointsFolder.AddFeature(placemark);
                         }
-                        color.Geometry = lineString;
-                        folder2.AddFeature(color);
-                        folder.AddFeature(folder2);
-                        folder.AddFeature(folder3);
-                        orgFolderList.Add(folder);
+                        route.Geometry = lineString;
+                        routeFolder.AddFeature(route);
+                        folder.AddFeature(routeFolder);
+                        folder.AddFeature(pointsFolder);
+                        trackFolders.Add(folder);
                     }
                     catch (Exception ex)
                     {
@@ -190,7 +190,7 @@ namespace AliasEditor
                     DailyFileLog.WriteLog(string.Format("exportPointsToKmlFile() - No Points for folder: \"{0}\"", track.Title), Mode.Enabled);
                 }
             }
-            if (orgFolderList.Count() > 0)
+            if (trackFolders.Count() > 0)
             {
                 try
                 {
@@ -203,27 +203,27 @@ namespace AliasEditor
                     document.AddStyle(StyleCatalog.CreateStyle01(0d));
                     document.AddStyle(StyleCatalog.CreateStyle37(0d));
                     document.AddStyle(StyleCatalog.CreateStyle38(0d));
-                    foreach (var munged in orgFolderList)
+                    foreach (var trackFolder in trackFolders)
                     {
-                        document.AddFeature(munged);
+                        document.AddFeature(trackFolder);
                     }
-                    var str6 = "ExportedLogRoutes.kml";
+                    var fileName = "ExportedLogRoutes.kml";
                     // The same setting also puts the radio id into each folder name.
                     if (settings.GPSLogConfiguration.UseRadioIdInFileName)
                     {
-                        str6 = string.Format("ExportedLogRoutes_{0}.kml", radioId);
+                        fileName = string.Format("ExportedLogRoutes_{0}.kml", radioId);
                     }
                     var serializer = new Serializer();
-                    var str7 = Path.Combine(outputFolder, str6);
+                    var filePath = Path.Combine(outputFolder, fileName);
                     // FileMode.Create overwrites an existing file with the same name.
-                    using (var stream = new FileStream(str7, FileMode.Create))
+                    using (var stream = new FileStream(filePath, FileMode.Create))
                     {
                         serializer.Serialize(document, stream);
                     }
                     // Set before opening the file, so a failure in OpenAndFocus is logged but
                     // still returns true.
-                    flag = true;
-                    WindowHelpers.OpenAndFocus(str7);
+                    written = true;
+                    WindowHelpers.OpenAndFocus(filePath);
                 }
                 catch (Exception ex2)
                 {
@@ -234,7 +234,7 @@ namespace AliasEditor
             {
                 DailyFileLog.WriteLog(string.Format("exportPointsToKmlFile() - Nothing to output to .KML", new object[0]), Mode.Enabled);
             }
-            return flag;
+            return written;
         }
 
         private SharpKml.Dom.Style CreateLineStyle(uint color)
