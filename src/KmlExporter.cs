@@ -144,11 +144,10 @@ namespace AliasEditor
                             // Battery details are added only when the point has a context.
                             if (point.Context != null)
                             {
-                                var str13 = "\r\n";
                                 var chargeCounter = point.Context.GetChargeCounter();
                                 var batteryText =
                                     $"Charge Counter: {chargeCounter}\r\nBattery Voltage: {point.Context.batteryVoltage.ToString()}\r\nBattery State: {point.Context.GetBatteryState()}\r\nBattery Health: {point.Context.GetBatteryHealth()}\r\nBattery Health Percentage: {point.Context.batteryChargePercentage.ToString()}";
-                                details += $"{str13}{batteryText}";
+                                details += $"\r\n{batteryText}";
                             }
                             placemark.Description.Text = string.Format(KmlTemplates.DescriptionHtmlTemplate, details);
                             var timestamp = new SharpKml.Dom.Timestamp();
