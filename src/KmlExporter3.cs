@@ -177,8 +177,7 @@ if (entryCounter == entryCount -1){isLast = true;} }folders.Add(sectionFolder);
 // relative style link.
 styleIndex++;} document.AddStyle(StyleCatalog.CreateStyle32(1));document.AddStyle(StyleCatalog.CreateStyle31(1));document.AddStyle(StyleCatalog.CreateStyle30(1));document.AddStyle(StyleCatalog.CreateStyle28(1));document.AddStyle(StyleCatalog.CreateStyle29(1));document.AddStyle(StyleCatalog.CreateStyle34(1));document.AddStyle(StyleCatalog.CreateStyle35(1));document.AddStyle(StyleCatalog.CreateStyle33(1));document.AddStyle(StyleCatalog.CreateStyle07(1));document.AddStyle(StyleCatalog.CreateStyle10(1));document.AddStyle(StyleCatalog.CreateStyle11(1));document.AddStyle(StyleCatalog.CreateStyle12(1));document.AddStyle(StyleCatalog.CreateStyle08(1));document.AddStyle(StyleCatalog.CreateStyle13(1));document.AddStyle(StyleCatalog.CreateStyle14(1));document.AddStyle(StyleCatalog.CreateStyle09(1));document.AddStyle(StyleCatalog.CreateStyle20(0));document.AddStyle(StyleCatalog.CreateStyle23(0));document.AddStyle(StyleCatalog.CreateStyle24(1));document.AddStyle(StyleCatalog.CreateStyle25(0));document.AddStyle(StyleCatalog.CreateStyle21(0));document.AddStyle(StyleCatalog.CreateStyle26(0));document.AddStyle(StyleCatalog.CreateStyle27(0));document.AddStyle(StyleCatalog.CreateStyle22(0));foreach (var folder in folders)
 {
-var sectionFolder = folder;
-document.AddFeature(sectionFolder);
+document.AddFeature(folder);
 }return document;
 }
 }
