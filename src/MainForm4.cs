@@ -32,8 +32,8 @@ namespace AliasEditor
             InitializeTabGrid(ref default_utp);
             // ChargeRemaining only carries the sample index for coloring, so it is kept hidden; it
             // is hidden again on every tab change.
-            default_utp.utp.EntryGrid.Columns["ChargeRemaining"].Visible = false;
-            tabPage.Controls.Add(default_utp.utp);
+            default_utp.timeline.EntryGrid.Columns["ChargeRemaining"].Visible = false;
+            tabPage.Controls.Add(default_utp.timeline);
             reportTabs.Add(default_utp);
             this.Load += new System.EventHandler(MainForm4_Load);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(MainForm4_FormClosing);
@@ -122,12 +122,12 @@ namespace AliasEditor
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
                 var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
-                tabInfoNew.utp.EntryGrid.Columns["ChargeRemaining"].Visible = false;
+                tabInfoNew.timeline.EntryGrid.Columns["ChargeRemaining"].Visible = false;
             }
         }
         /// <summary>
         /// Tints a row from the sample it came from. The hidden ChargeRemaining cell holds that
-        /// sample's index in bhiList, written by RefreshTab, so the tint follows the sample even if
+        /// sample's index in samples, written by RefreshTab, so the tint follows the sample even if
         /// the grid reorders rows.
         /// </summary>
         private void Grid_CellFormatting(object sender, System.EventArgs eventArgs)
@@ -138,25 +138,25 @@ namespace AliasEditor
             {
                 var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
                 // Skips rows past the sample count, such as a grid's new-row placeholder.
-                if (e.RowIndex < tabInfoNew.bhiList.Count())
+                if (e.RowIndex < tabInfoNew.samples.Count())
                 {
                     try
                     {
-                        if (tabInfoNew.utp.EntryGrid.Rows[e.RowIndex].Cells["ChargeRemaining"].Value != null)
+                        if (tabInfoNew.timeline.EntryGrid.Rows[e.RowIndex].Cells["ChargeRemaining"].Value != null)
                         {
                             // get Array index for cell
-                            var arrIndex = tabInfoNew.utp.EntryGrid.Rows[e.RowIndex].Cells["ChargeRemaining"].Value;
+                            var arrIndex = tabInfoNew.timeline.EntryGrid.Rows[e.RowIndex].Cells["ChargeRemaining"].Value;
                             try
                             {
                                 // Only an int index is used; any other value or a bad index leaves
                                 // the default color.
                                 int r = (int)arrIndex;
                                 // update table colors depending on the column visible and row value
-                                if (tabInfoNew.bhiList[r].batteryHealthInfo == BatterySample.HealthStatus.BelowDesign)
+                                if (tabInfoNew.samples[r].batteryHealthInfo == BatterySample.HealthStatus.BelowDesign)
                                 {
                                     e.CellStyle.BackColor = System.Drawing.Color.LightCyan;
                                 }
-                                else if (tabInfoNew.bhiList[r].batteryHealthInfo == BatterySample.HealthStatus.Below80Percent)
+                                else if (tabInfoNew.samples[r].batteryHealthInfo == BatterySample.HealthStatus.Below80Percent)
                                 {
                                     e.CellStyle.BackColor = System.Drawing.Color.LightGoldenrodYellow;
                                 }
@@ -184,15 +184,15 @@ namespace AliasEditor
             CreateDataTable(out System.Data.DataTable dt);
 
 
-            reportTab.utp = new TimelineControl();
+            reportTab.timeline = new TimelineControl();
             // dock the table in new tab page
-            reportTab.utp.Dock = System.Windows.Forms.DockStyle.Fill;
+            reportTab.timeline.Dock = System.Windows.Forms.DockStyle.Fill;
             // set the data source to the data table
-            reportTab.utp.EntryGrid.DataSource = dt;
+            reportTab.timeline.EntryGrid.DataSource = dt;
             //  assign evnt handlers to grid
-            reportTab.utp.CellClicked += new System.EventHandler(Grid_CellClicked);
-            reportTab.utp.CellFormatting += new System.EventHandler(Grid_CellFormatting);
-            reportTab.dt = dt;
+            reportTab.timeline.CellClicked += new System.EventHandler(Grid_CellClicked);
+            reportTab.timeline.CellFormatting += new System.EventHandler(Grid_CellFormatting);
+            reportTab.table = dt;
 
         }
         /// <summary>
@@ -203,8 +203,8 @@ namespace AliasEditor
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
                 var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
-                if (tabInfoNew.bhiList != null)
-                    tabInfoNew.bhiList.AddRange(samples);
+                if (tabInfoNew.samples != null)
+                    tabInfoNew.samples.AddRange(samples);
             }
         }
         public void ClearSamples(string tabName)
@@ -212,8 +212,8 @@ namespace AliasEditor
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
                 var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
-                if (tabInfoNew.bhiList != null)
-                    tabInfoNew.bhiList.Clear();
+                if (tabInfoNew.samples != null)
+                    tabInfoNew.samples.Clear();
             }
         }
         /// <summary>
@@ -224,26 +224,26 @@ namespace AliasEditor
             if (utp_tabControl.TabCount > 1) utp_tabControl.SelectTab(tabName);
         }
         /// <summary>
-        /// Rebuilds the table from bhiList. AppendSamples and ClearSamples do not touch the grid,
+        /// Rebuilds the table from samples. AppendSamples and ClearSamples do not touch the grid,
         /// so call this afterwards. An unknown tab name does nothing.
         /// </summary>
         public void RefreshTab(string tabName)
         {
-            // Position of each sample in bhiList, stored in the last column for
+            // Position of each sample in samples, stored in the last column for
             // Grid_CellFormatting; e.g. the third sample gets 2.
             int r = 0;
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
                 var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
                 // clear table
-                tabInfoNew.dt.Rows.Clear();
-                if (tabInfoNew.bhiList != null)
+                tabInfoNew.table.Rows.Clear();
+                if (tabInfoNew.samples != null)
                 {
-                    tabInfoNew.utp.HidePrimaryRow();
-                    tabInfoNew.utp.HideSecondaryRow();
-                    tabInfoNew.utp.CollapseHeader();
+                    tabInfoNew.timeline.HidePrimaryRow();
+                    tabInfoNew.timeline.HideSecondaryRow();
+                    tabInfoNew.timeline.CollapseHeader();
 
-                    foreach (BatterySample bh in tabInfoNew.bhiList)
+                    foreach (BatterySample bh in tabInfoNew.samples)
                     {
                         // Samples without LocalWhen show empty date and time cells.
                         string date = string.Empty;
@@ -256,7 +256,7 @@ namespace AliasEditor
 
                         // Values must stay in the same order and count as the columns made in
                         // CreateDataTable; the final r fills ChargeRemaining.
-                        var aa = tabInfoNew.dt.Rows.Add(new object[] {
+                        var aa = tabInfoNew.table.Rows.Add(new object[] {
                   date,
                   time,
                   bh.GetBatteryLevelText(),

@@ -11,12 +11,12 @@ namespace AliasEditor
     public class ReportTab
     {
         public TabPage tabPage;
-        public TimelineControl utp;
-        public DataTable dt;
+        public TimelineControl timeline;
+        public DataTable table;
         public string TabName;
         /// <summary>
         /// Starts empty, never null, so Append, Clear and Refresh work on a new tab.
         /// </summary>
-        public List<BatterySample> bhiList = new List<BatterySample>();
+        public List<BatterySample> samples = new List<BatterySample>();
     }
 }
