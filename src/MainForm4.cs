@@ -25,16 +25,16 @@ namespace AliasEditor
 
             // add a default TabPage to existing  tab control
             utp_tabControl.SelectedIndex = 0;
-            var default_utp = new ReportTab();
-            default_utp.TabName = utp_tabControl.SelectedTab.Text;
+            var defaultTab = new ReportTab();
+            defaultTab.TabName = utp_tabControl.SelectedTab.Text;
             var tabPage = utp_tabControl.SelectedTab;
-            tabPage.Name = default_utp.TabName;
-            InitializeTabGrid(ref default_utp);
+            tabPage.Name = defaultTab.TabName;
+            InitializeTabGrid(ref defaultTab);
             // ChargeRemaining only carries the sample index for coloring, so it is kept hidden; it
             // is hidden again on every tab change.
-            default_utp.timeline.EntryGrid.Columns["ChargeRemaining"].Visible = false;
-            tabPage.Controls.Add(default_utp.timeline);
-            reportTabs.Add(default_utp);
+            defaultTab.timeline.EntryGrid.Columns["ChargeRemaining"].Visible = false;
+            tabPage.Controls.Add(defaultTab.timeline);
+            reportTabs.Add(defaultTab);
             this.Load += new System.EventHandler(MainForm4_Load);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(MainForm4_FormClosing);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(MainForm4_KeyDown);
@@ -121,8 +121,8 @@ namespace AliasEditor
             var tabName = utp_tabControl.SelectedTab.Text;
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
-                var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
-                tabInfoNew.timeline.EntryGrid.Columns["ChargeRemaining"].Visible = false;
+                var reportTab = reportTabs.Find(x => x.TabName == tabName);
+                reportTab.timeline.EntryGrid.Columns["ChargeRemaining"].Visible = false;
             }
         }
         /// <summary>
@@ -136,27 +136,27 @@ namespace AliasEditor
             var e = (DataGridViewCellFormattingEventArgs)eventArgs;
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
-                var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
+                var reportTab = reportTabs.Find(x => x.TabName == tabName);
                 // Skips rows past the sample count, such as a grid's new-row placeholder.
-                if (e.RowIndex < tabInfoNew.samples.Count())
+                if (e.RowIndex < reportTab.samples.Count())
                 {
                     try
                     {
-                        if (tabInfoNew.timeline.EntryGrid.Rows[e.RowIndex].Cells["ChargeRemaining"].Value != null)
+                        if (reportTab.timeline.EntryGrid.Rows[e.RowIndex].Cells["ChargeRemaining"].Value != null)
                         {
                             // get Array index for cell
-                            var arrIndex = tabInfoNew.timeline.EntryGrid.Rows[e.RowIndex].Cells["ChargeRemaining"].Value;
+                            var arrIndex = reportTab.timeline.EntryGrid.Rows[e.RowIndex].Cells["ChargeRemaining"].Value;
                             try
                             {
                                 // Only an int index is used; any other value or a bad index leaves
                                 // the default color.
                                 int r = (int)arrIndex;
                                 // update table colors depending on the column visible and row value
-                                if (tabInfoNew.samples[r].batteryHealthInfo == BatterySample.HealthStatus.BelowDesign)
+                                if (reportTab.samples[r].batteryHealthInfo == BatterySample.HealthStatus.BelowDesign)
                                 {
                                     e.CellStyle.BackColor = System.Drawing.Color.LightCyan;
                                 }
-                                else if (tabInfoNew.samples[r].batteryHealthInfo == BatterySample.HealthStatus.Below80Percent)
+                                else if (reportTab.samples[r].batteryHealthInfo == BatterySample.HealthStatus.Below80Percent)
                                 {
                                     e.CellStyle.BackColor = System.Drawing.Color.LightGoldenrodYellow;
                                 }
@@ -175,7 +175,7 @@ namespace AliasEditor
 
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
-                var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
+                var reportTab = reportTabs.Find(x => x.TabName == tabName);
             }
         }
         internal void InitializeTabGrid(ref ReportTab reportTab)
@@ -202,18 +202,18 @@ namespace AliasEditor
         {
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
-                var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
-                if (tabInfoNew.samples != null)
-                    tabInfoNew.samples.AddRange(samples);
+                var reportTab = reportTabs.Find(x => x.TabName == tabName);
+                if (reportTab.samples != null)
+                    reportTab.samples.AddRange(samples);
             }
         }
         public void ClearSamples(string tabName)
         {
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
-                var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
-                if (tabInfoNew.samples != null)
-                    tabInfoNew.samples.Clear();
+                var reportTab = reportTabs.Find(x => x.TabName == tabName);
+                if (reportTab.samples != null)
+                    reportTab.samples.Clear();
             }
         }
         /// <summary>
@@ -234,16 +234,16 @@ namespace AliasEditor
             int r = 0;
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
-                var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
+                var reportTab = reportTabs.Find(x => x.TabName == tabName);
                 // clear table
-                tabInfoNew.table.Rows.Clear();
-                if (tabInfoNew.samples != null)
+                reportTab.table.Rows.Clear();
+                if (reportTab.samples != null)
                 {
-                    tabInfoNew.timeline.HidePrimaryRow();
-                    tabInfoNew.timeline.HideSecondaryRow();
-                    tabInfoNew.timeline.CollapseHeader();
+                    reportTab.timeline.HidePrimaryRow();
+                    reportTab.timeline.HideSecondaryRow();
+                    reportTab.timeline.CollapseHeader();
 
-                    foreach (BatterySample bh in tabInfoNew.samples)
+                    foreach (BatterySample bh in reportTab.samples)
                     {
                         // Samples without LocalWhen show empty date and time cells.
                         string date = string.Empty;
@@ -256,7 +256,7 @@ namespace AliasEditor
 
                         // Values must stay in the same order and count as the columns made in
                         // CreateDataTable; the final r fills ChargeRemaining.
-                        var aa = tabInfoNew.table.Rows.Add(new object[] {
+                        var aa = reportTab.table.Rows.Add(new object[] {
                   date,
                   time,
                   bh.GetBatteryLevelText(),
