@@ -89,7 +89,6 @@ namespace AliasEditor
         }
         private void TabControl_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            var buttons = e.Button;
         }
 
         private void MainForm4_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -256,7 +255,7 @@ namespace AliasEditor
 
                         // Values must stay in the same order and count as the columns made in
                         // CreateDataTable; the final r fills ChargeRemaining.
-                        var aa = reportTab.table.Rows.Add(new object[] {
+                        reportTab.table.Rows.Add(new object[] {
                   date,
                   time,
                   bh.GetBatteryLevelText(),
@@ -281,13 +280,13 @@ namespace AliasEditor
             DataTable dt = new System.Data.DataTable();
             dt.Columns.Add(Strings.Date, typeof(string));
             dt.Columns.Add(Strings.Time, typeof(string));
-            var batteryLevelColumn = dt.Columns.Add(Strings.BatteryLevel, typeof(string));
-            var batteryHealthColumn = dt.Columns.Add(Strings.BatteryHealth, typeof(string));
-            var batteryHealthColumnS = dt.Columns.Add(Strings.BatteryHealthS, typeof(string));
+            dt.Columns.Add(Strings.BatteryLevel, typeof(string));
+            dt.Columns.Add(Strings.BatteryHealth, typeof(string));
+            dt.Columns.Add(Strings.BatteryHealthS, typeof(string));
             dt.Columns.Add(Strings.CycleCount, typeof(string));
             dt.Columns.Add(Strings.ChargePercentage, typeof(string));
-            var powerColumn = dt.Columns.Add(Strings.Power, typeof(string));
-            var powerStateColumn = dt.Columns.Add(Strings.PowerState, typeof(string));
+            dt.Columns.Add(Strings.Power, typeof(string));
+            dt.Columns.Add(Strings.PowerState, typeof(string));
             dt.Columns.Add("ChargeRemaining", typeof(int));
 
             table = dt;
