@@ -53,11 +53,11 @@ namespace AliasEditor
             System.Drawing.Size sz = Size;
             if (!string.IsNullOrWhiteSpace(windowBounds))
             {
-                string[] s = windowBounds.Split(new[] { StringTable.ReadString(284) }, System.StringSplitOptions.None);
-                if (s.Length >= 2)
-                    p = new System.Drawing.Point(int.Parse(s[0]), int.Parse(s[1]));
-                if (s.Length >= 4)
-                    sz = new System.Drawing.Size(int.Parse(s[2]), int.Parse(s[3]));
+                string[] parts = windowBounds.Split(new[] { StringTable.ReadString(284) }, System.StringSplitOptions.None);
+                if (parts.Length >= 2)
+                    p = new System.Drawing.Point(int.Parse(parts[0]), int.Parse(parts[1]));
+                if (parts.Length >= 4)
+                    sz = new System.Drawing.Size(int.Parse(parts[2]), int.Parse(parts[3]));
             }
             Size = sz;
             Location = p;
@@ -149,13 +149,13 @@ namespace AliasEditor
                             {
                                 // Only an int index is used; any other value or a bad index leaves
                                 // the default color.
-                                int r = (int)arrIndex;
+                                int sampleIndex = (int)arrIndex;
                                 // update table colors depending on the column visible and row value
-                                if (reportTab.samples[r].batteryHealthInfo == BatterySample.HealthStatus.BelowDesign)
+                                if (reportTab.samples[sampleIndex].batteryHealthInfo == BatterySample.HealthStatus.BelowDesign)
                                 {
                                     e.CellStyle.BackColor = System.Drawing.Color.LightCyan;
                                 }
-                                else if (reportTab.samples[r].batteryHealthInfo == BatterySample.HealthStatus.Below80Percent)
+                                else if (reportTab.samples[sampleIndex].batteryHealthInfo == BatterySample.HealthStatus.Below80Percent)
                                 {
                                     e.CellStyle.BackColor = System.Drawing.Color.LightGoldenrodYellow;
                                 }
@@ -230,7 +230,7 @@ namespace AliasEditor
         {
             // Position of each sample in samples, stored in the last column for
             // Grid_CellFormatting; e.g. the third sample gets 2.
-            int r = 0;
+            int sampleIndex = 0;
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
                 var reportTab = reportTabs.Find(x => x.TabName == tabName);
@@ -254,7 +254,7 @@ namespace AliasEditor
                         }
 
                         // Values must stay in the same order and count as the columns made in
-                        // CreateDataTable; the final r fills ChargeRemaining.
+                        // CreateDataTable; the final sampleIndex fills ChargeRemaining.
                         reportTab.table.Rows.Add(new object[] {
                   date,
                   time,
@@ -265,8 +265,8 @@ namespace AliasEditor
                   bh.batteryChargePercentage.ToString(),
                   bh.batteryVoltage.ToString(),
                   bh.GetPowerStateText(),
-                  r});
-                        r++;
+                  sampleIndex});
+                        sampleIndex++;
                     }
                 }
             }
