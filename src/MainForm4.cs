@@ -242,15 +242,15 @@ namespace AliasEditor
                     reportTab.timeline.HideSecondaryRow();
                     reportTab.timeline.CollapseHeader();
 
-                    foreach (BatterySample bh in reportTab.samples)
+                    foreach (BatterySample sample in reportTab.samples)
                     {
                         // Samples without LocalWhen show empty date and time cells.
                         string date = string.Empty;
                         string time = string.Empty;
-                        if (bh.LocalWhen.HasValue)
+                        if (sample.LocalWhen.HasValue)
                         {
-                            date = bh.LocalWhen.Value.ToShortDateString();
-                            time = bh.LocalWhen.Value.ToLongTimeString();
+                            date = sample.LocalWhen.Value.ToShortDateString();
+                            time = sample.LocalWhen.Value.ToLongTimeString();
                         }
 
                         // Values must stay in the same order and count as the columns made in
@@ -258,13 +258,13 @@ namespace AliasEditor
                         reportTab.table.Rows.Add(new object[] {
                   date,
                   time,
-                  bh.GetBatteryLevelText(),
-                  bh.GetBatteryHealthText(),
-                  bh.GetHealthStatusText(),
-                  bh.batteryCycleCount.ToString(),
-                  bh.batteryChargePercentage.ToString(),
-                  bh.batteryVoltage.ToString(),
-                  bh.GetPowerStateText(),
+                  sample.GetBatteryLevelText(),
+                  sample.GetBatteryHealthText(),
+                  sample.GetHealthStatusText(),
+                  sample.batteryCycleCount.ToString(),
+                  sample.batteryChargePercentage.ToString(),
+                  sample.batteryVoltage.ToString(),
+                  sample.GetPowerStateText(),
                   sampleIndex});
                         sampleIndex++;
                     }
