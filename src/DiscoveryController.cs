@@ -17,7 +17,7 @@ namespace AliasEditor
 
 		private RDTSettings settings;
 
-		public string outputFolder;
+		public string radioId;
 
 		public DistanceUnit distanceUnit;
 
@@ -79,15 +79,13 @@ namespace AliasEditor
 			ElapsedEventArgs e)
 		{
 			// A new log file is started only when IsLogForToday returns true.
-			bool flag = DailyFileLog.IsLogForToday();
-			if (flag)
+			if (DailyFileLog.IsLogForToday())
 			{
 				DailyFileLog.BeginLogFile(
 					StringTable.ReadString(44447));
 			}
 
-			bool flag2 = DailyFileLog.DeleteOldLogs();
-			if (flag2)
+			if (DailyFileLog.DeleteOldLogs())
 			{
 				DailyFileLog.WriteLog(
 					StringTable.ReadString(47113),
@@ -141,12 +139,11 @@ namespace AliasEditor
 		private void LoadAppSettings()
 		{
 			SettingsStore settingsStore = new SettingsStore();
-			bool flag = false;
-			m_settings = settingsStore.LoadSettings(ref flag);
+			bool success = false;
+			m_settings = settingsStore.LoadSettings(ref success);
 			// If loading fails, a warning is posted and execution continues with whatever
 			// LoadSettings returned.
-			bool flag2 = !flag;
-			if (flag2)
+			if (!success)
 			{
 				StatusEventArgs status =
 					new StatusEventArgs();
@@ -178,7 +175,7 @@ namespace AliasEditor
 		/// the return value. batterySamples stays null when no samples were read.
 		/// </summary>
 		public bool ImportGpsLogs(string[] files,
-			string exportPath, string folder,
+			string exportPath, string selectedRadioId,
 			out List<BatterySample> batterySamples)
 		{
 			bool result = false;
@@ -189,41 +186,37 @@ namespace AliasEditor
 			GpsFixParser gpsFixParser =
 				new GpsFixParser();
 
-			List<TrackStatistics> list = new List<TrackStatistics>();
-			List<BatterySample> list2 = new List<BatterySample>();
-			outputFolder = folder;
-			foreach (string text in files)
+			List<TrackStatistics> tracks = new List<TrackStatistics>();
+			List<BatterySample> samples = new List<BatterySample>();
+			radioId = selectedRadioId;
+			foreach (string file in files)
 			{
 				TrackStatistics track =
-					new TrackStatistics(Path.GetFileNameWithoutExtension(text));
+					new TrackStatistics(Path.GetFileNameWithoutExtension(file));
 
-				track.Label = outputFolder;
-				// Every file adds samples to the same shared list2.
+				track.RadioId = radioId;
+				// Every file adds samples to the same shared list.
 				track.Points.AddRange(
-					gpsFixParser.ReadFixesFromFile(text, ref list2));
+					gpsFixParser.ReadFixesFromFile(file, ref samples));
 
 				track.Calculate();
-				list.Add(track);
+				tracks.Add(track);
 			}
 
-			bool flag = list2.Count > 0;
-			if (flag)
+			if (samples.Count > 0)
 			{
-				batterySamples = list2;
+				batterySamples = samples;
 			}
 
 			// One track is added for each input file, so this check fails only when files is
 			// empty.
-			bool flag2 = list.Count > 0;
-			if (flag2)
+			if (tracks.Count > 0)
 			{
 				KmlExporter kmlExporter =
 					new KmlExporter();
 
-				bool flag3 = kmlExporter.ExportTracks(
-					exportPath, outputFolder, list, m_settings);
-
-				if (flag3)
+				if (kmlExporter.ExportTracks(
+					exportPath, radioId, tracks, m_settings))
 				{
 					status.Text =
 						StringTable.ReadString(47253);
@@ -264,16 +257,15 @@ namespace AliasEditor
 				new StatusEventArgs();
 
 			CallLogParser callLogParser = new CallLogParser();
-			List<VoiceCallLogInfo> list = new List<VoiceCallLogInfo>();
-			foreach (string text in files)
+			List<VoiceCallLogInfo> loaded = new List<VoiceCallLogInfo>();
+			foreach (string file in files)
 			{
 				VoiceCallLogInfo voiceCallLogInfo =
-					callLogParser.LoadCallLog(text, distanceUnit);
+					callLogParser.LoadCallLog(file, distanceUnit);
 
-				bool flag = voiceCallLogInfo != null;
-				if (flag)
+				if (voiceCallLogInfo != null)
 				{
-					list.Add(voiceCallLogInfo);
+					loaded.Add(voiceCallLogInfo);
 				}
 				else
 				{
@@ -284,17 +276,16 @@ namespace AliasEditor
 				}
 			}
 
-			bool flag2 = list.Count > 0;
-			if (flag2)
+			if (loaded.Count > 0)
 			{
 				KmlExporter2 kmlExporter =
 					new KmlExporter2();
 
 				kmlExporter.ExportCallLogs(
-					exportPath, list, m_settings, callLogParser,
+					exportPath, loaded, m_settings, callLogParser,
 					ref exportedFile);
 
-				callLogs = list;
+				callLogs = loaded;
 				status.Text =
 					StringTable.ReadString(47575);
 
@@ -317,25 +308,24 @@ namespace AliasEditor
 		public Dictionary<string, FileKind> GetFileKinds(
 			string[] files)
 		{
-			Dictionary<string, FileKind> dictionary =
+			Dictionary<string, FileKind> kinds =
 				new Dictionary<string, FileKind>();
 
 			CallLogParser callLogParser = new CallLogParser();
-			foreach (string text in files)
+			foreach (string file in files)
 			{
 				FileKind fileKind =
-					callLogParser.DetectCallLogType(text);
+					callLogParser.DetectCallLogType(file);
 
 				// Duplicate paths keep only their first entry, even though the type is detected
 				// for every occurrence.
-				bool flag = !dictionary.ContainsKey(text);
-				if (flag)
+				if (!kinds.ContainsKey(file))
 				{
-					dictionary.Add(text, fileKind);
+					kinds.Add(file, fileKind);
 				}
 			}
 
-			return dictionary;
+			return kinds;
 		}
 
 		internal bool IsRadioConnected()
@@ -360,14 +350,12 @@ namespace AliasEditor
 		{
 			bool result = false;
 			// Without a configured COM port nothing is sent, and false is returned.
-			bool flag = !string.IsNullOrEmpty(m_settings.RadioSerialConfiguration.comPort);
-			if (flag)
+			if (!string.IsNullOrEmpty(m_settings.RadioSerialConfiguration.comPort))
 			{
 				KeyCommandFrame command = new KeyCommandFrame();
 				command.Function = StringTable.ReadString(378);
 				// Every kind other than GpsLog uses the second argument.
-				bool flag2 = kind == FileKind.GpsLog;
-				if (flag2)
+				if (kind == FileKind.GpsLog)
 				{
 					command.Arguments.Add(
 						StringTable.ReadString(19665));
@@ -388,8 +376,7 @@ namespace AliasEditor
 			ushort value)
 		{
 			bool result = false;
-			bool flag = !string.IsNullOrEmpty(m_settings.RadioSerialConfiguration.comPort);
-			if (flag)
+			if (!string.IsNullOrEmpty(m_settings.RadioSerialConfiguration.comPort))
 			{
 				ProgCmdWriteValue progCmdWriteValue = new ProgCmdWriteValue();
 				progCmdWriteValue.SetPayload(14184, address,

@@ -1131,9 +1131,9 @@ namespace AliasEditor
                     if (this.m_Controller.m_settings.GPSLogConfiguration.UseRadioIdInFileName)
                     {
                         using InputForm radioIdForm = new InputForm();
-                        if (!String.IsNullOrEmpty(this.m_Controller.outputFolder))
+                        if (!String.IsNullOrEmpty(this.m_Controller.radioId))
                         {
-                            radioIdForm.Input = this.m_Controller.outputFolder;
+                            radioIdForm.Input = this.m_Controller.radioId;
                         }
 
                         if (radioIdForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)

@@ -25,16 +25,16 @@ namespace AliasEditor
 
             // add a default TabPage to existing  tab control
             utp_tabControl.SelectedIndex = 0;
-            var default_utp = new ReportTab();
-            default_utp.TabName = utp_tabControl.SelectedTab.Text;
+            var defaultTab = new ReportTab();
+            defaultTab.TabName = utp_tabControl.SelectedTab.Text;
             var tabPage = utp_tabControl.SelectedTab;
-            tabPage.Name = default_utp.TabName;
-            InitializeTabGrid(ref default_utp);
+            tabPage.Name = defaultTab.TabName;
+            InitializeTabGrid(ref defaultTab);
             // ChargeRemaining only carries the sample index for coloring, so it is kept hidden; it
             // is hidden again on every tab change.
-            default_utp.utp.EntryGrid.Columns["ChargeRemaining"].Visible = false;
-            tabPage.Controls.Add(default_utp.utp);
-            reportTabs.Add(default_utp);
+            defaultTab.timeline.EntryGrid.Columns["ChargeRemaining"].Visible = false;
+            tabPage.Controls.Add(defaultTab.timeline);
+            reportTabs.Add(defaultTab);
             this.Load += new System.EventHandler(MainForm4_Load);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(MainForm4_FormClosing);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(MainForm4_KeyDown);
@@ -53,11 +53,11 @@ namespace AliasEditor
             System.Drawing.Size sz = Size;
             if (!string.IsNullOrWhiteSpace(windowBounds))
             {
-                string[] s = windowBounds.Split(new[] { StringTable.ReadString(284) }, System.StringSplitOptions.None);
-                if (s.Length >= 2)
-                    p = new System.Drawing.Point(int.Parse(s[0]), int.Parse(s[1]));
-                if (s.Length >= 4)
-                    sz = new System.Drawing.Size(int.Parse(s[2]), int.Parse(s[3]));
+                string[] parts = windowBounds.Split(new[] { StringTable.ReadString(284) }, System.StringSplitOptions.None);
+                if (parts.Length >= 2)
+                    p = new System.Drawing.Point(int.Parse(parts[0]), int.Parse(parts[1]));
+                if (parts.Length >= 4)
+                    sz = new System.Drawing.Size(int.Parse(parts[2]), int.Parse(parts[3]));
             }
             Size = sz;
             Location = p;
@@ -89,7 +89,6 @@ namespace AliasEditor
         }
         private void TabControl_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            var buttons = e.Button;
         }
 
         private void MainForm4_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -121,13 +120,13 @@ namespace AliasEditor
             var tabName = utp_tabControl.SelectedTab.Text;
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
-                var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
-                tabInfoNew.utp.EntryGrid.Columns["ChargeRemaining"].Visible = false;
+                var reportTab = reportTabs.Find(x => x.TabName == tabName);
+                reportTab.timeline.EntryGrid.Columns["ChargeRemaining"].Visible = false;
             }
         }
         /// <summary>
         /// Tints a row from the sample it came from. The hidden ChargeRemaining cell holds that
-        /// sample's index in bhiList, written by RefreshTab, so the tint follows the sample even if
+        /// sample's index in samples, written by RefreshTab, so the tint follows the sample even if
         /// the grid reorders rows.
         /// </summary>
         private void Grid_CellFormatting(object sender, System.EventArgs eventArgs)
@@ -136,27 +135,27 @@ namespace AliasEditor
             var e = (DataGridViewCellFormattingEventArgs)eventArgs;
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
-                var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
+                var reportTab = reportTabs.Find(x => x.TabName == tabName);
                 // Skips rows past the sample count, such as a grid's new-row placeholder.
-                if (e.RowIndex < tabInfoNew.bhiList.Count())
+                if (e.RowIndex < reportTab.samples.Count())
                 {
                     try
                     {
-                        if (tabInfoNew.utp.EntryGrid.Rows[e.RowIndex].Cells["ChargeRemaining"].Value != null)
+                        if (reportTab.timeline.EntryGrid.Rows[e.RowIndex].Cells["ChargeRemaining"].Value != null)
                         {
                             // get Array index for cell
-                            var arrIndex = tabInfoNew.utp.EntryGrid.Rows[e.RowIndex].Cells["ChargeRemaining"].Value;
+                            var arrIndex = reportTab.timeline.EntryGrid.Rows[e.RowIndex].Cells["ChargeRemaining"].Value;
                             try
                             {
                                 // Only an int index is used; any other value or a bad index leaves
                                 // the default color.
-                                int r = (int)arrIndex;
+                                int sampleIndex = (int)arrIndex;
                                 // update table colors depending on the column visible and row value
-                                if (tabInfoNew.bhiList[r].batteryHealthInfo == BatterySample.HealthStatus.BelowDesign)
+                                if (reportTab.samples[sampleIndex].batteryHealthInfo == BatterySample.HealthStatus.BelowDesign)
                                 {
                                     e.CellStyle.BackColor = System.Drawing.Color.LightCyan;
                                 }
-                                else if (tabInfoNew.bhiList[r].batteryHealthInfo == BatterySample.HealthStatus.Below80Percent)
+                                else if (reportTab.samples[sampleIndex].batteryHealthInfo == BatterySample.HealthStatus.Below80Percent)
                                 {
                                     e.CellStyle.BackColor = System.Drawing.Color.LightGoldenrodYellow;
                                 }
@@ -175,7 +174,7 @@ namespace AliasEditor
 
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
-                var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
+                var reportTab = reportTabs.Find(x => x.TabName == tabName);
             }
         }
         internal void InitializeTabGrid(ref ReportTab reportTab)
@@ -184,15 +183,15 @@ namespace AliasEditor
             CreateDataTable(out System.Data.DataTable dt);
 
 
-            reportTab.utp = new TimelineControl();
+            reportTab.timeline = new TimelineControl();
             // dock the table in new tab page
-            reportTab.utp.Dock = System.Windows.Forms.DockStyle.Fill;
+            reportTab.timeline.Dock = System.Windows.Forms.DockStyle.Fill;
             // set the data source to the data table
-            reportTab.utp.EntryGrid.DataSource = dt;
+            reportTab.timeline.EntryGrid.DataSource = dt;
             //  assign evnt handlers to grid
-            reportTab.utp.CellClicked += new System.EventHandler(Grid_CellClicked);
-            reportTab.utp.CellFormatting += new System.EventHandler(Grid_CellFormatting);
-            reportTab.dt = dt;
+            reportTab.timeline.CellClicked += new System.EventHandler(Grid_CellClicked);
+            reportTab.timeline.CellFormatting += new System.EventHandler(Grid_CellFormatting);
+            reportTab.table = dt;
 
         }
         /// <summary>
@@ -202,18 +201,18 @@ namespace AliasEditor
         {
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
-                var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
-                if (tabInfoNew.bhiList != null)
-                    tabInfoNew.bhiList.AddRange(samples);
+                var reportTab = reportTabs.Find(x => x.TabName == tabName);
+                if (reportTab.samples != null)
+                    reportTab.samples.AddRange(samples);
             }
         }
         public void ClearSamples(string tabName)
         {
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
-                var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
-                if (tabInfoNew.bhiList != null)
-                    tabInfoNew.bhiList.Clear();
+                var reportTab = reportTabs.Find(x => x.TabName == tabName);
+                if (reportTab.samples != null)
+                    reportTab.samples.Clear();
             }
         }
         /// <summary>
@@ -224,50 +223,50 @@ namespace AliasEditor
             if (utp_tabControl.TabCount > 1) utp_tabControl.SelectTab(tabName);
         }
         /// <summary>
-        /// Rebuilds the table from bhiList. AppendSamples and ClearSamples do not touch the grid,
+        /// Rebuilds the table from samples. AppendSamples and ClearSamples do not touch the grid,
         /// so call this afterwards. An unknown tab name does nothing.
         /// </summary>
         public void RefreshTab(string tabName)
         {
-            // Position of each sample in bhiList, stored in the last column for
+            // Position of each sample in samples, stored in the last column for
             // Grid_CellFormatting; e.g. the third sample gets 2.
-            int r = 0;
+            int sampleIndex = 0;
             if (reportTabs.Exists(x => x.TabName == tabName))
             {
-                var tabInfoNew = reportTabs.Find(x => x.TabName == tabName);
+                var reportTab = reportTabs.Find(x => x.TabName == tabName);
                 // clear table
-                tabInfoNew.dt.Rows.Clear();
-                if (tabInfoNew.bhiList != null)
+                reportTab.table.Rows.Clear();
+                if (reportTab.samples != null)
                 {
-                    tabInfoNew.utp.HidePrimaryRow();
-                    tabInfoNew.utp.HideSecondaryRow();
-                    tabInfoNew.utp.CollapseHeader();
+                    reportTab.timeline.HidePrimaryRow();
+                    reportTab.timeline.HideSecondaryRow();
+                    reportTab.timeline.CollapseHeader();
 
-                    foreach (BatterySample bh in tabInfoNew.bhiList)
+                    foreach (BatterySample sample in reportTab.samples)
                     {
                         // Samples without LocalWhen show empty date and time cells.
                         string date = string.Empty;
                         string time = string.Empty;
-                        if (bh.LocalWhen.HasValue)
+                        if (sample.LocalWhen.HasValue)
                         {
-                            date = bh.LocalWhen.Value.ToShortDateString();
-                            time = bh.LocalWhen.Value.ToLongTimeString();
+                            date = sample.LocalWhen.Value.ToShortDateString();
+                            time = sample.LocalWhen.Value.ToLongTimeString();
                         }
 
                         // Values must stay in the same order and count as the columns made in
-                        // CreateDataTable; the final r fills ChargeRemaining.
-                        var aa = tabInfoNew.dt.Rows.Add(new object[] {
+                        // CreateDataTable; the final sampleIndex fills ChargeRemaining.
+                        reportTab.table.Rows.Add(new object[] {
                   date,
                   time,
-                  bh.GetBatteryLevelText(),
-                  bh.GetBatteryHealthText(),
-                  bh.GetHealthStatusText(),
-                  bh.batteryCycleCount.ToString(),
-                  bh.batteryChargePercentage.ToString(),
-                  bh.batteryVoltage.ToString(),
-                  bh.GetPowerStateText(),
-                  r});
-                        r++;
+                  sample.GetBatteryLevelText(),
+                  sample.GetBatteryHealthText(),
+                  sample.GetHealthStatusText(),
+                  sample.batteryCycleCount.ToString(),
+                  sample.batteryChargePercentage.ToString(),
+                  sample.batteryVoltage.ToString(),
+                  sample.GetPowerStateText(),
+                  sampleIndex});
+                        sampleIndex++;
                     }
                 }
             }
@@ -281,13 +280,13 @@ namespace AliasEditor
             DataTable dt = new System.Data.DataTable();
             dt.Columns.Add(Strings.Date, typeof(string));
             dt.Columns.Add(Strings.Time, typeof(string));
-            var batteryLevelColumn = dt.Columns.Add(Strings.BatteryLevel, typeof(string));
-            var batteryHealthColumn = dt.Columns.Add(Strings.BatteryHealth, typeof(string));
-            var batteryHealthColumnS = dt.Columns.Add(Strings.BatteryHealthS, typeof(string));
+            dt.Columns.Add(Strings.BatteryLevel, typeof(string));
+            dt.Columns.Add(Strings.BatteryHealth, typeof(string));
+            dt.Columns.Add(Strings.BatteryHealthS, typeof(string));
             dt.Columns.Add(Strings.CycleCount, typeof(string));
             dt.Columns.Add(Strings.ChargePercentage, typeof(string));
-            var powerColumn = dt.Columns.Add(Strings.Power, typeof(string));
-            var powerStateColumn = dt.Columns.Add(Strings.PowerState, typeof(string));
+            dt.Columns.Add(Strings.Power, typeof(string));
+            dt.Columns.Add(Strings.PowerState, typeof(string));
             dt.Columns.Add("ChargeRemaining", typeof(int));
 
             table = dt;
