@@ -11,7 +11,7 @@ using Xunit;
 namespace AliasEditor.Tests
 {
     /// <summary>
-    /// Voice call logs (J2) and the Tools window's WAV check (J3). The RIFF and chunk ids, layout
+    /// Voice call logs and the Tools window's WAV check. The RIFF and chunk ids, layout
     /// markers and separators come from the string table, as the parser compares with them.
     /// </summary>
     public class VoiceLogTests
@@ -64,7 +64,7 @@ namespace AliasEditor.Tests
             return (VoiceCallLogInfo)args[1];
         }
 
-        // J2 as the Voice log worker runs it: the RIFF id read from the file is four characters,
+        // As the Voice log worker runs it: the RIFF id read from the file is four characters,
         // the table's RIFF id is not, so WaveInfoReader.TryReadFile never accepts a file and no
         // call is parsed or exported.
         [Fact]
@@ -92,7 +92,7 @@ namespace AliasEditor.Tests
             Assert.False(reader.IsFileValid);
         }
 
-        // J3: the Tools window's check rejects the same file at the RIFF header, before the format.
+        // The Tools window's check rejects the same file at the RIFF header, before the format.
         [Fact]
         public void ToolsWaveCheckStopsAtTheRiffHeader()
         {
