@@ -48,43 +48,43 @@ namespace RadioDiscoveryTool.ToKML
 		{
 			// Parsing needs an apostrophe after at least one character, otherwise the value is
 			// left unchanged.
-			int num = latitude.IndexOf('\'', 0);
-			if (num <= 0)
+			int apostropheIndex = latitude.IndexOf('\'', 0);
+			if (apostropheIndex <= 0)
 			{
 				return;
 			}
 			try
 			{
-				string text = latitude.Substring(0, num).Trim();
-				int num2 = latitude.IndexOf('"', num + 1);
+				string degreesMinutesText = latitude.Substring(0, apostropheIndex).Trim();
+				int separatorIndex = latitude.IndexOf('"', apostropheIndex + 1);
 				// Degrees-minutes-seconds form: the text before the apostrophe is D.MM, followed
 				// by seconds and then a hemisphere letter. For example, "12.34'56"N" gives 12 +
 				// 34/60 + 56/3600 = 12.582222.
-				if (num2 != 0 && num2 > num)
+				if (separatorIndex != 0 && separatorIndex > apostropheIndex)
 				{
-					string text2 = latitude.Substring(num + 1, num2 - (num + 1)).Trim();
-					string text3 = latitude.Substring(num2 + 1, 1).Trim();
-					if (double.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
+					string secondsText = latitude.Substring(apostropheIndex + 1, separatorIndex - (apostropheIndex + 1)).Trim();
+					string hemisphereText = latitude.Substring(separatorIndex + 1, 1).Trim();
+					if (double.TryParse(degreesMinutesText, NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
 					{
-						double num3 = Math.Truncate(result);
-						double num4 = (result - num3) * 100.0;
+						double degrees = Math.Truncate(result);
+						double minutes = (result - degrees) * 100.0;
 						// Rounding before truncating keeps a value such as 33.9999999, caused by
 						// floating-point error, from dropping to 33.
-						num4 = Math.Round(num4, 6);
-						num4 = Math.Truncate(num4);
-						double num5 = 0.0;
-						if (double.TryParse(text2, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
+						minutes = Math.Round(minutes, 6);
+						minutes = Math.Truncate(minutes);
+						double seconds = 0.0;
+						if (double.TryParse(secondsText, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
 						{
 							// Seconds above 100 are treated as hundredths, so 5600 becomes 56.
 							if (result > 100.0)
 							{
 								result /= 100.0;
 							}
-							num5 = result;
+							seconds = result;
 						}
-						num3 = num3 + num4 / 60.0 + num5 / 3600.0;
-						Latitude = Math.Round(num3, 6);
-						if (text3.Contains('S'))
+						degrees = degrees + minutes / 60.0 + seconds / 3600.0;
+						Latitude = Math.Round(degrees, 6);
+						if (hemisphereText.Contains('S'))
 						{
 							Latitude *= -1.0;
 						}
@@ -93,24 +93,24 @@ namespace RadioDiscoveryTool.ToKML
 				}
 				else
 				{
-					num2 = latitude.IndexOf('.', 0);
-					if (num2 > 0)
+					separatorIndex = latitude.IndexOf('.', 0);
+					if (separatorIndex > 0)
 					{
-						string degreesText = latitude.Substring(0, num2);
+						string degreesText = latitude.Substring(0, separatorIndex);
 						// Decimal-minutes form: the text before the first '.' is degrees, and the
 						// minutes text skips two trailing characters (a separator and the
 						// hemisphere letter). For example, "12.5000 N" gives 12 + 5000/60 by this
 						// arithmetic.
-						string minutesText = latitude.Substring(num2 + 1, latitude.Length - num2 - 3);
+						string minutesText = latitude.Substring(separatorIndex + 1, latitude.Length - separatorIndex - 3);
 						string hemisphereText = latitude.Substring(latitude.Length - 1, 1).Trim();
-						if (double.TryParse(degreesText, NumberStyles.Number, CultureInfo.InvariantCulture, out var result2))
+						if (double.TryParse(degreesText, NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
 						{
-							double num6 = Math.Truncate(result2);
-							if (double.TryParse(minutesText, NumberStyles.Number, CultureInfo.InvariantCulture, out result2))
+							double degrees = Math.Truncate(result);
+							if (double.TryParse(minutesText, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
 							{
-								double num7 = Math.Round(result2, 6);
-								num6 += num7 / 60.0;
-								Latitude = Math.Round(num6, 6);
+								double minutes = Math.Round(result, 6);
+								degrees += minutes / 60.0;
+								Latitude = Math.Round(degrees, 6);
 								if (hemisphereText.Contains('S'))
 								{
 									Latitude *= -1.0;
@@ -130,37 +130,37 @@ namespace RadioDiscoveryTool.ToKML
 		public void SetLongitude(string longitude)
 		{
 			// The same two formats as SetLatitude, with 'W' making the value negative.
-			int num = longitude.IndexOf('\'', 0);
-			if (num <= 0)
+			int apostropheIndex = longitude.IndexOf('\'', 0);
+			if (apostropheIndex <= 0)
 			{
 				return;
 			}
 			try
 			{
-				string text = longitude.Substring(0, num).Trim();
-				int num2 = longitude.IndexOf('"', num + 1);
-				if (num2 != 0 && num2 > num)
+				string degreesMinutesText = longitude.Substring(0, apostropheIndex).Trim();
+				int separatorIndex = longitude.IndexOf('"', apostropheIndex + 1);
+				if (separatorIndex != 0 && separatorIndex > apostropheIndex)
 				{
-					string text2 = longitude.Substring(num + 1, num2 - (num + 1)).Trim();
-					string text3 = longitude.Substring(num2 + 1, 1).Trim();
-					if (double.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
+					string secondsText = longitude.Substring(apostropheIndex + 1, separatorIndex - (apostropheIndex + 1)).Trim();
+					string hemisphereText = longitude.Substring(separatorIndex + 1, 1).Trim();
+					if (double.TryParse(degreesMinutesText, NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
 					{
-						double num3 = Math.Truncate(result);
-						double num4 = (result - num3) * 100.0;
-						num4 = Math.Round(num4, 6);
-						num4 = Math.Truncate(num4);
-						double num5 = 0.0;
-						if (double.TryParse(text2, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
+						double degrees = Math.Truncate(result);
+						double minutes = (result - degrees) * 100.0;
+						minutes = Math.Round(minutes, 6);
+						minutes = Math.Truncate(minutes);
+						double seconds = 0.0;
+						if (double.TryParse(secondsText, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
 						{
 							if (result > 100.0)
 							{
 								result /= 100.0;
 							}
-							num5 = result;
+							seconds = result;
 						}
-						num3 = num3 + num4 / 60.0 + num5 / 3600.0;
-						Longitude = Math.Round(num3, 6);
-						if (text3.Contains('W'))
+						degrees = degrees + minutes / 60.0 + seconds / 3600.0;
+						Longitude = Math.Round(degrees, 6);
+						if (hemisphereText.Contains('W'))
 						{
 							Longitude *= -1.0;
 						}
@@ -168,20 +168,20 @@ namespace RadioDiscoveryTool.ToKML
 					}
 					return;
 				}
-				num2 = longitude.IndexOf('.', 0);
-				if (num2 > 0)
+				separatorIndex = longitude.IndexOf('.', 0);
+				if (separatorIndex > 0)
 				{
-					string degreesText = longitude.Substring(0, num2);
-					string minutesText = longitude.Substring(num2 + 1, longitude.Length - num2 - 3);
+					string degreesText = longitude.Substring(0, separatorIndex);
+					string minutesText = longitude.Substring(separatorIndex + 1, longitude.Length - separatorIndex - 3);
 					string hemisphereText = longitude.Substring(longitude.Length - 1, 1).Trim();
-					if (double.TryParse(degreesText, NumberStyles.Number, CultureInfo.InvariantCulture, out var result2))
+					if (double.TryParse(degreesText, NumberStyles.Number, CultureInfo.InvariantCulture, out var result))
 					{
-						double num6 = Math.Truncate(result2);
-						if (double.TryParse(minutesText, NumberStyles.Number, CultureInfo.InvariantCulture, out result2))
+						double degrees = Math.Truncate(result);
+						if (double.TryParse(minutesText, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
 						{
-							double num7 = Math.Round(result2, 6);
-							num6 += num7 / 60.0;
-							Longitude = Math.Round(num6, 6);
+							double minutes = Math.Round(result, 6);
+							degrees += minutes / 60.0;
+							Longitude = Math.Round(degrees, 6);
 							if (hemisphereText.Contains('W'))
 							{
 								Longitude *= -1.0;
