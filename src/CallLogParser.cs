@@ -111,8 +111,8 @@ namespace AliasEditor
 							// dataLength is multiplied by 1000 before the divide so the result
 							// keeps millisecond precision; e.g. 16000 data bytes at 8000 bytes per
 							// second gives 16000*1000/8000 = 2000 ms.
-							double num = (double)(waveInfoReader.dataLength * 1000) / (double)waveInfoReader.dataAvgBytesPerSecond;
-							callLogInfo.DurationOfFile = TimeSpan.FromMilliseconds(num);
+							double milliseconds = (double)(waveInfoReader.dataLength * 1000) / (double)waveInfoReader.dataAvgBytesPerSecond;
+							callLogInfo.DurationOfFile = TimeSpan.FromMilliseconds(milliseconds);
 						}
 					}
 					if (waveInfoReader.IsInfoValid)
@@ -1071,18 +1071,18 @@ namespace AliasEditor
 			}
 			else
 			{
-				short num;
-				if (short.TryParse(numericRssi, out num))
+				short rssiDbm;
+				if (short.TryParse(numericRssi, out rssiDbm))
 				{
-					if (num > -100)
+					if (rssiDbm > -100)
 					{
 						rssiRating = RssiRating.Excellent;
 					}
-					else if (num > -110)
+					else if (rssiDbm > -110)
 					{
 						rssiRating = RssiRating.Good;
 					}
-					else if (num > -118)
+					else if (rssiDbm > -118)
 					{
 						rssiRating = RssiRating.Fair;
 					}
