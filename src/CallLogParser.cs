@@ -1074,15 +1074,15 @@ namespace AliasEditor
 				short rssiDbm;
 				if (short.TryParse(numericRssi, out rssiDbm))
 				{
-					if (rssiDbm > -100)
+					if (rssiDbm > VoiceCallDetails.RssiWeakDbm)
 					{
 						rssiRating = RssiRating.Excellent;
 					}
-					else if (rssiDbm > -110)
+					else if (rssiDbm > VoiceCallDetails.RssiLowDbm)
 					{
 						rssiRating = RssiRating.Good;
 					}
-					else if (rssiDbm > -118)
+					else if (rssiDbm > VoiceCallDetails.RssiFloorDbm)
 					{
 						rssiRating = RssiRating.Fair;
 					}
