@@ -49,7 +49,7 @@ namespace AliasEditor
 			WaveInfoReader waveInfoReader = new WaveInfoReader();
 			try
 			{
-				bool flag = waveInfoReader.TryReadFile(filePath);
+				waveInfoReader.TryReadFile(filePath);
 				if (waveInfoReader.IsFileValid)
 				{
 					if (waveInfoReader.IsInfoValid)
@@ -99,7 +99,7 @@ namespace AliasEditor
 				callLogInfo.FileSize = length.ToString();
 				callLogInfo.LongFileName = filePath;
 				callLogInfo.ParentDir = Directory.GetParent(filePath).Name;
-				bool flag = waveInfoReader.TryReadFile(filePath);
+				waveInfoReader.TryReadFile(filePath);
 				if (waveInfoReader.IsFileValid)
 				{
 					if (waveInfoReader.IsDataLengthValid)

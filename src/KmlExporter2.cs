@@ -43,7 +43,7 @@ namespace AliasEditor
 			string wavFolder = Path.Combine(outputFolder, "WavFiles");
 			if (!Directory.Exists(outputFolder))
 			{
-				DirectoryInfo directoryInfo = Directory.CreateDirectory(outputFolder);
+				Directory.CreateDirectory(outputFolder);
 			}
 			if (!Directory.Exists(wavFolder))
 			{
@@ -127,7 +127,7 @@ namespace AliasEditor
 			string currentFolder = Path.Combine(outputFolder, "Current");
 			if (!Directory.Exists(outputFolder))
 			{
-				DirectoryInfo directoryInfo = Directory.CreateDirectory(outputFolder);
+				Directory.CreateDirectory(outputFolder);
 			}
 			if (!Directory.Exists(currentFolder))
 			{

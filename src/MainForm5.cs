@@ -58,17 +58,17 @@ void checkButton_Click(object sender,EventArgs e)
 {if(uint.TryParse(secondNumberText.Text.Trim(),out secondNumber))
 {fileName=string.Format(ResultFormat,firstNumber.ToString("D5"),secondNumber.ToString("D5"));
 valid=true;}else
-{DialogResult secondResult=MessageBox.Show("Dữ liệu nhấm số PLAR không chính xác.",Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);}
+{MessageBox.Show("Dữ liệu nhấm số PLAR không chính xác.",Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);}
 }
 else
-{DialogResult firstResult=MessageBox.Show("Dữ liệu nhập Mã số thông báo không chính xác.",Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
+{MessageBox.Show("Dữ liệu nhập Mã số thông báo không chính xác.",Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 }
 // The checks run in order: numbers, then the chosen file, then the drive. Each MessageBox reports
 // only the first failure.
 if(valid)
 {if(string.IsNullOrEmpty(SourcePath))
 {valid=false;
-DialogResult sourceResult = MessageBox.Show("Bạn chưa chọn file âm thanh gọi.",Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Asterisk);}
+MessageBox.Show("Bạn chưa chọn file âm thanh gọi.",Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Asterisk);}
 }
 if(valid)
 {if(!FindTelexDrive())
@@ -81,7 +81,7 @@ if(valid)
 {if(File.Exists(SourcePath))
 {if(!Directory.Exists(TargetDirectory))
 {try
-{DirectoryInfo created=Directory.CreateDirectory(TargetDirectory);}catch(Exception)
+{Directory.CreateDirectory(TargetDirectory);}catch(Exception)
 {}
 }
 // The first-number subfolder is made before the copy. Any exception is caught and shown, and
@@ -119,24 +119,24 @@ if(dialog.ShowDialog()==DialogResult.OK)
 if(ValidateWaveFile(SourcePath))
 {sourceText.Text=Path.GetFileName(SourcePath);}
 else
-{DialogResult result = MessageBox.Show("Đường dẫn file không hợp lệ.",Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);ResetFields();}
+{MessageBox.Show("Đường dẫn file không hợp lệ.",Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);ResetFields();}
 }}}
 void playButton_Click(object sender,EventArgs e)
 {if(!string.IsNullOrEmpty(SourcePath))
 {if(File.Exists(SourcePath))
 {try{var player = new System.Media.SoundPlayer(SourcePath);player.Play();}catch(UriFormatException)
-{DialogResult uriResult = MessageBox.Show(string.Format("Không thể mở file:\n{0}",SourcePath),Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);}catch(Exception)
+{MessageBox.Show(string.Format("Không thể mở file:\n{0}",SourcePath),Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);}catch(Exception)
 {}
 }
 else
-{DialogResult missingResult = MessageBox.Show(string.Format("Không thể mở file:\n{0}", SourcePath),Application.ProductName, MessageBoxButtons.OK,MessageBoxIcon.Exclamation);return;}
+{MessageBox.Show(string.Format("Không thể mở file:\n{0}", SourcePath),Application.ProductName, MessageBoxButtons.OK,MessageBoxIcon.Exclamation);return;}
 }
 else
-{DialogResult emptyResult = MessageBox.Show("Bạn chưa chọn file âm thanh gọi.",Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);}
+{MessageBox.Show("Bạn chưa chọn file âm thanh gọi.",Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);}
 }
 bool ValidateWaveFile(string path)
 {bool valid=false;WaveInfoReader reader=new WaveInfoReader();
-try{bool read=reader.TryReadFile(path);
+try{reader.TryReadFile(path);
 if(reader.IsFileValid)
 {if(reader.IsFormatValid)
 {valid=true;
@@ -166,8 +166,7 @@ DialogResult ShowMessage(string text,MessageBoxButtons buttons,MessageBoxIcon ic
 {return MessageBox.Show(this,text,Application.ProductName,buttons,icon);}
 
 void ShowNotice(string text,MessageBoxButtons buttons,MessageBoxIcon icon)
-{DialogResult result;
-result=MessageBox.Show(this,text,Application.ProductName,buttons,icon);}
+{MessageBox.Show(this,text,Application.ProductName,buttons,icon);}
 
 bool FindTelexDrive()
 {bool found=false;
