@@ -9,7 +9,7 @@ if(disposing&&(components!=null))
 base.Dispose(disposing);}
 
 #region Windows Form Designer generated code
-void InitializeComponent_()
+void InitializeComponent()
 {
 System.ComponentModel.ComponentResourceManager resources=new System.ComponentModel.ComponentResourceManager(typeof(MainForm5));
 checkButton=new System.Windows.Forms.Button();

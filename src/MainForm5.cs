@@ -29,11 +29,11 @@ private TextBox sourceText;
 
 public MainForm5()
 {
-InitializeComponent_();
+InitializeComponent();
 
 checkButton.Click+=checkButton_Click;
 checkButton.Text="Kiểm tra";
-// These tab indexes replace the ones set in InitializeComponent_, so focus moves from the find
+// These tab indexes replace the ones set in InitializeComponent, so focus moves from the find
 // button to the numbers, then OK, then Play.
 checkButton.TabIndex=(int)ResultState.Fourth;
 secondNumberText.TabIndex=(int)ResultState.Third;
