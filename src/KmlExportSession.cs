@@ -16,7 +16,7 @@ namespace AliasEditor
 
         private List<RadioDiscoveryTool.ToKML.VoiceCallLogInfo> voiceCallLogs;
 
-        private TimelineControl options;
+        private TimelineControl timeline;
 
         private DataTable table;
 
@@ -50,10 +50,10 @@ namespace AliasEditor
             set { voiceCallLogs = value; }
         }
 
-        public TimelineControl Options
+        public TimelineControl Timeline
         {
-            get { return options; }
-            set { options = value; }
+            get { return timeline; }
+            set { timeline = value; }
         }
 
         public DataTable Table

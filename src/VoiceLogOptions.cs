@@ -41,7 +41,7 @@ namespace AliasEditor
             var session = new KmlExportSession();
             session.TabName = callsTabPage.Text;
             InitializeTabGrid(session);
-            callsTabPage.Controls.Add(session.Options);
+            callsTabPage.Controls.Add(session.Timeline);
             sessions.Add(session);
             this.Load += new System.EventHandler(VoiceLogOptions_Load);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(VoiceLogOptions_FormClosing);
@@ -111,15 +111,15 @@ namespace AliasEditor
         private void InitializeTabGrid(KmlExportSession session)
         {
             session.Table = CreateDataTable();
-            session.Options = new TimelineControl();
-            session.Options.Dock = DockStyle.Fill;
-            session.Options.EntryGrid.DataSource = session.Table;
-            session.Options.HideSecondaryRow();
-            session.Options.SetDetailsVisible(true);
-            session.Options.PlayRequested += (s, e) => PlayCall(session, 0);
-            session.Options.StopRequested += (s, e) => StopPlaying(session);
-            session.Options.NextRequested += (s, e) => PlayCall(session, 1);
-            session.Options.PreviousRequested += (s, e) => PlayCall(session, -1);
+            session.Timeline = new TimelineControl();
+            session.Timeline.Dock = DockStyle.Fill;
+            session.Timeline.EntryGrid.DataSource = session.Table;
+            session.Timeline.HideSecondaryRow();
+            session.Timeline.SetDetailsVisible(true);
+            session.Timeline.PlayRequested += (s, e) => PlayCall(session, 0);
+            session.Timeline.StopRequested += (s, e) => StopPlaying(session);
+            session.Timeline.NextRequested += (s, e) => PlayCall(session, 1);
+            session.Timeline.PreviousRequested += (s, e) => PlayCall(session, -1);
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace AliasEditor
             if (session == null)
                 return;
             session.Table.Rows.Clear();
-            session.Options.SetHeader("Radio", new CallLogParser().FirstRadioSeries(session.vcliList));
+            session.Timeline.SetHeader("Radio", new CallLogParser().FirstRadioSeries(session.vcliList));
             for (int i = 0; i < session.vcliList.Count; i++)
             {
                 VoiceCallLogInfo call = session.vcliList[i];
@@ -197,7 +197,7 @@ namespace AliasEditor
                     i });
             }
             session.entryCount = session.vcliList.Count;
-            session.Options.EntryGrid.Columns["CallIndex"].Visible = false;
+            session.Timeline.EntryGrid.Columns["CallIndex"].Visible = false;
         }
 
         /// <summary>
@@ -206,7 +206,7 @@ namespace AliasEditor
         /// </summary>
         private void PlayCall(KmlExportSession session, int step)
         {
-            DataGridView grid = session.Options.EntryGrid;
+            DataGridView grid = session.Timeline.EntryGrid;
             if (grid.Rows.Count == 0)
                 return;
             int row = grid.CurrentRow == null ? 0 : grid.CurrentRow.Index;
@@ -218,13 +218,13 @@ namespace AliasEditor
                 path = call.LongFileName;
             StopPlaying(session);
             session.pageIndex = row;
-            session.Options.ShowEntry(call.FileName, call.DurationOfFile);
+            session.Timeline.ShowEntry(call.FileName, call.DurationOfFile);
             try
             {
                 player = new System.Media.SoundPlayer(path);
                 player.Play();
-                session.Options.StartTiming();
-                session.Options.SetPlayHighlight(true);
+                session.Timeline.StartTiming();
+                session.Timeline.SetPlayHighlight(true);
             }
             catch (Exception ex)
             {
@@ -238,8 +238,8 @@ namespace AliasEditor
                 player.Stop();
             if (session != null)
             {
-                session.Options.StopTiming();
-                session.Options.SetPlayHighlight(false);
+                session.Timeline.StopTiming();
+                session.Timeline.SetPlayHighlight(false);
             }
         }
 
@@ -278,7 +278,7 @@ namespace AliasEditor
             var session = sessions.Find(x => x.TabName == callsTabControl.SelectedTab.Text);
             if (session == null)
                 return;
-            List<VoiceCallLogInfo> calls = session.Options.EntryGrid.SelectedRows.Cast<DataGridViewRow>()
+            List<VoiceCallLogInfo> calls = session.Timeline.EntryGrid.SelectedRows.Cast<DataGridViewRow>()
                 .OrderBy(r => r.Index)
                 .Select(r => session.vcliList[(int)r.Cells["CallIndex"].Value]).ToList();
             string folder = string.IsNullOrEmpty(session.KMLFileName) ? InitialDirectory : Path.GetDirectoryName(session.KMLFileName);
