@@ -44,7 +44,7 @@ namespace AliasEditor
         /// The setter replaces the whole list, so callers that still hold the old list no longer
         /// see this session's records.
         /// </summary>
-        public List<RadioDiscoveryTool.ToKML.VoiceCallLogInfo> vcliList
+        public List<RadioDiscoveryTool.ToKML.VoiceCallLogInfo> VoiceCallLogs
         {
             get { return voiceCallLogs; }
             set { voiceCallLogs = value; }
@@ -69,7 +69,7 @@ namespace AliasEditor
         /// </summary>
         internal KmlExportSession()
         {
-            vcliList = new List<VoiceCallLogInfo>();
+            VoiceCallLogs = new List<VoiceCallLogInfo>();
             KMLFileName = string.Empty;
             entryCount = 0;
             pageIndex = 0;

@@ -124,7 +124,7 @@ namespace AliasEditor
 
         /// <summary>
         /// Column order is the order RefreshTab fills rows. CallIndex holds the call's position in
-        /// vcliList, so the player finds the call even if the grid is sorted.
+        /// VoiceCallLogs, so the player finds the call even if the grid is sorted.
         /// </summary>
         private DataTable CreateDataTable()
         {
@@ -146,7 +146,7 @@ namespace AliasEditor
             if (session != null)
             {
                 StopPlaying(session);
-                session.vcliList.Clear();
+                session.VoiceCallLogs.Clear();
                 session.KMLFileName = string.Empty;
             }
         }
@@ -160,7 +160,7 @@ namespace AliasEditor
             var session = sessions.Find(x => x.TabName == tabName);
             if (session != null)
             {
-                session.vcliList.AddRange(calls);
+                session.VoiceCallLogs.AddRange(calls);
                 session.KMLFileName = kmlFileName;
             }
         }
@@ -174,10 +174,10 @@ namespace AliasEditor
             if (session == null)
                 return;
             session.Table.Rows.Clear();
-            session.Timeline.SetHeader("Radio", new CallLogParser().FirstRadioSeries(session.vcliList));
-            for (int i = 0; i < session.vcliList.Count; i++)
+            session.Timeline.SetHeader("Radio", new CallLogParser().FirstRadioSeries(session.VoiceCallLogs));
+            for (int i = 0; i < session.VoiceCallLogs.Count; i++)
             {
-                VoiceCallLogInfo call = session.vcliList[i];
+                VoiceCallLogInfo call = session.VoiceCallLogs[i];
                 string altitude = call.CallInfo.LocalLatLong.IsAltValid ? UnitConverter.FormatDistance(call.CallInfo.LocalLatLong.Altitude, !useMetricMeasurements) : string.Empty;
                 session.Table.Rows.Add(new object[] {
                     call.FileName,
@@ -196,7 +196,7 @@ namespace AliasEditor
                     altitude,
                     i });
             }
-            session.entryCount = session.vcliList.Count;
+            session.entryCount = session.VoiceCallLogs.Count;
             session.Timeline.EntryGrid.Columns["CallIndex"].Visible = false;
         }
 
@@ -212,7 +212,7 @@ namespace AliasEditor
             int row = grid.CurrentRow == null ? 0 : grid.CurrentRow.Index;
             row = Math.Max(0, Math.Min(grid.Rows.Count - 1, row + step));
             grid.CurrentCell = grid.Rows[row].Cells[0];
-            VoiceCallLogInfo call = session.vcliList[(int)grid.Rows[row].Cells["CallIndex"].Value];
+            VoiceCallLogInfo call = session.VoiceCallLogs[(int)grid.Rows[row].Cells["CallIndex"].Value];
             string path = Path.Combine(call.WavFileStorageLocation, call.FileName);
             if (string.IsNullOrEmpty(call.WavFileStorageLocation) || !File.Exists(path))
                 path = call.LongFileName;
@@ -280,7 +280,7 @@ namespace AliasEditor
                 return;
             List<VoiceCallLogInfo> calls = session.Timeline.EntryGrid.SelectedRows.Cast<DataGridViewRow>()
                 .OrderBy(r => r.Index)
-                .Select(r => session.vcliList[(int)r.Cells["CallIndex"].Value]).ToList();
+                .Select(r => session.VoiceCallLogs[(int)r.Cells["CallIndex"].Value]).ToList();
             string folder = string.IsNullOrEmpty(session.KMLFileName) ? InitialDirectory : Path.GetDirectoryName(session.KMLFileName);
             try
             {
