@@ -55,7 +55,6 @@ namespace AliasEditor
 			Document pinDocument = BuildPinDocument(folderName, callLogs, out bool hasPins);
 			fileName = $"{folderName}.kml";
 			string kmlPath = Path.Combine(outputFolder, fileName);
-			string path;
 			string logPath;
 			// Pin file errors are logged and swallowed, so the call-detail map and the log are
 			// still produced.
@@ -79,9 +78,7 @@ namespace AliasEditor
 				// The pin file is skipped when no RX call has a valid local position.
 				DailyFileLog.WriteLog($"All voice call CSV files do not contain a valid location.\n\nThe file {fileName} which contains the map pins for recorded voice calls will not be produced.\n\nThe file {fullSizeMapFileName} will be produced which shows the route that the vehicle has travelled.", Mode.Enabled);
 			}
-			path = "FullSizeKMZ.kmz";
 			fileName = $"{folderName}_Pin_Only.kml";
-			path = $"{fullSizeMapFileName}";
 			string pinOnlyPath = Path.Combine(outputFolder, fileName);
 			if (callsDocument != null)
 			{
@@ -110,7 +107,7 @@ namespace AliasEditor
 					DailyFileLog.WriteLog($"An error occurred creating the KML file. {ex2.Message}", Mode.Enabled);
 				}
 			}
-			logPath = Path.Combine(outputFolder, path);
+			logPath = Path.Combine(outputFolder, fullSizeMapFileName);
 			// logPath is the output folder combined with "FullSizeMap.kml".
 			parser.SaveCallLogs(logPath, callLogs, pinOnlyPath);
 			pinOnlyKmlPath = pinOnlyPath;
