@@ -82,12 +82,12 @@ namespace AliasEditor
 			string pinOnlyPath = Path.Combine(outputFolder, fileName);
 			if (callsDocument != null)
 			{
-				Serializer serializer2 = new Serializer();
+				Serializer serializer = new Serializer();
 				// Exceptions from writing this file reach the caller, and the call logs are then
 				// not saved.
-				using (FileStream stream2 = new FileStream(pinOnlyPath, FileMode.Create))
+				using (FileStream stream = new FileStream(pinOnlyPath, FileMode.Create))
 				{
-					serializer2.Serialize(callsDocument, stream2);
+					serializer.Serialize(callsDocument, stream);
 				}
 				try
 				{
@@ -102,9 +102,9 @@ namespace AliasEditor
 						DailyFileLog.WriteLog($"No wav files to add to the file {fileName}.", Mode.Enabled);
 					}
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					DailyFileLog.WriteLog($"An error occurred creating the KML file. {ex2.Message}", Mode.Enabled);
+					DailyFileLog.WriteLog($"An error occurred creating the KML file. {ex.Message}", Mode.Enabled);
 				}
 			}
 			logPath = Path.Combine(outputFolder, fullSizeMapFileName);
@@ -172,9 +172,9 @@ namespace AliasEditor
 						DailyFileLog.WriteLog($"No wav files to add to the file {fileName}.", Mode.Enabled);
 					}
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					DailyFileLog.WriteLog($"An error occurred creating the KML file. {ex2.Message}", Mode.Enabled);
+					DailyFileLog.WriteLog($"An error occurred creating the KML file. {ex.Message}", Mode.Enabled);
 				}
 			}
 		}
@@ -187,7 +187,7 @@ namespace AliasEditor
 		private Document BuildCallLogDocument(string radioName, string wavFolder, List<VoiceCallLogInfo> callLogs, bool displayVolumeAsPercentage, bool displayAsImperialMeasurements, out bool hasPlacemarks)
 		{
 			Document document = new Document();
-			List<Folder> list = new List<Folder>();
+			List<Folder> folders = new List<Folder>();
 			string sourceWavPath = string.Empty;
 			hasPlacemarks = false;
 			foreach (VoiceCallLogInfo item in callLogs)
@@ -438,7 +438,7 @@ namespace AliasEditor
 					dataFolder.AddFeature(rxPlacemark);
 				}
 				folder.AddFeature(dataFolder);
-				list.Add(folder);
+				folders.Add(folder);
 				// An existing file of the same name is never overwritten, so repeat exports keep
 				// the first copy. Copy errors are logged, and the placemark then points at a missing
 				// wav file.
@@ -480,9 +480,9 @@ namespace AliasEditor
 			document.AddStyle(StyleCatalog.CreateStyle30(0.0));
 			document.AddStyle(StyleCatalog.CreateStyle28(0.0));
 			document.AddStyle(StyleCatalog.CreateStyle29(0.0));
-			foreach (Folder item2 in list)
+			foreach (Folder callFolder in folders)
 			{
-				document.AddFeature(item2);
+				document.AddFeature(callFolder);
 			}
 			return document;
 		}
@@ -494,7 +494,7 @@ namespace AliasEditor
 		private Document BuildPinDocument(string radioName, List<VoiceCallLogInfo> callLogs, out bool hasPins)
 		{
 			Document document = new Document();
-			List<Folder> list = new List<Folder>();
+			List<Folder> folders = new List<Folder>();
 			hasPins = false;
 			Folder folder = new Folder();
 			if (!string.IsNullOrEmpty(radioName))
@@ -580,16 +580,16 @@ namespace AliasEditor
 				dataFolder.AddFeature(placemark);
 			}
 			folder.AddFeature(dataFolder);
-			list.Add(folder);
+			folders.Add(folder);
 			// Only the five RSSI styles used in this method are registered.
 			document.AddStyle(StyleCatalog.CreateStyle15(0.0));
 			document.AddStyle(StyleCatalog.CreateStyle16(0.0));
 			document.AddStyle(StyleCatalog.CreateStyle17(0.0));
 			document.AddStyle(StyleCatalog.CreateStyle18(0.0));
 			document.AddStyle(StyleCatalog.CreateStyle19(0.0));
-			foreach (Folder item3 in list)
+			foreach (Folder pinFolder in folders)
 			{
-				document.AddFeature(item3);
+				document.AddFeature(pinFolder);
 			}
 			return document;
 		}
