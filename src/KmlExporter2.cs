@@ -248,7 +248,7 @@ namespace AliasEditor
 						if (displayAsImperialMeasurements)
 						{
 							// 3.2808 feet per metre; for example 100 m gives 328.08 feet.
-							double altitudeFeet = Math.Round(item.CallInfo.LocalLatLong.Altitude * 3.2808, 2);
+							double altitudeFeet = Math.Round(item.CallInfo.LocalLatLong.Altitude * AppConstants.MetersToFeet, 2);
 							altitudeText = altitudeFeet.ToString("0.00").PadLeft(5, ' ') + " feet";
 						}
 					}
@@ -411,7 +411,7 @@ namespace AliasEditor
 						rxAltitudeText = item.CallDetails.RxLatLong.Altitude.ToString("0.00").PadLeft(5, ' ') + " metres";
 						if (displayAsImperialMeasurements)
 						{
-							double rxAltitudeFeet = Math.Round(item.CallDetails.RxLatLong.Altitude * 3.2808, 2);
+							double rxAltitudeFeet = Math.Round(item.CallDetails.RxLatLong.Altitude * AppConstants.MetersToFeet, 2);
 							rxAltitudeText = rxAltitudeFeet.ToString("0.00").PadLeft(5, ' ') + " feet";
 						}
 					}
