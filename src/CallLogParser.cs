@@ -111,7 +111,7 @@ namespace AliasEditor
 							// dataLength is multiplied by 1000 before the divide so the result
 							// keeps millisecond precision; e.g. 16000 data bytes at 8000 bytes per
 							// second gives 16000*1000/8000 = 2000 ms.
-							double milliseconds = (double)(waveInfoReader.dataLength * 1000) / (double)waveInfoReader.dataAvgBytesPerSecond;
+							double milliseconds = (double)(waveInfoReader.dataLength * 1000) / waveInfoReader.dataAvgBytesPerSecond;
 							callLogInfo.DurationOfFile = TimeSpan.FromMilliseconds(milliseconds);
 						}
 					}

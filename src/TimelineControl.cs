@@ -620,8 +620,7 @@ namespace AliasEditor
 				if (cellClicked != null) {
 					// The mouse arguments are passed on as plain EventArgs; subscribers that need
 					// the row, column or button must cast back to DataGridViewCellMouseEventArgs.
-					System.EventArgs args = (System.EventArgs)e;
-					cellClicked(sender, args);
+					cellClicked(sender, e);
 				}
 			}
 		}

@@ -255,10 +255,10 @@ namespace AliasEditor
 
             int offset = 0x00000000;
 
-            dataFormat = (Int16)0;
-            channels = (Int16)0;
-            samplesPerSecond = (Int32)0;
-            dataAvgBytesPerSecond = (Int32)0;
+            dataFormat = 0;
+            channels = 0;
+            samplesPerSecond = 0;
+            dataAvgBytesPerSecond = 0;
 
             if (size >= 14)
             {
