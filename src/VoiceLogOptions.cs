@@ -75,17 +75,17 @@ namespace AliasEditor
         {
             if (!string.IsNullOrWhiteSpace(windowBounds))
             {
-                int[] b = windowBounds.Split(',').Select(int.Parse).ToArray();
-                Location = new System.Drawing.Point(b[0], b[1]);
-                Size = new System.Drawing.Size(b[2], b[3]);
+                int[] bounds = windowBounds.Split(',').Select(int.Parse).ToArray();
+                Location = new System.Drawing.Point(bounds[0], bounds[1]);
+                Size = new System.Drawing.Size(bounds[2], bounds[3]);
             }
             WindowState = FormWindowState.Normal;
         }
 
         private void SaveWindowBounds()
         {
-            System.Drawing.Rectangle r = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
-            windowBounds = string.Join(",", r.X, r.Y, r.Width, r.Height);
+            System.Drawing.Rectangle bounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
+            windowBounds = string.Join(",", bounds.X, bounds.Y, bounds.Width, bounds.Height);
         }
 
         private void VoiceLogOptions_Resize(object sender, System.EventArgs e)
@@ -128,11 +128,11 @@ namespace AliasEditor
         /// </summary>
         private DataTable CreateDataTable()
         {
-            DataTable dt = new DataTable();
+            DataTable table = new DataTable();
             foreach (string column in new[] { "File", "Date", "Direction", "Type of call", "Freq", "Call type", "To", "From", "RSSI", "Volume", "Zone", "Channel", "Duration", "Altitude" })
-                dt.Columns.Add(column, typeof(string));
-            dt.Columns.Add("CallIndex", typeof(int));
-            return dt;
+                table.Columns.Add(column, typeof(string));
+            table.Columns.Add("CallIndex", typeof(int));
+            return table;
         }
 
         public void SelectTab(string tabName)
