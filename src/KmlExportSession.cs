@@ -16,7 +16,7 @@ namespace AliasEditor
 
         private List<RadioDiscoveryTool.ToKML.VoiceCallLogInfo> voiceCallLogs;
 
-        private TimelineControl options;
+        private TimelineControl timeline;
 
         private DataTable table;
 
@@ -44,16 +44,16 @@ namespace AliasEditor
         /// The setter replaces the whole list, so callers that still hold the old list no longer
         /// see this session's records.
         /// </summary>
-        public List<RadioDiscoveryTool.ToKML.VoiceCallLogInfo> vcliList
+        public List<RadioDiscoveryTool.ToKML.VoiceCallLogInfo> VoiceCallLogs
         {
             get { return voiceCallLogs; }
             set { voiceCallLogs = value; }
         }
 
-        public TimelineControl Options
+        public TimelineControl Timeline
         {
-            get { return options; }
-            set { options = value; }
+            get { return timeline; }
+            set { timeline = value; }
         }
 
         public DataTable Table
@@ -69,7 +69,7 @@ namespace AliasEditor
         /// </summary>
         internal KmlExportSession()
         {
-            vcliList = new List<VoiceCallLogInfo>();
+            VoiceCallLogs = new List<VoiceCallLogInfo>();
             KMLFileName = string.Empty;
             entryCount = 0;
             pageIndex = 0;

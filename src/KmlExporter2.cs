@@ -43,7 +43,7 @@ namespace AliasEditor
 			string wavFolder = Path.Combine(outputFolder, "WavFiles");
 			if (!Directory.Exists(outputFolder))
 			{
-				DirectoryInfo directoryInfo = Directory.CreateDirectory(outputFolder);
+				Directory.CreateDirectory(outputFolder);
 			}
 			if (!Directory.Exists(wavFolder))
 			{
@@ -55,7 +55,6 @@ namespace AliasEditor
 			Document pinDocument = BuildPinDocument(folderName, callLogs, out bool hasPins);
 			fileName = $"{folderName}.kml";
 			string kmlPath = Path.Combine(outputFolder, fileName);
-			string path;
 			string logPath;
 			// Pin file errors are logged and swallowed, so the call-detail map and the log are
 			// still produced.
@@ -79,18 +78,16 @@ namespace AliasEditor
 				// The pin file is skipped when no RX call has a valid local position.
 				DailyFileLog.WriteLog($"All voice call CSV files do not contain a valid location.\n\nThe file {fileName} which contains the map pins for recorded voice calls will not be produced.\n\nThe file {fullSizeMapFileName} will be produced which shows the route that the vehicle has travelled.", Mode.Enabled);
 			}
-			path = "FullSizeKMZ.kmz";
 			fileName = $"{folderName}_Pin_Only.kml";
-			path = $"{fullSizeMapFileName}";
 			string pinOnlyPath = Path.Combine(outputFolder, fileName);
 			if (callsDocument != null)
 			{
-				Serializer serializer2 = new Serializer();
+				Serializer serializer = new Serializer();
 				// Exceptions from writing this file reach the caller, and the call logs are then
 				// not saved.
-				using (FileStream stream2 = new FileStream(pinOnlyPath, FileMode.Create))
+				using (FileStream stream = new FileStream(pinOnlyPath, FileMode.Create))
 				{
-					serializer2.Serialize(callsDocument, stream2);
+					serializer.Serialize(callsDocument, stream);
 				}
 				try
 				{
@@ -105,12 +102,12 @@ namespace AliasEditor
 						DailyFileLog.WriteLog($"No wav files to add to the file {fileName}.", Mode.Enabled);
 					}
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					DailyFileLog.WriteLog($"An error occurred creating the KML file. {ex2.Message}", Mode.Enabled);
+					DailyFileLog.WriteLog($"An error occurred creating the KML file. {ex.Message}", Mode.Enabled);
 				}
 			}
-			logPath = Path.Combine(outputFolder, path);
+			logPath = Path.Combine(outputFolder, fullSizeMapFileName);
 			// logPath is the output folder combined with "FullSizeMap.kml".
 			parser.SaveCallLogs(logPath, callLogs, pinOnlyPath);
 			pinOnlyKmlPath = pinOnlyPath;
@@ -127,7 +124,7 @@ namespace AliasEditor
 			string currentFolder = Path.Combine(outputFolder, "Current");
 			if (!Directory.Exists(outputFolder))
 			{
-				DirectoryInfo directoryInfo = Directory.CreateDirectory(outputFolder);
+				Directory.CreateDirectory(outputFolder);
 			}
 			if (!Directory.Exists(currentFolder))
 			{
@@ -175,9 +172,9 @@ namespace AliasEditor
 						DailyFileLog.WriteLog($"No wav files to add to the file {fileName}.", Mode.Enabled);
 					}
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					DailyFileLog.WriteLog($"An error occurred creating the KML file. {ex2.Message}", Mode.Enabled);
+					DailyFileLog.WriteLog($"An error occurred creating the KML file. {ex.Message}", Mode.Enabled);
 				}
 			}
 		}
@@ -190,7 +187,7 @@ namespace AliasEditor
 		private Document BuildCallLogDocument(string radioName, string wavFolder, List<VoiceCallLogInfo> callLogs, bool displayVolumeAsPercentage, bool displayAsImperialMeasurements, out bool hasPlacemarks)
 		{
 			Document document = new Document();
-			List<Folder> list = new List<Folder>();
+			List<Folder> folders = new List<Folder>();
 			string sourceWavPath = string.Empty;
 			hasPlacemarks = false;
 			foreach (VoiceCallLogInfo item in callLogs)
@@ -251,7 +248,7 @@ namespace AliasEditor
 						if (displayAsImperialMeasurements)
 						{
 							// 3.2808 feet per metre; for example 100 m gives 328.08 feet.
-							double altitudeFeet = Math.Round(item.CallInfo.LocalLatLong.Altitude * 3.2808, 2);
+							double altitudeFeet = Math.Round(item.CallInfo.LocalLatLong.Altitude * AppConstants.MetersToFeet, 2);
 							altitudeText = altitudeFeet.ToString("0.00").PadLeft(5, ' ') + " feet";
 						}
 					}
@@ -414,7 +411,7 @@ namespace AliasEditor
 						rxAltitudeText = item.CallDetails.RxLatLong.Altitude.ToString("0.00").PadLeft(5, ' ') + " metres";
 						if (displayAsImperialMeasurements)
 						{
-							double rxAltitudeFeet = Math.Round(item.CallDetails.RxLatLong.Altitude * 3.2808, 2);
+							double rxAltitudeFeet = Math.Round(item.CallDetails.RxLatLong.Altitude * AppConstants.MetersToFeet, 2);
 							rxAltitudeText = rxAltitudeFeet.ToString("0.00").PadLeft(5, ' ') + " feet";
 						}
 					}
@@ -441,7 +438,7 @@ namespace AliasEditor
 					dataFolder.AddFeature(rxPlacemark);
 				}
 				folder.AddFeature(dataFolder);
-				list.Add(folder);
+				folders.Add(folder);
 				// An existing file of the same name is never overwritten, so repeat exports keep
 				// the first copy. Copy errors are logged, and the placemark then points at a missing
 				// wav file.
@@ -483,9 +480,9 @@ namespace AliasEditor
 			document.AddStyle(StyleCatalog.CreateStyle30(0.0));
 			document.AddStyle(StyleCatalog.CreateStyle28(0.0));
 			document.AddStyle(StyleCatalog.CreateStyle29(0.0));
-			foreach (Folder item2 in list)
+			foreach (Folder callFolder in folders)
 			{
-				document.AddFeature(item2);
+				document.AddFeature(callFolder);
 			}
 			return document;
 		}
@@ -497,7 +494,7 @@ namespace AliasEditor
 		private Document BuildPinDocument(string radioName, List<VoiceCallLogInfo> callLogs, out bool hasPins)
 		{
 			Document document = new Document();
-			List<Folder> list = new List<Folder>();
+			List<Folder> folders = new List<Folder>();
 			hasPins = false;
 			Folder folder = new Folder();
 			if (!string.IsNullOrEmpty(radioName))
@@ -583,16 +580,16 @@ namespace AliasEditor
 				dataFolder.AddFeature(placemark);
 			}
 			folder.AddFeature(dataFolder);
-			list.Add(folder);
+			folders.Add(folder);
 			// Only the five RSSI styles used in this method are registered.
 			document.AddStyle(StyleCatalog.CreateStyle15(0.0));
 			document.AddStyle(StyleCatalog.CreateStyle16(0.0));
 			document.AddStyle(StyleCatalog.CreateStyle17(0.0));
 			document.AddStyle(StyleCatalog.CreateStyle18(0.0));
 			document.AddStyle(StyleCatalog.CreateStyle19(0.0));
-			foreach (Folder item3 in list)
+			foreach (Folder pinFolder in folders)
 			{
-				document.AddFeature(item3);
+				document.AddFeature(pinFolder);
 			}
 			return document;
 		}

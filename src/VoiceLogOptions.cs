@@ -41,7 +41,7 @@ namespace AliasEditor
             var session = new KmlExportSession();
             session.TabName = callsTabPage.Text;
             InitializeTabGrid(session);
-            callsTabPage.Controls.Add(session.Options);
+            callsTabPage.Controls.Add(session.Timeline);
             sessions.Add(session);
             this.Load += new System.EventHandler(VoiceLogOptions_Load);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(VoiceLogOptions_FormClosing);
@@ -75,17 +75,17 @@ namespace AliasEditor
         {
             if (!string.IsNullOrWhiteSpace(windowBounds))
             {
-                int[] b = windowBounds.Split(',').Select(int.Parse).ToArray();
-                Location = new System.Drawing.Point(b[0], b[1]);
-                Size = new System.Drawing.Size(b[2], b[3]);
+                int[] bounds = windowBounds.Split(',').Select(int.Parse).ToArray();
+                Location = new System.Drawing.Point(bounds[0], bounds[1]);
+                Size = new System.Drawing.Size(bounds[2], bounds[3]);
             }
             WindowState = FormWindowState.Normal;
         }
 
         private void SaveWindowBounds()
         {
-            System.Drawing.Rectangle r = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
-            windowBounds = string.Join(",", r.X, r.Y, r.Width, r.Height);
+            System.Drawing.Rectangle bounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
+            windowBounds = string.Join(",", bounds.X, bounds.Y, bounds.Width, bounds.Height);
         }
 
         private void VoiceLogOptions_Resize(object sender, System.EventArgs e)
@@ -111,28 +111,28 @@ namespace AliasEditor
         private void InitializeTabGrid(KmlExportSession session)
         {
             session.Table = CreateDataTable();
-            session.Options = new TimelineControl();
-            session.Options.Dock = DockStyle.Fill;
-            session.Options.EntryGrid.DataSource = session.Table;
-            session.Options.HideSecondaryRow();
-            session.Options.SetDetailsVisible(true);
-            session.Options.PlayRequested += (s, e) => PlayCall(session, 0);
-            session.Options.StopRequested += (s, e) => StopPlaying(session);
-            session.Options.NextRequested += (s, e) => PlayCall(session, 1);
-            session.Options.PreviousRequested += (s, e) => PlayCall(session, -1);
+            session.Timeline = new TimelineControl();
+            session.Timeline.Dock = DockStyle.Fill;
+            session.Timeline.EntryGrid.DataSource = session.Table;
+            session.Timeline.HideSecondaryRow();
+            session.Timeline.SetDetailsVisible(true);
+            session.Timeline.PlayRequested += (s, e) => PlayCall(session, 0);
+            session.Timeline.StopRequested += (s, e) => StopPlaying(session);
+            session.Timeline.NextRequested += (s, e) => PlayCall(session, 1);
+            session.Timeline.PreviousRequested += (s, e) => PlayCall(session, -1);
         }
 
         /// <summary>
         /// Column order is the order RefreshTab fills rows. CallIndex holds the call's position in
-        /// vcliList, so the player finds the call even if the grid is sorted.
+        /// VoiceCallLogs, so the player finds the call even if the grid is sorted.
         /// </summary>
         private DataTable CreateDataTable()
         {
-            DataTable dt = new DataTable();
+            DataTable table = new DataTable();
             foreach (string column in new[] { "File", "Date", "Direction", "Type of call", "Freq", "Call type", "To", "From", "RSSI", "Volume", "Zone", "Channel", "Duration", "Altitude" })
-                dt.Columns.Add(column, typeof(string));
-            dt.Columns.Add("CallIndex", typeof(int));
-            return dt;
+                table.Columns.Add(column, typeof(string));
+            table.Columns.Add("CallIndex", typeof(int));
+            return table;
         }
 
         public void SelectTab(string tabName)
@@ -146,7 +146,7 @@ namespace AliasEditor
             if (session != null)
             {
                 StopPlaying(session);
-                session.vcliList.Clear();
+                session.VoiceCallLogs.Clear();
                 session.KMLFileName = string.Empty;
             }
         }
@@ -160,7 +160,7 @@ namespace AliasEditor
             var session = sessions.Find(x => x.TabName == tabName);
             if (session != null)
             {
-                session.vcliList.AddRange(calls);
+                session.VoiceCallLogs.AddRange(calls);
                 session.KMLFileName = kmlFileName;
             }
         }
@@ -174,10 +174,10 @@ namespace AliasEditor
             if (session == null)
                 return;
             session.Table.Rows.Clear();
-            session.Options.SetHeader("Radio", new CallLogParser().FirstRadioSeries(session.vcliList));
-            for (int i = 0; i < session.vcliList.Count; i++)
+            session.Timeline.SetHeader("Radio", new CallLogParser().FirstRadioSeries(session.VoiceCallLogs));
+            for (int i = 0; i < session.VoiceCallLogs.Count; i++)
             {
-                VoiceCallLogInfo call = session.vcliList[i];
+                VoiceCallLogInfo call = session.VoiceCallLogs[i];
                 string altitude = call.CallInfo.LocalLatLong.IsAltValid ? UnitConverter.FormatDistance(call.CallInfo.LocalLatLong.Altitude, !useMetricMeasurements) : string.Empty;
                 session.Table.Rows.Add(new object[] {
                     call.FileName,
@@ -196,8 +196,8 @@ namespace AliasEditor
                     altitude,
                     i });
             }
-            session.entryCount = session.vcliList.Count;
-            session.Options.EntryGrid.Columns["CallIndex"].Visible = false;
+            session.entryCount = session.VoiceCallLogs.Count;
+            session.Timeline.EntryGrid.Columns["CallIndex"].Visible = false;
         }
 
         /// <summary>
@@ -206,25 +206,25 @@ namespace AliasEditor
         /// </summary>
         private void PlayCall(KmlExportSession session, int step)
         {
-            DataGridView grid = session.Options.EntryGrid;
+            DataGridView grid = session.Timeline.EntryGrid;
             if (grid.Rows.Count == 0)
                 return;
             int row = grid.CurrentRow == null ? 0 : grid.CurrentRow.Index;
             row = Math.Max(0, Math.Min(grid.Rows.Count - 1, row + step));
             grid.CurrentCell = grid.Rows[row].Cells[0];
-            VoiceCallLogInfo call = session.vcliList[(int)grid.Rows[row].Cells["CallIndex"].Value];
+            VoiceCallLogInfo call = session.VoiceCallLogs[(int)grid.Rows[row].Cells["CallIndex"].Value];
             string path = Path.Combine(call.WavFileStorageLocation, call.FileName);
             if (string.IsNullOrEmpty(call.WavFileStorageLocation) || !File.Exists(path))
                 path = call.LongFileName;
             StopPlaying(session);
             session.pageIndex = row;
-            session.Options.ShowEntry(call.FileName, call.DurationOfFile);
+            session.Timeline.ShowEntry(call.FileName, call.DurationOfFile);
             try
             {
                 player = new System.Media.SoundPlayer(path);
                 player.Play();
-                session.Options.StartTiming();
-                session.Options.SetPlayHighlight(true);
+                session.Timeline.StartTiming();
+                session.Timeline.SetPlayHighlight(true);
             }
             catch (Exception ex)
             {
@@ -238,8 +238,8 @@ namespace AliasEditor
                 player.Stop();
             if (session != null)
             {
-                session.Options.StopTiming();
-                session.Options.SetPlayHighlight(false);
+                session.Timeline.StopTiming();
+                session.Timeline.SetPlayHighlight(false);
             }
         }
 
@@ -278,9 +278,9 @@ namespace AliasEditor
             var session = sessions.Find(x => x.TabName == callsTabControl.SelectedTab.Text);
             if (session == null)
                 return;
-            List<VoiceCallLogInfo> calls = session.Options.EntryGrid.SelectedRows.Cast<DataGridViewRow>()
+            List<VoiceCallLogInfo> calls = session.Timeline.EntryGrid.SelectedRows.Cast<DataGridViewRow>()
                 .OrderBy(r => r.Index)
-                .Select(r => session.vcliList[(int)r.Cells["CallIndex"].Value]).ToList();
+                .Select(r => session.VoiceCallLogs[(int)r.Cells["CallIndex"].Value]).ToList();
             string folder = string.IsNullOrEmpty(session.KMLFileName) ? InitialDirectory : Path.GetDirectoryName(session.KMLFileName);
             try
             {
