@@ -36,8 +36,8 @@ namespace AliasEditor
         private void RefreshIfDue()
         {
             // 仅在标记了待刷新且距上次刷新超过 50 ms 时才刷新
-            if (!isConnected) return;
-            // The pending flag is isConnected, set by MarkRefreshPending. A pending refresh that
+            if (!isRefreshPending) return;
+            // The pending flag is isRefreshPending, set by MarkRefreshPending. A pending refresh that
             // arrives within 50 ms of the last one is skipped, not queued, and waits for the next
             // call once the interval has passed.
             if ((System.DateTime.Now - lastRefreshTime).TotalMilliseconds < 50d) return;
@@ -82,7 +82,7 @@ namespace AliasEditor
 
         private void MarkRefreshPending()
         {
-            isConnected = true;
+            isRefreshPending = true;
         }
 
         private void UpdateRowCount()
@@ -98,7 +98,7 @@ namespace AliasEditor
 
             // The pending flag is cleared and the timestamp taken before counting. A mark made
             // while the count runs therefore schedules another refresh.
-            isConnected = false;
+            isRefreshPending = false;
             lastRefreshTime = System.DateTime.Now;
 
             // 更新数量标签

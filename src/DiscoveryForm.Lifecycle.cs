@@ -14,7 +14,7 @@ namespace AliasEditor
 
         public DiscoveryForm()
         {
-            isKmlExportEnabled = true;
+            isShowingAllUnits = true;
             placemarks = new Dictionary<String, PageEntry>();
             exportLock = new object();
             lastRefreshTime = DateTime.MinValue;
@@ -204,7 +204,7 @@ namespace AliasEditor
 
             menuItemOne.Click += OnRowFilterClick;
             allUnitsMenuItem.Click += OnRowFilterClick;
-            isKmlExportEnabled = true;
+            isShowingAllUnits = true;
 
             unitsButton.Text = StringTable.ReadString(21100).Length > StringTable.ReadString(21160).Length ? StringTable.ReadString(21100) : StringTable.ReadString(21160);
             unitsButton.AutoSize = false;
@@ -216,14 +216,14 @@ namespace AliasEditor
             menuItemFour.Click += OnUnitsMenuClick;
             clearButton.Click += OnRefreshRequested;
             exportKmlButton.Click += ToggleButtonClick;
-            isRefreshing = false;
+            isActiveMode = false;
 
             boldLabel.Text = StringTable.ReadString(397);
             boldLabel.ForeColor = Color.Black;
             statusLabel.Text = StringTable.ReadString(25234);
             thirdToolButton.Enabled = false;
             thirdToolButton.Visible = false;
-            lastFlushTime = DateTime.MinValue;
+            lastExportTime = DateTime.MinValue;
 
             comLink = new MessageReceiver();
             history = new List<HistoryEntry>();
@@ -327,7 +327,7 @@ namespace AliasEditor
             isStopRequested = true;
             hasPortSelected = false;
             deviceOnline = false;
-            isSerialReady = false;
+            wasLinkRunning = false;
             pollTimer.Enabled = false;
             comLink.Stop();
             ClosePort();

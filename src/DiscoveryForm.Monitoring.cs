@@ -32,9 +32,9 @@ namespace AliasEditor
 
 		#region Fields
 
-		private bool isKmlExportEnabled;    // Are we showing all units or only the most recent per each entry?
+		private bool isShowingAllUnits;    // Are we showing all units or only the most recent per each entry?
 
-		private bool isSerialReady;    // Was the com link running when last checked? - monitors for status changes
+		private bool wasLinkRunning;    // Was the com link running when last checked? - monitors for status changes
 
 		private System.Timers.Timer pollTimer;    // Timer that periodically performs the communications
 
@@ -46,9 +46,9 @@ namespace AliasEditor
 
 		private bool deviceOnline;    // True if data has been received recently
 
-		private bool isConnectPending;    // The data flow state that was last written to the log
+		private bool loggedDeviceOnline;    // The data flow state that was last written to the log
 
-		private DateTime lastFlushTime;    // The last time ExportKml was run by the timer
+		private DateTime lastExportTime;    // The last time ExportKml was run by the timer
 
 		private DataTable unitTable;    // Contains the data displayed on the screen
 
@@ -58,7 +58,7 @@ namespace AliasEditor
 
 		private int rssiColumnWidth;   // Stored width of the third tracked column
 
-		private bool isDisplayAllUnits;    // True while column width changes should not be recorded
+		private bool isApplyingColumnWidths;    // True while column width changes should not be recorded
 
 		private MessageReceiver comLink;
 		private RadioDiscoveryTool.IDASConfigurationItems configuration; // Holds the com port and display settings
@@ -81,7 +81,7 @@ namespace AliasEditor
 			}
 
 			// Width changes are not recorded while this flag is set.
-			if (isDisplayAllUnits)
+			if (isApplyingColumnWidths)
 			{
 				return;
 			}
@@ -379,7 +379,7 @@ namespace AliasEditor
 		private void OnFormLoad(object sender, EventArgs e) // Sent before this window is shown
 		{
 			deviceOnline = false;  // Assume no data is flowing yet
-			isSerialReady = false; // Assume the com link is not running
+			wasLinkRunning = false; // Assume the com link is not running
 			UpdateStatusDisplay();   // Get the current state displayed on the form
 			RefreshButtonState();    // Enable or disable buttons
 
@@ -459,27 +459,27 @@ namespace AliasEditor
 			RefreshIfDue();
 
 			// Is it time to export again?
-			if (DateTime.Now - lastFlushTime > TimeSpan.FromSeconds(30))
+			if (DateTime.Now - lastExportTime > TimeSpan.FromSeconds(30))
 			{
 				ExportKml();
-				lastFlushTime = DateTime.Now;
+				lastExportTime = DateTime.Now;
 			}
 
 			#region Update Communication Status
 
 			// Is the status that data is flowing different than what we might've previously known about
-			if (isConnectPending != deviceOnline)
+			if (loggedDeviceOnline != deviceOnline)
 			{
-				isConnectPending = deviceOnline;
+				loggedDeviceOnline = deviceOnline;
 				DailyFileLog.WriteLog(string.Format(StringTable.ReadString(20626), deviceOnline), Mode.Off);
 			}
 
 			CheckMonitoringState();    // Open the com port as necessary
 
 			// Did the running state of the com link change?
-			if (isSerialReady != comLink.IsRunning)
+			if (wasLinkRunning != comLink.IsRunning)
 			{
-				isSerialReady = comLink.IsRunning;
+				wasLinkRunning = comLink.IsRunning;
 				if (comLink.IsRunning)
 				{
 
@@ -504,20 +504,20 @@ namespace AliasEditor
 				return;
 			}
 
-			var wasShowingAll = isKmlExportEnabled;
+			var wasShowingAll = isShowingAllUnits;
 
 			if (menuItem.Tag.ToString() == StringTable.ReadString(20699))
 			{
-				isKmlExportEnabled = true;
+				isShowingAllUnits = true;
 				displayUnitsDropDown.Text = StringTable.ReadString(20714);
 			}
 			else if (menuItem.Tag.ToString() == StringTable.ReadString(20753))
 			{
-				isKmlExportEnabled = false;
+				isShowingAllUnits = false;
 				displayUnitsDropDown.Text = StringTable.ReadString(20768);
 			}
 
-			if (!isKmlExportEnabled)   // Show the most recent unit per each entry
+			if (!isShowingAllUnits)   // Show the most recent unit per each entry
 			{
 				unitTable.DefaultView.RowFilter = StringTable.ReadString(20819);
 			}
@@ -529,7 +529,7 @@ namespace AliasEditor
 			RefreshHeaders();    // Update the grid
 
 			// The row count and export are refreshed only when the filter actually changed.
-			if (wasShowingAll != isKmlExportEnabled)
+			if (wasShowingAll != isShowingAllUnits)
 			{
 				UpdateRowCount();
 				ExportKml();

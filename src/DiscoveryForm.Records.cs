@@ -12,17 +12,17 @@ namespace AliasEditor
 
 		private void ToggleButtonClick(object sender, EventArgs e)
 		{
-			bool previousActiveModeState = isRefreshing;
-			isRefreshing = !isRefreshing;
+			bool previousActiveModeState = isActiveMode;
+			isActiveMode = !isActiveMode;
 			// Duplicates are collapsed only on the change from active to static mode; entering
 			// active mode leaves every row in place.
-			if (isRefreshing == false && previousActiveModeState == true)
+			if (isActiveMode == false && previousActiveModeState == true)
 			{
 				RemoveDuplicateRows();
 				boldLabel.Text = "Static Mode";
 				boldLabel.ForeColor = System.Drawing.Color.Black;
 			}
-			else if (isRefreshing == true)
+			else if (isActiveMode == true)
 			{
 				boldLabel.Text = "Active Mode";
 				boldLabel.ForeColor = System.Drawing.Color.Green;

@@ -71,7 +71,7 @@ namespace AliasEditor
                 UnitCallRecord record = ToUnitRecord(entry);
                 if (record != null)
                 {
-                    if (isRefreshing)
+                    if (isActiveMode)
                     {
                         // Active mode keeps every report as its own row, newest first.
                         DataRow row = unitTable.NewRow();
@@ -156,7 +156,7 @@ namespace AliasEditor
         {
             // While this flag is set, OnColumnWidthChanged ignores width events, so setting widths
             // here cannot overwrite the stored values midway through.
-            isDisplayAllUnits = true;
+            isApplyingColumnWidths = true;
             if (dataGrid.Columns.Contains(StringTable.ReadString(19533)))
             {
                 dataGrid.Columns[StringTable.ReadString(19533)].Width = firstColumnWidth;
@@ -169,7 +169,7 @@ namespace AliasEditor
             {
                 dataGrid.Columns[StringTable.ReadString(19604)].Width = rssiColumnWidth;
             }
-            isDisplayAllUnits = false;
+            isApplyingColumnWidths = false;
         }
 
         private void CaptureColumnWidths()
@@ -209,7 +209,7 @@ namespace AliasEditor
             KmlBuilder.AddStyles(document);
             Dictionary<string, PageEntry> entries = new Dictionary<string, PageEntry>();
 
-            if (isRefreshing)
+            if (isActiveMode)
             {
                 UnitQuery query = new UnitQuery
                 {
@@ -328,7 +328,7 @@ namespace AliasEditor
                 if (File.Exists(targetPath)) File.Delete(targetPath);
                 File.Move(tempPath, targetPath);
 
-                SaveSnapshot(entries, isRefreshing);
+                SaveSnapshot(entries, isActiveMode);
             }
         }
 

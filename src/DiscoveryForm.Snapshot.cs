@@ -24,7 +24,7 @@ namespace AliasEditor
             // Any change of the compare mode, or no earlier save, makes the previous snapshot
             // unusable for diffing, so every old group is listed as removed and every current
             // group as added.
-            bool resetAll = !this.lastConnectResult.HasValue || this.lastConnectResult.Value != fullCompare;
+            bool resetAll = !this.lastSnapshotFullCompare.HasValue || this.lastSnapshotFullCompare.Value != fullCompare;
 
             var removedGroups = new List<string>();
             var removedEntries = new List<string>();
@@ -230,7 +230,7 @@ namespace AliasEditor
             // The new snapshot and mode are stored only after the file has been written; if
             // writing throws, the next save diffs against the same old state again.
             this.placemarks = data;
-            this.lastConnectResult = fullCompare;
+            this.lastSnapshotFullCompare = fullCompare;
         }
 
         private static void WriteSection(XmlWriter writer, PageEntry section)

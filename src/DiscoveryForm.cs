@@ -45,14 +45,14 @@ namespace AliasEditor
         /// Nullable, so it can hold a third state besides true and false: null until the first
         /// snapshot is saved, then the compare mode of that save.
         /// </summary>
-        private bool? lastConnectResult;
+        private bool? lastSnapshotFullCompare;
         /// <summary>
         /// Readonly, so it can only be assigned in a constructor or initializer, and every lock on
         /// it uses the same object for the life of the form.
         /// </summary>
         private readonly object exportLock;
 
-        private bool isConnected;
+        private bool isRefreshPending;
         private DateTime lastRefreshTime;
         const int RefreshThrottleMs = 50;
 
@@ -68,7 +68,7 @@ namespace AliasEditor
 
         private bool isLogging;
 
-        private bool isRefreshing;
+        private bool isActiveMode;
 
         private BindingSource bindingSource;
 
