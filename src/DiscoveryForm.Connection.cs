@@ -46,7 +46,7 @@ namespace AliasEditor
                 }
                 DailyFileLog.WriteLog(StringTable.ReadString(24256) + this.configuration.IDASComPort, Mode.Off);
 
-                this.gpsPort = new System.IO.Ports.SerialPort(this.configuration.IDASComPort, this.configuration.IDASBaudRate);
+                this.serialPort = new System.IO.Ports.SerialPort(this.configuration.IDASComPort, this.configuration.IDASBaudRate);
                 // The stop and port-selected flags are read again after each step that can take
                 // time, so a stop request made meanwhile ends the attempt and the port that was
                 // just created is released at once.
@@ -55,7 +55,7 @@ namespace AliasEditor
                 DailyFileLog.WriteLog(StringTable.ReadString(24335), Mode.Off);
                 // Logging is switched on only when the link accepts the port; on refusal the port
                 // is closed again, so a failed start leaves no handle open.
-                if (this.comLink.Start(this.gpsPort)) {
+                if (this.comLink.Start(this.serialPort)) {
                     DailyFileLog.WriteLog(StringTable.ReadString(24446), Mode.Off);
                     this.isLogging = true;
                 } else {
@@ -322,12 +322,12 @@ namespace AliasEditor
             if (this.isStopRequested||!this.hasPortSelected) {
                 return;
             }
-            // Messages from an earlier request are cleared before asking again, so the list only
+            // Talk group names from an earlier request are cleared before asking again, so the list only
             // holds results of this attempt.
-            this.errorMessages.Clear();
+            this.talkGroupNames.Clear();
             if (!string.IsNullOrEmpty(this.configuration.IDASComPort)) {
-                if (this.gpsPort != null) {
-                    DeviceClient client = new DeviceClient(this.gpsPort);
+                if (this.serialPort != null) {
+                    DeviceClient client = new DeviceClient(this.serialPort);
                     DeviceMessageEventArgs response = client.SendAndWait(new DeviceMessageEventArgs(StringTable.ReadString(294), StringTable.ReadString(561), StringTable.ReadString(411), new List<string>()), this.comLink, DiscoveryForm.DefaultTimeout, null, null);
                     if (response != null) {
                         if (response.MessageType == StringTable.ReadString(301)) {

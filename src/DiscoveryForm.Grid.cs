@@ -345,7 +345,7 @@ namespace AliasEditor
         // 设置主窗体引用
         public void SetStatusReporter(MainForm parent)
         {
-            kmlExporter = parent;
+            mainForm = parent;
         }
 
         // 返回串口连接状态的辅助信息
@@ -385,7 +385,7 @@ namespace AliasEditor
             // A non-empty alias in the configured list wins. Otherwise the dictionary is used, and
             // an id found in neither gives an empty string.
             if (unitInfo != null && !string.IsNullOrEmpty(unitInfo.Alias)) aliasName = unitInfo.Alias;
-            else errorMessages.TryGetValue(talkGroup, out aliasName);
+            else talkGroupNames.TryGetValue(talkGroup, out aliasName);
             return aliasName ?? string.Empty;
         }
 

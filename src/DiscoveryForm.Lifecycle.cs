@@ -227,7 +227,7 @@ namespace AliasEditor
 
             comLink = new MessageReceiver();
             history = new List<HistoryEntry>();
-            errorMessages = new Dictionary<int, String>();
+            talkGroupNames = new Dictionary<int, String>();
             comLink.FrameReceived += OnMessageReceived;
             comLink.Closed += OnFormLoad;
 
@@ -293,15 +293,15 @@ namespace AliasEditor
 
         private void ClosePort()
         {
-            if (gpsPort == null)
+            if (serialPort == null)
                 return;
 
             // Closing and disposing each have their own guard. A failure while closing still lets
             // Dispose run, and neither failure stops the shutdown in StopScanning.
             try
             {
-                if (gpsPort.IsOpen)
-                    gpsPort.Close();
+                if (serialPort.IsOpen)
+                    serialPort.Close();
             }
             catch
             {
@@ -309,7 +309,7 @@ namespace AliasEditor
 
             try
             {
-                gpsPort.Dispose();
+                serialPort.Dispose();
             }
             catch
             {
@@ -317,7 +317,7 @@ namespace AliasEditor
 
             // Clearing the reference makes ClosePort safe to call more than once. The null check
             // at the top then returns at once.
-            gpsPort = null;
+            serialPort = null;
         }
 
         private void StopScanning()

@@ -58,13 +58,13 @@ namespace AliasEditor
 
         private List<HistoryEntry> history;
 
-        private Dictionary<int, string> errorMessages;
+        private Dictionary<int, string> talkGroupNames;
 
         /// <summary>
         /// Our serial port
         /// </summary>
         /// <remarks></remarks>
-        System.IO.Ports.SerialPort gpsPort;
+        System.IO.Ports.SerialPort serialPort;
 
         private bool isLogging;
 
@@ -72,6 +72,6 @@ namespace AliasEditor
 
         private BindingSource bindingSource;
 
-        MainForm kmlExporter;
+        MainForm mainForm;
     }
 }
