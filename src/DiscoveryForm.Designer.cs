@@ -78,20 +78,20 @@ namespace AliasEditor
 			this.statusController = new NoActivateToolStrip();
 			this.connectButton = new ToolStripButton();
 			this.connectSeparator = new ToolStripSeparator();
-			this.exportKmlButton = new ToolStripButton();
-			this.boldLabel = new ToolStripLabel();
+			this.modeButton = new ToolStripButton();
+			this.modeLabel = new ToolStripLabel();
 			this.exportSeparator = new ToolStripSeparator();
-			this.thirdToolButton = new ToolStripButton();
+			this.settingsButton = new ToolStripButton();
 			this.thirdSeparator = new ToolStripSeparator();
-			this.clearButton = new ToolStripButton();
+			this.helpButton = new ToolStripButton();
 			this.clearSeparator = new ToolStripSeparator();
 			this.displayUnitsDropDown = new ToolStripDropDownButton();
-			this.menuItemOne = new ToolStripMenuItem();
+			this.validGpsMenuItem = new ToolStripMenuItem();
 			this.allUnitsMenuItem = new ToolStripMenuItem();
 			this.displayMenuSeparator = new ToolStripSeparator();
 			this.unitsButton = new ToolStripDropDownButton();
 			this.imperialMenuItem = new ToolStripMenuItem();
-			this.menuItemFour = new ToolStripMenuItem();
+			this.metricMenuItem = new ToolStripMenuItem();
 			this.statusStrip.SuspendLayout();
 			this.gridStyle.SuspendLayout();
 			this.dataTabPage.SuspendLayout();
@@ -177,12 +177,12 @@ namespace AliasEditor
 			{
 				this.connectButton,
 				this.connectSeparator,
-				this.exportKmlButton,
-				this.boldLabel,
+				this.modeButton,
+				this.modeLabel,
 				this.exportSeparator,
-				this.thirdToolButton,
+				this.settingsButton,
 				this.thirdSeparator,
-				this.clearButton,
+				this.helpButton,
 				this.clearSeparator,
 				this.displayUnitsDropDown,
 				this.displayMenuSeparator,
@@ -214,23 +214,23 @@ namespace AliasEditor
 			// 
 			// tsbtn_OCT_RADIOCBSD_STARTCALIBRATION
 			// 
-			this.exportKmlButton.BackColor = SystemColors.ControlLight;
-			this.exportKmlButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
-			this.exportKmlButton.ForeColor = Color.Maroon;
-			this.exportKmlButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_STARTCALIBRATION.Image");
-			this.exportKmlButton.ImageTransparentColor = Color.Magenta;
-			this.exportKmlButton.Name = "tsbtn_OCT_RADIOCBSD_STARTCALIBRATION";
-			this.exportKmlButton.Size = new Size(135, 28);
-			this.exportKmlButton.Text = "STARTCALIBRATION";
-			this.exportKmlButton.ToolTipText = "Start CBSD calibration process. This should only be used by the manufacturer";
+			this.modeButton.BackColor = SystemColors.ControlLight;
+			this.modeButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.modeButton.ForeColor = Color.Maroon;
+			this.modeButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_STARTCALIBRATION.Image");
+			this.modeButton.ImageTransparentColor = Color.Magenta;
+			this.modeButton.Name = "tsbtn_OCT_RADIOCBSD_STARTCALIBRATION";
+			this.modeButton.Size = new Size(135, 28);
+			this.modeButton.Text = "STARTCALIBRATION";
+			this.modeButton.ToolTipText = "Start CBSD calibration process. This should only be used by the manufacturer";
 			// 
 			// tslbl_OCT_RADIOCBSD_COUNT
 			// 
-			this.boldLabel.Font = new Font("Tahoma", 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
-			this.boldLabel.ForeColor = Color.Green;
-			this.boldLabel.Name = "tslbl_OCT_RADIOCBSD_COUNT";
-			this.boldLabel.Size = new Size(75, 28);
-			this.boldLabel.Text = "UnitCount";
+			this.modeLabel.Font = new Font("Tahoma", 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			this.modeLabel.ForeColor = Color.Green;
+			this.modeLabel.Name = "tslbl_OCT_RADIOCBSD_COUNT";
+			this.modeLabel.Size = new Size(75, 28);
+			this.modeLabel.Text = "UnitCount";
 			// 
 			// tss_OCT_Seperator_02
 			// 
@@ -239,13 +239,13 @@ namespace AliasEditor
 			// 
 			// tsbtn_OCT_RADIOCBSD_CONFIGURELTE
 			// 
-			this.thirdToolButton.BackColor = SystemColors.ControlLight;
-			this.thirdToolButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
-			this.thirdToolButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_CONFIGURELTE.Image");
-			this.thirdToolButton.ImageTransparentColor = Color.Magenta;
-			this.thirdToolButton.Name = "tsbtn_OCT_RADIOCBSD_CONFIGURELTE";
-			this.thirdToolButton.Size = new Size(89, 28);
-			this.thirdToolButton.Text = "CONFIGURE";
+			this.settingsButton.BackColor = SystemColors.ControlLight;
+			this.settingsButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.settingsButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_CONFIGURELTE.Image");
+			this.settingsButton.ImageTransparentColor = Color.Magenta;
+			this.settingsButton.Name = "tsbtn_OCT_RADIOCBSD_CONFIGURELTE";
+			this.settingsButton.Size = new Size(89, 28);
+			this.settingsButton.Text = "CONFIGURE";
 			// 
 			// tss_OCT_Seperator_03
 			// 
@@ -254,13 +254,13 @@ namespace AliasEditor
 			// 
 			// tsbtn_OCT_RADIOCBSD_GPS_LTE
 			// 
-			this.clearButton.BackColor = SystemColors.ControlLight;
-			this.clearButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
-			this.clearButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_GPS_LTE.Image");
-			this.clearButton.ImageTransparentColor = Color.Magenta;
-			this.clearButton.Name = "tsbtn_OCT_RADIOCBSD_GPS_LTE";
-			this.clearButton.Size = new Size(163, 28);
-			this.clearButton.Text = "CONFIGURE GPS";
+			this.helpButton.BackColor = SystemColors.ControlLight;
+			this.helpButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.helpButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_GPS_LTE.Image");
+			this.helpButton.ImageTransparentColor = Color.Magenta;
+			this.helpButton.Name = "tsbtn_OCT_RADIOCBSD_GPS_LTE";
+			this.helpButton.Size = new Size(163, 28);
+			this.helpButton.Text = "CONFIGURE GPS";
 			// 
 			// tss_OCT_Seperator_04
 			// 
@@ -272,7 +272,7 @@ namespace AliasEditor
 			this.displayUnitsDropDown.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.displayUnitsDropDown.DropDownItems.AddRange(new ToolStripItem[]
 			{
-				this.menuItemOne,
+				this.validGpsMenuItem,
 				this.allUnitsMenuItem
 			});
 			this.displayUnitsDropDown.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_IDAS_TOOLS.Image");
@@ -284,10 +284,10 @@ namespace AliasEditor
 			// 
 			// tsmi_OCT_IDAS_AKLIAS
 			// 
-			this.menuItemOne.Name = "tsmi_OCT_IDAS_AKLIAS";
-			this.menuItemOne.Size = new Size(207, 28);
-			this.menuItemOne.Tag = StringTable.ReadString(20753);
-			this.menuItemOne.Text = DisplayValidGpsText;
+			this.validGpsMenuItem.Name = "tsmi_OCT_IDAS_AKLIAS";
+			this.validGpsMenuItem.Size = new Size(207, 28);
+			this.validGpsMenuItem.Tag = StringTable.ReadString(20753);
+			this.validGpsMenuItem.Text = DisplayValidGpsText;
 			// 
 			// tsmi_OCT_IDAS_PROPAGATION
 			// 
@@ -307,7 +307,7 @@ namespace AliasEditor
 			this.unitsButton.DropDownItems.AddRange(new ToolStripItem[]
 			{
 				this.imperialMenuItem,
-				this.menuItemFour
+				this.metricMenuItem
 			});
 			this.unitsButton.ImageTransparentColor = Color.Magenta;
 			this.unitsButton.Name = "tsbtn_OCT_RDU_TOOLS";
@@ -324,10 +324,10 @@ namespace AliasEditor
 			// 
 			// tsmi_OCT_RDU_MASTERLEVELOR
 			// 
-			this.menuItemFour.Name = "tsmi_OCT_RDU_MASTERLEVELOR";
-			this.menuItemFour.Size = new Size(209, 28);
-			this.menuItemFour.Tag = StringTable.ReadString(21147);
-			this.menuItemFour.Text = MetricUnitsText;
+			this.metricMenuItem.Name = "tsmi_OCT_RDU_MASTERLEVELOR";
+			this.metricMenuItem.Size = new Size(209, 28);
+			this.metricMenuItem.Tag = StringTable.ReadString(21147);
+			this.metricMenuItem.Text = MetricUnitsText;
 			// 
 			// OCT_RADIOCBSD_UI
 			// 
@@ -383,15 +383,15 @@ namespace AliasEditor
 
 		private ToolStripSeparator connectSeparator;
 
-		private ToolStripButton exportKmlButton;
+		private ToolStripButton modeButton;
 
 		private ToolStripSeparator exportSeparator;
 
-		private ToolStripButton thirdToolButton;
+		private ToolStripButton settingsButton;
 
 		private ToolStripSeparator thirdSeparator;
 
-		private ToolStripButton clearButton;
+		private ToolStripButton helpButton;
 
 		private ToolStripSeparator clearSeparator;
 
@@ -401,9 +401,9 @@ namespace AliasEditor
 
 		private DataGridView dataGrid;
 
-		private ToolStripLabel boldLabel;
+		private ToolStripLabel modeLabel;
 
-		private ToolStripMenuItem menuItemOne;
+		private ToolStripMenuItem validGpsMenuItem;
 
 		private ToolStripMenuItem allUnitsMenuItem;
 
@@ -411,6 +411,6 @@ namespace AliasEditor
 
 		private ToolStripMenuItem imperialMenuItem;
 
-		private ToolStripMenuItem menuItemFour;
+		private ToolStripMenuItem metricMenuItem;
 	}
 }

@@ -202,7 +202,7 @@ namespace AliasEditor
             // before AutoSize is turned off, then given its starting caption.
             displayUnitsDropDown.Text = StringTable.ReadString(20714);
 
-            menuItemOne.Click += OnRowFilterClick;
+            validGpsMenuItem.Click += OnRowFilterClick;
             allUnitsMenuItem.Click += OnRowFilterClick;
             isShowingAllUnits = true;
 
@@ -213,16 +213,16 @@ namespace AliasEditor
             unitsButton.Text = StringTable.ReadString(21100);
 
             imperialMenuItem.Click += OnUnitsMenuClick;
-            menuItemFour.Click += OnUnitsMenuClick;
-            clearButton.Click += OnRefreshRequested;
-            exportKmlButton.Click += ToggleButtonClick;
+            metricMenuItem.Click += OnUnitsMenuClick;
+            helpButton.Click += OnRefreshRequested;
+            modeButton.Click += ToggleButtonClick;
             isActiveMode = false;
 
-            boldLabel.Text = StringTable.ReadString(397);
-            boldLabel.ForeColor = Color.Black;
+            modeLabel.Text = StringTable.ReadString(397);
+            modeLabel.ForeColor = Color.Black;
             statusLabel.Text = StringTable.ReadString(25234);
-            thirdToolButton.Enabled = false;
-            thirdToolButton.Visible = false;
+            settingsButton.Enabled = false;
+            settingsButton.Visible = false;
             lastExportTime = DateTime.MinValue;
 
             comLink = new MessageReceiver();

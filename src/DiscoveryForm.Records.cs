@@ -19,13 +19,13 @@ namespace AliasEditor
 			if (isActiveMode == false && previousActiveModeState == true)
 			{
 				RemoveDuplicateRows();
-				boldLabel.Text = "Static Mode";
-				boldLabel.ForeColor = System.Drawing.Color.Black;
+				modeLabel.Text = "Static Mode";
+				modeLabel.ForeColor = System.Drawing.Color.Black;
 			}
 			else if (isActiveMode == true)
 			{
-				boldLabel.Text = "Active Mode";
-				boldLabel.ForeColor = System.Drawing.Color.Green;
+				modeLabel.Text = "Active Mode";
+				modeLabel.ForeColor = System.Drawing.Color.Green;
 			}
 
 			UpdateRowCount();
