@@ -28,7 +28,7 @@ namespace AliasEditor
 			return string.Empty;
 		}
 
-		private void ApplyColumnWidths2()
+		private void ResetColumnWidths()
 		{
 			// The widths are reset to the 115/55/65 defaults on every call, which undoes any value
 			// stored in these fields earlier.

@@ -193,7 +193,7 @@ namespace AliasEditor
             dataGrid.DataBindingComplete += OnDataBindingComplete;
             dataGrid.CellFormatting += OnCellFormatting;
             dataGrid.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
-            dataGrid.MouseUp += OnGridMouseDown;
+            dataGrid.MouseUp += OnGridMouseUp;
             dataGrid.MouseClick += OnGridRightClick;
 
             displayUnitsDropDown.Text = StringTable.ReadString(20714).Length > StringTable.ReadString(20768).Length ? StringTable.ReadString(20714) : StringTable.ReadString(20768);
@@ -214,7 +214,7 @@ namespace AliasEditor
 
             imperialMenuItem.Click += OnUnitsMenuClick;
             metricMenuItem.Click += OnUnitsMenuClick;
-            helpButton.Click += OnRefreshRequested;
+            helpButton.Click += OnHelpClick;
             modeButton.Click += ToggleButtonClick;
             isActiveMode = false;
 
@@ -229,7 +229,7 @@ namespace AliasEditor
             history = new List<HistoryEntry>();
             talkGroupNames = new Dictionary<int, String>();
             comLink.FrameReceived += OnMessageReceived;
-            comLink.Closed += OnFormLoad;
+            comLink.Closed += OnLinkClosed;
 
             UpdateStatusDisplay();
 

@@ -104,7 +104,7 @@ namespace AliasEditor
 			}
 		}
 
-		private void OnGridMouseDown(object sender, MouseEventArgs e) // Raised on any click on the display datagridview
+		private void OnGridMouseUp(object sender, MouseEventArgs e) // Raised on any click on the display datagridview
 		{
 			if (e.Button == MouseButtons.Left)
 			{
@@ -376,7 +376,7 @@ namespace AliasEditor
 			comPortLabel.Text = configuration.IDASComPort;
 		}
 
-		private void OnFormLoad(object sender, EventArgs e) // Sent before this window is shown
+		private void OnLinkClosed(object sender, EventArgs e) // Raised when the com link closes
 		{
 			deviceOnline = false;  // Assume no data is flowing yet
 			wasLinkRunning = false; // Assume the com link is not running

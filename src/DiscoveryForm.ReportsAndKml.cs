@@ -111,7 +111,7 @@ namespace AliasEditor
             }
         }
 
-        private void OnRefreshRequested(object sender, EventArgs e)
+        private void OnHelpClick(object sender, EventArgs e)
         {
             try
             {
