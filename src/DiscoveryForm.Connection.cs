@@ -64,19 +64,19 @@ namespace AliasEditor
                     this.isLogging = false;
                 }
             }
-            catch (System.ArgumentException arg) {
+            catch (System.ArgumentException ex) {
                 this.ClosePort();
-                DailyFileLog.WriteLog(StringTable.ReadString(24746) + arg.Message, Mode.Off);
+                DailyFileLog.WriteLog(StringTable.ReadString(24746) + ex.Message, Mode.Off);
                 this.isLogging = false;
             }
-            catch (System.UnauthorizedAccessException ex2) {
+            catch (System.UnauthorizedAccessException ex) {
                 this.ClosePort();
-                DailyFileLog.WriteLog(StringTable.ReadString(24853) + ex2.Message, Mode.Off);
+                DailyFileLog.WriteLog(StringTable.ReadString(24853) + ex.Message, Mode.Off);
                 this.isLogging = false;
             }
-            catch (System.Exception ex3) {
+            catch (System.Exception ex) {
                 this.ClosePort();
-                DailyFileLog.WriteLog(StringTable.ReadString(24974) + ex3.GetType().Name + StringTable.ReadString(25051) + ex3.Message, Mode.Enabled);
+                DailyFileLog.WriteLog(StringTable.ReadString(24974) + ex.GetType().Name + StringTable.ReadString(25051) + ex.Message, Mode.Enabled);
                 this.isLogging = false;
             }
             finally {
@@ -216,9 +216,9 @@ namespace AliasEditor
             /// </summary>
             internal bool IsStatusOk(System.Data.DataRow row)
             {
-                string arg = System.Data.DataRowExtensions.Field<string>(row, StringTable.ReadString(19645));
-                if (!(arg == StringTable.ReadString(517))) {
-                    return arg == StringTable.ReadString(483);
+                string message = System.Data.DataRowExtensions.Field<string>(row, StringTable.ReadString(19645));
+                if (!(message == StringTable.ReadString(517))) {
+                    return message == StringTable.ReadString(483);
                 }
                 return true;
             }

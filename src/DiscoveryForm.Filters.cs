@@ -170,10 +170,10 @@ namespace AliasEditor
                 // Looks up the nearest call record for the same unit and talk group. An
                 // affirmative one at a different time marks this report as stale, so it is
                 // dropped; an exact timestamp match is kept.
-                UnitCallRecord message = this.Owner.FindNearestRecord(unitID, this.Owner.FormatId(response.Channel), response.Timestamp);
-                if (message != null)
+                UnitCallRecord nearest = this.Owner.FindNearestRecord(unitID, this.Owner.FormatId(response.Channel), response.Timestamp);
+                if (nearest != null)
                 {
-                    if (DiscoveryForm.IsAffirmative(message.Message) && (message.Time != response.Timestamp))
+                    if (DiscoveryForm.IsAffirmative(nearest.Message) && (nearest.Time != response.Timestamp))
                     {
                         return null;
                     }

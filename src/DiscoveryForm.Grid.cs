@@ -52,10 +52,10 @@ namespace AliasEditor
             if (row == null || row.Cells[StringTable.ReadString(19514)].Value == null) return Color.White;
             if ((bool)row.Cells[StringTable.ReadString(19514)].Value)
                 return Color.Red;
-            var symbol = row.Cells[StringTable.ReadString(19463)].Value?.ToString().Trim() ?? string.Empty;
-            var bNum = row.Cells[StringTable.ReadString(19480)].Value?.ToString().Trim() ?? string.Empty;
+            var latitude = row.Cells[StringTable.ReadString(19463)].Value?.ToString().Trim() ?? string.Empty;
+            var longitude = row.Cells[StringTable.ReadString(19480)].Value?.ToString().Trim() ?? string.Empty;
             // Gray marks a row where either field is blank or equals the placeholder text.
-            if (symbol == string.Empty || symbol == StringTable.ReadString(19499) || bNum == string.Empty || bNum == StringTable.ReadString(19499))
+            if (latitude == string.Empty || latitude == StringTable.ReadString(19499) || longitude == string.Empty || longitude == StringTable.ReadString(19499))
                 return Color.Gray;
             return Color.White;
         }
@@ -64,11 +64,11 @@ namespace AliasEditor
         {
             if (e.RowIndex < 0) return;
             var row = (sender as System.Windows.Forms.DataGridView).Rows[e.RowIndex];
-            var c = GetRowColor(row);
+            var color = GetRowColor(row);
             // Writing the style only when the colour differs avoids a style update on every
             // formatting pass.
-            if (row.DefaultCellStyle.BackColor != c)
-                row.DefaultCellStyle.BackColor = c;
+            if (row.DefaultCellStyle.BackColor != color)
+                row.DefaultCellStyle.BackColor = color;
         }
 
         private void OnDataBindingComplete(object sender, System.Windows.Forms.DataGridViewBindingCompleteEventArgs e)
@@ -117,29 +117,29 @@ namespace AliasEditor
         }
 
         // 将数据行的字段复制到目标行（保留目标行的标记值）
-        private void CopyRowValues(System.Data.DataRow scr, System.Data.DataRow dest)
+        private void CopyRowValues(System.Data.DataRow source, System.Data.DataRow dest)
         {
             // Order matters here. The source row first receives the destination's current flag,
             // then every column is copied across, so the destination keeps its own flag. The
             // source row is modified as a side effect.
-            scr[StringTable.ReadString(19440)] = System.Data.DataRowExtensions.Field<bool>(dest, StringTable.ReadString(19440));
+            source[StringTable.ReadString(19440)] = System.Data.DataRowExtensions.Field<bool>(dest, StringTable.ReadString(19440));
             foreach (System.Data.DataColumn c in unitTable.Columns)
-                dest[c.ColumnName] = scr[c.ColumnName];
+                dest[c.ColumnName] = source[c.ColumnName];
         }
 
         // 将源行映射到显示行
-        private void CopyRowDetails(System.Data.DataRow scr, System.Data.DataRow dest)
+        private void CopyRowDetails(System.Data.DataRow source, System.Data.DataRow dest)
         {
             // A newly mapped display row always starts unflagged.
             dest[StringTable.ReadString(19514)] = false;
-            dest[StringTable.ReadString(19533)] = scr[StringTable.ReadString(19533)];
-            dest[StringTable.ReadString(19554)] = scr[StringTable.ReadString(19554)];
-            dest[StringTable.ReadString(1139)] = scr[StringTable.ReadString(1139)];
-            dest[StringTable.ReadString(19604)] = scr[StringTable.ReadString(19604)];
-            dest[StringTable.ReadString(19463)] = scr[StringTable.ReadString(19463)];
-            dest[StringTable.ReadString(19480)] = scr[StringTable.ReadString(19480)];
-            dest[StringTable.ReadString(19613)] = scr[StringTable.ReadString(19613)];
-            dest[StringTable.ReadString(19630)] = scr[StringTable.ReadString(19630)];
+            dest[StringTable.ReadString(19533)] = source[StringTable.ReadString(19533)];
+            dest[StringTable.ReadString(19554)] = source[StringTable.ReadString(19554)];
+            dest[StringTable.ReadString(1139)] = source[StringTable.ReadString(1139)];
+            dest[StringTable.ReadString(19604)] = source[StringTable.ReadString(19604)];
+            dest[StringTable.ReadString(19463)] = source[StringTable.ReadString(19463)];
+            dest[StringTable.ReadString(19480)] = source[StringTable.ReadString(19480)];
+            dest[StringTable.ReadString(19613)] = source[StringTable.ReadString(19613)];
+            dest[StringTable.ReadString(19630)] = source[StringTable.ReadString(19630)];
         }
 
         // 滚动到第一行并选中第一个可见单元格
@@ -361,14 +361,14 @@ namespace AliasEditor
         // 从字符串中解析别名：
         //  - 截取第一个分隔符之前的部分
         //  - 返回去掉首尾空白的别名
-        private string ExtractBaseAlias(string subString)
+        private string ExtractBaseAlias(string text)
         {
-            if (string.IsNullOrEmpty(subString)) return string.Empty;
-            int lastInds = subString.IndexOf(StringTable.ReadString(169));
+            if (string.IsNullOrEmpty(text)) return string.Empty;
+            int separatorIndex = text.IndexOf(StringTable.ReadString(169));
             // A separator at index 0 is not cut, because the index must be above 0. In that case
             // the whole string is returned trimmed.
-            if (lastInds > 0) return subString.Substring(0, lastInds).Trim();
-            return subString.Trim();
+            if (separatorIndex > 0) return text.Substring(0, separatorIndex).Trim();
+            return text.Trim();
         }
 
         // 将整数 talk group 编号格式化为字符串
@@ -381,10 +381,10 @@ namespace AliasEditor
         private string GetTalkGroupAlias(int talkGroup)
         {
             string aliasName = null;
-            var unitInfo = configuration.IDASTalkGroupAliasList.Find(x => x.ID == talkGroup.ToString());
+            var talkGroupInfo = configuration.IDASTalkGroupAliasList.Find(x => x.ID == talkGroup.ToString());
             // A non-empty alias in the configured list wins. Otherwise the dictionary is used, and
             // an id found in neither gives an empty string.
-            if (unitInfo != null && !string.IsNullOrEmpty(unitInfo.Alias)) aliasName = unitInfo.Alias;
+            if (talkGroupInfo != null && !string.IsNullOrEmpty(talkGroupInfo.Alias)) aliasName = talkGroupInfo.Alias;
             else talkGroupNames.TryGetValue(talkGroup, out aliasName);
             return aliasName ?? string.Empty;
         }

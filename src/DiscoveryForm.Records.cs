@@ -128,73 +128,73 @@ namespace AliasEditor
 
 		private UnitCallRecord ToUnitRecord(HistoryEntry entry)
 		{
-			ExtendedResponse customMessage = entry.Item2 as ExtendedResponse;
-			if (customMessage != null && customMessage.ArgumentThree == StringTable.ReadString(554))
+			ExtendedResponse gpsReport = entry.Item2 as ExtendedResponse;
+			if (gpsReport != null && gpsReport.ArgumentThree == StringTable.ReadString(554))
 			{
 				GpsFixParser packetParser = new GpsFixParser();
 				// Surrounding double quotes are stripped before parsing; a line the parser rejects
 				// drops the whole message from the table.
-				var info = packetParser.ParseLine(customMessage.QuotedValue.Trim(new char[] {'"'}));
-				if (info == null)
+				var position = packetParser.ParseLine(gpsReport.QuotedValue.Trim(new char[] {'"'}));
+				if (position == null)
 					return null;
-				UnitCallRecord temp = new UnitCallRecord();
-				temp.UnitId = ExtractBaseAlias(customMessage.ValueText);
-				temp.TalkGroupDisplay = FormatId(customMessage.Channel);
-				temp.TalkGroupName = GetTalkGroupAlias(customMessage.Channel);
-				temp.Time = customMessage.Timestamp;
-				temp.Emergency = entry.Item1;
-				temp.Rssi = customMessage.ArgumentTwo;
-				temp.Message = @"None";
-				temp.GpsFix = !string.IsNullOrEmpty(info.GpsFixDescription) ? info.GpsFixDescription : string.Empty;
-				if (info.IsLatValid && info.IsLongValid)
+				UnitCallRecord record = new UnitCallRecord();
+				record.UnitId = ExtractBaseAlias(gpsReport.ValueText);
+				record.TalkGroupDisplay = FormatId(gpsReport.Channel);
+				record.TalkGroupName = GetTalkGroupAlias(gpsReport.Channel);
+				record.Time = gpsReport.Timestamp;
+				record.Emergency = entry.Item1;
+				record.Rssi = gpsReport.ArgumentTwo;
+				record.Message = @"None";
+				record.GpsFix = !string.IsNullOrEmpty(position.GpsFixDescription) ? position.GpsFixDescription : string.Empty;
+				if (position.IsLatValid && position.IsLongValid)
 				{
-					temp.Latitude = info.Latitude.ToString("N5");
-					temp.Longitude = info.Longitude.ToString("N5");
+					record.Latitude = position.Latitude.ToString("N5");
+					record.Longitude = position.Longitude.ToString("N5");
 				}
 				else
 				{
-					temp.Latitude = StringTable.ReadString(19499);
-					temp.Longitude = StringTable.ReadString(19499);
+					record.Latitude = StringTable.ReadString(19499);
+					record.Longitude = StringTable.ReadString(19499);
 				}
-				if (info.IsAltValid)
+				if (position.IsAltValid)
 				{
 					if (configuration.DisplayAsImperialMeasurements)
 					{
 						// Metres to feet: 100 m becomes 328.08 ft.
-						var converted = Math.Round(info.Altitude * 3.2808, 2);
-						temp.Altitude = converted.ToString("N2") + StringTable.ReadString(19670);
+						var converted = Math.Round(position.Altitude * 3.2808, 2);
+						record.Altitude = converted.ToString("N2") + StringTable.ReadString(19670);
 					}
 					else
 					{
-						temp.Altitude = info.Altitude.ToString("N2") + StringTable.ReadString(19677);
+						record.Altitude = position.Altitude.ToString("N2") + StringTable.ReadString(19677);
 					}
 				}
 				else
 				{
-					temp.Altitude = string.Empty;
+					record.Altitude = string.Empty;
 				}
 
-				return temp;
+				return record;
 			}
 
 			PortRangeResponse message = entry.Item2 as PortRangeResponse;
 			if (message != null)
 			{
-				UnitCallRecord temp = new UnitCallRecord();
-				temp.UnitId = ExtractBaseAlias(message.ValueText);
-				temp.TalkGroupDisplay = FormatId(message.Channel);
-				temp.TalkGroupName = GetTalkGroupAlias(message.Channel);
-				temp.Time = message.Timestamp;
-				temp.Emergency = entry.Item1;
-				temp.Rssi = message.ArgumentTwo;
-				temp.Latitude = StringTable.ReadString(19499);
-				temp.Longitude = StringTable.ReadString(19499);
-				temp.Altitude = string.Empty;
-				temp.GpsFix = string.Empty;
+				UnitCallRecord record = new UnitCallRecord();
+				record.UnitId = ExtractBaseAlias(message.ValueText);
+				record.TalkGroupDisplay = FormatId(message.Channel);
+				record.TalkGroupName = GetTalkGroupAlias(message.Channel);
+				record.Time = message.Timestamp;
+				record.Emergency = entry.Item1;
+				record.Rssi = message.ArgumentTwo;
+				record.Latitude = StringTable.ReadString(19499);
+				record.Longitude = StringTable.ReadString(19499);
+				record.Altitude = string.Empty;
+				record.GpsFix = string.Empty;
 				// Status-only messages carry no position, so the location fields get the same
 				// placeholders used for an invalid fix.
-				temp.Message = entry.Item1 ? @"EMERGENCY" : @"NORMAL";
-				return temp;
+				record.Message = entry.Item1 ? @"EMERGENCY" : @"NORMAL";
+				return record;
 			}
 
 			return null;
