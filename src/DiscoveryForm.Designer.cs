@@ -32,9 +32,9 @@ namespace AliasEditor
 		{
 			// The widths are reset to the 115/55/65 defaults on every call, which undoes any value
 			// stored in these fields earlier.
-			this.firstColumnWidth = 115;
-			this.secondColumnWidth = 55;
-			this.rssiColumnWidth = 65;
+			this.firstColumnWidth = DefaultTalkGroupWidth;
+			this.secondColumnWidth = DefaultUnitIdWidth;
+			this.rssiColumnWidth = DefaultRssiWidth;
 			// Each column is resized only if present, because the indexer by name returns null for
 			// an unknown column and setting Width would throw.
 			if (this.dataGrid.Columns.Contains("Device Key"))

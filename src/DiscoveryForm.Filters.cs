@@ -187,7 +187,7 @@ namespace AliasEditor
                     {
                         // Metres to feet at 3.2808 and rounded to two places, e.g. 100 m becomes
                         // "328.08 ft"; metres are shown unrounded.
-                        altitude = Math.Round(location.Altitude * 3.2808, 2).ToString(StringTable.ReadString(19665)) + StringTable.ReadString(19670);
+                        altitude = Math.Round(location.Altitude * AppConstants.MetersToFeet, 2).ToString(StringTable.ReadString(19665)) + StringTable.ReadString(19670);
                     }
                     else
                     {

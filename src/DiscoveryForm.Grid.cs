@@ -40,7 +40,7 @@ namespace AliasEditor
             // The pending flag is isRefreshPending, set by MarkRefreshPending. A pending refresh that
             // arrives within 50 ms of the last one is skipped, not queued, and waits for the next
             // call once the interval has passed.
-            if ((System.DateTime.Now - lastRefreshTime).TotalMilliseconds < 50d) return;
+            if ((System.DateTime.Now - lastRefreshTime).TotalMilliseconds < RefreshThrottleMs) return;
             UpdateRowCount();
         }
 

@@ -238,7 +238,7 @@ namespace AliasEditor
             pollTimer = new Timer();
             pollTimer.Elapsed += OnPollTimerElapsed;
             pollTimer.AutoReset = true;
-            pollTimer.Interval = 1000d;
+            pollTimer.Interval = UpdateIntervalMs;
         }
 
         #endregion

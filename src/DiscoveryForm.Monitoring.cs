@@ -190,7 +190,7 @@ namespace AliasEditor
 								if (double.TryParse(altitudeText.Replace(StringTable.ReadString(19670), "").Trim(), out var feet))
 								{
 									// Source is in feet, so convert to meters
-									meters = feet / 3.2808;
+									meters = feet / AppConstants.MetersToFeet;
 									isParsed = true;
 								}
 							}
@@ -205,7 +205,7 @@ namespace AliasEditor
 							{
 								if (configuration.DisplayAsImperialMeasurements)
 								{
-									var feetValue = Math.Round(meters * 3.2808, 2);
+									var feetValue = Math.Round(meters * AppConstants.MetersToFeet, 2);
 									row[StringTable.ReadString(19613)] = feetValue.ToString(StringTable.ReadString(19665)) + StringTable.ReadString(19670);
 								}
 								else
@@ -265,7 +265,7 @@ namespace AliasEditor
 							{
 								// Altitude arrives in metres; 3.2808 feet per metre, e.g. 100 m
 								// becomes 328.08 ft.
-								var altitudeFeet = Math.Round(position.Altitude * 3.2808, 2);
+								var altitudeFeet = Math.Round(position.Altitude * AppConstants.MetersToFeet, 2);
 								altitude = altitudeFeet.ToString(StringTable.ReadString(19665));
 							}
 							else
@@ -459,7 +459,7 @@ namespace AliasEditor
 			RefreshIfDue();
 
 			// Is it time to export again?
-			if (DateTime.Now - lastExportTime > TimeSpan.FromSeconds(30))
+			if (DateTime.Now - lastExportTime > TimeSpan.FromSeconds(UpdatePeriodSeconds))
 			{
 				ExportKml();
 				lastExportTime = DateTime.Now;

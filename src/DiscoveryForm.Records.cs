@@ -161,7 +161,7 @@ namespace AliasEditor
 					if (configuration.DisplayAsImperialMeasurements)
 					{
 						// Metres to feet: 100 m becomes 328.08 ft.
-						var converted = Math.Round(position.Altitude * 3.2808, 2);
+						var converted = Math.Round(position.Altitude * AppConstants.MetersToFeet, 2);
 						record.Altitude = converted.ToString("N2") + StringTable.ReadString(19670);
 					}
 					else

@@ -85,7 +85,7 @@ namespace AliasEditor {
             }
             // Exactly seven fields; any other count clears ParsedOk even though the base checks
             // passed.
-            if (ExtraFields.Count != 7) {
+            if (ExtraFields.Count != ExpectedFieldCount) {
                 ParsedOk = false;
                 return;
             }

@@ -61,7 +61,7 @@ namespace AliasEditor {
                 return;
             }
             // Exactly five fields; a reply with a sixth field is rejected rather than truncated.
-            if (ExtraFields.Count != 5) {
+            if (ExtraFields.Count != ExpectedFieldCount) {
                 ParsedOk = false;
                 return;
             }

@@ -46,7 +46,7 @@ namespace AliasEditor {
                 return;
             }
             // Five fields exactly: tag, channel, value and two arguments.
-            if (ExtraFields.Count != 5) {
+            if (ExtraFields.Count != ExpectedFieldCount) {
                 ParsedOk = false;
                 return;
             }
