@@ -310,7 +310,7 @@ namespace AliasEditor
 							return;
 						}
 
-						var directory = Directory.CreateDirectory(folder);
+						Directory.CreateDirectory(folder);
 
 						// Get current values in the existing file if it exists - We need to pop our new value onto the top of the list.
 						var lines = new List<string>();
@@ -392,7 +392,7 @@ namespace AliasEditor
 			// and returns at once.
 			if (InvokeRequired)
 			{
-				var asyncResult = BeginInvoke(new MethodInvoker(StartMonitoring));
+				BeginInvoke(new MethodInvoker(StartMonitoring));
 				return;
 			}
 

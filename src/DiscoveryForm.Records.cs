@@ -213,9 +213,7 @@ namespace AliasEditor
 
 			// Returns null when the unit has no message with a position in history; callers must
 			// handle that.
-			var result = matchingMessages.Where(x => x.Latitude != StringTable.ReadString(19499) && x.Longitude != StringTable.ReadString(19499)).LastOrDefault();
-
-			return result;
+			return matchingMessages.Where(x => x.Latitude != StringTable.ReadString(19499) && x.Longitude != StringTable.ReadString(19499)).LastOrDefault();
 		}
 
 		private UnitCallRecord FindNearestRecord(string unitId, string tg, DateTime recordTime)
