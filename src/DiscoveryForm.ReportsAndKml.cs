@@ -361,7 +361,7 @@ namespace AliasEditor
         /// Pages are keyed by code; a repeated code keeps its page and only refreshes its display
         /// name. Entries are keyed by groupId, so a later call with the same groupId replaces it.
         /// </summary>
-        private static void RecordUnit(Dictionary<string, PageEntry> entries, string code, string displayName, string groupId, string label, string unitId, string name, string description, string styleId, double latitude, double longitude, DateTime time)
+        private static void RecordUnit(Dictionary<string, PageEntry> entries, string code, string displayName, string groupId, string label, string placemarkId, string unitId, string description, string styleId, double latitude, double longitude, DateTime time)
         {
             PageEntry page;
             if (!entries.TryGetValue(code, out page))
@@ -378,8 +378,8 @@ namespace AliasEditor
                 valueName = label,
                 reading = new ExportRecord
                 {
-                    name = unitId,
-                    unitId = name,
+                    name = placemarkId,
+                    unitId = unitId,
                     status = description,
                     source = styleId,
                     latitude = latitude,
