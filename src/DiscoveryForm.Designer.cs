@@ -72,19 +72,19 @@ namespace AliasEditor
 			this.comPortLabel = new ToolStripStatusLabel();
 			this.connectionLabel = new ToolStripStatusLabel();
 			this.statusLabel = new ToolStripStatusLabel();
-			this.gridStyle = new OwnerDrawTabControl();
+			this.tabControl = new OwnerDrawTabControl();
 			this.dataTabPage = new TabPage();
 			this.dataGrid = new DataGridView();
-			this.statusController = new NoActivateToolStrip();
+			this.toolBar = new NoActivateToolStrip();
 			this.connectButton = new ToolStripButton();
 			this.connectSeparator = new ToolStripSeparator();
 			this.modeButton = new ToolStripButton();
 			this.modeLabel = new ToolStripLabel();
 			this.exportSeparator = new ToolStripSeparator();
 			this.settingsButton = new ToolStripButton();
-			this.thirdSeparator = new ToolStripSeparator();
+			this.settingsSeparator = new ToolStripSeparator();
 			this.helpButton = new ToolStripButton();
-			this.clearSeparator = new ToolStripSeparator();
+			this.helpSeparator = new ToolStripSeparator();
 			this.displayUnitsDropDown = new ToolStripDropDownButton();
 			this.validGpsMenuItem = new ToolStripMenuItem();
 			this.allUnitsMenuItem = new ToolStripMenuItem();
@@ -93,10 +93,10 @@ namespace AliasEditor
 			this.imperialMenuItem = new ToolStripMenuItem();
 			this.metricMenuItem = new ToolStripMenuItem();
 			this.statusStrip.SuspendLayout();
-			this.gridStyle.SuspendLayout();
+			this.tabControl.SuspendLayout();
 			this.dataTabPage.SuspendLayout();
 			((ISupportInitialize)this.dataGrid).BeginInit();
-			this.statusController.SuspendLayout();
+			this.toolBar.SuspendLayout();
 			base.SuspendLayout();
 			// 
 			// statusStrip1
@@ -135,16 +135,16 @@ namespace AliasEditor
 			// 
 			// tbc_OCT_RADIOCBSD
 			// 
-			this.gridStyle.Controls.Add(this.dataTabPage);
-			this.gridStyle.Dock = DockStyle.Fill;
-			this.gridStyle.DrawMode = TabDrawMode.OwnerDrawFixed;
-			this.gridStyle.Location = new Point(0, 31);
-			this.gridStyle.Margin = new Padding(4);
-			this.gridStyle.Name = "tbc_OCT_RADIOCBSD";
-			this.gridStyle.Padding = new Point(20, 5);
-			this.gridStyle.SelectedIndex = 0;
-			this.gridStyle.Size = new Size(1067, 497);
-			this.gridStyle.TabIndex = 5;
+			this.tabControl.Controls.Add(this.dataTabPage);
+			this.tabControl.Dock = DockStyle.Fill;
+			this.tabControl.DrawMode = TabDrawMode.OwnerDrawFixed;
+			this.tabControl.Location = new Point(0, 31);
+			this.tabControl.Margin = new Padding(4);
+			this.tabControl.Name = "tbc_OCT_RADIOCBSD";
+			this.tabControl.Padding = new Point(20, 5);
+			this.tabControl.SelectedIndex = 0;
+			this.tabControl.Size = new Size(1067, 497);
+			this.tabControl.TabIndex = 5;
 			// 
 			// tbpg_OCT_RADIOCBSD
 			// 
@@ -171,9 +171,9 @@ namespace AliasEditor
 			// 
 			// ToolBar
 			// 
-			this.statusController.Font = new Font("Tahoma", 10f);
-			this.statusController.ImageScalingSize = new Size(24, 24);
-			this.statusController.Items.AddRange(new ToolStripItem[]
+			this.toolBar.Font = new Font("Tahoma", 10f);
+			this.toolBar.ImageScalingSize = new Size(24, 24);
+			this.toolBar.Items.AddRange(new ToolStripItem[]
 			{
 				this.connectButton,
 				this.connectSeparator,
@@ -181,19 +181,19 @@ namespace AliasEditor
 				this.modeLabel,
 				this.exportSeparator,
 				this.settingsButton,
-				this.thirdSeparator,
+				this.settingsSeparator,
 				this.helpButton,
-				this.clearSeparator,
+				this.helpSeparator,
 				this.displayUnitsDropDown,
 				this.displayMenuSeparator,
 				this.unitsButton
 			});
-			this.statusController.Location = new Point(0, 0);
-			this.statusController.Name = "ToolBar";
-			this.statusController.Padding = new Padding(0, 0, 3, 0);
-			this.statusController.Size = new Size(1067, 31);
-			this.statusController.TabIndex = 4;
-			this.statusController.Text = "ToolBar";
+			this.toolBar.Location = new Point(0, 0);
+			this.toolBar.Name = "ToolBar";
+			this.toolBar.Padding = new Padding(0, 0, 3, 0);
+			this.toolBar.Size = new Size(1067, 31);
+			this.toolBar.TabIndex = 4;
+			this.toolBar.Text = "ToolBar";
 			// 
 			// tsbtn_OCT_RADIOCBSD_REFRESH
 			// 
@@ -249,8 +249,8 @@ namespace AliasEditor
 			// 
 			// tss_OCT_Seperator_03
 			// 
-			this.thirdSeparator.Name = "tss_OCT_Seperator_03";
-			this.thirdSeparator.Size = new Size(6, 31);
+			this.settingsSeparator.Name = "tss_OCT_Seperator_03";
+			this.settingsSeparator.Size = new Size(6, 31);
 			// 
 			// tsbtn_OCT_RADIOCBSD_GPS_LTE
 			// 
@@ -264,8 +264,8 @@ namespace AliasEditor
 			// 
 			// tss_OCT_Seperator_04
 			// 
-			this.clearSeparator.Name = "tss_OCT_Seperator_04";
-			this.clearSeparator.Size = new Size(6, 31);
+			this.helpSeparator.Name = "tss_OCT_Seperator_04";
+			this.helpSeparator.Size = new Size(6, 31);
 			// 
 			// tsbtn_OCT_IDAS_TOOLS
 			// 
@@ -334,20 +334,20 @@ namespace AliasEditor
 			this.AutoScaleDimensions = new SizeF(8f, 16f);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			base.ClientSize = new Size(1067, 554);
-			base.Controls.Add(this.gridStyle);
+			base.Controls.Add(this.tabControl);
 			base.Controls.Add(this.statusStrip);
-			base.Controls.Add(this.statusController);
+			base.Controls.Add(this.toolBar);
 			this.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
 			this.Margin = new Padding(4);
 			base.Name = "OCT_RADIOCBSD_UI";
 			this.Text = "RDU Tool";
 			this.statusStrip.ResumeLayout(false);
 			this.statusStrip.PerformLayout();
-			this.gridStyle.ResumeLayout(false);
+			this.tabControl.ResumeLayout(false);
 			this.dataTabPage.ResumeLayout(false);
 			((ISupportInitialize)this.dataGrid).EndInit();
-			this.statusController.ResumeLayout(false);
-			this.statusController.PerformLayout();
+			this.toolBar.ResumeLayout(false);
+			this.toolBar.PerformLayout();
 			base.ResumeLayout(false);
 			base.PerformLayout();
 		}
@@ -377,7 +377,7 @@ namespace AliasEditor
 
 		private ToolStripStatusLabel statusLabel;
 
-		private NoActivateToolStrip statusController;
+		private NoActivateToolStrip toolBar;
 
 		private ToolStripButton connectButton;
 
@@ -389,15 +389,15 @@ namespace AliasEditor
 
 		private ToolStripButton settingsButton;
 
-		private ToolStripSeparator thirdSeparator;
+		private ToolStripSeparator settingsSeparator;
 
 		private ToolStripButton helpButton;
 
-		private ToolStripSeparator clearSeparator;
+		private ToolStripSeparator helpSeparator;
 
 		private TabPage dataTabPage;
 
-		private OwnerDrawTabControl gridStyle;
+		private OwnerDrawTabControl tabControl;
 
 		private DataGridView dataGrid;
 
