@@ -71,7 +71,7 @@ namespace AliasEditor
                 UnitCallRecord record = ToUnitRecord(entry);
                 if (record != null)
                 {
-                    if (isRefreshing)
+                    if (isActiveMode)
                     {
                         // Active mode keeps every report as its own row, newest first.
                         DataRow row = unitTable.NewRow();
@@ -111,7 +111,7 @@ namespace AliasEditor
             }
         }
 
-        private void OnRefreshRequested(object sender, EventArgs e)
+        private void OnHelpClick(object sender, EventArgs e)
         {
             try
             {
@@ -156,7 +156,7 @@ namespace AliasEditor
         {
             // While this flag is set, OnColumnWidthChanged ignores width events, so setting widths
             // here cannot overwrite the stored values midway through.
-            isDisplayAllUnits = true;
+            isApplyingColumnWidths = true;
             if (dataGrid.Columns.Contains(StringTable.ReadString(19533)))
             {
                 dataGrid.Columns[StringTable.ReadString(19533)].Width = firstColumnWidth;
@@ -169,7 +169,7 @@ namespace AliasEditor
             {
                 dataGrid.Columns[StringTable.ReadString(19604)].Width = rssiColumnWidth;
             }
-            isDisplayAllUnits = false;
+            isApplyingColumnWidths = false;
         }
 
         private void CaptureColumnWidths()
@@ -209,7 +209,7 @@ namespace AliasEditor
             KmlBuilder.AddStyles(document);
             Dictionary<string, PageEntry> entries = new Dictionary<string, PageEntry>();
 
-            if (isRefreshing)
+            if (isActiveMode)
             {
                 UnitQuery query = new UnitQuery
                 {
@@ -328,7 +328,7 @@ namespace AliasEditor
                 if (File.Exists(targetPath)) File.Delete(targetPath);
                 File.Move(tempPath, targetPath);
 
-                SaveSnapshot(entries, isRefreshing);
+                SaveSnapshot(entries, isActiveMode);
             }
         }
 
@@ -361,7 +361,7 @@ namespace AliasEditor
         /// Pages are keyed by code; a repeated code keeps its page and only refreshes its display
         /// name. Entries are keyed by groupId, so a later call with the same groupId replaces it.
         /// </summary>
-        private static void RecordUnit(Dictionary<string, PageEntry> entries, string code, string displayName, string groupId, string label, string unitId, string name, string description, string styleId, double latitude, double longitude, DateTime time)
+        private static void RecordUnit(Dictionary<string, PageEntry> entries, string code, string displayName, string groupId, string label, string placemarkId, string unitId, string description, string styleId, double latitude, double longitude, DateTime time)
         {
             PageEntry page;
             if (!entries.TryGetValue(code, out page))
@@ -378,8 +378,8 @@ namespace AliasEditor
                 valueName = label,
                 reading = new ExportRecord
                 {
-                    name = unitId,
-                    unitId = name,
+                    name = placemarkId,
+                    unitId = unitId,
                     status = description,
                     source = styleId,
                     latitude = latitude,

@@ -46,7 +46,7 @@ namespace AliasEditor
                 }
                 DailyFileLog.WriteLog(StringTable.ReadString(24256) + this.configuration.IDASComPort, Mode.Off);
 
-                this.gpsPort = new System.IO.Ports.SerialPort(this.configuration.IDASComPort, this.configuration.IDASBaudRate);
+                this.serialPort = new System.IO.Ports.SerialPort(this.configuration.IDASComPort, this.configuration.IDASBaudRate);
                 // The stop and port-selected flags are read again after each step that can take
                 // time, so a stop request made meanwhile ends the attempt and the port that was
                 // just created is released at once.
@@ -55,7 +55,7 @@ namespace AliasEditor
                 DailyFileLog.WriteLog(StringTable.ReadString(24335), Mode.Off);
                 // Logging is switched on only when the link accepts the port; on refusal the port
                 // is closed again, so a failed start leaves no handle open.
-                if (this.comLink.Start(this.gpsPort)) {
+                if (this.comLink.Start(this.serialPort)) {
                     DailyFileLog.WriteLog(StringTable.ReadString(24446), Mode.Off);
                     this.isLogging = true;
                 } else {
@@ -64,19 +64,19 @@ namespace AliasEditor
                     this.isLogging = false;
                 }
             }
-            catch (System.ArgumentException arg) {
+            catch (System.ArgumentException ex) {
                 this.ClosePort();
-                DailyFileLog.WriteLog(StringTable.ReadString(24746) + arg.Message, Mode.Off);
+                DailyFileLog.WriteLog(StringTable.ReadString(24746) + ex.Message, Mode.Off);
                 this.isLogging = false;
             }
-            catch (System.UnauthorizedAccessException ex2) {
+            catch (System.UnauthorizedAccessException ex) {
                 this.ClosePort();
-                DailyFileLog.WriteLog(StringTable.ReadString(24853) + ex2.Message, Mode.Off);
+                DailyFileLog.WriteLog(StringTable.ReadString(24853) + ex.Message, Mode.Off);
                 this.isLogging = false;
             }
-            catch (System.Exception ex3) {
+            catch (System.Exception ex) {
                 this.ClosePort();
-                DailyFileLog.WriteLog(StringTable.ReadString(24974) + ex3.GetType().Name + StringTable.ReadString(25051) + ex3.Message, Mode.Enabled);
+                DailyFileLog.WriteLog(StringTable.ReadString(24974) + ex.GetType().Name + StringTable.ReadString(25051) + ex.Message, Mode.Enabled);
                 this.isLogging = false;
             }
             finally {
@@ -216,9 +216,9 @@ namespace AliasEditor
             /// </summary>
             internal bool IsStatusOk(System.Data.DataRow row)
             {
-                string arg = System.Data.DataRowExtensions.Field<string>(row, StringTable.ReadString(19645));
-                if (!(arg == StringTable.ReadString(517))) {
-                    return arg == StringTable.ReadString(483);
+                string message = System.Data.DataRowExtensions.Field<string>(row, StringTable.ReadString(19645));
+                if (!(message == StringTable.ReadString(517))) {
+                    return message == StringTable.ReadString(483);
                 }
                 return true;
             }
@@ -322,12 +322,12 @@ namespace AliasEditor
             if (this.isStopRequested||!this.hasPortSelected) {
                 return;
             }
-            // Messages from an earlier request are cleared before asking again, so the list only
+            // Talk group names from an earlier request are cleared before asking again, so the list only
             // holds results of this attempt.
-            this.errorMessages.Clear();
+            this.talkGroupNames.Clear();
             if (!string.IsNullOrEmpty(this.configuration.IDASComPort)) {
-                if (this.gpsPort != null) {
-                    DeviceClient client = new DeviceClient(this.gpsPort);
+                if (this.serialPort != null) {
+                    DeviceClient client = new DeviceClient(this.serialPort);
                     DeviceMessageEventArgs response = client.SendAndWait(new DeviceMessageEventArgs(StringTable.ReadString(294), StringTable.ReadString(561), StringTable.ReadString(411), new List<string>()), this.comLink, DiscoveryForm.DefaultTimeout, null, null);
                     if (response != null) {
                         if (response.MessageType == StringTable.ReadString(301)) {

@@ -32,9 +32,9 @@ namespace AliasEditor
 
 		#region Fields
 
-		private bool isKmlExportEnabled;    // Are we showing all units or only the most recent per each entry?
+		private bool isShowingAllUnits;    // Are we showing all units or only the most recent per each entry?
 
-		private bool isSerialReady;    // Was the com link running when last checked? - monitors for status changes
+		private bool wasLinkRunning;    // Was the com link running when last checked? - monitors for status changes
 
 		private System.Timers.Timer pollTimer;    // Timer that periodically performs the communications
 
@@ -46,9 +46,9 @@ namespace AliasEditor
 
 		private bool deviceOnline;    // True if data has been received recently
 
-		private bool isConnectPending;    // The data flow state that was last written to the log
+		private bool loggedDeviceOnline;    // The data flow state that was last written to the log
 
-		private DateTime lastFlushTime;    // The last time ExportKml was run by the timer
+		private DateTime lastExportTime;    // The last time ExportKml was run by the timer
 
 		private DataTable unitTable;    // Contains the data displayed on the screen
 
@@ -58,7 +58,7 @@ namespace AliasEditor
 
 		private int rssiColumnWidth;   // Stored width of the third tracked column
 
-		private bool isDisplayAllUnits;    // True while column width changes should not be recorded
+		private bool isApplyingColumnWidths;    // True while column width changes should not be recorded
 
 		private MessageReceiver comLink;
 		private RadioDiscoveryTool.IDASConfigurationItems configuration; // Holds the com port and display settings
@@ -81,7 +81,7 @@ namespace AliasEditor
 			}
 
 			// Width changes are not recorded while this flag is set.
-			if (isDisplayAllUnits)
+			if (isApplyingColumnWidths)
 			{
 				return;
 			}
@@ -104,7 +104,7 @@ namespace AliasEditor
 			}
 		}
 
-		private void OnGridMouseDown(object sender, MouseEventArgs e) // Raised on any click on the display datagridview
+		private void OnGridMouseUp(object sender, MouseEventArgs e) // Raised on any click on the display datagridview
 		{
 			if (e.Button == MouseButtons.Left)
 			{
@@ -190,7 +190,7 @@ namespace AliasEditor
 								if (double.TryParse(altitudeText.Replace(StringTable.ReadString(19670), "").Trim(), out var feet))
 								{
 									// Source is in feet, so convert to meters
-									meters = feet / 3.2808;
+									meters = feet / AppConstants.MetersToFeet;
 									isParsed = true;
 								}
 							}
@@ -205,7 +205,7 @@ namespace AliasEditor
 							{
 								if (configuration.DisplayAsImperialMeasurements)
 								{
-									var feetValue = Math.Round(meters * 3.2808, 2);
+									var feetValue = Math.Round(meters * AppConstants.MetersToFeet, 2);
 									row[StringTable.ReadString(19613)] = feetValue.ToString(StringTable.ReadString(19665)) + StringTable.ReadString(19670);
 								}
 								else
@@ -265,7 +265,7 @@ namespace AliasEditor
 							{
 								// Altitude arrives in metres; 3.2808 feet per metre, e.g. 100 m
 								// becomes 328.08 ft.
-								var altitudeFeet = Math.Round(position.Altitude * 3.2808, 2);
+								var altitudeFeet = Math.Round(position.Altitude * AppConstants.MetersToFeet, 2);
 								altitude = altitudeFeet.ToString(StringTable.ReadString(19665));
 							}
 							else
@@ -310,7 +310,7 @@ namespace AliasEditor
 							return;
 						}
 
-						var directory = Directory.CreateDirectory(folder);
+						Directory.CreateDirectory(folder);
 
 						// Get current values in the existing file if it exists - We need to pop our new value onto the top of the list.
 						var lines = new List<string>();
@@ -376,10 +376,10 @@ namespace AliasEditor
 			comPortLabel.Text = configuration.IDASComPort;
 		}
 
-		private void OnFormLoad(object sender, EventArgs e) // Sent before this window is shown
+		private void OnLinkClosed(object sender, EventArgs e) // Raised when the com link closes
 		{
 			deviceOnline = false;  // Assume no data is flowing yet
-			isSerialReady = false; // Assume the com link is not running
+			wasLinkRunning = false; // Assume the com link is not running
 			UpdateStatusDisplay();   // Get the current state displayed on the form
 			RefreshButtonState();    // Enable or disable buttons
 
@@ -392,7 +392,7 @@ namespace AliasEditor
 			// and returns at once.
 			if (InvokeRequired)
 			{
-				var asyncResult = BeginInvoke(new MethodInvoker(StartMonitoring));
+				BeginInvoke(new MethodInvoker(StartMonitoring));
 				return;
 			}
 
@@ -459,27 +459,27 @@ namespace AliasEditor
 			RefreshIfDue();
 
 			// Is it time to export again?
-			if (DateTime.Now - lastFlushTime > TimeSpan.FromSeconds(30))
+			if (DateTime.Now - lastExportTime > TimeSpan.FromSeconds(UpdatePeriodSeconds))
 			{
 				ExportKml();
-				lastFlushTime = DateTime.Now;
+				lastExportTime = DateTime.Now;
 			}
 
 			#region Update Communication Status
 
 			// Is the status that data is flowing different than what we might've previously known about
-			if (isConnectPending != deviceOnline)
+			if (loggedDeviceOnline != deviceOnline)
 			{
-				isConnectPending = deviceOnline;
+				loggedDeviceOnline = deviceOnline;
 				DailyFileLog.WriteLog(string.Format(StringTable.ReadString(20626), deviceOnline), Mode.Off);
 			}
 
 			CheckMonitoringState();    // Open the com port as necessary
 
 			// Did the running state of the com link change?
-			if (isSerialReady != comLink.IsRunning)
+			if (wasLinkRunning != comLink.IsRunning)
 			{
-				isSerialReady = comLink.IsRunning;
+				wasLinkRunning = comLink.IsRunning;
 				if (comLink.IsRunning)
 				{
 
@@ -504,20 +504,20 @@ namespace AliasEditor
 				return;
 			}
 
-			var wasShowingAll = isKmlExportEnabled;
+			var wasShowingAll = isShowingAllUnits;
 
 			if (menuItem.Tag.ToString() == StringTable.ReadString(20699))
 			{
-				isKmlExportEnabled = true;
+				isShowingAllUnits = true;
 				displayUnitsDropDown.Text = StringTable.ReadString(20714);
 			}
 			else if (menuItem.Tag.ToString() == StringTable.ReadString(20753))
 			{
-				isKmlExportEnabled = false;
+				isShowingAllUnits = false;
 				displayUnitsDropDown.Text = StringTable.ReadString(20768);
 			}
 
-			if (!isKmlExportEnabled)   // Show the most recent unit per each entry
+			if (!isShowingAllUnits)   // Show the most recent unit per each entry
 			{
 				unitTable.DefaultView.RowFilter = StringTable.ReadString(20819);
 			}
@@ -529,7 +529,7 @@ namespace AliasEditor
 			RefreshHeaders();    // Update the grid
 
 			// The row count and export are refreshed only when the filter actually changed.
-			if (wasShowingAll != isKmlExportEnabled)
+			if (wasShowingAll != isShowingAllUnits)
 			{
 				UpdateRowCount();
 				ExportKml();

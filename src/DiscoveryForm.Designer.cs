@@ -28,13 +28,13 @@ namespace AliasEditor
 			return string.Empty;
 		}
 
-		private void ApplyColumnWidths2()
+		private void ResetColumnWidths()
 		{
 			// The widths are reset to the 115/55/65 defaults on every call, which undoes any value
 			// stored in these fields earlier.
-			this.firstColumnWidth = 115;
-			this.secondColumnWidth = 55;
-			this.rssiColumnWidth = 65;
+			this.firstColumnWidth = DefaultTalkGroupWidth;
+			this.secondColumnWidth = DefaultUnitIdWidth;
+			this.rssiColumnWidth = DefaultRssiWidth;
 			// Each column is resized only if present, because the indexer by name returns null for
 			// an unknown column and setting Width would throw.
 			if (this.dataGrid.Columns.Contains("Device Key"))
@@ -72,31 +72,31 @@ namespace AliasEditor
 			this.comPortLabel = new ToolStripStatusLabel();
 			this.connectionLabel = new ToolStripStatusLabel();
 			this.statusLabel = new ToolStripStatusLabel();
-			this.gridStyle = new OwnerDrawTabControl();
+			this.tabControl = new OwnerDrawTabControl();
 			this.dataTabPage = new TabPage();
 			this.dataGrid = new DataGridView();
-			this.statusController = new NoActivateToolStrip();
+			this.toolBar = new NoActivateToolStrip();
 			this.connectButton = new ToolStripButton();
 			this.connectSeparator = new ToolStripSeparator();
-			this.exportKmlButton = new ToolStripButton();
-			this.boldLabel = new ToolStripLabel();
+			this.modeButton = new ToolStripButton();
+			this.modeLabel = new ToolStripLabel();
 			this.exportSeparator = new ToolStripSeparator();
-			this.thirdToolButton = new ToolStripButton();
-			this.thirdSeparator = new ToolStripSeparator();
-			this.clearButton = new ToolStripButton();
-			this.clearSeparator = new ToolStripSeparator();
+			this.settingsButton = new ToolStripButton();
+			this.settingsSeparator = new ToolStripSeparator();
+			this.helpButton = new ToolStripButton();
+			this.helpSeparator = new ToolStripSeparator();
 			this.displayUnitsDropDown = new ToolStripDropDownButton();
-			this.menuItemOne = new ToolStripMenuItem();
+			this.validGpsMenuItem = new ToolStripMenuItem();
 			this.allUnitsMenuItem = new ToolStripMenuItem();
 			this.displayMenuSeparator = new ToolStripSeparator();
 			this.unitsButton = new ToolStripDropDownButton();
 			this.imperialMenuItem = new ToolStripMenuItem();
-			this.menuItemFour = new ToolStripMenuItem();
+			this.metricMenuItem = new ToolStripMenuItem();
 			this.statusStrip.SuspendLayout();
-			this.gridStyle.SuspendLayout();
+			this.tabControl.SuspendLayout();
 			this.dataTabPage.SuspendLayout();
 			((ISupportInitialize)this.dataGrid).BeginInit();
-			this.statusController.SuspendLayout();
+			this.toolBar.SuspendLayout();
 			base.SuspendLayout();
 			// 
 			// statusStrip1
@@ -135,16 +135,16 @@ namespace AliasEditor
 			// 
 			// tbc_OCT_RADIOCBSD
 			// 
-			this.gridStyle.Controls.Add(this.dataTabPage);
-			this.gridStyle.Dock = DockStyle.Fill;
-			this.gridStyle.DrawMode = TabDrawMode.OwnerDrawFixed;
-			this.gridStyle.Location = new Point(0, 31);
-			this.gridStyle.Margin = new Padding(4);
-			this.gridStyle.Name = "tbc_OCT_RADIOCBSD";
-			this.gridStyle.Padding = new Point(20, 5);
-			this.gridStyle.SelectedIndex = 0;
-			this.gridStyle.Size = new Size(1067, 497);
-			this.gridStyle.TabIndex = 5;
+			this.tabControl.Controls.Add(this.dataTabPage);
+			this.tabControl.Dock = DockStyle.Fill;
+			this.tabControl.DrawMode = TabDrawMode.OwnerDrawFixed;
+			this.tabControl.Location = new Point(0, 31);
+			this.tabControl.Margin = new Padding(4);
+			this.tabControl.Name = "tbc_OCT_RADIOCBSD";
+			this.tabControl.Padding = new Point(20, 5);
+			this.tabControl.SelectedIndex = 0;
+			this.tabControl.Size = new Size(1067, 497);
+			this.tabControl.TabIndex = 5;
 			// 
 			// tbpg_OCT_RADIOCBSD
 			// 
@@ -171,29 +171,29 @@ namespace AliasEditor
 			// 
 			// ToolBar
 			// 
-			this.statusController.Font = new Font("Tahoma", 10f);
-			this.statusController.ImageScalingSize = new Size(24, 24);
-			this.statusController.Items.AddRange(new ToolStripItem[]
+			this.toolBar.Font = new Font("Tahoma", 10f);
+			this.toolBar.ImageScalingSize = new Size(24, 24);
+			this.toolBar.Items.AddRange(new ToolStripItem[]
 			{
 				this.connectButton,
 				this.connectSeparator,
-				this.exportKmlButton,
-				this.boldLabel,
+				this.modeButton,
+				this.modeLabel,
 				this.exportSeparator,
-				this.thirdToolButton,
-				this.thirdSeparator,
-				this.clearButton,
-				this.clearSeparator,
+				this.settingsButton,
+				this.settingsSeparator,
+				this.helpButton,
+				this.helpSeparator,
 				this.displayUnitsDropDown,
 				this.displayMenuSeparator,
 				this.unitsButton
 			});
-			this.statusController.Location = new Point(0, 0);
-			this.statusController.Name = "ToolBar";
-			this.statusController.Padding = new Padding(0, 0, 3, 0);
-			this.statusController.Size = new Size(1067, 31);
-			this.statusController.TabIndex = 4;
-			this.statusController.Text = "ToolBar";
+			this.toolBar.Location = new Point(0, 0);
+			this.toolBar.Name = "ToolBar";
+			this.toolBar.Padding = new Padding(0, 0, 3, 0);
+			this.toolBar.Size = new Size(1067, 31);
+			this.toolBar.TabIndex = 4;
+			this.toolBar.Text = "ToolBar";
 			// 
 			// tsbtn_OCT_RADIOCBSD_REFRESH
 			// 
@@ -214,23 +214,23 @@ namespace AliasEditor
 			// 
 			// tsbtn_OCT_RADIOCBSD_STARTCALIBRATION
 			// 
-			this.exportKmlButton.BackColor = SystemColors.ControlLight;
-			this.exportKmlButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
-			this.exportKmlButton.ForeColor = Color.Maroon;
-			this.exportKmlButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_STARTCALIBRATION.Image");
-			this.exportKmlButton.ImageTransparentColor = Color.Magenta;
-			this.exportKmlButton.Name = "tsbtn_OCT_RADIOCBSD_STARTCALIBRATION";
-			this.exportKmlButton.Size = new Size(135, 28);
-			this.exportKmlButton.Text = "STARTCALIBRATION";
-			this.exportKmlButton.ToolTipText = "Start CBSD calibration process. This should only be used by the manufacturer";
+			this.modeButton.BackColor = SystemColors.ControlLight;
+			this.modeButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.modeButton.ForeColor = Color.Maroon;
+			this.modeButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_STARTCALIBRATION.Image");
+			this.modeButton.ImageTransparentColor = Color.Magenta;
+			this.modeButton.Name = "tsbtn_OCT_RADIOCBSD_STARTCALIBRATION";
+			this.modeButton.Size = new Size(135, 28);
+			this.modeButton.Text = "STARTCALIBRATION";
+			this.modeButton.ToolTipText = "Start CBSD calibration process. This should only be used by the manufacturer";
 			// 
 			// tslbl_OCT_RADIOCBSD_COUNT
 			// 
-			this.boldLabel.Font = new Font("Tahoma", 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
-			this.boldLabel.ForeColor = Color.Green;
-			this.boldLabel.Name = "tslbl_OCT_RADIOCBSD_COUNT";
-			this.boldLabel.Size = new Size(75, 28);
-			this.boldLabel.Text = "UnitCount";
+			this.modeLabel.Font = new Font("Tahoma", 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			this.modeLabel.ForeColor = Color.Green;
+			this.modeLabel.Name = "tslbl_OCT_RADIOCBSD_COUNT";
+			this.modeLabel.Size = new Size(75, 28);
+			this.modeLabel.Text = "UnitCount";
 			// 
 			// tss_OCT_Seperator_02
 			// 
@@ -239,40 +239,40 @@ namespace AliasEditor
 			// 
 			// tsbtn_OCT_RADIOCBSD_CONFIGURELTE
 			// 
-			this.thirdToolButton.BackColor = SystemColors.ControlLight;
-			this.thirdToolButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
-			this.thirdToolButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_CONFIGURELTE.Image");
-			this.thirdToolButton.ImageTransparentColor = Color.Magenta;
-			this.thirdToolButton.Name = "tsbtn_OCT_RADIOCBSD_CONFIGURELTE";
-			this.thirdToolButton.Size = new Size(89, 28);
-			this.thirdToolButton.Text = "CONFIGURE";
+			this.settingsButton.BackColor = SystemColors.ControlLight;
+			this.settingsButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.settingsButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_CONFIGURELTE.Image");
+			this.settingsButton.ImageTransparentColor = Color.Magenta;
+			this.settingsButton.Name = "tsbtn_OCT_RADIOCBSD_CONFIGURELTE";
+			this.settingsButton.Size = new Size(89, 28);
+			this.settingsButton.Text = "CONFIGURE";
 			// 
 			// tss_OCT_Seperator_03
 			// 
-			this.thirdSeparator.Name = "tss_OCT_Seperator_03";
-			this.thirdSeparator.Size = new Size(6, 31);
+			this.settingsSeparator.Name = "tss_OCT_Seperator_03";
+			this.settingsSeparator.Size = new Size(6, 31);
 			// 
 			// tsbtn_OCT_RADIOCBSD_GPS_LTE
 			// 
-			this.clearButton.BackColor = SystemColors.ControlLight;
-			this.clearButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
-			this.clearButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_GPS_LTE.Image");
-			this.clearButton.ImageTransparentColor = Color.Magenta;
-			this.clearButton.Name = "tsbtn_OCT_RADIOCBSD_GPS_LTE";
-			this.clearButton.Size = new Size(163, 28);
-			this.clearButton.Text = "CONFIGURE GPS";
+			this.helpButton.BackColor = SystemColors.ControlLight;
+			this.helpButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.helpButton.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_RADIOCBSD_GPS_LTE.Image");
+			this.helpButton.ImageTransparentColor = Color.Magenta;
+			this.helpButton.Name = "tsbtn_OCT_RADIOCBSD_GPS_LTE";
+			this.helpButton.Size = new Size(163, 28);
+			this.helpButton.Text = "CONFIGURE GPS";
 			// 
 			// tss_OCT_Seperator_04
 			// 
-			this.clearSeparator.Name = "tss_OCT_Seperator_04";
-			this.clearSeparator.Size = new Size(6, 31);
+			this.helpSeparator.Name = "tss_OCT_Seperator_04";
+			this.helpSeparator.Size = new Size(6, 31);
 			// 
 			// tsbtn_OCT_IDAS_TOOLS
 			// 
 			this.displayUnitsDropDown.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.displayUnitsDropDown.DropDownItems.AddRange(new ToolStripItem[]
 			{
-				this.menuItemOne,
+				this.validGpsMenuItem,
 				this.allUnitsMenuItem
 			});
 			this.displayUnitsDropDown.Image = (Image)componentResourceManager.GetObject("tsbtn_OCT_IDAS_TOOLS.Image");
@@ -284,10 +284,10 @@ namespace AliasEditor
 			// 
 			// tsmi_OCT_IDAS_AKLIAS
 			// 
-			this.menuItemOne.Name = "tsmi_OCT_IDAS_AKLIAS";
-			this.menuItemOne.Size = new Size(207, 28);
-			this.menuItemOne.Tag = StringTable.ReadString(20753);
-			this.menuItemOne.Text = DisplayValidGpsText;
+			this.validGpsMenuItem.Name = "tsmi_OCT_IDAS_AKLIAS";
+			this.validGpsMenuItem.Size = new Size(207, 28);
+			this.validGpsMenuItem.Tag = StringTable.ReadString(20753);
+			this.validGpsMenuItem.Text = DisplayValidGpsText;
 			// 
 			// tsmi_OCT_IDAS_PROPAGATION
 			// 
@@ -307,7 +307,7 @@ namespace AliasEditor
 			this.unitsButton.DropDownItems.AddRange(new ToolStripItem[]
 			{
 				this.imperialMenuItem,
-				this.menuItemFour
+				this.metricMenuItem
 			});
 			this.unitsButton.ImageTransparentColor = Color.Magenta;
 			this.unitsButton.Name = "tsbtn_OCT_RDU_TOOLS";
@@ -324,30 +324,30 @@ namespace AliasEditor
 			// 
 			// tsmi_OCT_RDU_MASTERLEVELOR
 			// 
-			this.menuItemFour.Name = "tsmi_OCT_RDU_MASTERLEVELOR";
-			this.menuItemFour.Size = new Size(209, 28);
-			this.menuItemFour.Tag = StringTable.ReadString(21147);
-			this.menuItemFour.Text = MetricUnitsText;
+			this.metricMenuItem.Name = "tsmi_OCT_RDU_MASTERLEVELOR";
+			this.metricMenuItem.Size = new Size(209, 28);
+			this.metricMenuItem.Tag = StringTable.ReadString(21147);
+			this.metricMenuItem.Text = MetricUnitsText;
 			// 
 			// OCT_RADIOCBSD_UI
 			// 
 			this.AutoScaleDimensions = new SizeF(8f, 16f);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			base.ClientSize = new Size(1067, 554);
-			base.Controls.Add(this.gridStyle);
+			base.Controls.Add(this.tabControl);
 			base.Controls.Add(this.statusStrip);
-			base.Controls.Add(this.statusController);
+			base.Controls.Add(this.toolBar);
 			this.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
 			this.Margin = new Padding(4);
 			base.Name = "OCT_RADIOCBSD_UI";
 			this.Text = "RDU Tool";
 			this.statusStrip.ResumeLayout(false);
 			this.statusStrip.PerformLayout();
-			this.gridStyle.ResumeLayout(false);
+			this.tabControl.ResumeLayout(false);
 			this.dataTabPage.ResumeLayout(false);
 			((ISupportInitialize)this.dataGrid).EndInit();
-			this.statusController.ResumeLayout(false);
-			this.statusController.PerformLayout();
+			this.toolBar.ResumeLayout(false);
+			this.toolBar.PerformLayout();
 			base.ResumeLayout(false);
 			base.PerformLayout();
 		}
@@ -377,33 +377,33 @@ namespace AliasEditor
 
 		private ToolStripStatusLabel statusLabel;
 
-		private NoActivateToolStrip statusController;
+		private NoActivateToolStrip toolBar;
 
 		private ToolStripButton connectButton;
 
 		private ToolStripSeparator connectSeparator;
 
-		private ToolStripButton exportKmlButton;
+		private ToolStripButton modeButton;
 
 		private ToolStripSeparator exportSeparator;
 
-		private ToolStripButton thirdToolButton;
+		private ToolStripButton settingsButton;
 
-		private ToolStripSeparator thirdSeparator;
+		private ToolStripSeparator settingsSeparator;
 
-		private ToolStripButton clearButton;
+		private ToolStripButton helpButton;
 
-		private ToolStripSeparator clearSeparator;
+		private ToolStripSeparator helpSeparator;
 
 		private TabPage dataTabPage;
 
-		private OwnerDrawTabControl gridStyle;
+		private OwnerDrawTabControl tabControl;
 
 		private DataGridView dataGrid;
 
-		private ToolStripLabel boldLabel;
+		private ToolStripLabel modeLabel;
 
-		private ToolStripMenuItem menuItemOne;
+		private ToolStripMenuItem validGpsMenuItem;
 
 		private ToolStripMenuItem allUnitsMenuItem;
 
@@ -411,6 +411,6 @@ namespace AliasEditor
 
 		private ToolStripMenuItem imperialMenuItem;
 
-		private ToolStripMenuItem menuItemFour;
+		private ToolStripMenuItem metricMenuItem;
 	}
 }

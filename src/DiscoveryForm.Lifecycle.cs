@@ -14,7 +14,7 @@ namespace AliasEditor
 
         public DiscoveryForm()
         {
-            isKmlExportEnabled = true;
+            isShowingAllUnits = true;
             placemarks = new Dictionary<String, PageEntry>();
             exportLock = new object();
             lastRefreshTime = DateTime.MinValue;
@@ -193,7 +193,7 @@ namespace AliasEditor
             dataGrid.DataBindingComplete += OnDataBindingComplete;
             dataGrid.CellFormatting += OnCellFormatting;
             dataGrid.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
-            dataGrid.MouseUp += OnGridMouseDown;
+            dataGrid.MouseUp += OnGridMouseUp;
             dataGrid.MouseClick += OnGridRightClick;
 
             displayUnitsDropDown.Text = StringTable.ReadString(20714).Length > StringTable.ReadString(20768).Length ? StringTable.ReadString(20714) : StringTable.ReadString(20768);
@@ -202,9 +202,9 @@ namespace AliasEditor
             // before AutoSize is turned off, then given its starting caption.
             displayUnitsDropDown.Text = StringTable.ReadString(20714);
 
-            menuItemOne.Click += OnRowFilterClick;
+            validGpsMenuItem.Click += OnRowFilterClick;
             allUnitsMenuItem.Click += OnRowFilterClick;
-            isKmlExportEnabled = true;
+            isShowingAllUnits = true;
 
             unitsButton.Text = StringTable.ReadString(21100).Length > StringTable.ReadString(21160).Length ? StringTable.ReadString(21100) : StringTable.ReadString(21160);
             unitsButton.AutoSize = false;
@@ -213,23 +213,23 @@ namespace AliasEditor
             unitsButton.Text = StringTable.ReadString(21100);
 
             imperialMenuItem.Click += OnUnitsMenuClick;
-            menuItemFour.Click += OnUnitsMenuClick;
-            clearButton.Click += OnRefreshRequested;
-            exportKmlButton.Click += ToggleButtonClick;
-            isRefreshing = false;
+            metricMenuItem.Click += OnUnitsMenuClick;
+            helpButton.Click += OnHelpClick;
+            modeButton.Click += ToggleButtonClick;
+            isActiveMode = false;
 
-            boldLabel.Text = StringTable.ReadString(397);
-            boldLabel.ForeColor = Color.Black;
+            modeLabel.Text = StringTable.ReadString(397);
+            modeLabel.ForeColor = Color.Black;
             statusLabel.Text = StringTable.ReadString(25234);
-            thirdToolButton.Enabled = false;
-            thirdToolButton.Visible = false;
-            lastFlushTime = DateTime.MinValue;
+            settingsButton.Enabled = false;
+            settingsButton.Visible = false;
+            lastExportTime = DateTime.MinValue;
 
             comLink = new MessageReceiver();
             history = new List<HistoryEntry>();
-            errorMessages = new Dictionary<int, String>();
+            talkGroupNames = new Dictionary<int, String>();
             comLink.FrameReceived += OnMessageReceived;
-            comLink.Closed += OnFormLoad;
+            comLink.Closed += OnLinkClosed;
 
             UpdateStatusDisplay();
 
@@ -238,7 +238,7 @@ namespace AliasEditor
             pollTimer = new Timer();
             pollTimer.Elapsed += OnPollTimerElapsed;
             pollTimer.AutoReset = true;
-            pollTimer.Interval = 1000d;
+            pollTimer.Interval = UpdateIntervalMs;
         }
 
         #endregion
@@ -293,15 +293,15 @@ namespace AliasEditor
 
         private void ClosePort()
         {
-            if (gpsPort == null)
+            if (serialPort == null)
                 return;
 
             // Closing and disposing each have their own guard. A failure while closing still lets
             // Dispose run, and neither failure stops the shutdown in StopScanning.
             try
             {
-                if (gpsPort.IsOpen)
-                    gpsPort.Close();
+                if (serialPort.IsOpen)
+                    serialPort.Close();
             }
             catch
             {
@@ -309,7 +309,7 @@ namespace AliasEditor
 
             try
             {
-                gpsPort.Dispose();
+                serialPort.Dispose();
             }
             catch
             {
@@ -317,7 +317,7 @@ namespace AliasEditor
 
             // Clearing the reference makes ClosePort safe to call more than once. The null check
             // at the top then returns at once.
-            gpsPort = null;
+            serialPort = null;
         }
 
         private void StopScanning()
@@ -327,7 +327,7 @@ namespace AliasEditor
             isStopRequested = true;
             hasPortSelected = false;
             deviceOnline = false;
-            isSerialReady = false;
+            wasLinkRunning = false;
             pollTimer.Enabled = false;
             comLink.Stop();
             ClosePort();
