@@ -12,17 +12,17 @@ namespace AliasEditor
     public class GroupElement2
     {
         
-        private List<ChildNode> featureField;
+        private List<ChildNode> pagesField;
         
-        private List<ItemElement> categoryField;
+        private List<ItemElement> itemsField;
         
-        private List<ValueElement2> contentField;
+        private List<ValueElement2> valuesField;
         
-        private List<ReferenceElement2> linkField;
+        private List<ReferenceElement2> referencesField;
 
         private List<string> textField;
 
-        private string typeField;
+        private string languageField;
         
         private List<System.Xml.XmlAttribute> anyAttrField;
         
@@ -34,45 +34,45 @@ namespace AliasEditor
         public GroupElement2() {
             this.anyAttrField = new System.Collections.Generic.List<System.Xml.XmlAttribute>();
             this.textField = new System.Collections.Generic.List<string>();
-            this.linkField = new System.Collections.Generic.List<ReferenceElement2>();
-            this.contentField = new System.Collections.Generic.List<ValueElement2>();
-            this.categoryField = new System.Collections.Generic.List<ItemElement>();
-            this.featureField = new System.Collections.Generic.List<ChildNode>();
+            this.referencesField = new System.Collections.Generic.List<ReferenceElement2>();
+            this.valuesField = new System.Collections.Generic.List<ValueElement2>();
+            this.itemsField = new System.Collections.Generic.List<ItemElement>();
+            this.pagesField = new System.Collections.Generic.List<ChildNode>();
         }
         
         public List<ChildNode> Pages {
             get {
-                return this.featureField;
+                return this.pagesField;
             }
             set {
-                this.featureField = value;
+                this.pagesField = value;
             }
         }
         
         public List<ItemElement> Items {
             get {
-                return this.categoryField;
+                return this.itemsField;
             }
             set {
-                this.categoryField = value;
+                this.itemsField = value;
             }
         }
         
         public List<ValueElement2> Values {
             get {
-                return this.contentField;
+                return this.valuesField;
             }
             set {
-                this.contentField = value;
+                this.valuesField = value;
             }
         }
         
         public List<ReferenceElement2> References {
             get {
-                return this.linkField;
+                return this.referencesField;
             }
             set {
-                this.linkField = value;
+                this.referencesField = value;
             }
         }
         
@@ -93,10 +93,10 @@ namespace AliasEditor
         
         public string Language {
             get {
-                return this.typeField;
+                return this.languageField;
             }
             set {
-                this.typeField = value;
+                this.languageField = value;
             }
         }
         

@@ -11,11 +11,11 @@ namespace AliasEditor
     public class ItemElement
     {
         
-        private string termField;
+        private string titleField;
         
-        private string schemeField;
+        private string keyField;
         
-        private string labelField;
+        private string languageField;
         
         private List<System.Xml.XmlAttribute> anyAttrField;
         
@@ -28,28 +28,28 @@ namespace AliasEditor
         
         public string Title {
             get {
-                return this.termField;
+                return this.titleField;
             }
             set {
-                this.termField = value;
+                this.titleField = value;
             }
         }
         
         public string Key {
             get {
-                return this.schemeField;
+                return this.keyField;
             }
             set {
-                this.schemeField = value;
+                this.keyField = value;
             }
         }
         
         public string Language {
             get {
-                return this.labelField;
+                return this.languageField;
             }
             set {
-                this.labelField = value;
+                this.languageField = value;
             }
         }
         

@@ -11,11 +11,11 @@ namespace AliasEditor
     public class ReferenceElement2
     {
         
-        private string hrefField;
+        private string targetField;
         
-        private string relField;
+        private string keyField;
         
-        private string typeField;
+        private string languageField;
 
         private List<System.Xml.XmlAttribute> anyAttrField;
 
@@ -28,28 +28,28 @@ namespace AliasEditor
         
         public string Target {
             get {
-                return this.hrefField;
+                return this.targetField;
             }
             set {
-                this.hrefField = value;
+                this.targetField = value;
             }
         }
         
         public string Key {
             get {
-                return this.relField;
+                return this.keyField;
             }
             set {
-                this.relField = value;
+                this.keyField = value;
             }
         }
         
         public string Language {
             get {
-                return this.typeField;
+                return this.languageField;
             }
             set {
-                this.typeField = value;
+                this.languageField = value;
             }
         }
         

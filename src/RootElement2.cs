@@ -10,41 +10,41 @@ namespace AliasEditor
     public class RootElement2
     {
         
-        private List<ChildNode> featureField;
+        private List<ChildNode> pagesField;
         
-        private List<object> itemsField;
+        private List<object> extrasField;
         
-        private List<ItemElement> categoryField;
+        private List<ItemElement> itemsField;
         
-        private List<ReferenceElement2> linkField;
+        private List<ReferenceElement2> referencesField;
         
-        private NameValue authorField;
+        private NameValue optionsField;
         
-        private CodeValue contributorField;
+        private CodeValue headerField;
         
-        private List<KeyValue> generatorField;
+        private List<KeyValue> blocksField;
         
-        private LabelValue iconField;
+        private LabelValue footerField;
         
-        private TagValue idField;
+        private TagValue metadataField;
         
-        private Section2 logoField;
+        private Section2 configField;
         
-        private object rightsField;
+        private object payloadField;
         
         private List<System.Xml.XmlElement> anyField;
         
-        private string nameField;
+        private string keyField;
         
-        private Hyperlink openField;
+        private Hyperlink anchorField;
         
-        private bool openFieldSpecified;
+        private bool isHiddenField;
         
-        private string queryField;
+        private string captionField;
         
-        private string regionField;
+        private string urlField;
         
-        private string visibilityField;
+        private string descriptionField;
         
         private List<System.Xml.XmlAttribute> anyAttrField;
         
@@ -56,32 +56,41 @@ namespace AliasEditor
         public RootElement2() {
             this.anyAttrField = new System.Collections.Generic.List<System.Xml.XmlAttribute>();
             this.anyField = new System.Collections.Generic.List<System.Xml.XmlElement>();
-            this.logoField = new Section2();
+            this.configField = new Section2();
             // Metadata, Footer, Options, Header and Config start as empty objects. They are
             // serialized as empty child elements unless a caller sets them to null before saving.
-            this.idField = new TagValue();
-            this.iconField = new LabelValue();
-            this.generatorField = new System.Collections.Generic.List<KeyValue>();
-            this.contributorField = new CodeValue();
-            this.authorField = new NameValue();
-            this.linkField = new System.Collections.Generic.List<ReferenceElement2>();
-            this.categoryField = new System.Collections.Generic.List<ItemElement>();
-            this.itemsField = new System.Collections.Generic.List<object>();
+            this.metadataField = new TagValue();
+            this.footerField = new LabelValue();
+            this.blocksField = new System.Collections.Generic.List<KeyValue>();
+            this.headerField = new CodeValue();
+            this.optionsField = new NameValue();
+            this.referencesField = new System.Collections.Generic.List<ReferenceElement2>();
+            this.itemsField = new System.Collections.Generic.List<ItemElement>();
+            this.extrasField = new System.Collections.Generic.List<object>();
             // Payload, Key, Anchor, Caption, Url and Description are left null. XmlSerializer
             // omits null reference members, so these are written only once assigned.
-            this.featureField = new System.Collections.Generic.List<ChildNode>();
+            this.pagesField = new System.Collections.Generic.List<ChildNode>();
         }
         
         public List<ChildNode> Pages {
             get {
-                return this.featureField;
+                return this.pagesField;
             }
             set {
-                this.featureField = value;
+                this.pagesField = value;
             }
         }
         
         public List<object> Extras {
+            get {
+                return this.extrasField;
+            }
+            set {
+                this.extrasField = value;
+            }
+        }
+        
+        public List<ItemElement> Items {
             get {
                 return this.itemsField;
             }
@@ -90,75 +99,66 @@ namespace AliasEditor
             }
         }
         
-        public List<ItemElement> Items {
-            get {
-                return this.categoryField;
-            }
-            set {
-                this.categoryField = value;
-            }
-        }
-        
         public List<ReferenceElement2> References {
             get {
-                return this.linkField;
+                return this.referencesField;
             }
             set {
-                this.linkField = value;
+                this.referencesField = value;
             }
         }
         
         public NameValue Options {
             get {
-                return this.authorField;
+                return this.optionsField;
             }
             set {
-                this.authorField = value;
+                this.optionsField = value;
             }
         }
         
         public CodeValue Header {
             get {
-                return this.contributorField;
+                return this.headerField;
             }
             set {
-                this.contributorField = value;
+                this.headerField = value;
             }
         }
         
         public List<KeyValue> Blocks {
             get {
-                return this.generatorField;
+                return this.blocksField;
             }
             set {
-                this.generatorField = value;
+                this.blocksField = value;
             }
         }
         
         public LabelValue Footer {
             get {
-                return this.iconField;
+                return this.footerField;
             }
             set {
-                this.iconField = value;
+                this.footerField = value;
             }
         }
         
         public TagValue Metadata {
             get {
-                return this.idField;
+                return this.metadataField;
             }
             set {
-                this.idField = value;
+                this.metadataField = value;
             }
         }
         
         public Section2 Config {
             get {
-                return this.logoField;
+                return this.configField;
             }
             set {
-                this.logoField = value;
+                this.configField = value;
             }
         }
         
@@ -168,10 +168,10 @@ namespace AliasEditor
         /// </summary>
         public object Payload {
             get {
-                return this.rightsField;
+                return this.payloadField;
             }
             set {
-                this.rightsField = value;
+                this.payloadField = value;
             }
         }
         
@@ -192,19 +192,19 @@ namespace AliasEditor
         
         public string Key {
             get {
-                return this.nameField;
+                return this.keyField;
             }
             set {
-                this.nameField = value;
+                this.keyField = value;
             }
         }
         
         public Hyperlink Anchor {
             get {
-                return this.openField;
+                return this.anchorField;
             }
             set {
-                this.openField = value;
+                this.anchorField = value;
             }
         }
         
@@ -215,37 +215,37 @@ namespace AliasEditor
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsHidden {
             get {
-                return this.openFieldSpecified;
+                return this.isHiddenField;
             }
             set {
-                this.openFieldSpecified = value;
+                this.isHiddenField = value;
             }
         }
         
         public string Caption {
             get {
-                return this.queryField;
+                return this.captionField;
             }
             set {
-                this.queryField = value;
+                this.captionField = value;
             }
         }
         
         public string Url {
             get {
-                return this.regionField;
+                return this.urlField;
             }
             set {
-                this.regionField = value;
+                this.urlField = value;
             }
         }
         
         public string Description {
             get {
-                return this.visibilityField;
+                return this.descriptionField;
             }
             set {
-                this.visibilityField = value;
+                this.descriptionField = value;
             }
         }
         

@@ -12,31 +12,31 @@ namespace AliasEditor
     public class SectionElement2
     {
         
-        private List<ChildNode> featureField;
+        private List<ChildNode> pagesField;
         
-        private GroupElement2 contentsField;
+        private GroupElement2 groupField;
         
-        private Document3 descriptionField;
+        private Document3 regionField;
         
-        private BorderStyle3 extendeddataField;
+        private BorderStyle3 borderField;
         
-        private bool extendeddataFieldSpecified;
+        private bool isHiddenField;
         
-        private string nameField;
+        private string labelField;
         
         private string summaryField;
         
-        private Position openField;
+        private Position placementField;
         
-        private bool openFieldSpecified;
+        private bool isLockedField;
         
         private VisibilityMode visibilityField;
         
-        private bool visibilityFieldSpecified;
+        private bool isCollapsedField;
         
-        private string idField;
+        private string keyField;
         
-        private string targetidField;
+        private string languageField;
         
         private List<System.Xml.XmlAttribute> anyAttrField;
         
@@ -46,44 +46,44 @@ namespace AliasEditor
         /// </summary>
         public SectionElement2() {
             this.anyAttrField = new System.Collections.Generic.List<System.Xml.XmlAttribute>();
-            this.descriptionField = new Document3();
-            this.contentsField = new GroupElement2();
-            this.featureField = new System.Collections.Generic.List<ChildNode>();
+            this.regionField = new Document3();
+            this.groupField = new GroupElement2();
+            this.pagesField = new System.Collections.Generic.List<ChildNode>();
         }
         
         public List<ChildNode> Pages {
             get {
-                return this.featureField;
+                return this.pagesField;
             }
             set {
-                this.featureField = value;
+                this.pagesField = value;
             }
         }
         
         public GroupElement2 Group {
             get {
-                return this.contentsField;
+                return this.groupField;
             }
             set {
-                this.contentsField = value;
+                this.groupField = value;
             }
         }
         
         public Document3 Region {
             get {
-                return this.descriptionField;
+                return this.regionField;
             }
             set {
-                this.descriptionField = value;
+                this.regionField = value;
             }
         }
         
         public BorderStyle3 Border {
             get {
-                return this.extendeddataField;
+                return this.borderField;
             }
             set {
-                this.extendeddataField = value;
+                this.borderField = value;
             }
         }
         
@@ -94,19 +94,19 @@ namespace AliasEditor
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsHidden {
             get {
-                return this.extendeddataFieldSpecified;
+                return this.isHiddenField;
             }
             set {
-                this.extendeddataFieldSpecified = value;
+                this.isHiddenField = value;
             }
         }
         
         public string Label {
             get {
-                return this.nameField;
+                return this.labelField;
             }
             set {
-                this.nameField = value;
+                this.labelField = value;
             }
         }
         
@@ -121,10 +121,10 @@ namespace AliasEditor
         
         public Position Placement {
             get {
-                return this.openField;
+                return this.placementField;
             }
             set {
-                this.openField = value;
+                this.placementField = value;
             }
         }
         
@@ -134,10 +134,10 @@ namespace AliasEditor
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsLocked {
             get {
-                return this.openFieldSpecified;
+                return this.isLockedField;
             }
             set {
-                this.openFieldSpecified = value;
+                this.isLockedField = value;
             }
         }
         
@@ -157,28 +157,28 @@ namespace AliasEditor
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsCollapsed {
             get {
-                return this.visibilityFieldSpecified;
+                return this.isCollapsedField;
             }
             set {
-                this.visibilityFieldSpecified = value;
+                this.isCollapsedField = value;
             }
         }
         
         public string Key {
             get {
-                return this.idField;
+                return this.keyField;
             }
             set {
-                this.idField = value;
+                this.keyField = value;
             }
         }
         
         public string Language {
             get {
-                return this.targetidField;
+                return this.languageField;
             }
             set {
-                this.targetidField = value;
+                this.languageField = value;
             }
         }
         

@@ -12,23 +12,23 @@ namespace AliasEditor
     public class ValueElement2
     {
         
-        private UnitSize cascadingstyleidField;
+        private UnitSize unitField;
         
-        private bool cascadingstyleidFieldSpecified;
+        private bool isFixedField;
         
         private string keyField;
         
-        private string displaynameField;
+        private string labelField;
         
-        private Ratio indexField;
+        private Ratio scaleField;
         
-        private bool indexFieldSpecified;
+        private bool isLockedField;
         
-        private RenderMode nameField;
+        private RenderMode modeField;
         
-        private bool nameFieldSpecified;
+        private bool isRequiredField;
         
-        private string sArField;
+        private string languageField;
         
         private List<System.Xml.XmlAttribute> anyAttrField;
         
@@ -41,10 +41,10 @@ namespace AliasEditor
         
         public UnitSize Unit {
             get {
-                return this.cascadingstyleidField;
+                return this.unitField;
             }
             set {
-                this.cascadingstyleidField = value;
+                this.unitField = value;
             }
         }
         
@@ -55,10 +55,10 @@ namespace AliasEditor
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsFixed {
             get {
-                return this.cascadingstyleidFieldSpecified;
+                return this.isFixedField;
             }
             set {
-                this.cascadingstyleidFieldSpecified = value;
+                this.isFixedField = value;
             }
         }
         
@@ -73,19 +73,19 @@ namespace AliasEditor
         
         public string Label {
             get {
-                return this.displaynameField;
+                return this.labelField;
             }
             set {
-                this.displaynameField = value;
+                this.labelField = value;
             }
         }
         
         public Ratio Scale {
             get {
-                return this.indexField;
+                return this.scaleField;
             }
             set {
-                this.indexField = value;
+                this.scaleField = value;
             }
         }
         
@@ -96,19 +96,19 @@ namespace AliasEditor
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsLocked {
             get {
-                return this.indexFieldSpecified;
+                return this.isLockedField;
             }
             set {
-                this.indexFieldSpecified = value;
+                this.isLockedField = value;
             }
         }
         
         public RenderMode Mode {
             get {
-                return this.nameField;
+                return this.modeField;
             }
             set {
-                this.nameField = value;
+                this.modeField = value;
             }
         }
         
@@ -119,19 +119,19 @@ namespace AliasEditor
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool IsRequired {
             get {
-                return this.nameFieldSpecified;
+                return this.isRequiredField;
             }
             set {
-                this.nameFieldSpecified = value;
+                this.isRequiredField = value;
             }
         }
         
         public string Language {
             get {
-                return this.sArField;
+                return this.languageField;
             }
             set {
-                this.sArField = value;
+                this.languageField = value;
             }
         }
         
