@@ -5,13 +5,13 @@ namespace AliasEditor {
     /// Passes an HttpWebRequest to event handlers so they can inspect it before it is used.
     /// </summary>
     internal class WebRequestEventArgs : System.EventArgs {
-        internal HttpWebRequest Request2;
+        internal HttpWebRequest HttpRequest;
         internal WebRequestEventArgs(HttpWebRequest request) {
-            this.Request2 = request;
+            this.HttpRequest = request;
         }
         public HttpWebRequest Request {
             get {
-                return Request2;
+                return HttpRequest;
             }
         }
     }
