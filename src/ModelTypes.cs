@@ -1,8 +1,9 @@
 namespace AliasEditor {
     // Types that the XML data-model family (Node.cs, MetaDataTypes.cs, DronePilotProtocolSchema.cs,
-    // ScaleSettings*.cs, xmlfile.Designer.cs, ...) names but that were not in the source. No job
-    // uses the family, so each type has only the shape its users need to compile: bases as the
-    // subclasses and XmlInclude lists require, enum members only where one is named.
+    // ScaleSettings.cs, ElementAndItemTypes.cs, xmlfile.Designer.cs, ...) names but that were not
+    // in the source. No job uses the family, so each type has only the shape its users need to
+    // compile: bases as the subclasses and XmlInclude lists require, enum members only where one
+    // is named.
     //
     // Where a user only declares a member of the type, nothing in the code fixes whether it is a
     // class or an enum. It is an enum where the files call it a value type or a default value
@@ -14,7 +15,7 @@ namespace AliasEditor {
     // Node bases -------------------------------------------------------------------------------
 
     /// <summary>
-    /// Base of the item components; ItemBase (ScaleSettings.2.cs) derives from it.
+    /// Base of the item components; ItemBase (ElementAndItemTypes.cs) derives from it.
     /// </summary>
     public abstract class BaseComponent : Node {
     }
@@ -178,13 +179,13 @@ namespace AliasEditor {
     }
 
     /// <summary>
-    /// ElementNode.Descriptor in ScaleSettings.2.cs.
+    /// ElementNode.Descriptor in ElementAndItemTypes.cs.
     /// </summary>
     public class ElementDescriptor {
     }
 
     /// <summary>
-    /// ElementNode.Options in ScaleSettings.2.cs.
+    /// ElementNode.Options in ElementAndItemTypes.cs.
     /// </summary>
     public class ElementOptions {
     }
@@ -232,7 +233,7 @@ namespace AliasEditor {
     }
 
     /// <summary>
-    /// The Mode member in ScaleSettings.2.cs.
+    /// The Mode member in ElementAndItemTypes.cs.
     /// </summary>
     public enum ItemMode {
         None,
