@@ -733,7 +733,7 @@ namespace AliasEditor {
             this.limitsField = new BoxElement();
             this.rangeField = new MeasureElement();
             // Weight has no DefaultValue, so 0 is written out like any other value.
-            this.weightField = ((double)(0));
+            this.weightField = 0d;
             // Mode starts at None and, as an enum, is always written by name.
             this.modeField = ItemMode.None;
         }
@@ -862,7 +862,7 @@ namespace AliasEditor {
             this.upperBoundField = new ScaleSettings();
             this.lowerBoundField = new ScaleSettings();
             // Weight has no DefaultValue, so 0 is still serialized.
-            this.weightField = ((double)(0));
+            this.weightField = 0d;
         }
         
         public ScaleSettings LowerBound {
