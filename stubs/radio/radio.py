@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
-"""Stand-in for a P25 or IDAS radio on its serial port (jobs J7 and J8; J4/J6 serial can use the
-same link; J4's Test radio probe is answered too). It opens a pseudo-terminal, links its slave side as /dev/ttyUSBn (Mono's
+"""Stand-in for a P25 or IDAS radio on its serial port (the Test radio and the serial battery log
+can use the same link; the Test radio probe is answered too). It opens a pseudo-terminal, links its slave side as /dev/ttyUSBn (Mono's
 SerialPort.GetPortNames lists only ttyS*/ttyUSB*/ttyACM*), answers the monitor's link check and
 sends unit reports framed as STX sentence ETX.
 
