@@ -223,7 +223,7 @@ namespace AliasEditor
                 return null;
             return new UnitRecord
             {
-                RawUnitId = message.MinorVersionText, UnitId = record.UnitId, TalkGroup = record.TalkGroupDisplay, TalkGroupName = record.TalkGroupName,
+                RawUnitId = message.UnitIdText, UnitId = record.UnitId, TalkGroup = record.TalkGroupDisplay, TalkGroupName = record.TalkGroupName,
                 EventTime = record.Time, Latitude = double.Parse(record.Latitude), Longitude = double.Parse(record.Longitude),
                 LatitudeText = record.Latitude, LongitudeText = record.Longitude, Altitude = record.Altitude, GPSFix = record.GpsFix,
                 RSSI = record.Rssi, Emergency = record.Emergency

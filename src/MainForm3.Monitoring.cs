@@ -209,8 +209,8 @@ namespace AliasEditor
 			string text4 = "";
 			if (basicMessage.IsValid)
 			{
-				text4 = basicMessage.MajorVersion.ToString();
-				text3 = StripComment(basicMessage.MinorVersionText);
+				text4 = basicMessage.TalkGroup.ToString();
+				text3 = StripComment(basicMessage.UnitIdText);
 				text = string.Concat(new string[]
 				{
 					text2,
@@ -224,8 +224,8 @@ namespace AliasEditor
 			}
 			else if (shortMessage.IsValid)
 			{
-				text4 = shortMessage.MajorVersion.ToString();
-				text3 = StripComment(shortMessage.MinorVersionText);
+				text4 = shortMessage.TalkGroup.ToString();
+				text3 = StripComment(shortMessage.UnitIdText);
 				text = string.Concat(new string[]
 				{
 					text2,
@@ -239,8 +239,8 @@ namespace AliasEditor
 			}
 			else if (extendedMessage.IsValid)
 			{
-				text4 = extendedMessage.MajorVersion.ToString();
-				text3 = StripComment(extendedMessage.MinorVersionText);
+				text4 = extendedMessage.TalkGroup.ToString();
+				text3 = StripComment(extendedMessage.UnitIdText);
 				if (extendedMessage.Edition == StringTable.ReadString(554))
 				{
 					GpsFixParser gpsFixParser = new GpsFixParser();

@@ -224,11 +224,11 @@ namespace AliasEditor
 
                     UnitCallRecord location = new UnitCallRecord();
                     
-                    location.UnitId = StripComment(extendedMessage.MinorVersionText);
+                    location.UnitId = StripComment(extendedMessage.UnitIdText);
                     location.TalkGroupDisplay =
-                        IdToString(extendedMessage.MajorVersion);
+                        IdToString(extendedMessage.TalkGroup);
                     location.TalkGroupName =
-                        ResolveAlias(extendedMessage.MajorVersion);
+                        ResolveAlias(extendedMessage.TalkGroup);
                     location.Time = extendedMessage.Timestamp;
                     location.Emergency = entry.Item1;
                     location.Rssi = extendedMessage.Version;
@@ -301,15 +301,15 @@ namespace AliasEditor
                     UnitId =
                         StripComment(
                             basicMessage
-                                .MinorVersionText),
+                                .UnitIdText),
                     TalkGroupDisplay =
                         IdToString(
                             basicMessage
-                                .MajorVersion),
+                                .TalkGroup),
                     TalkGroupName =
                         ResolveAlias(
                             basicMessage
-                                .MajorVersion),
+                                .TalkGroup),
                     Time = basicMessage.Timestamp,
                     Emergency = entry.Item1,
                     Rssi = basicMessage.Version,

@@ -1,8 +1,7 @@
 namespace AliasEditor {
     /// <summary>
     /// P25 reply carrying a talk group (or talk-group range), a unit id and extra fields: a
-    /// ChannelResponse for the P25 device id, read as talk group (MajorVersion) and unit id
-    /// (MinorVersionText).
+    /// ChannelResponse for the P25 device id, read as talk group and unit id.
     /// </summary>
     internal class NumericResponse : ChannelResponse {
         public NumericResponse(DeviceMessageEventArgs message) :
@@ -20,14 +19,14 @@ namespace AliasEditor {
         /// <summary>
         /// The talk group; -1 whenever parsing failed.
         /// </summary>
-        public int MajorVersion {
+        public int TalkGroup {
             get { return Channel; }
         }
 
         /// <summary>
         /// The unit id as text; empty whenever parsing failed.
         /// </summary>
-        public string MinorVersionText {
+        public string UnitIdText {
             get { return ValueText; }
         }
     }

@@ -189,13 +189,13 @@ namespace AliasEditor.Tests
             string head = "*TR," + S(532) + "," + S(478) + ",";
             var emergency = new NumericResponse(new DeviceMessageEventArgs(head + S(544) + ",4321,1001,x,-71"));
             Assert.True(emergency.IsValid);
-            Assert.Equal(4321, emergency.MajorVersion);
-            Assert.Equal("1001", emergency.MinorVersionText);
+            Assert.Equal(4321, emergency.TalkGroup);
+            Assert.Equal("1001", emergency.UnitIdText);
 
             var badTag = new NumericResponse(new DeviceMessageEventArgs(head + "x,4321,1001"));
             Assert.False(badTag.IsValid);
-            Assert.Equal(-1, badTag.MajorVersion);
-            Assert.Equal(string.Empty, badTag.MinorVersionText);
+            Assert.Equal(-1, badTag.TalkGroup);
+            Assert.Equal(string.Empty, badTag.UnitIdText);
             Assert.False(new NumericResponse(new DeviceMessageEventArgs(head + S(539) + ",4321,unit")).IsValid);
             Assert.False(new NumericResponse(new DeviceMessageEventArgs(head + S(539) + ",4321")).IsValid);
             Assert.False(new NumericResponse(new DeviceMessageEventArgs("*TR," + S(561) + "," + S(478) + "," + S(539) + ",4321,1001")).IsValid);
