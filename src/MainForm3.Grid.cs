@@ -68,10 +68,10 @@ namespace AliasEditor
 			}
 
 			// A width of zero or less means unset, so the default is used; these widths land in
-			// rowCount, selectedRow and messageCount, which ApplyColumnWidths then reads.
-			rowCount = ( configuration.TalkGroupColumnWidth > 0 ? configuration.TalkGroupColumnWidth : DefaultTalkGroupWidth );
-			selectedRow = ( configuration.UnitIdColumnWidth > 0 ? configuration.UnitIdColumnWidth : DefaultUnitIdWidth );
-			messageCount = ( configuration.RssiColumnWidth > 0 ? configuration.RssiColumnWidth : DefaultRssiWidth );
+			// talkGroupWidth, unitIdWidth and rssiWidth, which ApplyColumnWidths then reads.
+			talkGroupWidth = ( configuration.TalkGroupColumnWidth > 0 ? configuration.TalkGroupColumnWidth : DefaultTalkGroupWidth );
+			unitIdWidth = ( configuration.UnitIdColumnWidth > 0 ? configuration.UnitIdColumnWidth : DefaultUnitIdWidth );
+			rssiWidth = ( configuration.RssiColumnWidth > 0 ? configuration.RssiColumnWidth : DefaultRssiWidth );
 
 			ApplyColumnWidths();
 

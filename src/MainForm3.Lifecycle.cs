@@ -21,9 +21,9 @@ namespace AliasEditor
             lastRefreshTime = DateTime.MinValue;
 
             isPaused = true;
-            rowCount = DefaultTalkGroupWidth;
-            selectedRow = DefaultUnitIdWidth;
-            messageCount = DefaultRssiWidth;
+            talkGroupWidth = DefaultTalkGroupWidth;
+            unitIdWidth = DefaultUnitIdWidth;
+            rssiWidth = DefaultRssiWidth;
 
             InitializeComponent();
 
@@ -49,8 +49,8 @@ namespace AliasEditor
             comPortConfigured = false;
             // These floors keep the widths at least at their defaults before they are applied to
             // the columns.
-            rowCount = Math.Max(rowCount, DefaultTalkGroupWidth);
-            selectedRow = Math.Max(selectedRow, DefaultUnitIdWidth);
+            talkGroupWidth = Math.Max(talkGroupWidth, DefaultTalkGroupWidth);
+            unitIdWidth = Math.Max(unitIdWidth, DefaultUnitIdWidth);
 
             unitGrid.ColumnHeadersDefaultCellStyle.Font = new Font(unitGrid.Font, FontStyle.Bold);
             unitGrid.ColumnHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.True;
@@ -109,7 +109,7 @@ namespace AliasEditor
             unitGrid.Columns[StringTable.ReadString(19533)].SortMode = DataGridViewColumnSortMode.Automatic;
             unitGrid.Columns[StringTable.ReadString(19533)].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             unitGrid.Columns[StringTable.ReadString(19533)].Resizable = DataGridViewTriState.True;
-            unitGrid.Columns[StringTable.ReadString(19533)].Width = rowCount;
+            unitGrid.Columns[StringTable.ReadString(19533)].Width = talkGroupWidth;
 
             unitGrid.Columns[StringTable.ReadString(19533)].DefaultCellStyle.WrapMode = DataGridViewTriState.False;
 
@@ -124,7 +124,7 @@ namespace AliasEditor
             unitGrid.Columns[StringTable.ReadString(4282)].SortMode = DataGridViewColumnSortMode.Automatic;
             unitGrid.Columns[StringTable.ReadString(4282)].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             unitGrid.Columns[StringTable.ReadString(4282)].Resizable = DataGridViewTriState.True;
-            unitGrid.Columns[StringTable.ReadString(4282)].Width = selectedRow;
+            unitGrid.Columns[StringTable.ReadString(4282)].Width = unitIdWidth;
             unitGrid.Columns[StringTable.ReadString(4282)].DefaultCellStyle.WrapMode = DataGridViewTriState.False;
 
             unitGrid.Columns[StringTable.ReadString(19585)].HeaderText = StringTable.ReadString(25192);
@@ -138,7 +138,7 @@ namespace AliasEditor
             unitGrid.Columns[StringTable.ReadString(19604)].HeaderText = StringTable.ReadString(25213);
             unitGrid.Columns[StringTable.ReadString(19604)].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             unitGrid.Columns[StringTable.ReadString(19604)].Resizable = DataGridViewTriState.True;
-            unitGrid.Columns[StringTable.ReadString(19604)].Width = messageCount;
+            unitGrid.Columns[StringTable.ReadString(19604)].Width = rssiWidth;
 
             unitGrid.Columns[StringTable.ReadString(19463)].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
             unitGrid.Columns[StringTable.ReadString(19480)].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;

@@ -27,15 +27,15 @@ namespace AliasEditor
 			this.isInitialized = true;
 			if (this.unitGrid.Columns.Contains(StringTable.ReadString(19533)))
 			{
-				this.unitGrid.Columns[StringTable.ReadString(19533)].Width = this.rowCount;
+				this.unitGrid.Columns[StringTable.ReadString(19533)].Width = this.talkGroupWidth;
 			}
 			if (this.unitGrid.Columns.Contains(StringTable.ReadString(4282)))
 			{
-				this.unitGrid.Columns[StringTable.ReadString(4282)].Width = this.selectedRow;
+				this.unitGrid.Columns[StringTable.ReadString(4282)].Width = this.unitIdWidth;
 			}
 			if (this.unitGrid.Columns.Contains(StringTable.ReadString(19604)))
 			{
-				this.unitGrid.Columns[StringTable.ReadString(19604)].Width = this.messageCount;
+				this.unitGrid.Columns[StringTable.ReadString(19604)].Width = this.rssiWidth;
 			}
 			this.isInitialized = false;
 		}
@@ -44,21 +44,21 @@ namespace AliasEditor
 		{
 			if (this.unitGrid.Columns.Contains(StringTable.ReadString(19533)))
 			{
-				this.rowCount = this.unitGrid.Columns[StringTable.ReadString(19533)].Width;
+				this.talkGroupWidth = this.unitGrid.Columns[StringTable.ReadString(19533)].Width;
 			}
 			if (this.unitGrid.Columns.Contains(StringTable.ReadString(4282)))
 			{
-				this.selectedRow = this.unitGrid.Columns[StringTable.ReadString(4282)].Width;
+				this.unitIdWidth = this.unitGrid.Columns[StringTable.ReadString(4282)].Width;
 			}
 			if (this.unitGrid.Columns.Contains(StringTable.ReadString(19604)))
 			{
-				this.messageCount = this.unitGrid.Columns[StringTable.ReadString(19604)].Width;
+				this.rssiWidth = this.unitGrid.Columns[StringTable.ReadString(19604)].Width;
 			}
 			if (this.configuration != null)
 			{
-				this.configuration.TalkGroupColumnWidth = this.rowCount;
-				this.configuration.UnitIdColumnWidth = this.selectedRow;
-				this.configuration.RssiColumnWidth = this.messageCount;
+				this.configuration.TalkGroupColumnWidth = this.talkGroupWidth;
+				this.configuration.UnitIdColumnWidth = this.unitIdWidth;
+				this.configuration.RssiColumnWidth = this.rssiWidth;
 				AliasEditorForm.SaveP25Configuration(this.configuration);
 			}
 		}
@@ -76,17 +76,17 @@ namespace AliasEditor
 			}
 			if (e.Column.Name == StringTable.ReadString(19533))
 			{
-				this.rowCount = e.Column.Width;
+				this.talkGroupWidth = e.Column.Width;
 				return;
 			}
 			if (e.Column.Name == StringTable.ReadString(4282))
 			{
-				this.selectedRow = e.Column.Width;
+				this.unitIdWidth = e.Column.Width;
 				return;
 			}
 			if (e.Column.Name == StringTable.ReadString(19604))
 			{
-				this.messageCount = e.Column.Width;
+				this.rssiWidth = e.Column.Width;
 			}
 		}
 

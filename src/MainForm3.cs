@@ -110,11 +110,11 @@ namespace AliasEditor
 
 		private BindingSource aliasBindingSource;
 
-		private int rowCount;
+		private int talkGroupWidth;
 
-		private int selectedRow;
+		private int unitIdWidth;
 
-		private int messageCount;
+		private int rssiWidth;
 
 		private bool isInitialized;
 
