@@ -109,13 +109,13 @@ namespace AliasEditor
 			{
 				var deviceClient = new DeviceClient(serialPort);
 				var reply = deviceClient.SendAndWait(new DeviceMessageEventArgs(StringTable.ReadString(294), StringTable.ReadString(532), StringTable.ReadString(411), new List<string>()), connection, TimeoutMs, null, null);
-				// Only a reply of the expected type marks pending changes; a null or other reply
+				// Only a reply of the expected type marks the device online; a null or other reply
 				// tears the link down unless the form is closing.
 				if (reply != null && reply.MessageType == StringTable.ReadString(301))
 				{
 					if (!isClosing && comPortConfigured)
 					{
-						hasUnsavedChanges = true;
+						deviceOnline = true;
 					}
 					return;
 				}

@@ -35,7 +35,7 @@ namespace AliasEditor
 
 				connection.Stop();
 
-				hasUnsavedChanges = false;
+				deviceOnline = false;
 				if( !String.IsNullOrEmpty( configuration.P25ComPort ) )
 				{
 					comPortConfigured = true;
@@ -138,7 +138,7 @@ namespace AliasEditor
 		/// </summary>
 		private void RefreshIfDue()
 		{
-			if( isUpdating == false )
+			if( isRefreshPending == false )
 			{ return; }
 
 			// Check to see if the grid has been updated
@@ -202,7 +202,7 @@ namespace AliasEditor
 
 		private void MarkRefreshPending()
 		{
-			isUpdating = true;
+			isRefreshPending = true;
 		}
 
 		public void UpdateCountLabel()
@@ -215,7 +215,7 @@ namespace AliasEditor
 				return;
 			}
 
-			isUpdating = false;
+			isRefreshPending = false;
 			// Resetting the timestamp here restarts the 50 ms window used by RefreshIfDue.
 			lastRefreshTime = DateTime.Now; // Push out the timer
 

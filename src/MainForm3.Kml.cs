@@ -23,7 +23,7 @@ namespace AliasEditor
             KmlBuilder.AddStyles(document);
             Dictionary<string, ChannelEntry> entries = new Dictionary<string, ChannelEntry>();
 
-            if (groupByTalkgroup)
+            if (isActiveMode)
             {
                 // This set collects the unit ids of the rows ticked for plotting.
                 HashSet<string> talkGroupNames = new HashSet<string>(
@@ -207,7 +207,7 @@ namespace AliasEditor
                 if (File.Exists(targetPath)) File.Delete(targetPath);
                 File.Move(tempPath, targetPath);
 
-                SaveSections(entries, groupByTalkgroup);
+                SaveSections(entries, isActiveMode);
             }
         }
 

@@ -15,7 +15,7 @@ namespace AliasEditor
         public MainForm3()
         {
             // Start-up defaults; the widths can be changed later by the user.
-            filterActive = true;
+            isShowingAllUnits = true;
             savedSections = new Dictionary<string, ChannelEntry>();
             fileLock = new object();
             lastRefreshTime = DateTime.MinValue;
@@ -172,7 +172,7 @@ namespace AliasEditor
 
             showAllItem.Click += OnFilterMenuClick;
 
-            filterActive = true;
+            isShowingAllUnits = true;
 
             // The measurement button is sized from whichever caption is longer, so switching units
             // never clips the text.
@@ -189,7 +189,7 @@ namespace AliasEditor
 
             exportButton.Click += OnMonitoringToggled;
 
-            groupByTalkgroup = false;
+            isActiveMode = false;
 
             filterLabel.Text = StringTable.ReadString(397);
             filterLabel.ForeColor = Color.Black;
@@ -199,7 +199,7 @@ namespace AliasEditor
             settingsButton.Enabled = false;
             settingsButton.Visible = false;
 
-            lastPollTime = DateTime.MinValue;
+            lastExportTime = DateTime.MinValue;
 
             connection = new MessageReceiver();
             logEntries = new List<HistoryEntry>();
@@ -310,8 +310,8 @@ namespace AliasEditor
         {
             isClosing = true;
             comPortConfigured = false;
-            hasUnsavedChanges = false;
-            isLoadPending = false;
+            deviceOnline = false;
+            wasLinkRunning = false;
 
             // Setting Enabled to false stops further Elapsed events. A tick already running on a
             // pool thread can still finish after this.
@@ -354,12 +354,12 @@ namespace AliasEditor
             }
         }
         /// <summary>
-        /// Reports the port flag, the unsaved flag and the port name, with "" when no configuration
+        /// Reports the port flag, the device-online flag and the port name, with "" when no configuration
         /// or port name exists.
         /// </summary>
-        public (bool portConfigured, bool unsavedChanges, string portName) GetPortState()
+        public (bool portConfigured, bool deviceOnline, string portName) GetPortState()
         {
-            return (comPortConfigured, hasUnsavedChanges, configuration?.P25ComPort ?? "");
+            return (comPortConfigured, deviceOnline, configuration?.P25ComPort ?? "");
         }
     }
 }

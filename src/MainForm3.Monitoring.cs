@@ -24,7 +24,7 @@ namespace AliasEditor
 		{
 			// While this flag is set, OnColumnWidthChanged ignores width events, so setting widths
 			// here cannot overwrite the stored values midway through.
-			this.isInitialized = true;
+			this.isApplyingColumnWidths = true;
 			if (this.unitGrid.Columns.Contains(StringTable.ReadString(19533)))
 			{
 				this.unitGrid.Columns[StringTable.ReadString(19533)].Width = this.talkGroupWidth;
@@ -37,7 +37,7 @@ namespace AliasEditor
 			{
 				this.unitGrid.Columns[StringTable.ReadString(19604)].Width = this.rssiWidth;
 			}
-			this.isInitialized = false;
+			this.isApplyingColumnWidths = false;
 		}
 
 		private void SaveColumnWidths()
@@ -70,7 +70,7 @@ namespace AliasEditor
 				return;
 			}
 			// Skips changes raised by ApplyColumnWidths, so only widths the user sets are stored.
-			if (this.isInitialized)
+			if (this.isApplyingColumnWidths)
 			{
 				return;
 			}
@@ -347,7 +347,7 @@ namespace AliasEditor
 				base.Invoke(refreshHandler);
 				return;
 			}
-			if (this.hasUnsavedChanges)
+			if (this.deviceOnline)
 			{
 				this.statusLabel2.BackColor = Color.LawnGreen;
 				this.statusLabel2.Text = StringTable.ReadString(20013);
@@ -362,8 +362,8 @@ namespace AliasEditor
 
 		private void OnFormLoad(object sender, EventArgs e)
 		{
-			this.hasUnsavedChanges = false;
-			this.isLoadPending = false;
+			this.deviceOnline = false;
+			this.wasLinkRunning = false;
 			this.RefreshStatusLabels();
 			this.RefreshPortStatus();
 			DailyFileLog.WriteLog(StringTable.ReadString(25420), Mode.Off);
@@ -398,7 +398,7 @@ namespace AliasEditor
 			}
 			if (this.comPortConfigured && !this.connection.IsRunning)
 			{
-				this.hasUnsavedChanges = false;
+				this.deviceOnline = false;
 				// The gate admits one connect attempt at a time: the exchange sets it to 1 only
 				// when it was 0, so timer ticks arriving while a connect is still running only log
 				// and return. Something has to put it back to 0 once the attempt ends, or no
@@ -433,23 +433,23 @@ namespace AliasEditor
 			}
 			this.RefreshIfDue();
 			// The KML export runs at most once every 30 seconds, however often the timer fires.
-			if (DateTime.Now - this.lastPollTime > TimeSpan.FromSeconds(30.0))
+			if (DateTime.Now - this.lastExportTime > TimeSpan.FromSeconds(30.0))
 			{
 				this.ExportKml();
-				this.lastPollTime = DateTime.Now;
+				this.lastExportTime = DateTime.Now;
 			}
 			// A log line is written only when the state changes, not on every tick.
-			if (this.isFiltered != this.hasUnsavedChanges)
+			if (this.loggedDeviceOnline != this.deviceOnline)
 			{
-				this.isFiltered = this.hasUnsavedChanges;
-				DailyFileLog.WriteLog(string.Format(StringTable.ReadString(25981), this.hasUnsavedChanges), Mode.Off);
+				this.loggedDeviceOnline = this.deviceOnline;
+				DailyFileLog.WriteLog(string.Format(StringTable.ReadString(25981), this.deviceOnline), Mode.Off);
 			}
 			this.UpdatePolling();
 			// The previous running state is kept here, so aliases refresh once each time the
 			// connection changes to running, not on every tick.
-			if (this.isLoadPending != this.connection.IsRunning)
+			if (this.wasLinkRunning != this.connection.IsRunning)
 			{
-				this.isLoadPending = this.connection.IsRunning;
+				this.wasLinkRunning = this.connection.IsRunning;
 				if (this.connection.IsRunning)
 				{
 					Task task = Task.Run(new Action(this.RefreshAliases));
@@ -469,20 +469,20 @@ namespace AliasEditor
 			{
 				return;
 			}
-			bool flag = this.filterActive;
+			bool flag = this.isShowingAllUnits;
 			// A tag that matches neither value leaves the filter state as it is, but the row
 			// filter is still applied again below.
 			if (toolStripMenuItem.Tag.ToString() == StringTable.ReadString(20699))
 			{
-				this.filterActive = true;
+				this.isShowingAllUnits = true;
 				this.filterButton.Text = StringTable.ReadString(20714);
 			}
 			else if (toolStripMenuItem.Tag.ToString() == StringTable.ReadString(20753))
 			{
-				this.filterActive = false;
+				this.isShowingAllUnits = false;
 				this.filterButton.Text = StringTable.ReadString(20768);
 			}
-			if (!this.filterActive)
+			if (!this.isShowingAllUnits)
 			{
 				this.unitTable.DefaultView.RowFilter = StringTable.ReadString(20819);
 			}
@@ -492,7 +492,7 @@ namespace AliasEditor
 			}
 			this.ApplyGridFilter();
 			// The count and the KML are rebuilt only when the filter state actually changed.
-			if (flag != this.filterActive)
+			if (flag != this.isShowingAllUnits)
 			{
 				this.UpdateCountLabel();
 				this.ExportKml();

@@ -20,8 +20,8 @@ namespace AliasEditor
             if (!comPortConfigured)
             {
                 connection.Stop();
-                hasUnsavedChanges = false;
-                isLoadPending = false;
+                deviceOnline = false;
+                wasLinkRunning = false;
             }
             else
             {
@@ -38,16 +38,16 @@ namespace AliasEditor
         /// </summary>
         private void OnMonitoringToggled(object sender, EventArgs args)
         {
-            bool wasGrouped = groupByTalkgroup;
-            groupByTalkgroup = !groupByTalkgroup;
-            if (!groupByTalkgroup & wasGrouped)
+            bool wasGrouped = isActiveMode;
+            isActiveMode = !isActiveMode;
+            if (!isActiveMode & wasGrouped)
             {
                 RemoveDuplicateRows();
 
                 filterLabel.Text = "P25: Disconnected";
                 filterLabel.ForeColor = Color.Black;
             }
-            else if (groupByTalkgroup)
+            else if (isActiveMode)
             {
                 filterLabel.Text = "P25: Connected";
                 filterLabel.ForeColor = Color.Green;

@@ -45,7 +45,7 @@ namespace AliasEditor
 				{
 					return;
 				}
-				hasUnsavedChanges = true;
+				deviceOnline = true;
 
 				// The second accepted tag marks an emergency call.
 				HistoryEntry entry = new HistoryEntry(report.ExtraFields[0] == StringTable.ReadString(544), report);
@@ -54,7 +54,7 @@ namespace AliasEditor
 				UnitCallRecord record = ParseTupleToRecord(entry);
 				if (record != null)
 				{
-					if (groupByTalkgroup)
+					if (isActiveMode)
 					{
 						// Grouped mode keeps every report as its own row, newest first.
 						DataRow row = unitTable.NewRow();

@@ -25,12 +25,12 @@ namespace AliasEditor
             settings.Encoding = Encoding.UTF8;
 
             Dictionary<string, ChannelEntry> previous = savedSections;
-            // The mode of the last save is kept in connectionResult, and null means nothing has
+            // The mode of the last save is kept in lastSnapshotFullCompare, and null means nothing has
             // been saved yet. A full resend happens on the first save and whenever fullCompare
             // differs from the previous call, because the two diff modes produce different record
             // sets and cannot be mixed.
-            bool resendAll = connectionResult == null
-                || connectionResult.Value != fullCompare;
+            bool resendAll = lastSnapshotFullCompare == null
+                || lastSnapshotFullCompare.Value != fullCompare;
 
             List<string> removedSections = new List<string>();
             List<string> removedAliases = new List<string>();
@@ -283,7 +283,7 @@ namespace AliasEditor
             // The snapshot and mode are stored only after the file has been fully written. They
             // become the baseline for the next diff.
             savedSections = sections;
-            connectionResult = fullCompare;
+            lastSnapshotFullCompare = fullCompare;
         }
 
         private static void WriteSection(XmlWriter writer, ChannelEntry section)

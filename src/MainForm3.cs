@@ -46,9 +46,9 @@ namespace AliasEditor
 
 		private const int retryCount = 2;
 
-		private bool filterActive;
+		private bool isShowingAllUnits;
 
-		private bool groupByTalkgroup;
+		private bool isActiveMode;
 
 		private const int DefaultTalkGroupWidth = 115;
 
@@ -65,20 +65,20 @@ namespace AliasEditor
 		/// <summary>
 		/// Nullable, so it can hold a third state besides true and false.
 		/// </summary>
-		private bool? connectionResult;
+		private bool? lastSnapshotFullCompare;
 
 		/// <summary>
 		/// Readonly, so every lock taken on it uses the same object.
 		/// </summary>
 		private readonly object fileLock = new object();
 
-		private bool isUpdating;
+		private bool isRefreshPending;
 
 		private DateTime lastRefreshTime;
 
 		private const int batchSize = 50;
 
-		private bool isLoadPending;
+		private bool wasLinkRunning;
 
 		private bool isPaused;
 
@@ -100,11 +100,11 @@ namespace AliasEditor
 
 		private bool comPortConfigured;
 
-		private bool hasUnsavedChanges;
+		private bool deviceOnline;
 
-		private bool isFiltered;
+		private bool loggedDeviceOnline;
 
-		private DateTime lastPollTime;
+		private DateTime lastExportTime;
 
 		private DataTable unitTable;
 
@@ -116,7 +116,7 @@ namespace AliasEditor
 
 		private int rssiWidth;
 
-		private bool isInitialized;
+		private bool isApplyingColumnWidths;
 
 		private MessageReceiver connection;
 
