@@ -111,15 +111,15 @@ namespace AliasEditor
 			{
 				return;
 			}
-			string text = dataGridView.Columns[e.ColumnIndex].Name;
-			if (!(text == StringTable.ReadString(19533)) && !(text == StringTable.ReadString(4282)))
+			string columnName = dataGridView.Columns[e.ColumnIndex].Name;
+			if (!(columnName == StringTable.ReadString(19533)) && !(columnName == StringTable.ReadString(4282)))
 			{
 				return;
 			}
-			object obj = dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
-			if (obj != null)
+			object value = dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+			if (value != null)
 			{
-				e.ToolTipText = obj.ToString();
+				e.ToolTipText = value.ToString();
 			}
 		}
 
@@ -134,60 +134,60 @@ namespace AliasEditor
 				DataRow dataRow = (DataRow)obj;
 				// The stripped unit text feeds both the displayed unit and the alias lookup, so
 				// both use the same value.
-				string text = StripComment(dataRow.Field<string>(StringTable.ReadString(4282)));
-				dataRow[StringTable.ReadString(4282)] = PassThrough(text);
-				dataRow[StringTable.ReadString(19585)] = ResolveUnitAlias(text);
-				string text2 = dataRow.Field<string>(StringTable.ReadString(19533));
-				if (!string.IsNullOrEmpty(text2))
+				string unitId = StripComment(dataRow.Field<string>(StringTable.ReadString(4282)));
+				dataRow[StringTable.ReadString(4282)] = PassThrough(unitId);
+				dataRow[StringTable.ReadString(19585)] = ResolveUnitAlias(unitId);
+				string talkGroupText = dataRow.Field<string>(StringTable.ReadString(19533));
+				if (!string.IsNullOrEmpty(talkGroupText))
 				{
-					int num;
+					int talkGroupId;
 					// Only the text before the separator is parsed as the numeric ID. When parsing
 					// fails, both the ID and its alias column stay unchanged.
-					if (int.TryParse(text2.Split(new string[] { StringTable.ReadString(169) }, StringSplitOptions.None)[0].Trim(), out num))
+					if (int.TryParse(talkGroupText.Split(new string[] { StringTable.ReadString(169) }, StringSplitOptions.None)[0].Trim(), out talkGroupId))
 					{
-						dataRow[StringTable.ReadString(19533)] = IdToString(num);
-						dataRow[StringTable.ReadString(19554)] = ResolveAlias(num);
+						dataRow[StringTable.ReadString(19533)] = IdToString(talkGroupId);
+						dataRow[StringTable.ReadString(19554)] = ResolveAlias(talkGroupId);
 					}
 				}
-				string text3 = dataRow.Field<string>(StringTable.ReadString(19613));
-				if (!string.IsNullOrEmpty(text3))
+				string altitude = dataRow.Field<string>(StringTable.ReadString(19613));
+				if (!string.IsNullOrEmpty(altitude))
 				{
-					if (!(text3 == StringTable.ReadString(19499)))
+					if (!(altitude == StringTable.ReadString(19499)))
 					{
-						if (!(text3 == StringTable.ReadString(19682)))
+						if (!(altitude == StringTable.ReadString(19682)))
 						{
-							double num2 = 0.0;
-							bool flag = false;
-							if (text3.EndsWith(StringTable.ReadString(19670)))
+							double altitudeMeters = 0.0;
+							bool isParsed = false;
+							if (altitude.EndsWith(StringTable.ReadString(19670)))
 							{
-								double num3;
-								if (double.TryParse(text3.Replace(StringTable.ReadString(19670), "").Trim(), out num3))
+								double altitudeFeet;
+								if (double.TryParse(altitude.Replace(StringTable.ReadString(19670), "").Trim(), out altitudeFeet))
 								{
 									// A value in feet is turned back into meters first, so both
 									// branches below start from meters. Example: 328.08 ft /
 									// 3.2808 = 100 m.
-									num2 = num3 / 3.2808;
-									flag = true;
+									altitudeMeters = altitudeFeet / 3.2808;
+									isParsed = true;
 								}
 							}
-							else if (text3.EndsWith(StringTable.ReadString(19677)) && double.TryParse(text3.Replace(StringTable.ReadString(19677), "").Trim(), out num2))
+							else if (altitude.EndsWith(StringTable.ReadString(19677)) && double.TryParse(altitude.Replace(StringTable.ReadString(19677), "").Trim(), out altitudeMeters))
 							{
-								flag = true;
+								isParsed = true;
 							}
 							// Values that fail to parse or carry neither unit suffix stay as they
 							// are.
-							if (flag)
+							if (isParsed)
 							{
 								if (this.configuration.DisplayAsImperialMeasurements)
 								{
 									// Example: 100 m becomes Math.Round(100 * 3.2808, 2) = 328.08
 									// ft.
-									double num4 = Math.Round(num2 * 3.2808, 2);
-									dataRow[StringTable.ReadString(19613)] = num4.ToString(StringTable.ReadString(19665)) + StringTable.ReadString(19670);
+									double roundedFeet = Math.Round(altitudeMeters * 3.2808, 2);
+									dataRow[StringTable.ReadString(19613)] = roundedFeet.ToString(StringTable.ReadString(19665)) + StringTable.ReadString(19670);
 								}
 								else
 								{
-									dataRow[StringTable.ReadString(19613)] = num2.ToString(StringTable.ReadString(19665)) + StringTable.ReadString(19677);
+									dataRow[StringTable.ReadString(19613)] = altitudeMeters.ToString(StringTable.ReadString(19665)) + StringTable.ReadString(19677);
 								}
 							}
 						}
@@ -201,46 +201,46 @@ namespace AliasEditor
 			BasicLicenseMessage basicMessage = new BasicLicenseMessage(args);
 			ExtendedLicenseMessage extendedMessage = new ExtendedLicenseMessage(args);
 			ShortLicenseMessage shortMessage = new ShortLicenseMessage(args);
-			string text = "";
-			string text2 = DateTime.Now.ToString(StringTable.ReadString(19685));
-			string text3 = "";
+			string entry = "";
+			string timestamp = DateTime.Now.ToString(StringTable.ReadString(19685));
+			string unitId = "";
 			// The message kinds are checked in a fixed order, basic, then short, then extended,
 			// and the first valid one wins.
-			string text4 = "";
+			string talkGroup = "";
 			if (basicMessage.IsValid)
 			{
-				text4 = basicMessage.TalkGroup.ToString();
-				text3 = StripComment(basicMessage.UnitIdText);
-				text = string.Concat(new string[]
+				talkGroup = basicMessage.TalkGroup.ToString();
+				unitId = StripComment(basicMessage.UnitIdText);
+				entry = string.Concat(new string[]
 				{
-					text2,
+					timestamp,
 					StringTable.ReadString(25286),
-					text4,
+					talkGroup,
 					StringTable.ReadString(19737),
-					text3,
+					unitId,
 					StringTable.ReadString(19740),
 					basicMessage.Version
 				});
 			}
 			else if (shortMessage.IsValid)
 			{
-				text4 = shortMessage.TalkGroup.ToString();
-				text3 = StripComment(shortMessage.UnitIdText);
-				text = string.Concat(new string[]
+				talkGroup = shortMessage.TalkGroup.ToString();
+				unitId = StripComment(shortMessage.UnitIdText);
+				entry = string.Concat(new string[]
 				{
-					text2,
+					timestamp,
 					StringTable.ReadString(25286),
-					text4,
+					talkGroup,
 					StringTable.ReadString(19737),
-					text3,
+					unitId,
 					StringTable.ReadString(19775),
 					shortMessage.Version
 				});
 			}
 			else if (extendedMessage.IsValid)
 			{
-				text4 = extendedMessage.TalkGroup.ToString();
-				text3 = StripComment(extendedMessage.UnitIdText);
+				talkGroup = extendedMessage.TalkGroup.ToString();
+				unitId = StripComment(extendedMessage.UnitIdText);
 				if (extendedMessage.Edition == StringTable.ReadString(554))
 				{
 					GpsFixParser gpsFixParser = new GpsFixParser();
@@ -249,41 +249,41 @@ namespace AliasEditor
 					// valid. Otherwise the fallback line further down is logged.
 					if (gpsPosition != null && gpsPosition.IsLatValid && gpsPosition.IsLongValid)
 					{
-						string text5 = "";
+						string altitude = "";
 						// With no valid altitude, the altitude field in the formatted line is left
 						// empty.
 						if (gpsPosition.IsAltValid)
 						{
 							if (this.configuration.DisplayAsImperialMeasurements)
 							{
-								double num = Math.Round(gpsPosition.Altitude * 3.2808, 2);
-								text5 = num.ToString(StringTable.ReadString(19665));
+								double altitudeFeet = Math.Round(gpsPosition.Altitude * 3.2808, 2);
+								altitude = altitudeFeet.ToString(StringTable.ReadString(19665));
 							}
 							else
 							{
-								text5 = gpsPosition.Altitude.ToString(StringTable.ReadString(19665));
+								altitude = gpsPosition.Altitude.ToString(StringTable.ReadString(19665));
 							}
 						}
-						text = string.Format(StringTable.ReadString(25297), new object[]
+						entry = string.Format(StringTable.ReadString(25297), new object[]
 						{
-							text2,
-							text4,
-							text3,
+							timestamp,
+							talkGroup,
+							unitId,
 							gpsPosition.Latitude,
 							gpsPosition.Longitude,
-							text5,
+							altitude,
 							extendedMessage.Version
 						});
 					}
 					else
 					{
-						text = string.Concat(new string[]
+						entry = string.Concat(new string[]
 						{
-							text2,
+							timestamp,
 							StringTable.ReadString(25286),
-							text4,
+							talkGroup,
 							StringTable.ReadString(19737),
-							text3,
+							unitId,
 							StringTable.ReadString(19905),
 							extendedMessage.Version
 						});
@@ -291,13 +291,13 @@ namespace AliasEditor
 				}
 				else
 				{
-					text = string.Concat(new object[]
+					entry = string.Concat(new object[]
 					{
-						text2,
+						timestamp,
 						StringTable.ReadString(25286),
-						text4,
+						talkGroup,
 						StringTable.ReadString(19737),
-						text3,
+						unitId,
 						StringTable.ReadString(19942),
 						extendedMessage.Channel,
 						StringTable.ReadString(19737),
@@ -305,30 +305,30 @@ namespace AliasEditor
 					});
 				}
 			}
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(entry))
 			{
 				// Entries without a unit string are never written, since the folder and file names
 				// are built from it.
-				if (!string.IsNullOrEmpty(text3))
+				if (!string.IsNullOrEmpty(unitId))
 				{
 					try
 					{
 						// The timestamp is taken again in the file-name format, so the file is
 						// chosen by the date at the time of writing.
-						text2 = DateTime.Now.ToString(StringTable.ReadString(19965));
-						string text6 = Path.Combine(AppConstants.CommonDataPathG, StringTable.ReadString(25396) + text3);
-						string text7 = Path.Combine(text6, text2 + StringTable.ReadString(19993) + text3 + StringTable.ReadString(25405));
-						Directory.CreateDirectory(text6);
-						List<string> list = new List<string>();
-						if (File.Exists(text7))
+						timestamp = DateTime.Now.ToString(StringTable.ReadString(19965));
+						string folder = Path.Combine(AppConstants.CommonDataPathG, StringTable.ReadString(25396) + unitId);
+						string filePath = Path.Combine(folder, timestamp + StringTable.ReadString(19993) + unitId + StringTable.ReadString(25405));
+						Directory.CreateDirectory(folder);
+						List<string> lines = new List<string>();
+						if (File.Exists(filePath))
 						{
-							list.AddRange(File.ReadAllLines(text7));
+							lines.AddRange(File.ReadAllLines(filePath));
 						}
 						// The new entry goes first, so each daily file reads newest first. The
 						// whole file is read and rewritten on every message, so the cost grows
 						// with the file's size.
-						list.Insert(0, text);
-						File.WriteAllLines(text7, list);
+						lines.Insert(0, entry);
+						File.WriteAllLines(filePath, lines);
 					}
 					catch (Exception)
 					{
@@ -469,7 +469,7 @@ namespace AliasEditor
 			{
 				return;
 			}
-			bool flag = this.isShowingAllUnits;
+			bool wasShowingAll = this.isShowingAllUnits;
 			// A tag that matches neither value leaves the filter state as it is, but the row
 			// filter is still applied again below.
 			if (toolStripMenuItem.Tag.ToString() == StringTable.ReadString(20699))
@@ -492,7 +492,7 @@ namespace AliasEditor
 			}
 			this.ApplyGridFilter();
 			// The count and the KML are rebuilt only when the filter state actually changed.
-			if (flag != this.isShowingAllUnits)
+			if (wasShowingAll != this.isShowingAllUnits)
 			{
 				this.UpdateCountLabel();
 				this.ExportKml();
