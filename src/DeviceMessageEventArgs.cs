@@ -27,60 +27,60 @@ namespace AliasEditor
 			"AM"
 		};
 
-		public DeviceMessageEventArgs(string t, string i, string a1, List<string> m)
+		public DeviceMessageEventArgs(string messageType, string deviceId, string status, List<string> fields)
 		{
 			ReceivedTime = DateTime.Now;
 			// An empty type, id or status, or a type other than TR, CO or AM (any case), leaves
 			// the message invalid and builds no sentence.
-			if (t == string.Empty || i == string.Empty || (a1 == string.Empty || !validtypes.Contains(t, StringComparer.OrdinalIgnoreCase)))
+			if (messageType == string.Empty || deviceId == string.Empty || (status == string.Empty || !validtypes.Contains(messageType, StringComparer.OrdinalIgnoreCase)))
 			{
 				ParsedOk = false;
 				return;
 			}
-			mtcsentCode = t.Trim();
-			mtid = i.Trim();
-			attribute1 = a1.Trim();
-			measurements = m;
+			mtcsentCode = messageType.Trim();
+			mtid = deviceId.Trim();
+			attribute1 = status.Trim();
+			measurements = fields;
 			BuildSentence();
 			ParsedOk = true;
 		}
 
-		public DeviceMessageEventArgs(string mess)
+		public DeviceMessageEventArgs(string sentence)
 		{
 			ReceivedTime = DateTime.Now;
 
 			// Accepts at most 253 characters, so with the two frame bytes the result fits in
 			// MaxLength (255).
-			if (mess == string.Empty || (mess[0] != '*' || mess.Length > 253))
+			if (sentence == string.Empty || (sentence[0] != '*' || sentence.Length > 253))
 			{
 				ParsedOk = false;
 				return;
 			}
 
-			Sentence = mess;
+			Sentence = sentence;
 			// Splits at every comma outside double quotes, so a quoted field (an NMEA sentence)
 			// stays one field.
-			var array = Regex.Split(Sentence, ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
+			var parts = Regex.Split(Sentence, ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
 
 			// Fewer than three parts means a type, id or status is missing.
-			if (array.Length < 3)
+			if (parts.Length < 3)
 			{
 				ParsedOk = false;
 				return;
 			}
 
 			// Removes the leading "*" from the first part to get the type code.
-			mtcsentCode = array[0].Substring(1).Trim();
+			mtcsentCode = parts[0].Substring(1).Trim();
 			if (!validtypes.Contains(mtcsentCode, StringComparer.OrdinalIgnoreCase))
 			{
 				ParsedOk = false;
 				return;
 			}
-			mtid = array[1].Trim();
-			attribute1 = array[2].Trim();
-			for (var i = 3; i < array.Length; i++)
+			mtid = parts[1].Trim();
+			attribute1 = parts[2].Trim();
+			for (var i = 3; i < parts.Length; i++)
 			{
-				measurements.Add(array[i]);
+				measurements.Add(parts[i]);
 			}
 			ParsedOk = true;
 		}
@@ -100,11 +100,11 @@ namespace AliasEditor
 				// Rebuilds the sentence from the current fields, so changes made through the
 				// setters are included.
 				BuildSentence();
-				var array = new byte[2 + Sentence.Length];
-				array[0] = 2;
-				array[array.Length - 1] = 3;
-				System.Text.Encoding.ASCII.GetBytes(Sentence).CopyTo(array, 1);
-				return array;
+				var framed = new byte[2 + Sentence.Length];
+				framed[0] = 2;
+				framed[framed.Length - 1] = 3;
+				System.Text.Encoding.ASCII.GetBytes(Sentence).CopyTo(framed, 1);
+				return framed;
 			}
 		}
 
