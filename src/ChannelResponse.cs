@@ -86,7 +86,7 @@ namespace AliasEditor {
             }
             // At least three extra fields are required: a tag, the channel or range, and the
             // value.
-            if (ExtraFields.Count < 3) {
+            if (ExtraFields.Count < MinimumFieldCount) {
                 ParsedOk = false;
                 return;
             }
@@ -105,7 +105,7 @@ namespace AliasEditor {
                 // the reply.
                 if (parts.Length == 2) {
                     int rangeStart;
-                    if (!int.TryParse(parts[0], out rangeStart) || (rangeStart < 1) || (rangeStart > RangeMaximum)) {
+                    if (!int.TryParse(parts[0], out rangeStart) || (rangeStart < RangeMinimum) || (rangeStart > RangeMaximum)) {
                         ParsedOk = false;
                         return;
                     }

@@ -104,11 +104,11 @@ namespace AliasEditor {
             }
             // Frame is STX (0x02), the sentence, then ETX (0x03).
             Write(new byte[] {
-                        2
+                        DeviceMessageEventArgs.StartByte
                     });
             Write(message.Sentence);
             Write(new byte[] {
-                        3
+                        DeviceMessageEventArgs.EndByte
                     });
             if (messageReceiver != null) {
                 // With the default timeout of 0, WaitOne returns immediately, so a response is

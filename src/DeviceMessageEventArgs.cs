@@ -101,8 +101,8 @@ namespace AliasEditor
 				// setters are included.
 				BuildSentence();
 				var framed = new byte[2 + Sentence.Length];
-				framed[0] = 2;
-				framed[framed.Length - 1] = 3;
+				framed[0] = StartByte;
+				framed[framed.Length - 1] = EndByte;
 				System.Text.Encoding.ASCII.GetBytes(Sentence).CopyTo(framed, 1);
 				return framed;
 			}

@@ -277,8 +277,8 @@ namespace AliasEditor
                 // is open.
                 byte[] buffer = new byte[]
                 {
-                    2,
-                    3
+                    DeviceMessageEventArgs.StartByte,
+                    DeviceMessageEventArgs.EndByte
                 };
                 // Short write timeout, so the empty frame fails fast when the port cannot send;
                 // the failure is then reported as false.
@@ -382,13 +382,13 @@ namespace AliasEditor
                     case MessageReceiver.ParseState.WaitingForHeader:
                         // Bytes before a header are discarded, which resynchronises after noise or
                         // a dropped frame.
-                        if (num == 2)
+                        if (num == DeviceMessageEventArgs.StartByte)
                         {
                             this.parseState = MessageReceiver.ParseState.ReadingBody;
                         }
                         break;
                     case MessageReceiver.ParseState.ReadingBody:
-                        if (num == 3)
+                        if (num == DeviceMessageEventArgs.EndByte)
                         {
                             // Only ASCII is decoded, and NUL characters are trimmed from both
                             // ends. A message that fails IsValid is dropped without any event.
