@@ -149,7 +149,7 @@ namespace AliasEditor
 		}
 
 		/// <summary>
-		/// Row colour rule: red when the flag column is true, gray when latitude or talkgroup is
+		/// Row colour rule: red when the flag column is true, gray when latitude or longitude is
 		/// blank or equals the placeholder text, white otherwise, including when the row or flag
 		/// value is null.
 		/// </summary>
@@ -163,9 +163,9 @@ namespace AliasEditor
 				{ return Color.Red; }
 
 			String Latitude = InRow.Cells[StringTable.ReadString( 19463 )].Value?.ToString().Trim() ?? string.Empty;
-			String TalkGroup = InRow.Cells[StringTable.ReadString( 19480 )].Value?.ToString().Trim() ?? string.Empty;
+			String Longitude = InRow.Cells[StringTable.ReadString( 19480 )].Value?.ToString().Trim() ?? string.Empty;
 			if( ( Latitude == String.Empty || Latitude == StringTable.ReadString( 19499 ) ) ||
-				( TalkGroup == String.Empty || TalkGroup == StringTable.ReadString( 19499 ) ) )
+				( Longitude == String.Empty || Longitude == StringTable.ReadString( 19499 ) ) )
 				{ return Color.Gray; }
 
 			return Color.White;
