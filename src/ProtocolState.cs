@@ -20,9 +20,9 @@ namespace AliasEditor
     {
         internal int Position;
         internal byte[] Buffer;
-        internal bool IsComplete = false;
-        internal int Length;
-        internal int Checksum;
+        internal bool ExpectsReply = false;
+        internal int WaitTicks;
+        internal int RetriesLeft;
         internal ProtocolMode Mode;
         internal ParseState Stage;
         internal CommandFrame Frame;
@@ -35,10 +35,10 @@ namespace AliasEditor
         {
             Buffer = new byte[75];
             Position = 0;
-            IsComplete = false;
-            Checksum = 0;
+            ExpectsReply = false;
+            RetriesLeft = 0;
             Mode = ProtocolMode.Idle;
-            Length = 0;
+            WaitTicks = 0;
             Stage = ParseState.None;
             Frame = new CommandFrame();
         }

@@ -112,10 +112,10 @@ namespace AliasEditor
                 ProtocolState rspItem = m_gw_queueExpectedEcho.First();
 
                 // A stage other than None means the front item was already handled and is waiting.
-                // Length only counts the poll ticks spent waiting; nothing is sent again until the
+                // WaitTicks only counts the poll ticks spent waiting; nothing is sent again until the
                 // timeout handler sets Stage back to None.
                 if (rspItem.Stage != ParseState.None) {
-                    rspItem.Length++;
+                    rspItem.WaitTicks++;
                 }
                 else if (openSerialGateway()) {
                     try {
@@ -135,9 +135,9 @@ namespace AliasEditor
                         else {
                             m_gateway.Write(rspItem.Buffer, 0, rspItem.Position);
 
-                            // Items without IsComplete expect no reply. They leave the queue right
+                            // Items that expect no reply leave the queue right
                             // after the write, and the receive state is reset.
-                            if (!rspItem.IsComplete) {
+                            if (!rspItem.ExpectsReply) {
                                 //
                                 // No echo is expected - we just transmit and leave! 
                                 // 
@@ -329,7 +329,7 @@ namespace AliasEditor
         private void GWEchoTimeoutHandler(System.Object sender, EventArgs e)
         {
             // The timeout handler decides between retry and failure. A WriteValue item simply
-            // finishes its delay. Other items use Checksum as a retry count: while it is above
+            // finishes its delay. Other items count down RetriesLeft: while it is above
             // zero it is decremented, and Stage goes back to None so the next poll resends the
             // packet. At zero, the queue is dropped, the timer stops and a Fatal status is raised.
             bool breakOut = true;
@@ -342,10 +342,10 @@ namespace AliasEditor
                     m_gwRspTimoutTimer.Stop();
                     breakOut = false;
                 }
-                else if (rspItem.Checksum != 0) {
-                    // For example, a Checksum of 2 gives two resends after the first timeout, so
+                else if (rspItem.RetriesLeft != 0) {
+                    // For example, a RetriesLeft of 2 gives two resends after the first timeout, so
                     // the command is tried three times before the queue is dropped.
-                    rspItem.Checksum--;
+                    rspItem.RetriesLeft--;
                     breakOut = false;
                     rspItem.Stage = ParseState.None;
                 }
@@ -479,7 +479,7 @@ namespace AliasEditor
 
             // Marks the command as expecting a framed reply, so it stays queued until it is
             // matched or times out.
-            cmd.IsComplete  = true;
+            cmd.ExpectsReply  = true;
             cmdGWTransaction(cmd);
             return success;
 
