@@ -96,7 +96,7 @@ namespace AliasEditor
 				DailyFileLog.WriteLog(StringTable.ReadString(27359), Mode.Off);
 			}
 		}
-		private void RefreshAliases()
+		private void RequestDeviceList()
 		{
 			if (isClosing || !comPortConfigured)
 			{
@@ -128,7 +128,7 @@ namespace AliasEditor
 				return;
 			}
 		}
-		private string ReadAliasName(DataRow row)
+		private string ReadUnitId(DataRow row)
 		{
 			return StripComment(row.Field<string>(StringTable.ReadString(4282)));
 		}

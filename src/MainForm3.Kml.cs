@@ -29,7 +29,7 @@ namespace AliasEditor
                 HashSet<string> talkGroupNames = new HashSet<string>(
                     from r in unitTable.DefaultView.Cast<DataRowView>().Select(v => v.Row)
                     where r.Field<bool>(StringTable.ReadString(19440))
-                    select ReadAliasName(r)
+                    select ReadUnitId(r)
                 );
 
                 var gpsFixParser = new GpsFixParser();

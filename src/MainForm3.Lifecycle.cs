@@ -187,7 +187,7 @@ namespace AliasEditor
 
             helpButton.Click += OnHelpClick;
 
-            exportButton.Click += OnMonitoringToggled;
+            exportButton.Click += OnModeToggled;
 
             isActiveMode = false;
 
@@ -206,8 +206,8 @@ namespace AliasEditor
             aliasCache = new Dictionary<int, string>();
 
             connection.FrameReceived += OnFrameReceived;
-            // The receiver's Closed event is routed to OnFormLoad.
-            connection.Closed += OnFormLoad;
+            // The receiver's Closed event is routed to OnLinkClosed.
+            connection.Closed += OnLinkClosed;
             RefreshStatusLabels();
 
             // System.Timers.Timer rather than a Forms timer, so handlers that touch controls must

@@ -360,7 +360,7 @@ namespace AliasEditor
 			this.comPortLabel.Text = this.configuration.P25ComPort;
 		}
 
-		private void OnFormLoad(object sender, EventArgs e)
+		private void OnLinkClosed(object sender, EventArgs e)
 		{
 			this.deviceOnline = false;
 			this.wasLinkRunning = false;
@@ -452,7 +452,7 @@ namespace AliasEditor
 				this.wasLinkRunning = this.connection.IsRunning;
 				if (this.connection.IsRunning)
 				{
-					Task task = Task.Run(new Action(this.RefreshAliases));
+					Task task = Task.Run(new Action(this.RequestDeviceList));
 				}
 			}
 			// Labels are not refreshed while the form is hidden.

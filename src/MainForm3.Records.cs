@@ -36,7 +36,7 @@ namespace AliasEditor
         /// Deduplication runs only on the grouped-to-ungrouped transition, not when grouping is
         /// switched on.
         /// </summary>
-        private void OnMonitoringToggled(object sender, EventArgs args)
+        private void OnModeToggled(object sender, EventArgs args)
         {
             bool wasGrouped = isActiveMode;
             isActiveMode = !isActiveMode;
@@ -97,9 +97,9 @@ namespace AliasEditor
                 }
             }
 
-            // Runs after deduplication, so the FirstOrDefault lookup in UpsertTalkGroupRows finds
+            // Runs after deduplication, so the FirstOrDefault lookup in UpsertUnitRows finds
             // the single remaining row for each unit.
-            UpsertTalkGroupRows();
+            UpsertUnitRows();
 
             if (aliasBindingSource != null)
                 aliasBindingSource.ResetBindings(false);
@@ -126,7 +126,7 @@ namespace AliasEditor
         /// Received when the existing row is as new or newer; otherwise it overwrites every column,
         /// or adds a row if the unit has none.
         /// </summary>
-        private void UpsertTalkGroupRows() {
+        private void UpsertUnitRows() {
             IEnumerable<UnitCallRecord> records =
                 logEntries.Select(ParseTupleToRecord);
 

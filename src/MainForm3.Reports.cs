@@ -75,7 +75,7 @@ namespace AliasEditor
 					}
 					else
 					{
-						UpsertTalkGroupRows();
+						UpsertUnitRows();
 					}
 					// A report without a fix takes the unit's last position at or before it.
 					DataRow unitRow = unitTable.AsEnumerable().FirstOrDefault(r => StripComment(r.Field<string>(StringTable.ReadString(4282))) == record.UnitId);
