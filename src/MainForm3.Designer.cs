@@ -27,16 +27,16 @@ namespace AliasEditor
 			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(MainForm3));
 			this.statusStrip = new StatusStrip();
 			this.comPortLabel = new ToolStripStatusLabel();
-			this.statusLabel2 = new ToolStripStatusLabel();
+			this.linkStatusLabel = new ToolStripStatusLabel();
 			this.statusLabel = new ToolStripStatusLabel();
-			this.columnLayout = new OwnerDrawTabControl();
+			this.tabControl = new OwnerDrawTabControl();
 			this.unitsTab = new TabPage();
 			this.unitGrid = new DataGridView();
-			this.displayOptions = new NoActivateToolStrip();
+			this.toolBar = new NoActivateToolStrip();
 			this.connectButton = new ToolStripButton();
 			this.connectSeparator = new ToolStripSeparator();
-			this.exportButton = new ToolStripButton();
-			this.filterLabel = new ToolStripLabel();
+			this.modeButton = new ToolStripButton();
+			this.modeLabel = new ToolStripLabel();
 			this.exportSeparator = new ToolStripSeparator();
 			this.settingsButton = new ToolStripButton();
 			this.settingsSeparator = new ToolStripSeparator();
@@ -50,10 +50,10 @@ namespace AliasEditor
 			this.imperialItem = new ToolStripMenuItem();
 			this.metricItem = new ToolStripMenuItem();
 			this.statusStrip.SuspendLayout();
-			this.columnLayout.SuspendLayout();
+			this.tabControl.SuspendLayout();
 			this.unitsTab.SuspendLayout();
 			((ISupportInitialize)this.unitGrid).BeginInit();
-			this.displayOptions.SuspendLayout();
+			this.toolBar.SuspendLayout();
 			base.SuspendLayout();
 			// 
 			// statusStrip
@@ -62,7 +62,7 @@ namespace AliasEditor
 			this.statusStrip.Items.AddRange(new ToolStripItem[]
 			{
 				this.comPortLabel,
-				this.statusLabel2,
+				this.linkStatusLabel,
 				this.statusLabel
 			});
 			this.statusStrip.Location = new Point(0, 528);
@@ -77,28 +77,28 @@ namespace AliasEditor
 			this.comPortLabel.Size = new Size(22, 20);
 			this.comPortLabel.Text = "...";
 			// 
-			// statusLabel2
+			// linkStatusLabel
 			// 
-			this.statusLabel2.Name = "statusLabel2";
-			this.statusLabel2.Size = new Size(86, 20);
+			this.linkStatusLabel.Name = "statusLabel2";
+			this.linkStatusLabel.Size = new Size(86, 20);
 			// 
 			// statusLabel
 			// 
 			this.statusLabel.Name = "statusLabel";
 			this.statusLabel.Size = new Size(128, 20);
 			// 
-			// columnLayout
+			// tabControl
 			// 
-			this.columnLayout.Controls.Add(this.unitsTab);
-			this.columnLayout.Dock = DockStyle.Fill;
-			this.columnLayout.DrawMode = TabDrawMode.OwnerDrawFixed;
-			this.columnLayout.Location = new Point(0, 31);
-			this.columnLayout.Margin = new Padding(4);
-			this.columnLayout.Name = "columnLayout";
-			this.columnLayout.Padding = new Point(20, 5);
-			this.columnLayout.SelectedIndex = 0;
-			this.columnLayout.Size = new Size(1067, 497);
-			this.columnLayout.TabIndex = 5;
+			this.tabControl.Controls.Add(this.unitsTab);
+			this.tabControl.Dock = DockStyle.Fill;
+			this.tabControl.DrawMode = TabDrawMode.OwnerDrawFixed;
+			this.tabControl.Location = new Point(0, 31);
+			this.tabControl.Margin = new Padding(4);
+			this.tabControl.Name = "columnLayout";
+			this.tabControl.Padding = new Point(20, 5);
+			this.tabControl.SelectedIndex = 0;
+			this.tabControl.Size = new Size(1067, 497);
+			this.tabControl.TabIndex = 5;
 			// 
 			// unitsTab
 			// 
@@ -123,16 +123,16 @@ namespace AliasEditor
 			this.unitGrid.Size = new Size(1051, 456);
 			this.unitGrid.TabIndex = 0;
 			// 
-			// displayOptions
+			// toolBar
 			// 
-			this.displayOptions.Font = new Font("Tahoma", 10f);
-			this.displayOptions.ImageScalingSize = new Size(24, 24);
-			this.displayOptions.Items.AddRange(new ToolStripItem[]
+			this.toolBar.Font = new Font("Tahoma", 10f);
+			this.toolBar.ImageScalingSize = new Size(24, 24);
+			this.toolBar.Items.AddRange(new ToolStripItem[]
 			{
 				this.connectButton,
 				this.connectSeparator,
-				this.exportButton,
-				this.filterLabel,
+				this.modeButton,
+				this.modeLabel,
 				this.exportSeparator,
 				this.settingsButton,
 				this.settingsSeparator,
@@ -142,11 +142,11 @@ namespace AliasEditor
 				this.menuSeparator,
 				this.measurementButton
 			});
-			this.displayOptions.Location = new Point(0, 0);
-			this.displayOptions.Name = "displayOptions";
-			this.displayOptions.Padding = new Padding(0, 0, 3, 0);
-			this.displayOptions.Size = new Size(1067, 31);
-			this.displayOptions.TabIndex = 4;
+			this.toolBar.Location = new Point(0, 0);
+			this.toolBar.Name = "displayOptions";
+			this.toolBar.Padding = new Padding(0, 0, 3, 0);
+			this.toolBar.Size = new Size(1067, 31);
+			this.toolBar.TabIndex = 4;
 			// 
 			// connectButton
 			// 
@@ -162,21 +162,21 @@ namespace AliasEditor
 			this.connectSeparator.Name = "connectSeparator";
 			this.connectSeparator.Size = new Size(6, 31);
 			// 
-			// exportButton
+			// modeButton
 			// 
-			this.exportButton.BackColor = SystemColors.ControlLight;
-			this.exportButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
-			this.exportButton.ForeColor = Color.Maroon;
-			this.exportButton.Name = "exportButton";
-			this.exportButton.Size = new Size(135, 28);
-			this.exportButton.Text = "Mode";
+			this.modeButton.BackColor = SystemColors.ControlLight;
+			this.modeButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			this.modeButton.ForeColor = Color.Maroon;
+			this.modeButton.Name = "exportButton";
+			this.modeButton.Size = new Size(135, 28);
+			this.modeButton.Text = "Mode";
 			// 
-			// filterLabel
+			// modeLabel
 			// 
-			this.filterLabel.Font = new Font("Tahoma", 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
-			this.filterLabel.ForeColor = Color.Green;
-			this.filterLabel.Name = "filterLabel";
-			this.filterLabel.Size = new Size(75, 28);
+			this.modeLabel.Font = new Font("Tahoma", 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			this.modeLabel.ForeColor = Color.Green;
+			this.modeLabel.Name = "filterLabel";
+			this.modeLabel.Size = new Size(75, 28);
 			// 
 			// exportSeparator
 			// 
@@ -271,20 +271,20 @@ namespace AliasEditor
 			this.AutoScaleDimensions = new SizeF(8f, 16f);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			base.ClientSize = new Size(1067, 554);
-			base.Controls.Add(this.columnLayout);
+			base.Controls.Add(this.tabControl);
 			base.Controls.Add(this.statusStrip);
-			base.Controls.Add(this.displayOptions);
+			base.Controls.Add(this.toolBar);
 			this.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
 			this.Margin = new Padding(4);
 			base.Name = "MainForm3";
 			this.Text = "P25";
 			this.statusStrip.ResumeLayout(false);
 			this.statusStrip.PerformLayout();
-			this.columnLayout.ResumeLayout(false);
+			this.tabControl.ResumeLayout(false);
 			this.unitsTab.ResumeLayout(false);
 			((ISupportInitialize)this.unitGrid).EndInit();
-			this.displayOptions.ResumeLayout(false);
-			this.displayOptions.PerformLayout();
+			this.toolBar.ResumeLayout(false);
+			this.toolBar.PerformLayout();
 			base.ResumeLayout(false);
 			base.PerformLayout();
 		}

@@ -187,12 +187,12 @@ namespace AliasEditor
 
             helpButton.Click += OnHelpClick;
 
-            exportButton.Click += OnModeToggled;
+            modeButton.Click += OnModeToggled;
 
             isActiveMode = false;
 
-            filterLabel.Text = StringTable.ReadString(397);
-            filterLabel.ForeColor = Color.Black;
+            modeLabel.Text = StringTable.ReadString(397);
+            modeLabel.ForeColor = Color.Black;
 
             statusLabel.Text = StringTable.ReadString(25234);
 

@@ -349,13 +349,13 @@ namespace AliasEditor
 			}
 			if (this.deviceOnline)
 			{
-				this.statusLabel2.BackColor = Color.LawnGreen;
-				this.statusLabel2.Text = StringTable.ReadString(20013);
+				this.linkStatusLabel.BackColor = Color.LawnGreen;
+				this.linkStatusLabel.Text = StringTable.ReadString(20013);
 			}
 			else
 			{
-				this.statusLabel2.BackColor = Color.LightCoral;
-				this.statusLabel2.Text = StringTable.ReadString(20032);
+				this.linkStatusLabel.BackColor = Color.LightCoral;
+				this.linkStatusLabel.Text = StringTable.ReadString(20032);
 			}
 			this.comPortLabel.Text = this.configuration.P25ComPort;
 		}

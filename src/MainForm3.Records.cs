@@ -44,13 +44,13 @@ namespace AliasEditor
             {
                 RemoveDuplicateRows();
 
-                filterLabel.Text = "P25: Disconnected";
-                filterLabel.ForeColor = Color.Black;
+                modeLabel.Text = "P25: Disconnected";
+                modeLabel.ForeColor = Color.Black;
             }
             else if (isActiveMode)
             {
-                filterLabel.Text = "P25: Connected";
-                filterLabel.ForeColor = Color.Green;
+                modeLabel.Text = "P25: Connected";
+                modeLabel.ForeColor = Color.Green;
             }
             UpdateCountLabel();
             ExportKml();

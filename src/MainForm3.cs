@@ -130,17 +130,17 @@ namespace AliasEditor
 
 		private ToolStripStatusLabel comPortLabel;
 
-		private ToolStripStatusLabel statusLabel2;
+		private ToolStripStatusLabel linkStatusLabel;
 
 		private ToolStripStatusLabel statusLabel;
 
-		private NoActivateToolStrip displayOptions;
+		private NoActivateToolStrip toolBar;
 
 		private ToolStripButton connectButton;
 
 		private ToolStripSeparator connectSeparator;
 
-		private ToolStripButton exportButton;
+		private ToolStripButton modeButton;
 
 		private ToolStripSeparator exportSeparator;
 
@@ -154,11 +154,11 @@ namespace AliasEditor
 
 		private TabPage unitsTab;
 
-		private OwnerDrawTabControl columnLayout;
+		private OwnerDrawTabControl tabControl;
 
 		private DataGridView unitGrid;
 
-		private ToolStripLabel filterLabel;
+		private ToolStripLabel modeLabel;
 
 		private ToolStripDropDownButton filterButton;
 
