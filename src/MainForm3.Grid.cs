@@ -468,35 +468,35 @@ namespace AliasEditor
 			return UnitId;
 		}
 
-		private String IdToString( Int32 P25UnitId )
+		private String IdToString( Int32 P25TalkGroupId )
 		{
-			return System.Convert.ToString( P25UnitId );
+			return System.Convert.ToString( P25TalkGroupId );
 		}
 
-		private String ResolveAlias( Int32 P25UnitId )
+		private String ResolveAlias( Int32 P25TalkGroupId )
 		{
-			var BooksNotesToSelf = new { P25UnitId };
+			var Lookup = new { P25TalkGroupId };
 			String FoundAlias = null;
 
 			// The talkgroup alias list is checked first, and an empty alias there counts as
 			// missing; otherwise aliasCache is used, and a miss gives an empty string rather than
 			// null.
-			P25AliasInfo TempAliasInfo = configuration.P25TalkGroupAliasList.Find( singlerecord => singlerecord.ID == BooksNotesToSelf.P25UnitId.ToString() );
+			P25AliasInfo TempAliasInfo = configuration.P25TalkGroupAliasList.Find( singlerecord => singlerecord.ID == Lookup.P25TalkGroupId.ToString() );
 			if( TempAliasInfo != null && !String.IsNullOrEmpty( TempAliasInfo.Alias ) )
 			{
 				FoundAlias = TempAliasInfo.Alias;
 			}
 			else
 			{
-				aliasCache.TryGetValue( BooksNotesToSelf.P25UnitId, out FoundAlias );
+				aliasCache.TryGetValue( Lookup.P25TalkGroupId, out FoundAlias );
 			}
 
 			return ( FoundAlias ?? String.Empty );
 		}
 
-		private String PassThrough( String InLatitude )
+		private String PassThrough( String InUnitId )
 		{
-			return InLatitude;
+			return InUnitId;
 		}
 
 		#endregion // Misc.
