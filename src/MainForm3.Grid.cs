@@ -326,7 +326,7 @@ namespace AliasEditor
 							DeselectAllValuesMenuItem.Enabled = false;
 						}
 
-						Int32 MenuItemIndex = SpecialContextMenu.MenuItems.Add( SelectAllValuesMenuItem );
+						SpecialContextMenu.MenuItems.Add( SelectAllValuesMenuItem );
 						SpecialContextMenu.MenuItems.Add( DeselectAllValuesMenuItem );
 
 						SpecialContextMenu.Show( InDataGridView, new Point( eventArgs.X, eventArgs.Y ) );
@@ -355,7 +355,7 @@ namespace AliasEditor
 				CopyMenuItem.Tag = InDataGridView;
 				CopyMenuItem.Click += new EventHandler( OnContextMenuClick );
 
-				Int32 SelectedMenuIndex = TempContext.MenuItems.Add( CopyMenuItem );
+				TempContext.MenuItems.Add( CopyMenuItem );
 
 				TempContext.Show( InDataGridView, new Point( eventArgs.X, eventArgs.Y ) );
 			}
@@ -378,7 +378,7 @@ namespace AliasEditor
 				{
 					// The clipboard can be held by another process, which shows up as an
 					// ExternalException; the user gets a message instead of a crash.
-					DialogResult TempResult = MessageBox.Show( StringTable.ReadString( 22117 ) );
+					MessageBox.Show( StringTable.ReadString( 22117 ) );
 				}
 			}
 			else if( contextMenuItem.Text == StringTable.ReadString( 22071 ) || contextMenuItem.Text == StringTable.ReadString( 22092 ) )

@@ -176,8 +176,7 @@ namespace AliasEditor
 
             // The measurement button is sized from whichever caption is longer, so switching units
             // never clips the text.
-            string iWANT = StringTable.ReadString(21100).Length <= StringTable.ReadString(21160).Length ? StringTable.ReadString(21160) : StringTable.ReadString(21100);
-            measurementButton.Text = iWANT;
+            measurementButton.Text = StringTable.ReadString(21100).Length <= StringTable.ReadString(21160).Length ? StringTable.ReadString(21160) : StringTable.ReadString(21100);
             measurementButton.AutoSize = false;
             measurementButton.Text = StringTable.ReadString(21100);
 
@@ -219,7 +218,6 @@ namespace AliasEditor
         }
         private void HandleResize(object sender, EventArgs ev)
         {
-            bool is_visible = Visible;
         }
 
         /// <summary>
@@ -319,7 +317,7 @@ namespace AliasEditor
 
             connection.Stop();
             ClosePort();
-            int currentStreamsCount = Interlocked.Exchange(ref pollingGate, 0);
+            Interlocked.Exchange(ref pollingGate, 0);
         }
         /// <summary>
         /// The timer raises Elapsed on a pool thread, so calls from there are marshalled to the UI

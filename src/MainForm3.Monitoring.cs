@@ -375,7 +375,7 @@ namespace AliasEditor
 			// monitoring to start.
 			if (base.InvokeRequired)
 			{
-				IAsyncResult asyncResult = base.BeginInvoke(new MethodInvoker(this.StartMonitoring));
+				base.BeginInvoke(new MethodInvoker(this.StartMonitoring));
 				return;
 			}
 			// With no port configured, monitoring never starts and the timer stays off.
@@ -452,7 +452,7 @@ namespace AliasEditor
 				this.wasLinkRunning = this.connection.IsRunning;
 				if (this.connection.IsRunning)
 				{
-					Task task = Task.Run(new Action(this.RequestDeviceList));
+					Task.Run(new Action(this.RequestDeviceList));
 				}
 			}
 			// Labels are not refreshed while the form is hidden.

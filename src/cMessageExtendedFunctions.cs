@@ -44,7 +44,7 @@ namespace AliasEditor
         {
             var first = tokens.First();
             // Remove drops the first equal string, which here is the head itself.
-            var removed = tokens.Remove(first);
+            tokens.Remove(first);
 
             // Only this leading token fills the frame; any other leaves Category, Function and
             // Arguments unchanged.
@@ -53,7 +53,7 @@ namespace AliasEditor
                 // Needs at least two tokens after the head, or First throws. Remove by value drops
                 // the first match, which is the head at this point.
                 Category = tokens.First();
-                var categoryRemoved = tokens.Remove(Category);
+                tokens.Remove(Category);
                 Function = tokens.First();
                 tokens.Remove(Function);
                 // Arguments are appended, so parsing twice into one frame accumulates them.
