@@ -12,8 +12,8 @@ namespace AliasEditor
 	internal class DeviceMessageEventArgs : EventArgs
 	{
 		public const int MaxLength = 255;
-		public const byte StartByte = (byte)2;
-		public const byte EndByte = (byte)3;
+		public const byte StartByte = 2;
+		public const byte EndByte = 3;
 		protected DateTime ReceivedTime;
 		protected bool ParsedOk;
 		public string Sentence = string.Empty;

@@ -32,7 +32,7 @@ namespace AliasEditor
 						isPaused = false;
 						return;
 					}
-					DailyFileLog.WriteLog(string.Format(StringTable.ReadString(26331), (object)configuration.P25ComPort, (object)configuration.P25BaudRate), Mode.Off);
+					DailyFileLog.WriteLog(string.Format(StringTable.ReadString(26331), configuration.P25ComPort, configuration.P25BaudRate), Mode.Off);
 					string[] ports = SerialPort.GetPortNames();
 					DailyFileLog.WriteLog(StringTable.ReadString(26436) + string.Join(StringTable.ReadString(24109), ports), Mode.Off);
 					// The configured name must match one the system reports; an unplugged adapter
