@@ -300,7 +300,7 @@ namespace AliasEditor
             // severity not listed here is dropped without being queued.
             if (e.Category == MessageCategory.Information)
             {
-                switch (e.Radio.Packet)
+                switch (e.Radio.Severity)
                 {
                     case Severity.Critical:
                     case Severity.Fatal:

@@ -76,7 +76,7 @@ namespace AliasEditor
 
         private void setStatusBarText(Severity type, string echoMsg) {
             ResponseEventArgs e = new ResponseEventArgs();
-            e.Packet = type;
+            e.Severity = type;
             e.Text = echoMsg;
 
             OnStatusChanged(e); 

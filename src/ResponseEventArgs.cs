@@ -7,7 +7,7 @@ namespace AliasEditor
         /// <summary>
         /// Carries a severity and its message text.
         /// </summary>
-        public Severity Packet;
+        public Severity Severity;
         public string Text;
 
         public ResponseEventArgs()
