@@ -26,7 +26,7 @@ namespace AliasEditor
             if (isActiveMode)
             {
                 // This set collects the unit ids of the rows ticked for plotting.
-                HashSet<string> talkGroupNames = new HashSet<string>(
+                HashSet<string> plottedUnitIds = new HashSet<string>(
                     from r in unitTable.DefaultView.Cast<DataRowView>().Select(v => v.Row)
                     where r.Field<bool>(StringTable.ReadString(19440))
                     select ReadUnitId(r)
@@ -36,7 +36,7 @@ namespace AliasEditor
                 // Entries whose stripped unit id is null or empty are dropped, so every report
                 // left in the list has a key in the grouping and first/last dictionaries.
                 List<UnitRecord> reports = logEntries
-                    .Select(c => BuildUnitReport(c, talkGroupNames))
+                    .Select(c => BuildUnitReport(c, plottedUnitIds))
                                 .Where(c => c != null && !string.IsNullOrEmpty(c.UnitId))
                                 .OrderBy(c => c.EventTime)
                                 .ToList();
@@ -143,9 +143,9 @@ namespace AliasEditor
                                 alias = aliasInfo.Alias;
 
                             List<string> details = new List<string>();
-                            String frequency = row[StringTable.ReadString(19554)] as string;
+                            String talkGroupAlias = row[StringTable.ReadString(19554)] as string;
 
-                            details.Add(string.IsNullOrEmpty(frequency) ? $"Talk Group: {row[StringTable.ReadString(19533)]}" : $"Talk Group: {row[StringTable.ReadString(19533)]} ({frequency})");
+                            details.Add(string.IsNullOrEmpty(talkGroupAlias) ? $"Talk Group: {row[StringTable.ReadString(19533)]}" : $"Talk Group: {row[StringTable.ReadString(19533)]} ({talkGroupAlias})");
 
                             details.Add($"Emergency: {(row.Field<Boolean>(StringTable.ReadString(19514)) ? "Emergency" : "No")}");
                             details.Add($"RSSI: {row[StringTable.ReadString(19604)]}");
