@@ -370,8 +370,8 @@ namespace AliasEditor
             this.ResetParser();
             while (this.running == 1)
             {
-                int num = this.ReadNextByte();
-                if (num == -1)
+                int nextByte = this.ReadNextByte();
+                if (nextByte == -1)
                 {
                     this.running = 0;
                     this.OnClosed(EventArgs.Empty);
@@ -382,13 +382,13 @@ namespace AliasEditor
                     case MessageReceiver.ParseState.WaitingForHeader:
                         // Bytes before a header are discarded, which resynchronises after noise or
                         // a dropped frame.
-                        if (num == DeviceMessageEventArgs.StartByte)
+                        if (nextByte == DeviceMessageEventArgs.StartByte)
                         {
                             this.parseState = MessageReceiver.ParseState.ReadingBody;
                         }
                         break;
                     case MessageReceiver.ParseState.ReadingBody:
-                        if (num == DeviceMessageEventArgs.EndByte)
+                        if (nextByte == DeviceMessageEventArgs.EndByte)
                         {
                             // Only ASCII is decoded, and NUL characters are trimmed from both
                             // ends. A message that fails IsValid is dropped without any event.
@@ -401,7 +401,7 @@ namespace AliasEditor
                         }
                         else
                         {
-                            this.buffer[this.bufferIndex++] = (byte)num;
+                            this.buffer[this.bufferIndex++] = (byte)nextByte;
                         }
                         // Overflow check: after byte 253 the index equals the buffer length, so
                         // the partial frame is discarded.
