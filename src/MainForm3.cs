@@ -46,9 +46,9 @@ namespace AliasEditor
 
 		private const int retryCount = 2;
 
-		private bool filterActive;
+		private bool isShowingAllUnits;
 
-		private bool groupByTalkgroup;
+		private bool isActiveMode;
 
 		private const int DefaultTalkGroupWidth = 115;
 
@@ -65,20 +65,20 @@ namespace AliasEditor
 		/// <summary>
 		/// Nullable, so it can hold a third state besides true and false.
 		/// </summary>
-		private bool? connectionResult;
+		private bool? lastSnapshotFullCompare;
 
 		/// <summary>
 		/// Readonly, so every lock taken on it uses the same object.
 		/// </summary>
 		private readonly object fileLock = new object();
 
-		private bool isUpdating;
+		private bool isRefreshPending;
 
 		private DateTime lastRefreshTime;
 
 		private const int batchSize = 50;
 
-		private bool isLoadPending;
+		private bool wasLinkRunning;
 
 		private bool isPaused;
 
@@ -100,23 +100,23 @@ namespace AliasEditor
 
 		private bool comPortConfigured;
 
-		private bool hasUnsavedChanges;
+		private bool deviceOnline;
 
-		private bool isFiltered;
+		private bool loggedDeviceOnline;
 
-		private DateTime lastPollTime;
+		private DateTime lastExportTime;
 
 		private DataTable unitTable;
 
 		private BindingSource aliasBindingSource;
 
-		private int rowCount;
+		private int talkGroupWidth;
 
-		private int selectedRow;
+		private int unitIdWidth;
 
-		private int messageCount;
+		private int rssiWidth;
 
-		private bool isInitialized;
+		private bool isApplyingColumnWidths;
 
 		private MessageReceiver connection;
 
@@ -130,17 +130,17 @@ namespace AliasEditor
 
 		private ToolStripStatusLabel comPortLabel;
 
-		private ToolStripStatusLabel statusLabel2;
+		private ToolStripStatusLabel linkStatusLabel;
 
 		private ToolStripStatusLabel statusLabel;
 
-		private NoActivateToolStrip displayOptions;
+		private NoActivateToolStrip toolBar;
 
 		private ToolStripButton connectButton;
 
 		private ToolStripSeparator connectSeparator;
 
-		private ToolStripButton exportButton;
+		private ToolStripButton modeButton;
 
 		private ToolStripSeparator exportSeparator;
 
@@ -154,11 +154,11 @@ namespace AliasEditor
 
 		private TabPage unitsTab;
 
-		private OwnerDrawTabControl columnLayout;
+		private OwnerDrawTabControl tabControl;
 
 		private DataGridView unitGrid;
 
-		private ToolStripLabel filterLabel;
+		private ToolStripLabel modeLabel;
 
 		private ToolStripDropDownButton filterButton;
 

@@ -277,8 +277,8 @@ namespace AliasEditor
                 // is open.
                 byte[] buffer = new byte[]
                 {
-                    2,
-                    3
+                    DeviceMessageEventArgs.StartByte,
+                    DeviceMessageEventArgs.EndByte
                 };
                 // Short write timeout, so the empty frame fails fast when the port cannot send;
                 // the failure is then reported as false.
@@ -370,8 +370,8 @@ namespace AliasEditor
             this.ResetParser();
             while (this.running == 1)
             {
-                int num = this.ReadNextByte();
-                if (num == -1)
+                int nextByte = this.ReadNextByte();
+                if (nextByte == -1)
                 {
                     this.running = 0;
                     this.OnClosed(EventArgs.Empty);
@@ -382,13 +382,13 @@ namespace AliasEditor
                     case MessageReceiver.ParseState.WaitingForHeader:
                         // Bytes before a header are discarded, which resynchronises after noise or
                         // a dropped frame.
-                        if (num == 2)
+                        if (nextByte == DeviceMessageEventArgs.StartByte)
                         {
                             this.parseState = MessageReceiver.ParseState.ReadingBody;
                         }
                         break;
                     case MessageReceiver.ParseState.ReadingBody:
-                        if (num == 3)
+                        if (nextByte == DeviceMessageEventArgs.EndByte)
                         {
                             // Only ASCII is decoded, and NUL characters are trimmed from both
                             // ends. A message that fails IsValid is dropped without any event.
@@ -401,7 +401,7 @@ namespace AliasEditor
                         }
                         else
                         {
-                            this.buffer[this.bufferIndex++] = (byte)num;
+                            this.buffer[this.bufferIndex++] = (byte)nextByte;
                         }
                         // Overflow check: after byte 253 the index equals the buffer length, so
                         // the partial frame is discarded.

@@ -35,7 +35,7 @@ namespace AliasEditor
 
 				connection.Stop();
 
-				hasUnsavedChanges = false;
+				deviceOnline = false;
 				if( !String.IsNullOrEmpty( configuration.P25ComPort ) )
 				{
 					comPortConfigured = true;
@@ -68,10 +68,10 @@ namespace AliasEditor
 			}
 
 			// A width of zero or less means unset, so the default is used; these widths land in
-			// rowCount, selectedRow and messageCount, which ApplyColumnWidths then reads.
-			rowCount = ( configuration.TalkGroupColumnWidth > 0 ? configuration.TalkGroupColumnWidth : DefaultTalkGroupWidth );
-			selectedRow = ( configuration.UnitIdColumnWidth > 0 ? configuration.UnitIdColumnWidth : DefaultUnitIdWidth );
-			messageCount = ( configuration.RssiColumnWidth > 0 ? configuration.RssiColumnWidth : DefaultRssiWidth );
+			// talkGroupWidth, unitIdWidth and rssiWidth, which ApplyColumnWidths then reads.
+			talkGroupWidth = ( configuration.TalkGroupColumnWidth > 0 ? configuration.TalkGroupColumnWidth : DefaultTalkGroupWidth );
+			unitIdWidth = ( configuration.UnitIdColumnWidth > 0 ? configuration.UnitIdColumnWidth : DefaultUnitIdWidth );
+			rssiWidth = ( configuration.RssiColumnWidth > 0 ? configuration.RssiColumnWidth : DefaultRssiWidth );
 
 			ApplyColumnWidths();
 
@@ -138,7 +138,7 @@ namespace AliasEditor
 		/// </summary>
 		private void RefreshIfDue()
 		{
-			if( isUpdating == false )
+			if( isRefreshPending == false )
 			{ return; }
 
 			// Check to see if the grid has been updated
@@ -149,7 +149,7 @@ namespace AliasEditor
 		}
 
 		/// <summary>
-		/// Row colour rule: red when the flag column is true, gray when latitude or talkgroup is
+		/// Row colour rule: red when the flag column is true, gray when latitude or longitude is
 		/// blank or equals the placeholder text, white otherwise, including when the row or flag
 		/// value is null.
 		/// </summary>
@@ -163,9 +163,9 @@ namespace AliasEditor
 				{ return Color.Red; }
 
 			String Latitude = InRow.Cells[StringTable.ReadString( 19463 )].Value?.ToString().Trim() ?? string.Empty;
-			String TalkGroup = InRow.Cells[StringTable.ReadString( 19480 )].Value?.ToString().Trim() ?? string.Empty;
+			String Longitude = InRow.Cells[StringTable.ReadString( 19480 )].Value?.ToString().Trim() ?? string.Empty;
 			if( ( Latitude == String.Empty || Latitude == StringTable.ReadString( 19499 ) ) ||
-				( TalkGroup == String.Empty || TalkGroup == StringTable.ReadString( 19499 ) ) )
+				( Longitude == String.Empty || Longitude == StringTable.ReadString( 19499 ) ) )
 				{ return Color.Gray; }
 
 			return Color.White;
@@ -202,7 +202,7 @@ namespace AliasEditor
 
 		private void MarkRefreshPending()
 		{
-			isUpdating = true;
+			isRefreshPending = true;
 		}
 
 		public void UpdateCountLabel()
@@ -215,7 +215,7 @@ namespace AliasEditor
 				return;
 			}
 
-			isUpdating = false;
+			isRefreshPending = false;
 			// Resetting the timestamp here restarts the 50 ms window used by RefreshIfDue.
 			lastRefreshTime = DateTime.Now; // Push out the timer
 
@@ -326,7 +326,7 @@ namespace AliasEditor
 							DeselectAllValuesMenuItem.Enabled = false;
 						}
 
-						Int32 MenuItemIndex = SpecialContextMenu.MenuItems.Add( SelectAllValuesMenuItem );
+						SpecialContextMenu.MenuItems.Add( SelectAllValuesMenuItem );
 						SpecialContextMenu.MenuItems.Add( DeselectAllValuesMenuItem );
 
 						SpecialContextMenu.Show( InDataGridView, new Point( eventArgs.X, eventArgs.Y ) );
@@ -355,7 +355,7 @@ namespace AliasEditor
 				CopyMenuItem.Tag = InDataGridView;
 				CopyMenuItem.Click += new EventHandler( OnContextMenuClick );
 
-				Int32 SelectedMenuIndex = TempContext.MenuItems.Add( CopyMenuItem );
+				TempContext.MenuItems.Add( CopyMenuItem );
 
 				TempContext.Show( InDataGridView, new Point( eventArgs.X, eventArgs.Y ) );
 			}
@@ -378,7 +378,7 @@ namespace AliasEditor
 				{
 					// The clipboard can be held by another process, which shows up as an
 					// ExternalException; the user gets a message instead of a crash.
-					DialogResult TempResult = MessageBox.Show( StringTable.ReadString( 22117 ) );
+					MessageBox.Show( StringTable.ReadString( 22117 ) );
 				}
 			}
 			else if( contextMenuItem.Text == StringTable.ReadString( 22071 ) || contextMenuItem.Text == StringTable.ReadString( 22092 ) )
@@ -468,35 +468,35 @@ namespace AliasEditor
 			return UnitId;
 		}
 
-		private String IdToString( Int32 P25UnitId )
+		private String IdToString( Int32 P25TalkGroupId )
 		{
-			return System.Convert.ToString( P25UnitId );
+			return System.Convert.ToString( P25TalkGroupId );
 		}
 
-		private String ResolveAlias( Int32 P25UnitId )
+		private String ResolveAlias( Int32 P25TalkGroupId )
 		{
-			var BooksNotesToSelf = new { P25UnitId };
+			var Lookup = new { P25TalkGroupId };
 			String FoundAlias = null;
 
 			// The talkgroup alias list is checked first, and an empty alias there counts as
 			// missing; otherwise aliasCache is used, and a miss gives an empty string rather than
 			// null.
-			P25AliasInfo TempAliasInfo = configuration.P25TalkGroupAliasList.Find( singlerecord => singlerecord.ID == BooksNotesToSelf.P25UnitId.ToString() );
+			P25AliasInfo TempAliasInfo = configuration.P25TalkGroupAliasList.Find( singlerecord => singlerecord.ID == Lookup.P25TalkGroupId.ToString() );
 			if( TempAliasInfo != null && !String.IsNullOrEmpty( TempAliasInfo.Alias ) )
 			{
 				FoundAlias = TempAliasInfo.Alias;
 			}
 			else
 			{
-				aliasCache.TryGetValue( BooksNotesToSelf.P25UnitId, out FoundAlias );
+				aliasCache.TryGetValue( Lookup.P25TalkGroupId, out FoundAlias );
 			}
 
 			return ( FoundAlias ?? String.Empty );
 		}
 
-		private String PassThrough( String InLatitude )
+		private String PassThrough( String InUnitId )
 		{
-			return InLatitude;
+			return InUnitId;
 		}
 
 		#endregion // Misc.

@@ -20,8 +20,8 @@ namespace AliasEditor
             if (!comPortConfigured)
             {
                 connection.Stop();
-                hasUnsavedChanges = false;
-                isLoadPending = false;
+                deviceOnline = false;
+                wasLinkRunning = false;
             }
             else
             {
@@ -36,21 +36,21 @@ namespace AliasEditor
         /// Deduplication runs only on the grouped-to-ungrouped transition, not when grouping is
         /// switched on.
         /// </summary>
-        private void OnMonitoringToggled(object sender, EventArgs args)
+        private void OnModeToggled(object sender, EventArgs args)
         {
-            bool wasGrouped = groupByTalkgroup;
-            groupByTalkgroup = !groupByTalkgroup;
-            if (!groupByTalkgroup & wasGrouped)
+            bool wasGrouped = isActiveMode;
+            isActiveMode = !isActiveMode;
+            if (!isActiveMode & wasGrouped)
             {
                 RemoveDuplicateRows();
 
-                filterLabel.Text = "P25: Disconnected";
-                filterLabel.ForeColor = Color.Black;
+                modeLabel.Text = "P25: Disconnected";
+                modeLabel.ForeColor = Color.Black;
             }
-            else if (groupByTalkgroup)
+            else if (isActiveMode)
             {
-                filterLabel.Text = "P25: Connected";
-                filterLabel.ForeColor = Color.Green;
+                modeLabel.Text = "P25: Connected";
+                modeLabel.ForeColor = Color.Green;
             }
             UpdateCountLabel();
             ExportKml();
@@ -97,9 +97,9 @@ namespace AliasEditor
                 }
             }
 
-            // Runs after deduplication, so the FirstOrDefault lookup in UpsertTalkGroupRows finds
+            // Runs after deduplication, so the FirstOrDefault lookup in UpsertUnitRows finds
             // the single remaining row for each unit.
-            UpsertTalkGroupRows();
+            UpsertUnitRows();
 
             if (aliasBindingSource != null)
                 aliasBindingSource.ResetBindings(false);
@@ -126,7 +126,7 @@ namespace AliasEditor
         /// Received when the existing row is as new or newer; otherwise it overwrites every column,
         /// or adds a row if the unit has none.
         /// </summary>
-        private void UpsertTalkGroupRows() {
+        private void UpsertUnitRows() {
             IEnumerable<UnitCallRecord> records =
                 logEntries.Select(ParseTupleToRecord);
 
@@ -224,11 +224,11 @@ namespace AliasEditor
 
                     UnitCallRecord location = new UnitCallRecord();
                     
-                    location.UnitId = StripComment(extendedMessage.MinorVersionText);
+                    location.UnitId = StripComment(extendedMessage.UnitIdText);
                     location.TalkGroupDisplay =
-                        IdToString(extendedMessage.MajorVersion);
+                        IdToString(extendedMessage.TalkGroup);
                     location.TalkGroupName =
-                        ResolveAlias(extendedMessage.MajorVersion);
+                        ResolveAlias(extendedMessage.TalkGroup);
                     location.Time = extendedMessage.Timestamp;
                     location.Emergency = entry.Item1;
                     location.Rssi = extendedMessage.Version;
@@ -301,15 +301,15 @@ namespace AliasEditor
                     UnitId =
                         StripComment(
                             basicMessage
-                                .MinorVersionText),
+                                .UnitIdText),
                     TalkGroupDisplay =
                         IdToString(
                             basicMessage
-                                .MajorVersion),
+                                .TalkGroup),
                     TalkGroupName =
                         ResolveAlias(
                             basicMessage
-                                .MajorVersion),
+                                .TalkGroup),
                     Time = basicMessage.Timestamp,
                     Emergency = entry.Item1,
                     Rssi = basicMessage.Version,

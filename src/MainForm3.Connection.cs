@@ -32,7 +32,7 @@ namespace AliasEditor
 						isPaused = false;
 						return;
 					}
-					DailyFileLog.WriteLog(string.Format(StringTable.ReadString(26331), (object)configuration.P25ComPort, (object)configuration.P25BaudRate), Mode.Off);
+					DailyFileLog.WriteLog(string.Format(StringTable.ReadString(26331), configuration.P25ComPort, configuration.P25BaudRate), Mode.Off);
 					string[] ports = SerialPort.GetPortNames();
 					DailyFileLog.WriteLog(StringTable.ReadString(26436) + string.Join(StringTable.ReadString(24109), ports), Mode.Off);
 					// The configured name must match one the system reports; an unplugged adapter
@@ -96,7 +96,7 @@ namespace AliasEditor
 				DailyFileLog.WriteLog(StringTable.ReadString(27359), Mode.Off);
 			}
 		}
-		private void RefreshAliases()
+		private void RequestDeviceList()
 		{
 			if (isClosing || !comPortConfigured)
 			{
@@ -109,13 +109,13 @@ namespace AliasEditor
 			{
 				var deviceClient = new DeviceClient(serialPort);
 				var reply = deviceClient.SendAndWait(new DeviceMessageEventArgs(StringTable.ReadString(294), StringTable.ReadString(532), StringTable.ReadString(411), new List<string>()), connection, TimeoutMs, null, null);
-				// Only a reply of the expected type marks pending changes; a null or other reply
+				// Only a reply of the expected type marks the device online; a null or other reply
 				// tears the link down unless the form is closing.
 				if (reply != null && reply.MessageType == StringTable.ReadString(301))
 				{
 					if (!isClosing && comPortConfigured)
 					{
-						hasUnsavedChanges = true;
+						deviceOnline = true;
 					}
 					return;
 				}
@@ -128,7 +128,7 @@ namespace AliasEditor
 				return;
 			}
 		}
-		private string ReadAliasName(DataRow row)
+		private string ReadUnitId(DataRow row)
 		{
 			return StripComment(row.Field<string>(StringTable.ReadString(4282)));
 		}

@@ -15,15 +15,15 @@ namespace AliasEditor
         public MainForm3()
         {
             // Start-up defaults; the widths can be changed later by the user.
-            filterActive = true;
+            isShowingAllUnits = true;
             savedSections = new Dictionary<string, ChannelEntry>();
             fileLock = new object();
             lastRefreshTime = DateTime.MinValue;
 
             isPaused = true;
-            rowCount = DefaultTalkGroupWidth;
-            selectedRow = DefaultUnitIdWidth;
-            messageCount = DefaultRssiWidth;
+            talkGroupWidth = DefaultTalkGroupWidth;
+            unitIdWidth = DefaultUnitIdWidth;
+            rssiWidth = DefaultRssiWidth;
 
             InitializeComponent();
 
@@ -49,8 +49,8 @@ namespace AliasEditor
             comPortConfigured = false;
             // These floors keep the widths at least at their defaults before they are applied to
             // the columns.
-            rowCount = Math.Max(rowCount, DefaultTalkGroupWidth);
-            selectedRow = Math.Max(selectedRow, DefaultUnitIdWidth);
+            talkGroupWidth = Math.Max(talkGroupWidth, DefaultTalkGroupWidth);
+            unitIdWidth = Math.Max(unitIdWidth, DefaultUnitIdWidth);
 
             unitGrid.ColumnHeadersDefaultCellStyle.Font = new Font(unitGrid.Font, FontStyle.Bold);
             unitGrid.ColumnHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.True;
@@ -109,7 +109,7 @@ namespace AliasEditor
             unitGrid.Columns[StringTable.ReadString(19533)].SortMode = DataGridViewColumnSortMode.Automatic;
             unitGrid.Columns[StringTable.ReadString(19533)].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             unitGrid.Columns[StringTable.ReadString(19533)].Resizable = DataGridViewTriState.True;
-            unitGrid.Columns[StringTable.ReadString(19533)].Width = rowCount;
+            unitGrid.Columns[StringTable.ReadString(19533)].Width = talkGroupWidth;
 
             unitGrid.Columns[StringTable.ReadString(19533)].DefaultCellStyle.WrapMode = DataGridViewTriState.False;
 
@@ -124,7 +124,7 @@ namespace AliasEditor
             unitGrid.Columns[StringTable.ReadString(4282)].SortMode = DataGridViewColumnSortMode.Automatic;
             unitGrid.Columns[StringTable.ReadString(4282)].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             unitGrid.Columns[StringTable.ReadString(4282)].Resizable = DataGridViewTriState.True;
-            unitGrid.Columns[StringTable.ReadString(4282)].Width = selectedRow;
+            unitGrid.Columns[StringTable.ReadString(4282)].Width = unitIdWidth;
             unitGrid.Columns[StringTable.ReadString(4282)].DefaultCellStyle.WrapMode = DataGridViewTriState.False;
 
             unitGrid.Columns[StringTable.ReadString(19585)].HeaderText = StringTable.ReadString(25192);
@@ -138,7 +138,7 @@ namespace AliasEditor
             unitGrid.Columns[StringTable.ReadString(19604)].HeaderText = StringTable.ReadString(25213);
             unitGrid.Columns[StringTable.ReadString(19604)].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             unitGrid.Columns[StringTable.ReadString(19604)].Resizable = DataGridViewTriState.True;
-            unitGrid.Columns[StringTable.ReadString(19604)].Width = messageCount;
+            unitGrid.Columns[StringTable.ReadString(19604)].Width = rssiWidth;
 
             unitGrid.Columns[StringTable.ReadString(19463)].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
             unitGrid.Columns[StringTable.ReadString(19480)].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
@@ -172,12 +172,11 @@ namespace AliasEditor
 
             showAllItem.Click += OnFilterMenuClick;
 
-            filterActive = true;
+            isShowingAllUnits = true;
 
             // The measurement button is sized from whichever caption is longer, so switching units
             // never clips the text.
-            string iWANT = StringTable.ReadString(21100).Length <= StringTable.ReadString(21160).Length ? StringTable.ReadString(21160) : StringTable.ReadString(21100);
-            measurementButton.Text = iWANT;
+            measurementButton.Text = StringTable.ReadString(21100).Length <= StringTable.ReadString(21160).Length ? StringTable.ReadString(21160) : StringTable.ReadString(21100);
             measurementButton.AutoSize = false;
             measurementButton.Text = StringTable.ReadString(21100);
 
@@ -187,27 +186,27 @@ namespace AliasEditor
 
             helpButton.Click += OnHelpClick;
 
-            exportButton.Click += OnMonitoringToggled;
+            modeButton.Click += OnModeToggled;
 
-            groupByTalkgroup = false;
+            isActiveMode = false;
 
-            filterLabel.Text = StringTable.ReadString(397);
-            filterLabel.ForeColor = Color.Black;
+            modeLabel.Text = StringTable.ReadString(397);
+            modeLabel.ForeColor = Color.Black;
 
             statusLabel.Text = StringTable.ReadString(25234);
 
             settingsButton.Enabled = false;
             settingsButton.Visible = false;
 
-            lastPollTime = DateTime.MinValue;
+            lastExportTime = DateTime.MinValue;
 
             connection = new MessageReceiver();
             logEntries = new List<HistoryEntry>();
             aliasCache = new Dictionary<int, string>();
 
             connection.FrameReceived += OnFrameReceived;
-            // The receiver's Closed event is routed to OnFormLoad.
-            connection.Closed += OnFormLoad;
+            // The receiver's Closed event is routed to OnLinkClosed.
+            connection.Closed += OnLinkClosed;
             RefreshStatusLabels();
 
             // System.Timers.Timer rather than a Forms timer, so handlers that touch controls must
@@ -219,7 +218,6 @@ namespace AliasEditor
         }
         private void HandleResize(object sender, EventArgs ev)
         {
-            bool is_visible = Visible;
         }
 
         /// <summary>
@@ -310,8 +308,8 @@ namespace AliasEditor
         {
             isClosing = true;
             comPortConfigured = false;
-            hasUnsavedChanges = false;
-            isLoadPending = false;
+            deviceOnline = false;
+            wasLinkRunning = false;
 
             // Setting Enabled to false stops further Elapsed events. A tick already running on a
             // pool thread can still finish after this.
@@ -319,7 +317,7 @@ namespace AliasEditor
 
             connection.Stop();
             ClosePort();
-            int currentStreamsCount = Interlocked.Exchange(ref pollingGate, 0);
+            Interlocked.Exchange(ref pollingGate, 0);
         }
         /// <summary>
         /// The timer raises Elapsed on a pool thread, so calls from there are marshalled to the UI
@@ -354,12 +352,12 @@ namespace AliasEditor
             }
         }
         /// <summary>
-        /// Reports the port flag, the unsaved flag and the port name, with "" when no configuration
+        /// Reports the port flag, the device-online flag and the port name, with "" when no configuration
         /// or port name exists.
         /// </summary>
-        public (bool portConfigured, bool unsavedChanges, string portName) GetPortState()
+        public (bool portConfigured, bool deviceOnline, string portName) GetPortState()
         {
-            return (comPortConfigured, hasUnsavedChanges, configuration?.P25ComPort ?? "");
+            return (comPortConfigured, deviceOnline, configuration?.P25ComPort ?? "");
         }
     }
 }
