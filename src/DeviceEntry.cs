@@ -80,8 +80,8 @@ namespace AliasEditor
 
         internal void Apply(ParsedRecord report, System.Collections.Generic.List<RadioDiscoveryTool.StatusMsgInformation> statusMessages, System.Collections.Generic.List<RadioDiscoveryTool.AliasInformation> aliases)
         {
-            this.Key = report.Mode;
-            this.RawCode = report.Flight;
+            this.Key = report.UnitId;
+            this.RawCode = report.UnitType;
             ushort num;
             // UnitId and UnitAlias are set only when Key parses as a ushort. Otherwise both keep
             // their earlier values.

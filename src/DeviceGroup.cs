@@ -5,7 +5,7 @@ using RadioDiscoveryTool;
 namespace AliasEditor
 {
     /// <summary>
-    /// Groups device entries keyed by report Mode. A new group starts with Id 1 and Key "1".
+    /// Groups device entries keyed by report UnitId. A new group starts with Id 1 and Key "1".
     /// </summary>
     internal class DeviceGroup
     {
@@ -81,8 +81,8 @@ namespace AliasEditor
         {
             DeviceGroup.FindFilter filter = new DeviceGroup.FindFilter();
             filter.Report = report;
-            // Entries are matched on the report's Mode, which Apply stores as the entry Key. This
-            // makes each Mode value one entry within the group.
+            // Entries are matched on the report's UnitId, which Apply stores as the entry Key. This
+            // makes each UnitId value one entry within the group.
             if (!this.Entries.Exists(new System.Predicate<DeviceEntry>(filter.MatchesKey)))
             {
                 DeviceEntry deviceEntry = new DeviceEntry();
@@ -116,18 +116,18 @@ namespace AliasEditor
 
         /// <summary>
         /// Holds the incoming report for the Predicate callbacks. Both matchers compare entry Key
-        /// to report Mode.
+        /// to report UnitId.
         /// </summary>
         private sealed class FindFilter
         {
             internal bool MatchesKey(DeviceEntry entry)
             {
-                return entry.Key == this.Report.Mode;
+                return entry.Key == this.Report.UnitId;
             }
 
             internal bool MatchesReportKey(DeviceEntry entry)
             {
-                return entry.Key == this.Report.Mode;
+                return entry.Key == this.Report.UnitId;
             }
 
             public ParsedRecord Report;

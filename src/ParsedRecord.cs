@@ -15,29 +15,29 @@ namespace AliasEditor
         internal string Tenant = "";
 
         /// <summary>Unit id, the DeviceEntry key (uid=).</summary>
-        internal string Mode = "";
+        internal string UnitId = "";
 
         /// <summary>Unit type, an index into Config.UnitNames (type=).</summary>
-        internal string Flight = "";
+        internal string UnitType = "";
 
         internal string CreatedAtText = "";
 
         internal DateTime? CreatedAt;
 
         /// <summary>Registration, an index into Config.Headers (reg=).</summary>
-        internal string Origin = "";
-
-        /// <summary>Antenna, an index into Config.Labels (ant=).</summary>
-        internal string Route = "";
-
-        /// <summary>Status number (sts=).</summary>
         internal string Registration = "";
 
+        /// <summary>Antenna, an index into Config.Labels (ant=).</summary>
+        internal string Antenna = "";
+
+        /// <summary>Status number (sts=).</summary>
+        internal string Status = "";
+
         /// <summary>GPS type, an index into Config.ErrorTexts (g_type=).</summary>
-        internal string Source = "";
+        internal string GpsType = "";
 
         /// <summary>GPS sentence for GpsFixParser (gps1=).</summary>
-        internal string Owner = "";
+        internal string GpsSentence = "";
 
         /// <summary>
         /// Fills this record from the lines and returns it. Lines with no known key are skipped.
@@ -50,13 +50,13 @@ namespace AliasEditor
             {
                 string text = line.Trim();
                 if (text.StartsWith(DevicePacket.TnKey)) Tenant = text.Substring(DevicePacket.TnKey.Length);
-                else if (text.StartsWith(DevicePacket.UserIdKey)) Mode = text.Substring(DevicePacket.UserIdKey.Length);
-                else if (text.StartsWith(DevicePacket.TypeKey)) Flight = text.Substring(DevicePacket.TypeKey.Length);
-                else if (text.StartsWith(DevicePacket.RegKey)) Origin = text.Substring(DevicePacket.RegKey.Length);
-                else if (text.StartsWith(DevicePacket.AntKey)) Route = text.Substring(DevicePacket.AntKey.Length);
-                else if (text.StartsWith(DevicePacket.StatusKey)) Registration = text.Substring(DevicePacket.StatusKey.Length);
-                else if (text.StartsWith(DevicePacket.GpsTypeKey)) Source = text.Substring(DevicePacket.GpsTypeKey.Length);
-                else if (text.StartsWith(DevicePacket.Gps1Key)) Owner = text.Substring(DevicePacket.Gps1Key.Length);
+                else if (text.StartsWith(DevicePacket.UserIdKey)) UnitId = text.Substring(DevicePacket.UserIdKey.Length);
+                else if (text.StartsWith(DevicePacket.TypeKey)) UnitType = text.Substring(DevicePacket.TypeKey.Length);
+                else if (text.StartsWith(DevicePacket.RegKey)) Registration = text.Substring(DevicePacket.RegKey.Length);
+                else if (text.StartsWith(DevicePacket.AntKey)) Antenna = text.Substring(DevicePacket.AntKey.Length);
+                else if (text.StartsWith(DevicePacket.StatusKey)) Status = text.Substring(DevicePacket.StatusKey.Length);
+                else if (text.StartsWith(DevicePacket.GpsTypeKey)) GpsType = text.Substring(DevicePacket.GpsTypeKey.Length);
+                else if (text.StartsWith(DevicePacket.Gps1Key)) GpsSentence = text.Substring(DevicePacket.Gps1Key.Length);
             }
             return this;
         }
@@ -64,15 +64,15 @@ namespace AliasEditor
         internal void CopyFrom(ParsedRecord other)
         {
             Tenant = other.Tenant;
-            Mode = other.Mode;
-            Flight = other.Flight;
+            UnitId = other.UnitId;
+            UnitType = other.UnitType;
             CreatedAtText = other.CreatedAtText;
             CreatedAt = other.CreatedAt;
-            Origin = other.Origin;
-            Route = other.Route;
             Registration = other.Registration;
-            Source = other.Source;
-            Owner = other.Owner;
+            Antenna = other.Antenna;
+            Status = other.Status;
+            GpsType = other.GpsType;
+            GpsSentence = other.GpsSentence;
         }
     }
 }

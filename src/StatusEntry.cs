@@ -79,19 +79,19 @@ namespace AliasEditor
             TimeText = record.CreatedAtText;
             Timestamp = record.CreatedAt;
 
-            Category = record.Origin;
-            if (ushort.TryParse(record.Origin, out number) && number < Config.Headers.Count())
+            Category = record.Registration;
+            if (ushort.TryParse(record.Registration, out number) && number < Config.Headers.Count())
             {
                 Category = Config.Headers[number];
             }
 
-            Severity = record.Route;
+            Severity = record.Antenna;
             if (ushort.TryParse(Severity, out number) && number < Config.Labels.Count())
             {
                 Severity = Config.Labels[number];
             }
 
-            Message = record.Registration.Trim();
+            Message = record.Status.Trim();
             // Message codes 110 and 0 take fixed texts ahead of the per-radio status list; any
             // other unmatched number stays as the digits.
             if (ushort.TryParse(Message, out number))
@@ -112,13 +112,13 @@ namespace AliasEditor
                 }
             }
 
-            Source = record.Source;
+            Source = record.GpsType;
             if (ushort.TryParse(Source, out number) && number < Config.ErrorTexts.Count())
             {
                 Source = Config.ErrorTexts[number];
             }
 
-            Details = record.Owner;
+            Details = record.GpsSentence;
             // A position is parsed only when details are present, so an empty field leaves any
             // earlier position in place.
             if (!string.IsNullOrEmpty(Details))

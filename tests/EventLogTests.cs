@@ -139,7 +139,7 @@ namespace AliasEditor.Tests
             // Two frames in one datagram give two records; the last frame decides the result.
             byte[] two = Frame(Record("1", "101", "3", "1", "0")).Concat(Frame(Record("1", "102", "3", "1", "0"))).ToArray();
             Assert.Equal(Alignment.Error, manager.ParseResponse(two, ref records));
-            Assert.Equal(new[] { "101", "102" }, records.Select(r => r.Mode).ToArray());
+            Assert.Equal(new[] { "101", "102" }, records.Select(r => r.UnitId).ToArray());
 
             // A truncated header is logged and yields nothing.
             records.Clear();
@@ -206,7 +206,7 @@ namespace AliasEditor.Tests
         {
             ParsedRecord record = new ParsedRecord().FromLines(Record("7", "101", "11", "5", "0").Split(new[] { S(12377) }, StringSplitOptions.None).ToList());
             Assert.Equal("7", record.Tenant);
-            Assert.Equal("", new ParsedRecord().FromLines(new List<string> { "uid=1" }).Owner);
+            Assert.Equal("", new ParsedRecord().FromLines(new List<string> { "uid=1" }).GpsSentence);
 
             List<StatusMsgInformation> statuses = new List<StatusMsgInformation> { new StatusMsgInformation { StatusMsgNumber = 5, StatusMsgAlias = "on scene" } };
             List<AliasInformation> aliases = new List<AliasInformation> { new AliasInformation { UnitId = 101, UnitAlias = "north" } };
