@@ -10,11 +10,11 @@ namespace AliasEditor
     {
         public string Title;
 
-        public NotificationKind Device;
+        public NotificationKind Kind;
 
-        public bool IsHandled;
+        public bool IsRunning;
 
-        public ConnectionState Options;
+        public ConnectionState State;
 
         public ParsedRecord Record;
 

@@ -103,7 +103,7 @@ namespace AliasEditor
                 return;
             }
             statusLabel.Text = e.Title;
-            ShowConnection(e.IsHandled);
+            ShowConnection(e.IsRunning);
             foreach (ParsedRecord record in e.Records)
             {
                 deviceGroup.AddOrUpdate(record, connectionManager.GetStatusMessages(record.Tenant), connectionManager.GetAliases(record.Tenant));

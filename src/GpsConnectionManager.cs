@@ -322,9 +322,9 @@ namespace AliasEditor
 			DeviceEventArgs args = new DeviceEventArgs();
 			args.Records = new List<ParsedRecord>();
 			args.Title = _statusText;
-			args.IsHandled = _client.IsRunning();
-			args.Options = _state;
-			args.Device = kind;
+			args.IsRunning = _client.IsRunning();
+			args.State = _state;
+			args.Kind = kind;
 			args.Note = note;
 			if(record != null)
 			{
