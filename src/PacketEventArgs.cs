@@ -4,12 +4,12 @@ using System.Net;
 namespace AliasEditor
 {
     /// <summary>
-    /// Event data for a received packet, carrying the raw address, the parsed address and the
+    /// Event data for a received packet, carrying the port, the parsed address and the
     /// payload.
     /// </summary>
     internal class PacketEventArgs : EventArgs
     {
-        public uint RawAddress;
+        public uint Port;
 
         public IPAddress Address;
 

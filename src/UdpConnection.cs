@@ -232,7 +232,7 @@ namespace AliasEditor
         {
             PacketEventArgs packetArgs = new PacketEventArgs();
             packetArgs.Address = address;
-            packetArgs.RawAddress = port;
+            packetArgs.Port = port;
             packetArgs.Kind = kind;
             packetArgs.Note = note;
             if (data != null)
