@@ -159,22 +159,22 @@ namespace AliasEditor
         {
             foreach (TabItem item in tabItems)
             {
-                item.dt.Rows.Clear();
+                item.Table.Rows.Clear();
                 if (item.Workspace == null)
                 {
                     foreach (DeviceEntry entry in deviceGroup.Entries)
                     {
-                        AddRow(item.dt, entry, entry.History[0]);
+                        AddRow(item.Table, entry, entry.History[0]);
                     }
                 }
                 else
                 {
                     foreach (StatusEntry status in item.Workspace.History)
                     {
-                        AddRow(item.dt, item.Workspace, status);
+                        AddRow(item.Table, item.Workspace, status);
                     }
                 }
-                item.urtp.RefreshGrid();
+                item.Tracker.RefreshGrid();
             }
         }
 
@@ -192,21 +192,21 @@ namespace AliasEditor
             TabItem item = new TabItem();
             item.TabName = tabName;
             item.Workspace = unit;
-            item.dt = new DataTable();
-            item.dt.Columns.Add(StringTable.ReadString(1139), typeof(string));
-            item.dt.Columns.Add(StringTable.ReadString(4323), typeof(int));
-            item.dt.Columns.Add(StringTable.ReadString(35091), typeof(string));
-            item.dt.Columns.Add(StringTable.ReadString(25213), typeof(string));
-            item.dt.Columns.Add(StringTable.ReadString(35120), typeof(string));
-            item.dt.Columns.Add(StringTable.ReadString(35139), typeof(string));
-            item.dt.Columns.Add(StringTable.ReadString(35154), typeof(string));
-            item.dt.Columns.Add(StringTable.ReadString(35068), typeof(string));
-            item.urtp = new GridView();
-            item.urtp.Dock = DockStyle.Fill;
-            item.urtp.Grid.DataSource = item.dt;
+            item.Table = new DataTable();
+            item.Table.Columns.Add(StringTable.ReadString(1139), typeof(string));
+            item.Table.Columns.Add(StringTable.ReadString(4323), typeof(int));
+            item.Table.Columns.Add(StringTable.ReadString(35091), typeof(string));
+            item.Table.Columns.Add(StringTable.ReadString(25213), typeof(string));
+            item.Table.Columns.Add(StringTable.ReadString(35120), typeof(string));
+            item.Table.Columns.Add(StringTable.ReadString(35139), typeof(string));
+            item.Table.Columns.Add(StringTable.ReadString(35154), typeof(string));
+            item.Table.Columns.Add(StringTable.ReadString(35068), typeof(string));
+            item.Tracker = new GridView();
+            item.Tracker.Dock = DockStyle.Fill;
+            item.Tracker.Grid.DataSource = item.Table;
             if (unit == null)
             {
-                item.urtp.Grid.CellMouseDoubleClick += Grid_CellMouseDoubleClick;
+                item.Tracker.Grid.CellMouseDoubleClick += Grid_CellMouseDoubleClick;
             }
             else
             {
@@ -215,7 +215,7 @@ namespace AliasEditor
             TabPage page = new TabPage();
             page.Text = tabName;
             page.Name = tabName;
-            page.Controls.Add(item.urtp);
+            page.Controls.Add(item.Tracker);
             tabControl.TabPages.Add(page);
             tabItems.Add(item);
         }

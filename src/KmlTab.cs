@@ -90,7 +90,7 @@ namespace AliasEditor
             }
         }
 
-        public GridView urtp
+        public GridView Tracker
         {
             get
             {
@@ -102,7 +102,7 @@ namespace AliasEditor
             }
         }
 
-        public System.Data.DataTable dt
+        public System.Data.DataTable Table
         {
             get
             {
@@ -119,9 +119,9 @@ namespace AliasEditor
         /// </summary>
         void ContextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (urtp != null)
+            if (Tracker != null)
             {
-                e.Cancel = urtp.Grid.SelectedRows.Count <= 0;
+                e.Cancel = Tracker.Grid.SelectedRows.Count <= 0;
             }
             else
             {

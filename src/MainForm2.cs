@@ -44,7 +44,7 @@ namespace AliasEditor
             // name.
             item.TabName = tabControl.SelectedTab.Text;
             CreateGrid(ref item);
-            page.Controls.Add(item.urtp);
+            page.Controls.Add(item.Tracker);
             tabItems.Add(item);
             tabControl.SelectedIndexChanged += TabControl_SelectedIndexChanged;
             tabControl.MouseDown += TabControl_MouseDown;
@@ -128,33 +128,33 @@ namespace AliasEditor
             AddColumns(ref table);
             // The grid builds its columns from the table once DataSource is set. The loop and the
             // column lookups by name below depend on those generated columns.
-            item.urtp = new GridView();
-            item.urtp.Grid.DataSource = table;
-            item.urtp.Grid.ColumnHeadersDefaultCellStyle.ForeColor = System.Drawing.Color.White;
-            item.urtp.Grid.ColumnHeadersDefaultCellStyle.BackColor = System.Drawing.Color.Black;
-            item.urtp.Grid.RowHeadersDefaultCellStyle.BackColor = System.Drawing.Color.Black;
-            item.urtp.Grid.ColumnHeadersDefaultCellStyle.Font
-                = new System.Drawing.Font(item.urtp.Grid.Font, System.Drawing.FontStyle.Bold);
-            foreach (System.Windows.Forms.DataGridViewColumn column in item.urtp.Grid.Columns)
+            item.Tracker = new GridView();
+            item.Tracker.Grid.DataSource = table;
+            item.Tracker.Grid.ColumnHeadersDefaultCellStyle.ForeColor = System.Drawing.Color.White;
+            item.Tracker.Grid.ColumnHeadersDefaultCellStyle.BackColor = System.Drawing.Color.Black;
+            item.Tracker.Grid.RowHeadersDefaultCellStyle.BackColor = System.Drawing.Color.Black;
+            item.Tracker.Grid.ColumnHeadersDefaultCellStyle.Font
+                = new System.Drawing.Font(item.Tracker.Grid.Font, System.Drawing.FontStyle.Bold);
+            foreach (System.Windows.Forms.DataGridViewColumn column in item.Tracker.Grid.Columns)
             {
                 column.MinimumWidth = 10;
                 column.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
             }
             // These names must match the ones used in AddColumns, or the lookup finds no column.
-            item.urtp.Grid.Columns[StringTable.ReadString(1139)].AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.DisplayedCells;
-            item.urtp.Grid.Columns[StringTable.ReadString(35068)].SortMode
+            item.Tracker.Grid.Columns[StringTable.ReadString(1139)].AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.DisplayedCells;
+            item.Tracker.Grid.Columns[StringTable.ReadString(35068)].SortMode
                 = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-            item.urtp.Grid.DefaultCellStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
+            item.Tracker.Grid.DefaultCellStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
             // Every new grid gets the full folder list and an empty second argument.
-            item.urtp.LoadFolders(AppConstants.FolderNames.ToList(), string.Empty);
-            item.urtp.RefreshGrid();
-            item.urtp.CellFormatting += Grid_CellFormatting;
-            item.urtp.CellMouseClick += Grid_CellMouseClick;
-            item.urtp.SelectionChanged += Grid_SelectionChanged;
-            item.urtp.Dock = System.Windows.Forms.DockStyle.Fill;
-            item.urtp.Grid.PerformLayout();
+            item.Tracker.LoadFolders(AppConstants.FolderNames.ToList(), string.Empty);
+            item.Tracker.RefreshGrid();
+            item.Tracker.CellFormatting += Grid_CellFormatting;
+            item.Tracker.CellMouseClick += Grid_CellMouseClick;
+            item.Tracker.SelectionChanged += Grid_SelectionChanged;
+            item.Tracker.Dock = System.Windows.Forms.DockStyle.Fill;
+            item.Tracker.Grid.PerformLayout();
             // The table is kept on the item so rows can be changed without going through the grid.
-            item.dt = table;
+            item.Table = table;
         }
         /// <summary>
         /// The order here fixes the grid's column order. The one int column sorts by number, the

@@ -91,8 +91,8 @@ namespace AliasEditor.Tests
                 server.Send(record, record.Length, client);
 
                 List<TabItem> tabs = Field<List<TabItem>>(form, "tabItems");
-                PumpUntil(() => tabs[0].dt.Rows.Count > 0, 5000);
-                DataRow row = Assert.Single(tabs[0].dt.Rows.Cast<DataRow>());
+                PumpUntil(() => tabs[0].Table.Rows.Count > 0, 5000);
+                DataRow row = Assert.Single(tabs[0].Table.Rows.Cast<DataRow>());
                 Assert.Equal(101, row[S(4323)]);
                 Assert.Equal("north", row[S(35091)]);
                 Assert.Equal(Config.UnitNames[3], row[S(25213)]);
