@@ -160,7 +160,7 @@ namespace AliasEditor
             foreach (TabItem item in tabItems)
             {
                 item.Table.Rows.Clear();
-                if (item.Workspace == null)
+                if (item.Unit == null)
                 {
                     foreach (DeviceEntry entry in deviceGroup.Entries)
                     {
@@ -169,9 +169,9 @@ namespace AliasEditor
                 }
                 else
                 {
-                    foreach (StatusEntry status in item.Workspace.History)
+                    foreach (StatusEntry status in item.Unit.History)
                     {
-                        AddRow(item.Table, item.Workspace, status);
+                        AddRow(item.Table, item.Unit, status);
                     }
                 }
                 item.Tracker.RefreshGrid();
@@ -191,7 +191,7 @@ namespace AliasEditor
         {
             TabItem item = new TabItem();
             item.TabName = tabName;
-            item.Workspace = unit;
+            item.Unit = unit;
             item.Table = new DataTable();
             item.Table.Columns.Add(StringTable.ReadString(1139), typeof(string));
             item.Table.Columns.Add(StringTable.ReadString(4323), typeof(int));

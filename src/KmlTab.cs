@@ -23,7 +23,7 @@ namespace AliasEditor
         private string kmlFileName;
         private GridView tracker;
         private System.Data.DataTable table;
-        public DeviceEntry Workspace;
+        public DeviceEntry Unit;
         internal ContextMenuStrip ContextMenu;
         private List<ToolStripMenuItem> menuItems;
         internal List<int> SelectedIndices;
