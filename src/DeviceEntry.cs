@@ -195,12 +195,12 @@ namespace AliasEditor
             });
             foreach (StatusEntry statusEntry in this.History)
             {
-                // Only entries not yet marked IsEnabled are emitted. Each emitted entry is then
+                // Only entries not yet marked IsLogged are emitted. Each emitted entry is then
                 // marked, so calling this again returns only reports added since the last call.
-                if (!statusEntry.IsEnabled)
+                if (!statusEntry.IsLogged)
                 {
                     string item = str + statusEntry.Format();
-                    statusEntry.IsEnabled = true;
+                    statusEntry.IsLogged = true;
                     list.Add(item);
                 }
             }

@@ -27,23 +27,23 @@ namespace AliasEditor
 
         internal GpsPosition Attachment;
 
-        private bool isEnabled;
+        private bool isLogged;
 
         internal StatusEntry()
         {
             Timestamp = null;
-            isEnabled = false;
+            isLogged = false;
         }
 
-        internal bool IsEnabled
+        internal bool IsLogged
         {
             get
             {
-                return isEnabled;
+                return isLogged;
             }
             set
             {
-                isEnabled = value;
+                isLogged = value;
             }
         }
 
@@ -60,7 +60,7 @@ namespace AliasEditor
             Details = other.Details;
             Source = other.Source;
             Timestamp = other.Timestamp;
-            isEnabled = other.isEnabled;
+            isLogged = other.isLogged;
             if (other.Attachment != null)
             {
                 Attachment = new GpsPosition();
