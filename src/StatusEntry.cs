@@ -25,7 +25,7 @@ namespace AliasEditor
 
         internal DateTime? Timestamp;
 
-        internal GpsPosition Attachment;
+        internal GpsPosition Position;
 
         private bool isLogged;
 
@@ -61,10 +61,10 @@ namespace AliasEditor
             Source = other.Source;
             Timestamp = other.Timestamp;
             isLogged = other.isLogged;
-            if (other.Attachment != null)
+            if (other.Position != null)
             {
-                Attachment = new GpsPosition();
-                Attachment.CopyFrom(other.Attachment);
+                Position = new GpsPosition();
+                Position.CopyFrom(other.Position);
             }
         }
 
@@ -124,7 +124,7 @@ namespace AliasEditor
             if (!string.IsNullOrEmpty(Details))
             {
                 GpsFixParser parser = new GpsFixParser();
-                Attachment = parser.ParseLine(Details);
+                Position = parser.ParseLine(Details);
             }
         }
 
@@ -177,7 +177,7 @@ namespace AliasEditor
                 if (!string.IsNullOrEmpty(Details))
                 {
                     GpsFixParser parser = new GpsFixParser();
-                    Attachment = parser.ParseLine(Details);
+                    Position = parser.ParseLine(Details);
                 }
             }
         }
@@ -205,11 +205,11 @@ namespace AliasEditor
             // absent fails.
             if (result)
             {
-                if (Attachment != null && other.Attachment != null)
+                if (Position != null && other.Position != null)
                 {
-                    result = Attachment.IsSameFixAs(other.Attachment);
+                    result = Position.IsSameFixAs(other.Position);
                 }
-                else if (Attachment != null || other.Attachment != null)
+                else if (Position != null || other.Position != null)
                 {
                     result = false;
                 }

@@ -219,7 +219,7 @@ namespace AliasEditor.Tests
             // GPS type 0 (ErrorTexts[0]) lets identical reports collapse into one history entry.
             StatusEntry status = Assert.Single(unit.History);
             Assert.Equal("on scene", status.Message);
-            Assert.NotNull(status.Attachment);
+            Assert.NotNull(status.Position);
 
             ParsedRecord other = new ParsedRecord().FromLines(Record("7", "101", "3", "0", "1").Split(new[] { S(12377) }, StringSplitOptions.None).ToList());
             group.AddOrUpdate(other, statuses, new List<AliasInformation>());
