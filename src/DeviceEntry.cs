@@ -128,15 +128,15 @@ namespace AliasEditor
             this.UnitAlias = other.UnitAlias;
             this.RawCode = other.RawCode;
             this.UnitName = other.UnitName;
-            int num = other.History.Count;
-            if (num > 0)
+            int count = other.History.Count;
+            if (count > 0)
             {
                 // Walks the other history from its oldest entry to its newest. Because each push
                 // inserts at the front, the merged list keeps newest-first order, with other's
                 // newest entry ending up at index 0.
-                for (int i = 1; i <= num; i++)
+                for (int i = 1; i <= count; i++)
                 {
-                    this.PushRecord(other.History[num - i]);
+                    this.PushRecord(other.History[count - i]);
                 }
             }
         }
@@ -186,7 +186,7 @@ namespace AliasEditor
         internal System.Collections.Generic.List<string> BuildLogLines(string sourceName)
         {
             System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
-            string str = string.Format(StringTable.ReadString(53292), new object[]
+            string prefix = string.Format(StringTable.ReadString(53292), new object[]
             {
                 sourceName,
                 this.Key,
@@ -199,7 +199,7 @@ namespace AliasEditor
                 // marked, so calling this again returns only reports added since the last call.
                 if (!statusEntry.IsLogged)
                 {
-                    string item = str + statusEntry.Format();
+                    string item = prefix + statusEntry.Format();
                     statusEntry.IsLogged = true;
                     list.Add(item);
                 }
@@ -210,23 +210,23 @@ namespace AliasEditor
         internal void SaveLog(string sourceName, System.Collections.Generic.List<string> lines)
         {
             DateTime utcNow = DateTime.UtcNow;
-            string str = utcNow.ToString(StringTable.ReadString(19965));
-            string text = Path.Combine(AppConstants.CommonDataPathE, StringTable.ReadString(53341) + sourceName + StringTable.ReadString(19993) + this.Key);
-            string path = Path.Combine(text, str + StringTable.ReadString(19993) + sourceName + StringTable.ReadString(19993) + this.Key + StringTable.ReadString(53350));
+            string dateText = utcNow.ToString(StringTable.ReadString(19965));
+            string folder = Path.Combine(AppConstants.CommonDataPathE, StringTable.ReadString(53341) + sourceName + StringTable.ReadString(19993) + this.Key);
+            string path = Path.Combine(folder, dateText + StringTable.ReadString(19993) + sourceName + StringTable.ReadString(19993) + this.Key + StringTable.ReadString(53350));
             // One folder per source and Key, holding one file per UTC day, named from the
             // formatted date plus the source and Key.
-            if (!Directory.Exists(text))
+            if (!Directory.Exists(folder))
             {
                 try
                 {
-                    Directory.CreateDirectory(text);
+                    Directory.CreateDirectory(folder);
                 }
                 catch
                 {
                     throw;
                 }
             }
-            string str2 = "";
+            string oldText = "";
             try
             {
                 // New lines are written ahead of the existing file content, so the newest lines
@@ -234,7 +234,7 @@ namespace AliasEditor
                 // File.Create truncates the file.
                 if (File.Exists(path))
                 {
-                    str2 = File.ReadAllText(path);
+                    oldText = File.ReadAllText(path);
                 }
                 using (FileStream fileStream = File.Create(path))
                 {
@@ -244,13 +244,13 @@ namespace AliasEditor
                         {
                             streamWriter.WriteLine(StringTable.ReadString(274), value);
                         }
-                        if (!string.IsNullOrEmpty(str2))
+                        if (!string.IsNullOrEmpty(oldText))
                         {
-                            streamWriter.Write(str2);
+                            streamWriter.Write(oldText);
                         }
                     }
                 }
-                this.PurgeOldFiles(text);
+                this.PurgeOldFiles(folder);
             }
             catch
             {

@@ -61,9 +61,9 @@ namespace AliasEditor
                 this.Entries.Add(entryCopy);
             }
             this.Indices.Clear();
-            foreach (int num in other.Indices)
+            foreach (int index in other.Indices)
             {
-                this.Indices.Add(num);
+                this.Indices.Add(index);
             }
         }
 
