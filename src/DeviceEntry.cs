@@ -87,7 +87,7 @@ namespace AliasEditor
             // their earlier values.
             if (ushort.TryParse(this.Key, out num))
             {
-                this.UnitId = (int)num;
+                this.UnitId = num;
                 this.UnitAlias = "";
                 // The alias is reset to empty first, so a unit that no longer has an alias loses
                 // its old one.
@@ -102,9 +102,9 @@ namespace AliasEditor
                 // Codes inside the UnitNames table map to a name. For example, code 3 gives
                 // UnitNames[3], while code 11 or higher falls back to the raw code text. Codes
                 // that are not ushort leave UnitName unchanged.
-                if ((int)num < Config.UnitNames.Count<string>())
+                if (num < Config.UnitNames.Count<string>())
                 {
-                    this.UnitName = Config.UnitNames[(int)num];
+                    this.UnitName = Config.UnitNames[num];
                 }
                 else
                 {
