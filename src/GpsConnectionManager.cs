@@ -80,7 +80,7 @@ namespace AliasEditor
 				{
 					_state = ConnectionState.Waiting;
 					_countdown = 10;
-					bool sent = Authenticate(_config.LTEGPS_UserName, _config.LTEGPS_Password);
+					Authenticate(_config.LTEGPS_UserName, _config.LTEGPS_Password);
 				}
 				else if(_state == ConnectionState.Waiting)
 				{

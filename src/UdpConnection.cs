@@ -39,7 +39,7 @@ namespace AliasEditor
                         // The head is taken off and sent, whatever its message type.
                         var message = _messageQueue.ElementAt(0);
                         _messageQueue.RemoveAt(0);
-                        bool sent = SendBytes(message.Serialize());
+                        SendBytes(message.Serialize());
                     } // end if
                 }
             };
@@ -96,7 +96,7 @@ namespace AliasEditor
 
                 // Receiving chains itself: each OnReceive call posts the next BeginReceive,
                 // passing the client and endpoint in a fresh DiscoveryListener.
-                IAsyncResult receiveResult = _udpClient.BeginReceive(new AsyncCallback(OnReceive), listener);
+                _udpClient.BeginReceive(new AsyncCallback(OnReceive), listener);
 
                 _isConnected = true;
                 // A connect is reported as Rank.Low with no payload; Stop reports Rank.Medium and
@@ -169,7 +169,7 @@ namespace AliasEditor
                 // ends in an exception from the closed client, which the catch absorbs.
                 if (_isConnected)
                 {
-                    IAsyncResult receiveResult = client.BeginReceive(new AsyncCallback(OnReceive), nextListener);
+                    client.BeginReceive(new AsyncCallback(OnReceive), nextListener);
                 }
             } // end try
             catch (Exception)
@@ -213,7 +213,7 @@ namespace AliasEditor
                 {
                     // The client is connected, so Send needs no endpoint; it returns false before
                     // Start or when Send throws.
-                    int bytesTx = _udpClient.Send(payload, payload.Length);
+                    _udpClient.Send(payload, payload.Length);
                     success = true;
                 }// end if
             }
