@@ -24,7 +24,7 @@ namespace AliasEditor
             _messageQueue = new List<MessageBase>();
 
             _remoteAddress = null;
-            _remotePort = 24100;
+            _remotePort = Config.DefaultPort;
             _isConnected = false;
             _sendTimer = new System.Timers.Timer();
             _sendTimer.Interval = 100;
@@ -66,7 +66,7 @@ namespace AliasEditor
             return _isConnected;
         } // end method IsRunning
 
-        internal bool Start(string hostName, int port = 24100)
+        internal bool Start(string hostName, int port = Config.DefaultPort)
         {
             bool success = false;
 
