@@ -80,7 +80,7 @@ namespace AliasEditor
 				{
 					_state = ConnectionState.Waiting;
 					_countdown = 10;
-					bool sent = Authenticate(_config.LTEGPS_UserName, _config.LTEGPS_Password);
+					Authenticate(_config.LTEGPS_UserName, _config.LTEGPS_Password);
 				}
 				else if(_state == ConnectionState.Waiting)
 				{
@@ -322,9 +322,9 @@ namespace AliasEditor
 			DeviceEventArgs args = new DeviceEventArgs();
 			args.Records = new List<ParsedRecord>();
 			args.Title = _statusText;
-			args.IsHandled = _client.IsRunning();
-			args.Options = _state;
-			args.Device = kind;
+			args.IsRunning = _client.IsRunning();
+			args.State = _state;
+			args.Kind = kind;
 			args.Note = note;
 			if(record != null)
 			{

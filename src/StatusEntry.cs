@@ -25,25 +25,25 @@ namespace AliasEditor
 
         internal DateTime? Timestamp;
 
-        internal GpsPosition Attachment;
+        internal GpsPosition Position;
 
-        private bool isEnabled;
+        private bool isLogged;
 
         internal StatusEntry()
         {
             Timestamp = null;
-            isEnabled = false;
+            isLogged = false;
         }
 
-        internal bool IsEnabled
+        internal bool IsLogged
         {
             get
             {
-                return isEnabled;
+                return isLogged;
             }
             set
             {
-                isEnabled = value;
+                isLogged = value;
             }
         }
 
@@ -60,11 +60,11 @@ namespace AliasEditor
             Details = other.Details;
             Source = other.Source;
             Timestamp = other.Timestamp;
-            isEnabled = other.isEnabled;
-            if (other.Attachment != null)
+            isLogged = other.isLogged;
+            if (other.Position != null)
             {
-                Attachment = new GpsPosition();
-                Attachment.CopyFrom(other.Attachment);
+                Position = new GpsPosition();
+                Position.CopyFrom(other.Position);
             }
         }
 
@@ -79,19 +79,19 @@ namespace AliasEditor
             TimeText = record.CreatedAtText;
             Timestamp = record.CreatedAt;
 
-            Category = record.Origin;
-            if (ushort.TryParse(record.Origin, out number) && number < Config.Headers.Count())
+            Category = record.Registration;
+            if (ushort.TryParse(record.Registration, out number) && number < Config.Headers.Count())
             {
                 Category = Config.Headers[number];
             }
 
-            Severity = record.Route;
+            Severity = record.Antenna;
             if (ushort.TryParse(Severity, out number) && number < Config.Labels.Count())
             {
                 Severity = Config.Labels[number];
             }
 
-            Message = record.Registration.Trim();
+            Message = record.Status.Trim();
             // Message codes 110 and 0 take fixed texts ahead of the per-radio status list; any
             // other unmatched number stays as the digits.
             if (ushort.TryParse(Message, out number))
@@ -112,19 +112,19 @@ namespace AliasEditor
                 }
             }
 
-            Source = record.Source;
+            Source = record.GpsType;
             if (ushort.TryParse(Source, out number) && number < Config.ErrorTexts.Count())
             {
                 Source = Config.ErrorTexts[number];
             }
 
-            Details = record.Owner;
+            Details = record.GpsSentence;
             // A position is parsed only when details are present, so an empty field leaves any
             // earlier position in place.
             if (!string.IsNullOrEmpty(Details))
             {
                 GpsFixParser parser = new GpsFixParser();
-                Attachment = parser.ParseLine(Details);
+                Position = parser.ParseLine(Details);
             }
         }
 
@@ -177,7 +177,7 @@ namespace AliasEditor
                 if (!string.IsNullOrEmpty(Details))
                 {
                     GpsFixParser parser = new GpsFixParser();
-                    Attachment = parser.ParseLine(Details);
+                    Position = parser.ParseLine(Details);
                 }
             }
         }
@@ -205,11 +205,11 @@ namespace AliasEditor
             // absent fails.
             if (result)
             {
-                if (Attachment != null && other.Attachment != null)
+                if (Position != null && other.Position != null)
                 {
-                    result = Attachment.IsSameFixAs(other.Attachment);
+                    result = Position.IsSameFixAs(other.Position);
                 }
-                else if (Attachment != null || other.Attachment != null)
+                else if (Position != null || other.Position != null)
                 {
                     result = false;
                 }

@@ -24,7 +24,7 @@ namespace AliasEditor
             _messageQueue = new List<MessageBase>();
 
             _remoteAddress = null;
-            _remotePort = 24100;
+            _remotePort = Config.DefaultPort;
             _isConnected = false;
             _sendTimer = new System.Timers.Timer();
             _sendTimer.Interval = 100;
@@ -39,7 +39,7 @@ namespace AliasEditor
                         // The head is taken off and sent, whatever its message type.
                         var message = _messageQueue.ElementAt(0);
                         _messageQueue.RemoveAt(0);
-                        bool sent = SendBytes(message.Serialize());
+                        SendBytes(message.Serialize());
                     } // end if
                 }
             };
@@ -66,7 +66,7 @@ namespace AliasEditor
             return _isConnected;
         } // end method IsRunning
 
-        internal bool Start(string hostName, int port = 24100)
+        internal bool Start(string hostName, int port = Config.DefaultPort)
         {
             bool success = false;
 
@@ -96,7 +96,7 @@ namespace AliasEditor
 
                 // Receiving chains itself: each OnReceive call posts the next BeginReceive,
                 // passing the client and endpoint in a fresh DiscoveryListener.
-                IAsyncResult receiveResult = _udpClient.BeginReceive(new AsyncCallback(OnReceive), listener);
+                _udpClient.BeginReceive(new AsyncCallback(OnReceive), listener);
 
                 _isConnected = true;
                 // A connect is reported as Rank.Low with no payload; Stop reports Rank.Medium and
@@ -169,7 +169,7 @@ namespace AliasEditor
                 // ends in an exception from the closed client, which the catch absorbs.
                 if (_isConnected)
                 {
-                    IAsyncResult receiveResult = client.BeginReceive(new AsyncCallback(OnReceive), nextListener);
+                    client.BeginReceive(new AsyncCallback(OnReceive), nextListener);
                 }
             } // end try
             catch (Exception)
@@ -213,7 +213,7 @@ namespace AliasEditor
                 {
                     // The client is connected, so Send needs no endpoint; it returns false before
                     // Start or when Send throws.
-                    int bytesTx = _udpClient.Send(payload, payload.Length);
+                    _udpClient.Send(payload, payload.Length);
                     success = true;
                 }// end if
             }
@@ -232,7 +232,7 @@ namespace AliasEditor
         {
             PacketEventArgs packetArgs = new PacketEventArgs();
             packetArgs.Address = address;
-            packetArgs.RawAddress = port;
+            packetArgs.Port = port;
             packetArgs.Kind = kind;
             packetArgs.Note = note;
             if (data != null)
