@@ -11,7 +11,7 @@ using Xunit;
 namespace AliasEditor.Tests
 {
     /// <summary>
-    /// File > Settings (J10): the real AliasEditorForm driven under Xvfb the way MainForm drives
+    /// File > Settings: the real AliasEditorForm driven under Xvfb the way MainForm drives
     /// it. SettingsStore has one fixed file (CommonDataPathB + the string table's file name, no way
     /// to point it elsewhere), so every test keeps what was there and puts it back.
     /// </summary>
