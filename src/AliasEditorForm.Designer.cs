@@ -74,9 +74,9 @@ namespace AliasEditor
 
 		private IContainer components;
 
-		private Button spareButtonOne;
+		private Button okButton;
 
-		private Button spareButtonTwo;
+		private Button cancelButton;
 
 		private CheckBox checkAlpha;
 
@@ -598,8 +598,8 @@ namespace AliasEditor
 			baudRateBox = new ComboBox();
 			groupRho = new GroupBox();
 			groupPi = new GroupBox();
-			spareButtonOne = new Button();
-			spareButtonTwo = new Button();
+			okButton = new Button();
+			cancelButton = new Button();
 			SuspendLayout();
 			// general page: options, preset folders, radio serial port and baud, modes
 			checkAlpha.Location = new System.Drawing.Point(16, 20);
@@ -726,14 +726,14 @@ namespace AliasEditor
 			mainTabs.Size = new System.Drawing.Size(604, 462);
 			// OK and Cancel close the dialog with their DialogResult; ValidateAndSaveOnClose
 			// checks and saves on OK.
-			spareButtonOne.DialogResult = DialogResult.OK;
-			spareButtonOne.Location = new System.Drawing.Point(456, 482);
-			spareButtonOne.Text = StringTable.ReadString(7075);
-			spareButtonTwo.DialogResult = DialogResult.Cancel;
-			spareButtonTwo.Location = new System.Drawing.Point(537, 482);
-			spareButtonTwo.Text = StringTable.ReadString(7099);
+			okButton.DialogResult = DialogResult.OK;
+			okButton.Location = new System.Drawing.Point(456, 482);
+			okButton.Text = StringTable.ReadString(7075);
+			cancelButton.DialogResult = DialogResult.Cancel;
+			cancelButton.Location = new System.Drawing.Point(537, 482);
+			cancelButton.Text = StringTable.ReadString(7099);
 			ClientSize = new System.Drawing.Size(620, 516);
-			Controls.AddRange(new Control[] { mainTabs, spareButtonOne, spareButtonTwo });
+			Controls.AddRange(new Control[] { mainTabs, okButton, cancelButton });
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;

@@ -162,7 +162,7 @@ namespace AliasEditor.Tests
                 Field<TabControl>(form, "mainTabs").SelectedTab = Field<TabPage>(form, "tabPageFour");
                 AnswerDialog("NumberInputDialog", "numberTextBox", "1234", "nameTextBox", "Car 5");
                 Click(Field<ResultsGridControl>(form, "p25Grid"), "primaryButton");
-                Click(form, "spareButtonOne");
+                Click(form, "okButton");
             });
             Assert.Equal(DialogResult.OK, result);
 
@@ -188,7 +188,7 @@ namespace AliasEditor.Tests
             Assert.Equal(DialogResult.Cancel, ShowSettings(saved, second, () =>
             {
                 Field<TextBox>(second, "hostBox").Text = "localhost";
-                Click(second, "spareButtonTwo");
+                Click(second, "cancelButton");
             }));
             Assert.Equal("127.0.0.1", second.LteConfiguration.LTEGPSIPAddress);
             Assert.Equal(xml, File.ReadAllText(SettingsPath));
@@ -220,7 +220,7 @@ namespace AliasEditor.Tests
                 else
                     Field<TextBox>(form, "ipAddressBox").Text = "bad host!";
                 OnMessage(text => alert = text);
-                OkRefusedThenCancel(form, "spareButtonOne", "spareButtonTwo");
+                OkRefusedThenCancel(form, "okButton", "cancelButton");
             });
             Assert.Equal(DialogResult.Cancel, result);
             Assert.Equal(bad == "folder" ? ResourceTextTable.GetCommonRDTMessage("MsgFolderNotFound") : StringTable.ReadString(6046), alert);
@@ -246,7 +246,7 @@ namespace AliasEditor.Tests
                 });
                 Field<TabControl>(form, "mainTabs").SelectedTab = Field<TabPage>(form, "tabPageFive");
                 Click(Field<ResultsGridControl>(form, "idasUnitAliasTable"), "primaryButton");
-                Click(form, "spareButtonTwo");
+                Click(form, "cancelButton");
             });
             Assert.Equal(string.Format(StringTable.ReadString(52889), 16777213), alert);
             Assert.Empty(form.IdasConfig.IDASUnitAliasList);
