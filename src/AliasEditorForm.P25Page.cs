@@ -9,16 +9,16 @@ namespace AliasEditor
 {
    public partial class AliasEditorForm : Form
    {
-      private void OnFormLoad(object sender, EventArgs e)
+      private void OnP25TalkGroupAddClick(object sender, EventArgs e)
       {
-        // Opening the form goes straight into the add-alias dialog for a talk group before the
+        // The Add button goes straight into the add-alias dialog for a talk group before the
         // grid is filled.
         bool flag = this.SaveTalkGroupAlias(0, "");
         this.LoadTalkGroupAliases();
         this.p25TalkGroupTable.SelectLastRow();
       }
 
-      private void DeleteSelectedAliases(object sender, EventArgs e)
+      private void OnP25TalkGroupRemoveClick(object sender, EventArgs e)
       {
         // Entries are removed from the alias list rather than the grid; the grid is rebuilt once
         // after the loop so the selection being iterated is not changed during removal.
@@ -33,7 +33,7 @@ namespace AliasEditor
         this.LoadTalkGroupAliases();
       }
 
-      private void OnAliasCellClick(
+      private void OnP25TalkGroupGridCellMouseClick(
         object sender,
         DataGridViewCellMouseEventArgs e)
       {

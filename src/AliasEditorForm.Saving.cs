@@ -268,9 +268,9 @@ namespace AliasEditor
 			this.p25TalkGroupTable.ResultTable.Columns.Clear();
 			DataColumn column2 = this.p25TalkGroupTable.ResultTable.Columns.Add(StringTable.ReadString(6555), typeof(int));
 			this.p25TalkGroupTable.ResultTable.Columns.Add(StringTable.ReadString(4291), typeof(string));
-			this.p25TalkGroupTable.PrimaryButtonClicked += this.OnFormLoad;
-			this.p25TalkGroupTable.SecondaryButtonClicked += this.DeleteSelectedAliases;
-			this.p25TalkGroupTable.CellDoubleClicked += this.OnAliasCellClick;
+			this.p25TalkGroupTable.PrimaryButtonClicked += this.OnP25TalkGroupAddClick;
+			this.p25TalkGroupTable.SecondaryButtonClicked += this.OnP25TalkGroupRemoveClick;
+			this.p25TalkGroupTable.CellDoubleClicked += this.OnP25TalkGroupGridCellMouseClick;
 			this.groupNu.Controls.Add(this.p25TalkGroupTable);
 			this.p25TalkGroupTable.Dock = DockStyle.Fill;
 			foreach (int num in this.BaudRates)
