@@ -7,23 +7,23 @@ namespace AliasEditor
 {
 	public partial class AliasEditorForm : Form
 	{
-		public bool OptionAlpha;
+		public bool AutoDetectRadioDirectory;
 
-		public bool OptionBeta;
+		public bool UseRadioIdInFileName;
 
-		public bool OptionGamma;
+		public bool UseLocalTime;
 
-		public bool SecondaryEnabled;
+		public bool UseKmlPresetLocation;
 
-		public bool PrimaryEnabled;
+		public bool UseKmzPresetLocation;
 
-		public bool UseAltMode;
+		public bool DisplayRxVolumeAsPercentage;
 
-		public bool UseCustomMode;
+		public bool DisplayAsImperialMeasurements;
 
-		public string ConfigFileName;
+		public string KmlFileLocation;
 
-		public string DefaultPortName;
+		public string KmzFileLocation;
 
 		public int LteBaudRate;
 
@@ -49,7 +49,7 @@ namespace AliasEditor
 
 		private List<SimpleAliasRecord> p25Entries;
 
-		private DistanceUnit statusSink;
+		private DistanceUnit radioType;
 
 		private RadioDiscoveryTool.LTEConfigurationItems lteConfig;
 
@@ -78,23 +78,23 @@ namespace AliasEditor
 
 		private Button cancelButton;
 
-		private CheckBox checkAlpha;
+		private CheckBox autoDetectRadioDirectoryCheck;
 
-		private CheckBox checkBeta;
+		private CheckBox useRadioIdInFileNameCheck;
 
 		private GroupBox groupAlpha;
 
 		private GroupBox groupBeta;
 
-		private CheckBox checkGamma;
+		private CheckBox useLocalTimeCheck;
 
-		private Button applyPrimaryButton;
+		private Button kmlBrowseButton;
 
-		private TextBox primaryAddressBox;
+		private TextBox kmlFolderBox;
 
 		private Label primaryLabel;
 
-		private CheckBox secondaryCheck;
+		private CheckBox kmlPresetCheck;
 
 		private Panel panelAlpha;
 
@@ -122,11 +122,11 @@ namespace AliasEditor
 
 		private RadioButton altModeOffRadio;
 
-		private CheckBox primaryCheck;
+		private CheckBox kmzPresetCheck;
 
-		private Button applySecondaryButton;
+		private Button kmzBrowseButton;
 
-		private TextBox secondaryAddressBox;
+		private TextBox kmzFolderBox;
 
 		private Label secondaryLabel;
 
@@ -252,23 +252,23 @@ namespace AliasEditor
 			FormClosing += ValidateAndSaveOnClose;
 			hintTooltip = new ToolTip();
 			comPortMap = new Dictionary<string, string>();
-			checkAlpha.Click += StoreOptionThreeChecked;
-			checkGamma.Click += StoreOptionTwoChecked;
-			checkBeta.Click += StoreOptionOneChecked;
-			secondaryCheck.Click += OnSecondaryEnabledClicked;
-			primaryCheck.Click += OnPrimaryEnabledClicked;
+			autoDetectRadioDirectoryCheck.Click += OnAutoDetectRadioDirectoryClicked;
+			useLocalTimeCheck.Click += OnUseLocalTimeClicked;
+			useRadioIdInFileNameCheck.Click += OnUseRadioIdInFileNameClicked;
+			kmlPresetCheck.Click += OnKmlPresetClicked;
+			kmzPresetCheck.Click += OnKmzPresetClicked;
 			altModeOffRadio.Click += OnAltModeUnchecked;
 			altModeOnRadio.Click += OnAltModeChecked;
 			customModeOnRadio.Click += OnCustomModeChecked;
 			customModeOffRadio.Click += OnCustomModeUnchecked;
-			applyPrimaryButton.Click += OnApplyPrimaryClicked;
-			applySecondaryButton.Click += OnApplySecondaryClicked;
+			kmlBrowseButton.Click += OnKmlBrowseClicked;
+			kmzBrowseButton.Click += OnKmzBrowseClicked;
 			modeOneRadio.Click += OnModeOneSelected;
 			modeTwoRadio.Click += OnModeTwoSelected;
 			lteBaudCombo.SelectedIndexChanged += OnLteBaudIndexChanged;
 			lteComPortCombo.SelectedIndexChanged += UpdateSelectedPortKey;
-			primaryAddressBox.MouseHover += ShowPrimaryTooltip;
-			secondaryAddressBox.MouseHover += ShowSecondaryTooltip;
+			kmlFolderBox.MouseHover += ShowKmlFolderTooltip;
+			kmzFolderBox.MouseHover += ShowKmzFolderTooltip;
 			lteComPortCombo.MouseHover += ShowComboTooltip;
 			lteConfig = new RadioDiscoveryTool.LTEConfigurationItems();
 			satConfig = new RadioDiscoveryTool.SATConfigurationItems();
@@ -284,11 +284,11 @@ namespace AliasEditor
 			baudRateBox.SelectedIndexChanged += OnIdasBaudChanged;
 		}
 
-		public DistanceUnit StatusSink
+		public DistanceUnit RadioType
 		{
 			set
 			{
-				statusSink = value;
+				radioType = value;
 			}
 		}
 
@@ -362,16 +362,16 @@ namespace AliasEditor
 			hintTooltip.Show(text, lteComPortCombo);
 		}
 
-		private void ShowSecondaryTooltip(object sender, EventArgs e)
+		private void ShowKmzFolderTooltip(object sender, EventArgs e)
 		{
-			string text = string.Format(StringTable.ReadString(274), secondaryAddressBox.Text);
-			hintTooltip.Show(text, secondaryAddressBox);
+			string text = string.Format(StringTable.ReadString(274), kmzFolderBox.Text);
+			hintTooltip.Show(text, kmzFolderBox);
 		}
 
-		private void ShowPrimaryTooltip(object sender, EventArgs e)
+		private void ShowKmlFolderTooltip(object sender, EventArgs e)
 		{
-			string text = string.Format(StringTable.ReadString(274), primaryAddressBox.Text);
-			hintTooltip.Show(text, primaryAddressBox);
+			string text = string.Format(StringTable.ReadString(274), kmlFolderBox.Text);
+			hintTooltip.Show(text, kmlFolderBox);
 		}
 
 		private void FilterNumericText(object sender, EventArgs e)
@@ -485,7 +485,7 @@ namespace AliasEditor
 		{
 			if (customModeOffRadio.Checked)
 			{
-				UseCustomMode = false;
+				DisplayAsImperialMeasurements = false;
 			}
 		}
 
@@ -493,7 +493,7 @@ namespace AliasEditor
 		{
 			if (customModeOnRadio.Checked)
 			{
-				UseCustomMode = true;
+				DisplayAsImperialMeasurements = true;
 			}
 		}
 
@@ -501,7 +501,7 @@ namespace AliasEditor
 		{
 			if (altModeOnRadio.Checked)
 			{
-				UseAltMode = true;
+				DisplayRxVolumeAsPercentage = true;
 			}
 		}
 
@@ -509,32 +509,32 @@ namespace AliasEditor
 		{
 			if (altModeOffRadio.Checked)
 			{
-				UseAltMode = false;
+				DisplayRxVolumeAsPercentage = false;
 			}
 		}
 
-		private void OnPrimaryEnabledClicked(object sender, EventArgs e)
+		private void OnKmzPresetClicked(object sender, EventArgs e)
 		{
-			PrimaryEnabled = primaryCheck.Checked;
+			UseKmzPresetLocation = kmzPresetCheck.Checked;
 		}
 
-		private void OnSecondaryEnabledClicked(object sender, EventArgs e)
+		private void OnKmlPresetClicked(object sender, EventArgs e)
 		{
-			SecondaryEnabled = secondaryCheck.Checked;
+			UseKmlPresetLocation = kmlPresetCheck.Checked;
 		}
 
-		private void OnApplySecondaryClicked(object sender, EventArgs e)
+		private void OnKmzBrowseClicked(object sender, EventArgs e)
 		{
-			secondaryAddressBox.Text = BrowseForFolder(secondaryAddressBox.Text.Trim());
-			primaryCheck.Checked = true;
-			PrimaryEnabled = true;
+			kmzFolderBox.Text = BrowseForFolder(kmzFolderBox.Text.Trim());
+			kmzPresetCheck.Checked = true;
+			UseKmzPresetLocation = true;
 		}
 
-		private void OnApplyPrimaryClicked(object sender, EventArgs e)
+		private void OnKmlBrowseClicked(object sender, EventArgs e)
 		{
-			primaryAddressBox.Text = BrowseForFolder(primaryAddressBox.Text.Trim());
-			secondaryCheck.Checked = true;
-			SecondaryEnabled = true;
+			kmlFolderBox.Text = BrowseForFolder(kmlFolderBox.Text.Trim());
+			kmlPresetCheck.Checked = true;
+			UseKmlPresetLocation = true;
 		}
 
 		/// <summary>
@@ -551,16 +551,16 @@ namespace AliasEditor
 			tabPageFour = new TabPage();
 			tabPageFive = new TabPage();
 			groupAlpha = new GroupBox();
-			checkAlpha = new CheckBox();
-			checkBeta = new CheckBox();
-			checkGamma = new CheckBox();
+			autoDetectRadioDirectoryCheck = new CheckBox();
+			useRadioIdInFileNameCheck = new CheckBox();
+			useLocalTimeCheck = new CheckBox();
 			groupBeta = new GroupBox();
-			secondaryCheck = new CheckBox();
-			primaryAddressBox = new TextBox();
-			applyPrimaryButton = new Button();
-			primaryCheck = new CheckBox();
-			secondaryAddressBox = new TextBox();
-			applySecondaryButton = new Button();
+			kmlPresetCheck = new CheckBox();
+			kmlFolderBox = new TextBox();
+			kmlBrowseButton = new Button();
+			kmzPresetCheck = new CheckBox();
+			kmzFolderBox = new TextBox();
+			kmzBrowseButton = new Button();
 			groupGamma = new GroupBox();
 			lteComPortCombo = new ComboBox();
 			lteBaudCombo = new ComboBox();
@@ -602,23 +602,23 @@ namespace AliasEditor
 			cancelButton = new Button();
 			SuspendLayout();
 			// general page: options, preset folders, radio serial port and baud, modes
-			checkAlpha.Location = new System.Drawing.Point(16, 20);
-			checkBeta.Location = new System.Drawing.Point(16, 44);
-			checkGamma.Location = new System.Drawing.Point(16, 68);
-			groupAlpha.Controls.AddRange(new Control[] { checkAlpha, checkBeta, checkGamma });
+			autoDetectRadioDirectoryCheck.Location = new System.Drawing.Point(16, 20);
+			useRadioIdInFileNameCheck.Location = new System.Drawing.Point(16, 44);
+			useLocalTimeCheck.Location = new System.Drawing.Point(16, 68);
+			groupAlpha.Controls.AddRange(new Control[] { autoDetectRadioDirectoryCheck, useRadioIdInFileNameCheck, useLocalTimeCheck });
 			groupAlpha.Location = new System.Drawing.Point(8, 8);
 			groupAlpha.Size = new System.Drawing.Size(580, 96);
-			secondaryCheck.Location = new System.Drawing.Point(16, 20);
-			secondaryCheck.Size = new System.Drawing.Size(20, 24);
-			primaryAddressBox.Location = new System.Drawing.Point(40, 22);
-			primaryAddressBox.Size = new System.Drawing.Size(440, 20);
-			applyPrimaryButton.Location = new System.Drawing.Point(490, 20);
-			primaryCheck.Location = new System.Drawing.Point(16, 50);
-			primaryCheck.Size = new System.Drawing.Size(20, 24);
-			secondaryAddressBox.Location = new System.Drawing.Point(40, 52);
-			secondaryAddressBox.Size = new System.Drawing.Size(440, 20);
-			applySecondaryButton.Location = new System.Drawing.Point(490, 50);
-			groupBeta.Controls.AddRange(new Control[] { secondaryCheck, primaryAddressBox, applyPrimaryButton, primaryCheck, secondaryAddressBox, applySecondaryButton });
+			kmlPresetCheck.Location = new System.Drawing.Point(16, 20);
+			kmlPresetCheck.Size = new System.Drawing.Size(20, 24);
+			kmlFolderBox.Location = new System.Drawing.Point(40, 22);
+			kmlFolderBox.Size = new System.Drawing.Size(440, 20);
+			kmlBrowseButton.Location = new System.Drawing.Point(490, 20);
+			kmzPresetCheck.Location = new System.Drawing.Point(16, 50);
+			kmzPresetCheck.Size = new System.Drawing.Size(20, 24);
+			kmzFolderBox.Location = new System.Drawing.Point(40, 52);
+			kmzFolderBox.Size = new System.Drawing.Size(440, 20);
+			kmzBrowseButton.Location = new System.Drawing.Point(490, 50);
+			groupBeta.Controls.AddRange(new Control[] { kmlPresetCheck, kmlFolderBox, kmlBrowseButton, kmzPresetCheck, kmzFolderBox, kmzBrowseButton });
 			groupBeta.Location = new System.Drawing.Point(8, 110);
 			groupBeta.Size = new System.Drawing.Size(580, 84);
 			lteComPortCombo.DropDownStyle = ComboBoxStyle.DropDownList;

@@ -41,17 +41,17 @@ namespace AliasEditor
                 bool check_ok = true;
                 string message = "";
 
-                string appConfPath = primaryAddressBox.Text.Trim();
+                string kmlFolder = kmlFolderBox.Text.Trim();
 
-                string accumConfPath = secondaryAddressBox.Text.Trim();
+                string kmzFolder = kmzFolderBox.Text.Trim();
 
                 //Folder Check 
-                if (PrimaryEnabled == true)
+                if (UseKmzPresetLocation == true)
                 {
-                    // While PrimaryEnabled is set, this checks the secondary box path. An empty,
+                    // While UseKmzPresetLocation is set, this checks the KMZ folder path. An empty,
                     // whitespace-only (after Trim) or non-existent folder blocks the save.
-                    if (string.IsNullOrEmpty(accumConfPath) ||
-                        !Directory.Exists(accumConfPath))
+                    if (string.IsNullOrEmpty(kmzFolder) ||
+                        !Directory.Exists(kmzFolder))
                     {
                         check_ok = false;
 
@@ -62,10 +62,10 @@ namespace AliasEditor
 
                 // Runs only if the first folder check passed, so at most one folder alert is shown
                 // per close attempt.
-                if (check_ok == true && SecondaryEnabled == true)
+                if (check_ok == true && UseKmlPresetLocation == true)
                 {
-                    if (string.IsNullOrEmpty(appConfPath) ||
-                        !Directory.Exists(appConfPath))
+                    if (string.IsNullOrEmpty(kmlFolder) ||
+                        !Directory.Exists(kmlFolder))
                     {
                         check_ok = false;
 
@@ -111,13 +111,12 @@ namespace AliasEditor
 
                 if (check_ok == true)
                 {
-                    // The two paths are stored crosswise: the secondary box text goes to
-                    // DefaultPortName and the primary box text to ConfigFileName. RestoreControls
-                    // reads them back the same way, primaryAddressBox from ConfigFileName and
-                    // secondaryAddressBox from DefaultPortName, so both sides must change
-                    // together.
-                    DefaultPortName = accumConfPath;
-                    ConfigFileName = appConfPath;
+                    // The KMZ box text goes to KmzFileLocation and the KML box text to
+                    // KmlFileLocation. RestoreControls reads them back the same way, kmlFolderBox
+                    // from KmlFileLocation and kmzFolderBox from KmzFileLocation, so both sides
+                    // must change together.
+                    KmzFileLocation = kmzFolder;
+                    KmlFileLocation = kmlFolder;
                     SaveSettings();
                     return;
                 }
@@ -131,19 +130,19 @@ namespace AliasEditor
             }
             return;
         }
-        private void StoreOptionOneChecked(object sender, EventArgs e)
+        private void OnUseRadioIdInFileNameClicked(object sender, EventArgs e)
         {
-            OptionBeta = checkBeta.Checked;
+            UseRadioIdInFileName = useRadioIdInFileNameCheck.Checked;
 
         }
-        private void StoreOptionTwoChecked(object sender, EventArgs e)
+        private void OnUseLocalTimeClicked(object sender, EventArgs e)
         {
-            OptionGamma = checkGamma.Checked;
+            UseLocalTime = useLocalTimeCheck.Checked;
 
         }
-        private void StoreOptionThreeChecked(object sender, EventArgs e)
+        private void OnAutoDetectRadioDirectoryClicked(object sender, EventArgs e)
         {
-            OptionAlpha = checkAlpha.Checked;
+            AutoDetectRadioDirectory = autoDetectRadioDirectoryCheck.Checked;
 
         }
 
@@ -151,12 +150,12 @@ namespace AliasEditor
         {
             // Pages are removed from the tab control, not hidden. Calling this again does not
             // bring them back, and Remove on a page already gone has no effect.
-            if (statusSink == DistanceUnit.Primary)
+            if (radioType == DistanceUnit.Primary)
             {
                 mainTabs.TabPages.Remove(tabPageTwo);
                 mainTabs.TabPages.Remove(tabPageThree);
             }
-            else if (statusSink == DistanceUnit.Secondary)
+            else if (radioType == DistanceUnit.Secondary)
             {
                 mainTabs.TabPages.Remove(tabPageOne);
             }
@@ -220,13 +219,13 @@ namespace AliasEditor
         /// </summary>
         private void RestoreControls()
         {
-            checkBeta.Checked = OptionBeta;
-            checkGamma.Checked = OptionGamma;
-            checkAlpha.Checked = OptionAlpha;
-            secondaryCheck.Checked = SecondaryEnabled;
-            primaryCheck.Checked = PrimaryEnabled;
+            useRadioIdInFileNameCheck.Checked = UseRadioIdInFileName;
+            useLocalTimeCheck.Checked = UseLocalTime;
+            autoDetectRadioDirectoryCheck.Checked = AutoDetectRadioDirectory;
+            kmlPresetCheck.Checked = UseKmlPresetLocation;
+            kmzPresetCheck.Checked = UseKmzPresetLocation;
 
-            if (UseAltMode == true)
+            if (DisplayRxVolumeAsPercentage == true)
             {
                 altModeOnRadio.Checked = true;
             }
@@ -235,7 +234,7 @@ namespace AliasEditor
                 altModeOffRadio.Checked = true;
             }
 
-            if (UseCustomMode == true)
+            if (DisplayAsImperialMeasurements == true)
             {
                 customModeOnRadio.Checked = true;
             }
@@ -244,8 +243,8 @@ namespace AliasEditor
                 customModeOffRadio.Checked = true;
             }
 
-            primaryAddressBox.Text = ConfigFileName;
-            secondaryAddressBox.Text = DefaultPortName;
+            kmlFolderBox.Text = KmlFileLocation;
+            kmzFolderBox.Text = KmzFileLocation;
 
             if (ModeSelection == 1)
             {

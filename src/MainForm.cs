@@ -618,31 +618,31 @@ namespace AliasEditor
                 case MainForm.MenuCommand.Settings:
                     {
                         AliasEditorForm settingsForm = new AliasEditorForm();
-                        settingsForm.StatusSink = this.m_eRadioType;
+                        settingsForm.RadioType = this.m_eRadioType;
                         settingsForm.LteConfiguration = this.m_Controller.m_settings.LTEConfiguration;
                         settingsForm.SatConfiguration = this.m_Controller.m_settings.SATConfiguration;
                         settingsForm.P25Configuration = this.m_Controller.m_settings.P25Configuration;
                         settingsForm.IdasConfig = this.m_Controller.m_settings.IDASConfiguration;
-                        settingsForm.OptionGamma = this.m_Controller.m_settings.GPSLogConfiguration.UseLocalTime;
-                        settingsForm.OptionBeta = this.m_Controller.m_settings.GPSLogConfiguration.UseRadioIdInFileName;
-                        settingsForm.OptionAlpha = this.m_Controller.m_settings.AutoDetectRadioDirectory;
-                        settingsForm.ConfigFileName = this.m_Controller.m_settings.GPSLogConfiguration.KmlFileLocation;
-                        settingsForm.DefaultPortName = this.m_Controller.m_settings.GPSVoiceLogConfiguration.KmzFileLocation;
-                        settingsForm.SecondaryEnabled = this.m_Controller.m_settings.GPSLogConfiguration.UsePresetLocation;
-                        settingsForm.PrimaryEnabled = this.m_Controller.m_settings.GPSVoiceLogConfiguration.UsePresetLocation;
-                        settingsForm.UseAltMode = this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayRxVolumeAsPercentage;
-                        settingsForm.UseCustomMode = this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayAsImperialMeasurements;
+                        settingsForm.UseLocalTime = this.m_Controller.m_settings.GPSLogConfiguration.UseLocalTime;
+                        settingsForm.UseRadioIdInFileName = this.m_Controller.m_settings.GPSLogConfiguration.UseRadioIdInFileName;
+                        settingsForm.AutoDetectRadioDirectory = this.m_Controller.m_settings.AutoDetectRadioDirectory;
+                        settingsForm.KmlFileLocation = this.m_Controller.m_settings.GPSLogConfiguration.KmlFileLocation;
+                        settingsForm.KmzFileLocation = this.m_Controller.m_settings.GPSVoiceLogConfiguration.KmzFileLocation;
+                        settingsForm.UseKmlPresetLocation = this.m_Controller.m_settings.GPSLogConfiguration.UsePresetLocation;
+                        settingsForm.UseKmzPresetLocation = this.m_Controller.m_settings.GPSVoiceLogConfiguration.UsePresetLocation;
+                        settingsForm.DisplayRxVolumeAsPercentage = this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayRxVolumeAsPercentage;
+                        settingsForm.DisplayAsImperialMeasurements = this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayAsImperialMeasurements;
                         settingsForm.LteBaudRate = this.m_Controller.m_settings.RadioSerialConfiguration.baudRate;
                         settingsForm.SelectedComPort = this.m_Controller.m_settings.RadioSerialConfiguration.comPort;
                         settingsForm.ModeSelection = this.m_Controller.m_settings.RadioSerialConfiguration.UseUSBMode;
 
                         if (settingsForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                         {
-                            this.m_Controller.m_settings.GPSLogConfiguration.UseLocalTime = settingsForm.OptionGamma;
-                            this.m_Controller.m_settings.GPSLogConfiguration.UseRadioIdInFileName = settingsForm.OptionBeta;
-                            this.m_Controller.m_settings.AutoDetectRadioDirectory = settingsForm.OptionAlpha;
-                            this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayRxVolumeAsPercentage = settingsForm.UseAltMode;
-                            this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayAsImperialMeasurements = settingsForm.UseCustomMode;
+                            this.m_Controller.m_settings.GPSLogConfiguration.UseLocalTime = settingsForm.UseLocalTime;
+                            this.m_Controller.m_settings.GPSLogConfiguration.UseRadioIdInFileName = settingsForm.UseRadioIdInFileName;
+                            this.m_Controller.m_settings.AutoDetectRadioDirectory = settingsForm.AutoDetectRadioDirectory;
+                            this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayRxVolumeAsPercentage = settingsForm.DisplayRxVolumeAsPercentage;
+                            this.m_Controller.m_settings.GPSVoiceLogConfiguration.DisplayAsImperialMeasurements = settingsForm.DisplayAsImperialMeasurements;
 
                             // The serial setting is written to the controller only when the port
                             // or the baud rate has actually changed.
@@ -656,18 +656,18 @@ namespace AliasEditor
 
                             this.m_Controller.m_settings.SATConfiguration = new RadioDiscoveryTool.SATConfigurationItems(settingsForm.SatConfiguration);
 
-                            this.m_Controller.m_settings.GPSLogConfiguration.UsePresetLocation = settingsForm.SecondaryEnabled;
+                            this.m_Controller.m_settings.GPSLogConfiguration.UsePresetLocation = settingsForm.UseKmlPresetLocation;
                             // A preset folder is stored only when its option is enabled. Turning
                             // the option off keeps the earlier path for later use.
-                            if (settingsForm.SecondaryEnabled)
+                            if (settingsForm.UseKmlPresetLocation)
                             {
-                                this.m_Controller.m_settings.GPSLogConfiguration.KmlFileLocation = settingsForm.ConfigFileName;
+                                this.m_Controller.m_settings.GPSLogConfiguration.KmlFileLocation = settingsForm.KmlFileLocation;
                             }
 
-                            this.m_Controller.m_settings.GPSVoiceLogConfiguration.UsePresetLocation = settingsForm.PrimaryEnabled;
-                            if (settingsForm.PrimaryEnabled)
+                            this.m_Controller.m_settings.GPSVoiceLogConfiguration.UsePresetLocation = settingsForm.UseKmzPresetLocation;
+                            if (settingsForm.UseKmzPresetLocation)
                             {
-                                this.m_Controller.m_settings.GPSVoiceLogConfiguration.KmzFileLocation = settingsForm.DefaultPortName;
+                                this.m_Controller.m_settings.GPSVoiceLogConfiguration.KmzFileLocation = settingsForm.KmzFileLocation;
                             }
 
                             this.m_Controller.m_settings.RadioSerialConfiguration.UseUSBMode = settingsForm.ModeSelection;

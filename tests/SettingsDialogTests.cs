@@ -93,20 +93,20 @@ namespace AliasEditor.Tests
         /// <summary>Opens the dialog as MainForm.OnMenuItemClick does and runs drive once it is shown.</summary>
         DialogResult ShowSettings(RDTSettings settings, AliasEditorForm form, Action drive)
         {
-            form.StatusSink = DistanceUnit.FileOnly;
+            form.RadioType = DistanceUnit.FileOnly;
             form.LteConfiguration = settings.LTEConfiguration;
             form.SatConfiguration = settings.SATConfiguration;
             form.P25Configuration = settings.P25Configuration;
             form.IdasConfig = settings.IDASConfiguration;
-            form.OptionGamma = settings.GPSLogConfiguration.UseLocalTime;
-            form.OptionBeta = settings.GPSLogConfiguration.UseRadioIdInFileName;
-            form.OptionAlpha = settings.AutoDetectRadioDirectory;
-            form.ConfigFileName = settings.GPSLogConfiguration.KmlFileLocation;
-            form.DefaultPortName = settings.GPSVoiceLogConfiguration.KmzFileLocation;
-            form.SecondaryEnabled = settings.GPSLogConfiguration.UsePresetLocation;
-            form.PrimaryEnabled = settings.GPSVoiceLogConfiguration.UsePresetLocation;
-            form.UseAltMode = settings.GPSVoiceLogConfiguration.DisplayRxVolumeAsPercentage;
-            form.UseCustomMode = settings.GPSVoiceLogConfiguration.DisplayAsImperialMeasurements;
+            form.UseLocalTime = settings.GPSLogConfiguration.UseLocalTime;
+            form.UseRadioIdInFileName = settings.GPSLogConfiguration.UseRadioIdInFileName;
+            form.AutoDetectRadioDirectory = settings.AutoDetectRadioDirectory;
+            form.KmlFileLocation = settings.GPSLogConfiguration.KmlFileLocation;
+            form.KmzFileLocation = settings.GPSVoiceLogConfiguration.KmzFileLocation;
+            form.UseKmlPresetLocation = settings.GPSLogConfiguration.UsePresetLocation;
+            form.UseKmzPresetLocation = settings.GPSVoiceLogConfiguration.UsePresetLocation;
+            form.DisplayRxVolumeAsPercentage = settings.GPSVoiceLogConfiguration.DisplayRxVolumeAsPercentage;
+            form.DisplayAsImperialMeasurements = settings.GPSVoiceLogConfiguration.DisplayAsImperialMeasurements;
             form.LteBaudRate = settings.RadioSerialConfiguration.baudRate;
             form.SelectedComPort = settings.RadioSerialConfiguration.comPort;
             form.ModeSelection = settings.RadioSerialConfiguration.UseUSBMode;
@@ -216,7 +216,7 @@ namespace AliasEditor.Tests
             DialogResult result = ShowSettings(settings, form, () =>
             {
                 if (bad == "folder")
-                    Field<TextBox>(form, "secondaryAddressBox").Text = Path.Combine(folder, "missing");
+                    Field<TextBox>(form, "kmzFolderBox").Text = Path.Combine(folder, "missing");
                 else
                     Field<TextBox>(form, "ipAddressBox").Text = "bad host!";
                 OnMessage(text => alert = text);
