@@ -31,9 +31,9 @@ namespace AliasEditor
 
 		public int ModeSelection;
 
-		private ResultsGridControl satPage;
+		private ResultsGridControl lteAliasGrid;
 
-		private ResultsGridControl p25Page;
+		private ResultsGridControl lteStatusGrid;
 
 		private ResultsGridControl satAliasTable;
 
@@ -47,7 +47,7 @@ namespace AliasEditor
 
 		private List<ExtendedAliasRecord> aliasRecords;
 
-		private List<SimpleAliasRecord> p25Entries;
+		private List<SimpleAliasRecord> statusMessages;
 
 		private DistanceUnit radioType;
 

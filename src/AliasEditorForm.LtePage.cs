@@ -10,23 +10,23 @@ namespace AliasEditor
   public partial class AliasEditorForm : Form
   {
     /// <summary>
-    /// Rebuilds the P25 grid from p25Entries and sets the buttons to match. Add is turned off once
-    /// there are ten entries, and Delete is on only while at least one entry exists.
+    /// Rebuilds the status grid from statusMessages and sets the buttons to match. Add is turned off
+    /// once there are ten entries, and Delete is on only while at least one entry exists.
     /// </summary>
-    private void RefreshP25Grid()
+    private void RefreshLteStatusGrid()
     {
-      this.p25Page.SetPrimaryButtonEnabled(true);
-      this.p25Page.SetSecondaryButtonEnabled(false);
-      if (this.p25Entries.Count<SimpleAliasRecord>() > 0)
-        this.p25Page.SetSecondaryButtonEnabled(true);
-      if (this.p25Entries.Count<SimpleAliasRecord>() >= 10)
-        this.p25Page.SetPrimaryButtonEnabled(false);
+      this.lteStatusGrid.SetPrimaryButtonEnabled(true);
+      this.lteStatusGrid.SetSecondaryButtonEnabled(false);
+      if (this.statusMessages.Count<SimpleAliasRecord>() > 0)
+        this.lteStatusGrid.SetSecondaryButtonEnabled(true);
+      if (this.statusMessages.Count<SimpleAliasRecord>() >= 10)
+        this.lteStatusGrid.SetPrimaryButtonEnabled(false);
       // The table is cleared and refilled in list order, so any sorting or selection in the grid
       // is lost on every refresh.
-      this.p25Page.ResultTable.Clear();
-      foreach (SimpleAliasRecord record in this.p25Entries)
+      this.lteStatusGrid.ResultTable.Clear();
+      foreach (SimpleAliasRecord record in this.statusMessages)
       {
-        this.p25Page.ResultTable.Rows.Add((object) record.Number, (object) record.Text);
+        this.lteStatusGrid.ResultTable.Rows.Add((object) record.Number, (object) record.Text);
       }
     }
 
@@ -34,15 +34,15 @@ namespace AliasEditor
     /// Clicking a data row edits that entry. Clicking the last grid row, which is the empty new-row
     /// line, adds an entry instead.
     /// </summary>
-    private void HandleP25CellClick(object sender, DataGridViewCellMouseEventArgs e)
+    private void HandleLteStatusCellClick(object sender, DataGridViewCellMouseEventArgs e)
     {
       bool changed = false;
       // The "+ 1 <" test leaves out the last grid row, so only rows holding real entries come
       // here.
-      if (e.RowIndex >= 0 && e.RowIndex + 1 < this.p25Page.ResultsGrid.Rows.Count)
+      if (e.RowIndex >= 0 && e.RowIndex + 1 < this.lteStatusGrid.ResultsGrid.Rows.Count)
       {
-        int number = (int) this.p25Page.ResultsGrid.Rows[e.RowIndex].Cells[StringTable.ReadString(4323)].Value;
-        string text = (string) this.p25Page.ResultsGrid.Rows[e.RowIndex].Cells[StringTable.ReadString(4291)].Value;
+        int number = (int) this.lteStatusGrid.ResultsGrid.Rows[e.RowIndex].Cells[StringTable.ReadString(4323)].Value;
+        string text = (string) this.lteStatusGrid.ResultsGrid.Rows[e.RowIndex].Cells[StringTable.ReadString(4291)].Value;
         // Rows with a number of zero or less open no dialog.
         if (number > 0)
         {
@@ -57,9 +57,9 @@ namespace AliasEditor
             AliasEditorForm.P25IdMatcher matcher = new AliasEditorForm.P25IdMatcher();
             matcher.Number = dialog.ResultNumber;
             SimpleAliasRecord record;
-            if (this.p25Entries.Exists(new Predicate<SimpleAliasRecord>(matcher.MatchesRecordNumber)))
+            if (this.statusMessages.Exists(new Predicate<SimpleAliasRecord>(matcher.MatchesRecordNumber)))
             {
-              record = this.p25Entries.Find(new Predicate<SimpleAliasRecord>(matcher.MatchesRecordNumberAlt));
+              record = this.statusMessages.Find(new Predicate<SimpleAliasRecord>(matcher.MatchesRecordNumberAlt));
               // The number was changed in the dialog to one that already exists, so the user must
               // confirm before that other entry's text is replaced. The clicked entry keeps its
               // number and text either way.
@@ -83,7 +83,7 @@ namespace AliasEditor
               record = new SimpleAliasRecord();
               record.Number = (int) matcher.Number;
               record.Text = dialog.ResultName;
-              this.p25Entries.Add(record);
+              this.statusMessages.Add(record);
               changed = true;
             }
           }
@@ -91,54 +91,54 @@ namespace AliasEditor
           dialog.Dispose();
         }
       }
-      else if (e.RowIndex + 1 == this.p25Page.ResultsGrid.Rows.Count && this.AddP25Entry())
+      else if (e.RowIndex + 1 == this.lteStatusGrid.ResultsGrid.Rows.Count && this.AddLteStatus())
         changed = true;
       if (changed)
-        this.RefreshP25Grid();
+        this.RefreshLteStatusGrid();
     }
 
     /// <summary>
     /// Each selected row removes at most one entry: the first whose number matches the row's number
     /// cell. The match is on the cell's object value.
     /// </summary>
-    private void HandleP25Delete(object sender, EventArgs e)
+    private void HandleLteStatusDelete(object sender, EventArgs e)
     {
       bool changed = false;
-      foreach (DataGridViewRow row in this.p25Page.ResultsGrid.SelectedRows)
+      foreach (DataGridViewRow row in this.lteStatusGrid.ResultsGrid.SelectedRows)
       {
         AliasEditorForm.P25DeleteMatcher matcher = new AliasEditorForm.P25DeleteMatcher();
         matcher.Value = row.Cells[StringTable.ReadString(4323)].Value;
-        if (this.p25Entries.Exists(new Predicate<SimpleAliasRecord>(matcher.MatchesRecordValue)))
+        if (this.statusMessages.Exists(new Predicate<SimpleAliasRecord>(matcher.MatchesRecordValue)))
         {
-          SimpleAliasRecord record = this.p25Entries.Find(new Predicate<SimpleAliasRecord>(matcher.MatchesRecordValueAlt));
-          this.p25Entries.Remove(record);
+          SimpleAliasRecord record = this.statusMessages.Find(new Predicate<SimpleAliasRecord>(matcher.MatchesRecordValueAlt));
+          this.statusMessages.Remove(record);
           changed = true;
         }
       }
       // The grid is rebuilt once after all removals, not once per row, so the row collection being
       // looped over is not changed mid-loop.
       if (changed)
-        this.RefreshP25Grid();
+        this.RefreshLteStatusGrid();
     }
 
-    private void HandleP25Add(object sender, EventArgs e)
+    private void HandleLteStatusAdd(object sender, EventArgs e)
     {
-      if (!this.AddP25Entry())
+      if (!this.AddLteStatus())
         return;
-      this.RefreshP25Grid();
+      this.RefreshLteStatusGrid();
     }
 
     /// <summary>
-    /// Same flow as the P25 click handler, but for aliasRecords. The number is stored in Priority,
-    /// and UseFixedLimit is false, unlike the P25 dialogs.
+    /// Same flow as the status click handler, but for aliasRecords. The number is stored in Priority,
+    /// and UseFixedLimit is false, unlike the status dialogs.
     /// </summary>
-    private void HandleSatCellClick(object sender, DataGridViewCellMouseEventArgs e)
+    private void HandleLteAliasCellClick(object sender, DataGridViewCellMouseEventArgs e)
     {
       bool changed = false;
-      if (e.RowIndex >= 0 && e.RowIndex + 1 < this.satPage.ResultsGrid.Rows.Count)
+      if (e.RowIndex >= 0 && e.RowIndex + 1 < this.lteAliasGrid.ResultsGrid.Rows.Count)
       {
-        int number = (int) this.satPage.ResultsGrid.Rows[e.RowIndex].Cells[StringTable.ReadString(4323)].Value;
-        string text = (string) this.satPage.ResultsGrid.Rows[e.RowIndex].Cells[StringTable.ReadString(4291)].Value;
+        int number = (int) this.lteAliasGrid.ResultsGrid.Rows[e.RowIndex].Cells[StringTable.ReadString(4323)].Value;
+        string text = (string) this.lteAliasGrid.ResultsGrid.Rows[e.RowIndex].Cells[StringTable.ReadString(4291)].Value;
         if (number > 0)
         {
           NumberInputDialog dialog = new NumberInputDialog();
@@ -184,16 +184,16 @@ namespace AliasEditor
           dialog.Dispose();
         }
       }
-      else if (e.RowIndex + 1 == this.satPage.ResultsGrid.Rows.Count && this.AddSatEntry())
+      else if (e.RowIndex + 1 == this.lteAliasGrid.ResultsGrid.Rows.Count && this.AddLteAlias())
         changed = true;
       if (changed)
         this.PopulateLteAliasGrid();
     }
 
-    private void HandleSatDelete(object sender, EventArgs e)
+    private void HandleLteAliasDelete(object sender, EventArgs e)
     {
       bool changed = false;
-      foreach (DataGridViewRow row in this.satPage.ResultsGrid.SelectedRows)
+      foreach (DataGridViewRow row in this.lteAliasGrid.ResultsGrid.SelectedRows)
       {
         AliasEditorForm.ExtendedRecordObjectFilter filter = new AliasEditorForm.ExtendedRecordObjectFilter();
         filter.Value = row.Cells[StringTable.ReadString(4323)].Value;
@@ -208,9 +208,9 @@ namespace AliasEditor
         this.PopulateLteAliasGrid();
     }
 
-    private void HandleSatAdd(object sender, EventArgs e)
+    private void HandleLteAliasAdd(object sender, EventArgs e)
     {
-      if (!this.AddSatEntry())
+      if (!this.AddLteAlias())
         return;
       this.PopulateLteAliasGrid();
     }
@@ -219,7 +219,7 @@ namespace AliasEditor
     /// Returns true only when a record was added or an existing label was overwritten. Cancel or
     /// declining the overwrite returns false, and the caller then skips the refresh.
     /// </summary>
-    private bool AddSatEntry()
+    private bool AddLteAlias()
     {
       bool changed = false;
       NumberInputDialog dialog = new NumberInputDialog();
@@ -303,7 +303,7 @@ namespace AliasEditor
       return true;
     }
 
-    private bool AddP25Entry()
+    private bool AddLteStatus()
     {
       bool changed = false;
       NumberInputDialog dialog = new NumberInputDialog();
@@ -317,11 +317,11 @@ namespace AliasEditor
         AliasEditorForm.P25AddMatcher matcher = new AliasEditorForm.P25AddMatcher();
         matcher.Number = dialog.ResultNumber;
         SimpleAliasRecord record;
-        if (this.p25Entries.Exists(new Predicate<SimpleAliasRecord>(matcher.MatchesRecordNumberSecond)))
+        if (this.statusMessages.Exists(new Predicate<SimpleAliasRecord>(matcher.MatchesRecordNumberSecond)))
         {
           if (DialogResult.Yes == this.ShowMessage(StringTable.ReadString(4814), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation))
           {
-            record = this.p25Entries.Find(new Predicate<SimpleAliasRecord>(matcher.MatchesRecordNumberThird));
+            record = this.statusMessages.Find(new Predicate<SimpleAliasRecord>(matcher.MatchesRecordNumberThird));
             record.Text = dialog.ResultName;
             changed = true;
           }
@@ -331,7 +331,7 @@ namespace AliasEditor
           record = new SimpleAliasRecord();
           record.Number = (int) matcher.Number;
           record.Text = dialog.ResultName;
-          this.p25Entries.Add(record);
+          this.statusMessages.Add(record);
           changed = true;
         }
       }

@@ -72,7 +72,7 @@ namespace AliasEditor
 				}
 			}
 			processConfig.StatusMsgList.Clear();
-			foreach (SimpleAliasRecord entry in this.p25Entries)
+			foreach (SimpleAliasRecord entry in this.statusMessages)
 			{
 				// Status messages with empty text are not saved, whatever their number.
 				if (!string.IsNullOrEmpty(entry.Text))

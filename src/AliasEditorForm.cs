@@ -389,14 +389,14 @@ namespace AliasEditor
         /// </summary>
         private void InitializeLteGrids()
         {
-            p25Entries = new List<SimpleAliasRecord>();
+            statusMessages = new List<SimpleAliasRecord>();
             aliasRecords = new List<ExtendedAliasRecord>();
 
-            satPage = new ResultsGridControl();
-            satPage.SetTitle("LTEAliasList");
-            satPage.PrimaryButtonClicked += new EventHandler(HandleSatAdd);
-            satPage.SecondaryButtonClicked += new EventHandler(HandleSatDelete);
-            satPage.CellDoubleClicked += new DataGridViewCellMouseEventHandler(HandleSatCellClick);
+            lteAliasGrid = new ResultsGridControl();
+            lteAliasGrid.SetTitle("LTEAliasList");
+            lteAliasGrid.PrimaryButtonClicked += new EventHandler(HandleLteAliasAdd);
+            lteAliasGrid.SecondaryButtonClicked += new EventHandler(HandleLteAliasDelete);
+            lteAliasGrid.CellDoubleClicked += new DataGridViewCellMouseEventHandler(HandleLteAliasCellClick);
 
             satAliasTable = new ResultsGridControl();
             satAliasTable.SetTitle("LTEAliasList");
@@ -411,18 +411,18 @@ namespace AliasEditor
             this.groupKappa.Controls.Add(satAliasTable);
             satAliasTable.Dock = DockStyle.Fill;
 
-            p25Page = new ResultsGridControl();
-            p25Page.SetTitle("LTEStatusListTitle");
-            p25Page.PrimaryButtonClicked += new EventHandler(HandleP25Add);
-            p25Page.SecondaryButtonClicked += new EventHandler(HandleP25Delete);
-            p25Page.CellDoubleClicked += new DataGridViewCellMouseEventHandler(HandleP25CellClick);
+            lteStatusGrid = new ResultsGridControl();
+            lteStatusGrid.SetTitle("LTEStatusListTitle");
+            lteStatusGrid.PrimaryButtonClicked += new EventHandler(HandleLteStatusAdd);
+            lteStatusGrid.SecondaryButtonClicked += new EventHandler(HandleLteStatusDelete);
+            lteStatusGrid.CellDoubleClicked += new DataGridViewCellMouseEventHandler(HandleLteStatusCellClick);
 
-            this.groupEta.Controls.Add(p25Page);
-            p25Page.Dock = DockStyle.Fill;
+            this.groupEta.Controls.Add(lteStatusGrid);
+            lteStatusGrid.Dock = DockStyle.Fill;
 
-            this.groupTheta.Controls.Add(satPage);
+            this.groupTheta.Controls.Add(lteAliasGrid);
 
-            satPage.Dock = DockStyle.Fill;
+            lteAliasGrid.Dock = DockStyle.Fill;
 
             // Only the first LTE process configuration is shown. If the list is empty, both grids
             // stay empty.
@@ -445,11 +445,11 @@ namespace AliasEditor
                     SimpleAliasRecord itm = new SimpleAliasRecord();
                     itm.Number = s.StatusMsgNumber;
                     itm.Text = s.StatusMsgAlias;
-                    p25Entries.Add(itm);
+                    statusMessages.Add(itm);
                 }
 
                 PopulateLteAliasGrid();
-                RefreshP25Grid();
+                RefreshLteStatusGrid();
             }
 
             hostBox.TabIndex = 5;
@@ -637,26 +637,26 @@ namespace AliasEditor
         /// </summary>
         void PopulateLteAliasGrid()
         {
-            satPage.SetPrimaryButtonEnabled(true);
+            lteAliasGrid.SetPrimaryButtonEnabled(true);
 
             // Delete starts disabled and is enabled only when there is at least one alias to
             // remove.
-            satPage.SetSecondaryButtonEnabled(false);
+            lteAliasGrid.SetSecondaryButtonEnabled(false);
 
             if (aliasRecords.Count() > 0)
             {
-                satPage.SetSecondaryButtonEnabled(true);
+                lteAliasGrid.SetSecondaryButtonEnabled(true);
 
             }
 
             //create alias list
-            satPage.ResultTable.Clear();
+            lteAliasGrid.ResultTable.Clear();
 
             foreach (var itm in aliasRecords)
             {
                 ExtendedAliasRecord i = itm;
 
-                satPage.ResultTable.Rows.Add(i.Priority, i.Label);
+                lteAliasGrid.ResultTable.Rows.Add(i.Priority, i.Label);
             }
         }
     }
