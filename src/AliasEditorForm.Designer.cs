@@ -192,9 +192,9 @@ namespace AliasEditor
 
 		private ComboBox satBaudCombo;
 
-		private ComboBox satBaudRateComboBox;
+		private ComboBox satComPortCombo;
 
-		private RadioButton radioBeta;
+		private RadioButton satSerialRadio;
 
 		private Label labelKappa;
 
@@ -277,7 +277,7 @@ namespace AliasEditor
 			lteGpsUdpPortTextBox.TextChanged += FilterNumericText;
 			lteGpsUdpPortTextBox.KeyPress += AllowDigitsOnly;
 			satBaudCombo.SelectedIndexChanged += OnSatBaudChanged;
-			satBaudRateComboBox.SelectedIndexChanged += OnSatPortChanged;
+			satComPortCombo.SelectedIndexChanged += OnSatPortChanged;
 			p25ComPortCombo.SelectedIndexChanged += OnP25PortChanged;
 			p25BaudCombo.SelectedIndexChanged += OnP25BaudChanged;
 			comPortBox.SelectedIndexChanged += OnIdasPortChanged;
@@ -423,7 +423,7 @@ namespace AliasEditor
 
 		private void OnSatPortChanged(object sender, EventArgs e)
 		{
-			string itemText = satBaudRateComboBox.GetItemText(satBaudRateComboBox.SelectedItem);
+			string itemText = satComPortCombo.GetItemText(satComPortCombo.SelectedItem);
 			if (comPortMap.Count > 0)
 			{
 				foreach (KeyValuePair<string, string> item in comPortMap)
@@ -581,8 +581,8 @@ namespace AliasEditor
 			groupTheta = new GroupBox();
 			groupEta = new GroupBox();
 			groupLambda = new GroupBox();
-			radioBeta = new RadioButton();
-			satBaudRateComboBox = new ComboBox();
+			satSerialRadio = new RadioButton();
+			satComPortCombo = new ComboBox();
 			satBaudCombo = new ComboBox();
 			ipAddressRadio = new RadioButton();
 			ipAddressBox = new TextBox();
@@ -665,13 +665,13 @@ namespace AliasEditor
 			groupEta.Size = new System.Drawing.Size(286, 330);
 			tabPageTwo.Controls.AddRange(new Control[] { groupIota, groupTheta, groupEta });
 			tabPageTwo.Text = "LTE";
-			// SAT page: serial (radioBeta) or TCP (ipAddressRadio) link, and the IMEI alias grid
-			radioBeta.Location = new System.Drawing.Point(16, 20);
-			radioBeta.Size = new System.Drawing.Size(20, 24);
-			radioBeta.CheckedChanged += OnConnectionModeChanged;
-			satBaudRateComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-			satBaudRateComboBox.Location = new System.Drawing.Point(40, 22);
-			satBaudRateComboBox.Size = new System.Drawing.Size(300, 21);
+			// SAT page: serial (satSerialRadio) or TCP (ipAddressRadio) link, and the IMEI alias grid
+			satSerialRadio.Location = new System.Drawing.Point(16, 20);
+			satSerialRadio.Size = new System.Drawing.Size(20, 24);
+			satSerialRadio.CheckedChanged += OnConnectionModeChanged;
+			satComPortCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+			satComPortCombo.Location = new System.Drawing.Point(40, 22);
+			satComPortCombo.Size = new System.Drawing.Size(300, 21);
 			satBaudCombo.DropDownStyle = ComboBoxStyle.DropDownList;
 			satBaudCombo.Location = new System.Drawing.Point(350, 22);
 			satBaudCombo.Size = new System.Drawing.Size(120, 21);
@@ -682,7 +682,7 @@ namespace AliasEditor
 			ipAddressBox.Size = new System.Drawing.Size(300, 20);
 			ipPortBox.Location = new System.Drawing.Point(350, 52);
 			ipPortBox.Size = new System.Drawing.Size(120, 20);
-			groupLambda.Controls.AddRange(new Control[] { radioBeta, satBaudRateComboBox, satBaudCombo, ipAddressRadio, ipAddressBox, ipPortBox });
+			groupLambda.Controls.AddRange(new Control[] { satSerialRadio, satComPortCombo, satBaudCombo, ipAddressRadio, ipAddressBox, ipPortBox });
 			groupLambda.Location = new System.Drawing.Point(8, 8);
 			groupLambda.Size = new System.Drawing.Size(580, 84);
 			groupKappa.Location = new System.Drawing.Point(8, 98);

@@ -231,16 +231,16 @@ namespace AliasEditor
 				this.ipPortBox.Enabled = true;
 				this.ipAddressBox.Enabled = true;
 				this.satBaudCombo.Enabled = false;
-				this.satBaudRateComboBox.Enabled = false;
+				this.satComPortCombo.Enabled = false;
 				this.SatConfiguration.connectionMode = SATConfigurationItems.connectionModeType.TCP;
 				return;
 			}
-			if (this.radioBeta.Checked)
+			if (this.satSerialRadio.Checked)
 			{
 				this.ipPortBox.Enabled = false;
 				this.ipAddressBox.Enabled = false;
 				this.satBaudCombo.Enabled = true;
-				this.satBaudRateComboBox.Enabled = true;
+				this.satComPortCombo.Enabled = true;
 				this.SatConfiguration.connectionMode = SATConfigurationItems.connectionModeType.SERIAL;
 			}
 		}

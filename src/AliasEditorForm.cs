@@ -508,12 +508,12 @@ namespace AliasEditor
 
             if (SatConfiguration.connectionMode == RadioDiscoveryTool.SATConfigurationItems.connectionModeType.SERIAL)
             {
-                radioBeta.Checked = true;
+                satSerialRadio.Checked = true;
                 ipAddressRadio.Checked = false;
             }
             else if (SatConfiguration.connectionMode == RadioDiscoveryTool.SATConfigurationItems.connectionModeType.TCP)
             {
-                radioBeta.Checked = false;
+                satSerialRadio.Checked = false;
                 ipAddressRadio.Checked = true;
             }
 
@@ -548,13 +548,13 @@ namespace AliasEditor
                     {
                         if (kvp.Value != String.Empty)
                         {
-                            // Despite its name, this combo holds the SAT COM port list. It uses
+                            // This combo holds the SAT COM port list. It uses
                             // the same caption-or-port-name rule as the LTE port combo.
-                            satBaudRateComboBox.Items.Add(kvp.Value);
+                            satComPortCombo.Items.Add(kvp.Value);
                         }
                         else
                         {
-                            satBaudRateComboBox.Items.Add(kvp.Key);
+                            satComPortCombo.Items.Add(kvp.Key);
                         }
 
                     }
@@ -562,24 +562,24 @@ namespace AliasEditor
                     {
                         if (!String.IsNullOrEmpty(comPortMap[SatConfiguration.SATComPort]))
                         {
-                            satBaudRateComboBox.SelectedItem = comPortMap[SatConfiguration.SATComPort];
+                            satComPortCombo.SelectedItem = comPortMap[SatConfiguration.SATComPort];
                         }
                         else
                         {
-                            satBaudRateComboBox.SelectedItem = SatConfiguration.SATComPort;
+                            satComPortCombo.SelectedItem = SatConfiguration.SATComPort;
                         }
                     }
                     else
                     {
-                        satBaudRateComboBox.SelectedIndex = 0;
+                        satComPortCombo.SelectedIndex = 0;
                     }
                 }
                 else
                 {
-                    int index = satBaudRateComboBox.Items.Add(Resources.NoItem);
+                    int index = satComPortCombo.Items.Add(Resources.NoItem);
 
                     //Port not exit default index select
-                    satBaudRateComboBox.SelectedIndex = 0;
+                    satComPortCombo.SelectedIndex = 0;
                 }
 
             }
