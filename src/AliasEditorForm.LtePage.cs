@@ -129,7 +129,7 @@ namespace AliasEditor
     }
 
     /// <summary>
-    /// Same flow as the status click handler, but for aliasRecords. The number is stored in Priority,
+    /// Same flow as the status click handler, but for aliasRecords. The number is stored in UnitId,
     /// and UseFixedLimit is false, unlike the status dialogs.
     /// </summary>
     private void HandleLteAliasCellClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -172,10 +172,10 @@ namespace AliasEditor
             else if (DialogResult.Yes == this.ShowMessage(StringTable.ReadString(4578), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation))
             {
               record = new ExtendedAliasRecord();
-              record.Priority = (int) filter.Number;
+              record.UnitId = (int) filter.Number;
               record.Label = dialog.ResultName;
-              // New extended records always start with Sequence 1.
-              record.Sequence = 1;
+              // New extended records always start with TenantId 1.
+              record.TenantId = 1;
               this.aliasRecords.Add(record);
               changed = true;
             }
@@ -245,9 +245,9 @@ namespace AliasEditor
         else
         {
           record = new ExtendedAliasRecord();
-          record.Priority = (int) filter.Number;
+          record.UnitId = (int) filter.Number;
           record.Label = dialog.ResultName;
-          record.Sequence = 1;
+          record.TenantId = 1;
           this.aliasRecords.Add(record);
           changed = true;
         }

@@ -290,14 +290,14 @@ namespace AliasEditor
 			
 			internal bool MatchesExtendedNumber(ExtendedAliasRecord record)
 			{
-				// Matches on Priority, not Number. Values above int.MaxValue wrap when cast, e.g.
-				// 4294967295 becomes -1, so only a Priority of -1 would match.
-				return record.Priority == (int)Number;
+				// Matches on UnitId, not Number. Values above int.MaxValue wrap when cast, e.g.
+				// 4294967295 becomes -1, so only a UnitId of -1 would match.
+				return record.UnitId == (int)Number;
 			}
 			
 			internal bool MatchesExtendedNumberAlt(ExtendedAliasRecord record)
 			{
-				return record.Priority == (int)Number;
+				return record.UnitId == (int)Number;
 			}
 		}
 		
@@ -312,14 +312,14 @@ namespace AliasEditor
 			
 			internal bool MatchesExtendedValue(ExtendedAliasRecord record)
 			{
-				// Matches on Priority, not Number; the boxed value must be exactly an int or the
+				// Matches on UnitId, not Number; the boxed value must be exactly an int or the
 				// unbox throws.
-				return record.Priority == (int)Value;
+				return record.UnitId == (int)Value;
 			}
 			
 			internal bool MatchesExtendedValueAlt(ExtendedAliasRecord record)
 			{
-				return record.Priority == (int)Value;
+				return record.UnitId == (int)Value;
 			}
 		}
 		
@@ -334,12 +334,12 @@ namespace AliasEditor
 			
 			internal bool MatchesExtendedNumberSecond(ExtendedAliasRecord record)
 			{
-				return record.Priority == (int)Number;
+				return record.UnitId == (int)Number;
 			}
 			
 			internal bool MatchesExtendedNumberThird(ExtendedAliasRecord record)
 			{
-				return record.Priority == (int)Number;
+				return record.UnitId == (int)Number;
 			}
 		}
 		
@@ -390,9 +390,9 @@ namespace AliasEditor
 		
 		private int number;
 		
-		private int sequence;
+		private int tenantId;
 		
-		private int priority;
+		private int unitId;
 		
 		private string label;
 		
@@ -410,26 +410,26 @@ namespace AliasEditor
 				this.number = value;
 			}
 		}
-		internal int Sequence
+		internal int TenantId
 		{
 			get
 			{
-				return this.sequence;
+				return this.tenantId;
 			}
 			set
 			{
-				this.sequence = value;
+				this.tenantId = value;
 			}
 		}
-		internal int Priority
+		internal int UnitId
 		{
 			get
 			{
-				return this.priority;
+				return this.unitId;
 			}
 			set
 			{
-				this.priority = value;
+				this.unitId = value;
 			}
 		}
 		internal string Label

@@ -58,16 +58,15 @@ namespace AliasEditor
 			processConfig.AliasList.Clear();
 			foreach (ExtendedAliasRecord record in this.aliasRecords)
 			{
-				// Rows whose Priority is zero or negative are dropped. For a kept row, Priority
-				// becomes the unit ID.
-				if (record.Priority > 0)
+				// Rows whose UnitId is zero or negative are dropped.
+				if (record.UnitId > 0)
 				{
 					AliasInformation aliasInfo = new AliasInformation();
-					aliasInfo.UnitId = record.Priority;
+					aliasInfo.UnitId = record.UnitId;
 					aliasInfo.UnitAlias = record.Label;
 					// TenantId is overwritten on every kept row, so the process entry ends up with
-					// the Sequence of the last qualifying record.
-					processConfig.TenantId = record.Sequence;
+					// the TenantId of the last qualifying record.
+					processConfig.TenantId = record.TenantId;
 					processConfig.AliasList.Add(aliasInfo);
 				}
 			}

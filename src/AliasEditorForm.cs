@@ -433,9 +433,9 @@ namespace AliasEditor
                 foreach (RadioDiscoveryTool.AliasInformation a in proc.AliasList)
                 {
                     ExtendedAliasRecord itm = new ExtendedAliasRecord();
-                    // Every alias row gets the process's TenantId as its Sequence.
-                    itm.Sequence = proc.TenantId;
-                    itm.Priority = a.UnitId;
+                    // Every alias row gets the process's TenantId.
+                    itm.TenantId = proc.TenantId;
+                    itm.UnitId = a.UnitId;
                     itm.Label = a.UnitAlias;
                     aliasRecords.Add(itm);
                 }
@@ -656,7 +656,7 @@ namespace AliasEditor
             {
                 ExtendedAliasRecord i = itm;
 
-                lteAliasGrid.ResultTable.Rows.Add(i.Priority, i.Label);
+                lteAliasGrid.ResultTable.Rows.Add(i.UnitId, i.Label);
             }
         }
     }
