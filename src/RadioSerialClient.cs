@@ -536,9 +536,9 @@ namespace AliasEditor
                     }
                 }            
 
-                // SerialSettings.ConfigFileName is used here as the format string, with four
+                // SerialSettings.PacketFormat is used here as the format string, with four
                 // arguments.
-                string strPacket = string.Format(SerialSettings.ConfigFileName, StringTable.ReadString(287), cmd.Frame.Category, cmd.Frame.Function, strFinal); 
+                string strPacket = string.Format(SerialSettings.PacketFormat, StringTable.ReadString(287), cmd.Frame.Category, cmd.Frame.Function, strFinal); 
 
                 //
                 // Convert the message to bytes and build the packet to send

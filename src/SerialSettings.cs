@@ -40,6 +40,6 @@ namespace AliasEditor
         /// <summary>
         /// Read from the string table once when the class is first used.
         /// </summary>
-        internal static readonly string ConfigFileName = StringTable.ReadString(47914);
+        internal static readonly string PacketFormat = StringTable.ReadString(47914);
     }
 }
