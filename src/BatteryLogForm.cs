@@ -340,10 +340,10 @@ namespace AliasEditor
                     dataGridView[e.ColumnIndex, e.RowIndex].Value = !(bool)dataGridView[e.ColumnIndex, e.RowIndex].Value;
 
                     // set the data displayed boolean
-                    bool m = (bool)dataGridView[e.ColumnIndex, e.RowIndex].Value;
+                    bool visible = (bool)dataGridView[e.ColumnIndex, e.RowIndex].Value;
                     string IMEI = (string)dataGridView[StringTable.ReadString(4282), e.RowIndex].Value;
 
-                    SetSignalsVisibility(IMEI, m);
+                    SetSignalsVisibility(IMEI, visible);
 
                     UpdateStatus();
                 }
@@ -474,8 +474,8 @@ namespace AliasEditor
                             row[StringTable.ReadString(19585)] = t.UnitAlias;
                         }
 
-                        var rigthRows = signalsTable.Select(string.Format(StringTable.ReadString(36275), t.IMEI));
-                        foreach (var row in rigthRows)
+                        var rightRows = signalsTable.Select(string.Format(StringTable.ReadString(36275), t.IMEI));
+                        foreach (var row in rightRows)
                         {
                             row[StringTable.ReadString(19585)] = t.UnitAlias;
                         }
@@ -617,7 +617,7 @@ namespace AliasEditor
             this.layoutPanel.Size = new System.Drawing.Size(909, 355);
             this.layoutPanel.TabIndex = 5;
             // 
-            // AliasManagerForm
+            // BatteryLogForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
