@@ -151,7 +151,7 @@ namespace AliasEditor
                 {
                     bool succeeded = true;
                     string message = "";
-                    uint interval = 0;
+                    uint number = 0;
                     // An empty number box turns OK into Cancel without a warning. Only a non-empty
                     // number leads to validation.
                     if (!string.IsNullOrEmpty(this.numberTextBox.Text.Trim()))
@@ -159,7 +159,7 @@ namespace AliasEditor
                         if (!string.IsNullOrEmpty(this.nameTextBox.Text.Trim()))
                         {
                             uint maxValue = 0;
-                            succeeded = this.TryValidateNumber(this.numberTextBox.Text.Trim(), ref interval, ref message, out maxValue);
+                            succeeded = this.TryValidateNumber(this.numberTextBox.Text.Trim(), ref number, ref message, out maxValue);
                         }
                         else
                         {
@@ -189,7 +189,7 @@ namespace AliasEditor
                         }
                         // The results are written only after validation passes. A cancelled or
                         // rejected close leaves the earlier values in place.
-                        this.ResultNumber = interval;
+                        this.ResultNumber = number;
                         this.ResultName = this.nameTextBox.Text.Trim();
                         return;
                     }
