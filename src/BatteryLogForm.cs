@@ -206,8 +206,8 @@ namespace AliasEditor
                         menuItem2.Tag = dataGridView;
                         menuItem2.Click += new EventHandler(HandleMenuItemClick);
 
-                        int x = m.MenuItems.Add(menuItem1);
-                        int y = m.MenuItems.Add(menuItem2);
+                        m.MenuItems.Add(menuItem1);
+                        m.MenuItems.Add(menuItem2);
 
                         m.Show(dataGridView, new Point(e.X, e.Y));
 
@@ -237,7 +237,7 @@ namespace AliasEditor
                 MenuItem menuItem = new MenuItem(StringTable.ReadString(11475));        // copy with headers
                 menuItem.Tag = dataGridView;
                 menuItem.Click += new EventHandler(HandleMenuItemClick);
-                int xi = m1.MenuItems.Add(menuItem);
+                m1.MenuItems.Add(menuItem);
 
                 m1.Show(dataGridView, new Point(e.X, e.Y));
             }
@@ -263,7 +263,7 @@ namespace AliasEditor
                     }
                     catch (ExternalException)
                     {
-                        DialogResult res = MessageBox.Show(StringTable.ReadString(22117));
+                        MessageBox.Show(StringTable.ReadString(22117));
                     }
                 }
             }
@@ -402,7 +402,7 @@ namespace AliasEditor
             if (InvokeRequired)
             {
                 RefreshAction method = new RefreshAction(RefreshGrids);
-                var t = Invoke(method);
+                Invoke(method);
                 return;
             }
 
@@ -496,7 +496,7 @@ namespace AliasEditor
             if (InvokeRequired)
             {
                 RefreshAction method = new RefreshAction(UpdateStatus);
-                var t = Invoke(method);
+                Invoke(method);
                 return;
             }
             
