@@ -27,14 +27,13 @@ namespace AliasEditor
                 ErrorDialog = true
             };
             Process process = Process.Start(startInfo);
-            Process process2 = process;
             try
             {
                 // Process.Start can return null when the shell reuses an existing process;
                 // MainWindowHandle may be zero if the window is not created yet.
-                if (process2 != null)
+                if (process != null)
                 {
-                    WindowHelpers.SetForegroundWindow(process2.MainWindowHandle);
+                    WindowHelpers.SetForegroundWindow(process.MainWindowHandle);
                 }
             }
             catch (Exception)
@@ -43,7 +42,7 @@ namespace AliasEditor
             }
             finally
             {
-                process2?.Dispose();
+                process?.Dispose();
             }
         }
 
