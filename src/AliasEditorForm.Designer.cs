@@ -7,23 +7,23 @@ namespace AliasEditor
 {
 	public partial class AliasEditorForm : Form
 	{
-		public bool OptionAlpha;
+		public bool AutoDetectRadioDirectory;
 
-		public bool OptionBeta;
+		public bool UseRadioIdInFileName;
 
-		public bool OptionGamma;
+		public bool UseLocalTime;
 
-		public bool SecondaryEnabled;
+		public bool UseKmlPresetLocation;
 
-		public bool PrimaryEnabled;
+		public bool UseKmzPresetLocation;
 
-		public bool UseAltMode;
+		public bool DisplayRxVolumeAsPercentage;
 
-		public bool UseCustomMode;
+		public bool DisplayAsImperialMeasurements;
 
-		public string ConfigFileName;
+		public string KmlFileLocation;
 
-		public string DefaultPortName;
+		public string KmzFileLocation;
 
 		public int LteBaudRate;
 
@@ -31,9 +31,9 @@ namespace AliasEditor
 
 		public int ModeSelection;
 
-		private ResultsGridControl satPage;
+		private ResultsGridControl lteAliasGrid;
 
-		private ResultsGridControl p25Page;
+		private ResultsGridControl lteStatusGrid;
 
 		private ResultsGridControl satAliasTable;
 
@@ -47,9 +47,9 @@ namespace AliasEditor
 
 		private List<ExtendedAliasRecord> aliasRecords;
 
-		private List<SimpleAliasRecord> p25Entries;
+		private List<SimpleAliasRecord> statusMessages;
 
-		private DistanceUnit statusSink;
+		private DistanceUnit radioType;
 
 		private RadioDiscoveryTool.LTEConfigurationItems lteConfig;
 
@@ -74,27 +74,27 @@ namespace AliasEditor
 
 		private IContainer components;
 
-		private Button spareButtonOne;
+		private Button okButton;
 
-		private Button spareButtonTwo;
+		private Button cancelButton;
 
-		private CheckBox checkAlpha;
+		private CheckBox autoDetectRadioDirectoryCheck;
 
-		private CheckBox checkBeta;
+		private CheckBox useRadioIdInFileNameCheck;
 
 		private GroupBox groupAlpha;
 
 		private GroupBox groupBeta;
 
-		private CheckBox checkGamma;
+		private CheckBox useLocalTimeCheck;
 
-		private Button applyPrimaryButton;
+		private Button kmlBrowseButton;
 
-		private TextBox primaryAddressBox;
+		private TextBox kmlFolderBox;
 
 		private Label primaryLabel;
 
-		private CheckBox secondaryCheck;
+		private CheckBox kmlPresetCheck;
 
 		private Panel panelAlpha;
 
@@ -122,11 +122,11 @@ namespace AliasEditor
 
 		private RadioButton altModeOffRadio;
 
-		private CheckBox primaryCheck;
+		private CheckBox kmzPresetCheck;
 
-		private Button applySecondaryButton;
+		private Button kmzBrowseButton;
 
-		private TextBox secondaryAddressBox;
+		private TextBox kmzFolderBox;
 
 		private Label secondaryLabel;
 
@@ -192,9 +192,9 @@ namespace AliasEditor
 
 		private ComboBox satBaudCombo;
 
-		private ComboBox satBaudRateComboBox;
+		private ComboBox satComPortCombo;
 
-		private RadioButton radioBeta;
+		private RadioButton satSerialRadio;
 
 		private Label labelKappa;
 
@@ -252,23 +252,23 @@ namespace AliasEditor
 			FormClosing += ValidateAndSaveOnClose;
 			hintTooltip = new ToolTip();
 			comPortMap = new Dictionary<string, string>();
-			checkAlpha.Click += StoreOptionThreeChecked;
-			checkGamma.Click += StoreOptionTwoChecked;
-			checkBeta.Click += StoreOptionOneChecked;
-			secondaryCheck.Click += OnSecondaryEnabledClicked;
-			primaryCheck.Click += OnPrimaryEnabledClicked;
+			autoDetectRadioDirectoryCheck.Click += OnAutoDetectRadioDirectoryClicked;
+			useLocalTimeCheck.Click += OnUseLocalTimeClicked;
+			useRadioIdInFileNameCheck.Click += OnUseRadioIdInFileNameClicked;
+			kmlPresetCheck.Click += OnKmlPresetClicked;
+			kmzPresetCheck.Click += OnKmzPresetClicked;
 			altModeOffRadio.Click += OnAltModeUnchecked;
 			altModeOnRadio.Click += OnAltModeChecked;
 			customModeOnRadio.Click += OnCustomModeChecked;
 			customModeOffRadio.Click += OnCustomModeUnchecked;
-			applyPrimaryButton.Click += OnApplyPrimaryClicked;
-			applySecondaryButton.Click += OnApplySecondaryClicked;
+			kmlBrowseButton.Click += OnKmlBrowseClicked;
+			kmzBrowseButton.Click += OnKmzBrowseClicked;
 			modeOneRadio.Click += OnModeOneSelected;
 			modeTwoRadio.Click += OnModeTwoSelected;
 			lteBaudCombo.SelectedIndexChanged += OnLteBaudIndexChanged;
 			lteComPortCombo.SelectedIndexChanged += UpdateSelectedPortKey;
-			primaryAddressBox.MouseHover += ShowPrimaryTooltip;
-			secondaryAddressBox.MouseHover += ShowSecondaryTooltip;
+			kmlFolderBox.MouseHover += ShowKmlFolderTooltip;
+			kmzFolderBox.MouseHover += ShowKmzFolderTooltip;
 			lteComPortCombo.MouseHover += ShowComboTooltip;
 			lteConfig = new RadioDiscoveryTool.LTEConfigurationItems();
 			satConfig = new RadioDiscoveryTool.SATConfigurationItems();
@@ -277,18 +277,18 @@ namespace AliasEditor
 			lteGpsUdpPortTextBox.TextChanged += FilterNumericText;
 			lteGpsUdpPortTextBox.KeyPress += AllowDigitsOnly;
 			satBaudCombo.SelectedIndexChanged += OnSatBaudChanged;
-			satBaudRateComboBox.SelectedIndexChanged += OnSatPortChanged;
+			satComPortCombo.SelectedIndexChanged += OnSatPortChanged;
 			p25ComPortCombo.SelectedIndexChanged += OnP25PortChanged;
 			p25BaudCombo.SelectedIndexChanged += OnP25BaudChanged;
 			comPortBox.SelectedIndexChanged += OnIdasPortChanged;
 			baudRateBox.SelectedIndexChanged += OnIdasBaudChanged;
 		}
 
-		public DistanceUnit StatusSink
+		public DistanceUnit RadioType
 		{
 			set
 			{
-				statusSink = value;
+				radioType = value;
 			}
 		}
 
@@ -362,16 +362,16 @@ namespace AliasEditor
 			hintTooltip.Show(text, lteComPortCombo);
 		}
 
-		private void ShowSecondaryTooltip(object sender, EventArgs e)
+		private void ShowKmzFolderTooltip(object sender, EventArgs e)
 		{
-			string text = string.Format(StringTable.ReadString(274), secondaryAddressBox.Text);
-			hintTooltip.Show(text, secondaryAddressBox);
+			string text = string.Format(StringTable.ReadString(274), kmzFolderBox.Text);
+			hintTooltip.Show(text, kmzFolderBox);
 		}
 
-		private void ShowPrimaryTooltip(object sender, EventArgs e)
+		private void ShowKmlFolderTooltip(object sender, EventArgs e)
 		{
-			string text = string.Format(StringTable.ReadString(274), primaryAddressBox.Text);
-			hintTooltip.Show(text, primaryAddressBox);
+			string text = string.Format(StringTable.ReadString(274), kmlFolderBox.Text);
+			hintTooltip.Show(text, kmlFolderBox);
 		}
 
 		private void FilterNumericText(object sender, EventArgs e)
@@ -423,7 +423,7 @@ namespace AliasEditor
 
 		private void OnSatPortChanged(object sender, EventArgs e)
 		{
-			string itemText = satBaudRateComboBox.GetItemText(satBaudRateComboBox.SelectedItem);
+			string itemText = satComPortCombo.GetItemText(satComPortCombo.SelectedItem);
 			if (comPortMap.Count > 0)
 			{
 				foreach (KeyValuePair<string, string> item in comPortMap)
@@ -485,7 +485,7 @@ namespace AliasEditor
 		{
 			if (customModeOffRadio.Checked)
 			{
-				UseCustomMode = false;
+				DisplayAsImperialMeasurements = false;
 			}
 		}
 
@@ -493,7 +493,7 @@ namespace AliasEditor
 		{
 			if (customModeOnRadio.Checked)
 			{
-				UseCustomMode = true;
+				DisplayAsImperialMeasurements = true;
 			}
 		}
 
@@ -501,7 +501,7 @@ namespace AliasEditor
 		{
 			if (altModeOnRadio.Checked)
 			{
-				UseAltMode = true;
+				DisplayRxVolumeAsPercentage = true;
 			}
 		}
 
@@ -509,32 +509,32 @@ namespace AliasEditor
 		{
 			if (altModeOffRadio.Checked)
 			{
-				UseAltMode = false;
+				DisplayRxVolumeAsPercentage = false;
 			}
 		}
 
-		private void OnPrimaryEnabledClicked(object sender, EventArgs e)
+		private void OnKmzPresetClicked(object sender, EventArgs e)
 		{
-			PrimaryEnabled = primaryCheck.Checked;
+			UseKmzPresetLocation = kmzPresetCheck.Checked;
 		}
 
-		private void OnSecondaryEnabledClicked(object sender, EventArgs e)
+		private void OnKmlPresetClicked(object sender, EventArgs e)
 		{
-			SecondaryEnabled = secondaryCheck.Checked;
+			UseKmlPresetLocation = kmlPresetCheck.Checked;
 		}
 
-		private void OnApplySecondaryClicked(object sender, EventArgs e)
+		private void OnKmzBrowseClicked(object sender, EventArgs e)
 		{
-			secondaryAddressBox.Text = BrowseForFolder(secondaryAddressBox.Text.Trim());
-			primaryCheck.Checked = true;
-			PrimaryEnabled = true;
+			kmzFolderBox.Text = BrowseForFolder(kmzFolderBox.Text.Trim());
+			kmzPresetCheck.Checked = true;
+			UseKmzPresetLocation = true;
 		}
 
-		private void OnApplyPrimaryClicked(object sender, EventArgs e)
+		private void OnKmlBrowseClicked(object sender, EventArgs e)
 		{
-			primaryAddressBox.Text = BrowseForFolder(primaryAddressBox.Text.Trim());
-			secondaryCheck.Checked = true;
-			SecondaryEnabled = true;
+			kmlFolderBox.Text = BrowseForFolder(kmlFolderBox.Text.Trim());
+			kmlPresetCheck.Checked = true;
+			UseKmlPresetLocation = true;
 		}
 
 		/// <summary>
@@ -551,16 +551,16 @@ namespace AliasEditor
 			tabPageFour = new TabPage();
 			tabPageFive = new TabPage();
 			groupAlpha = new GroupBox();
-			checkAlpha = new CheckBox();
-			checkBeta = new CheckBox();
-			checkGamma = new CheckBox();
+			autoDetectRadioDirectoryCheck = new CheckBox();
+			useRadioIdInFileNameCheck = new CheckBox();
+			useLocalTimeCheck = new CheckBox();
 			groupBeta = new GroupBox();
-			secondaryCheck = new CheckBox();
-			primaryAddressBox = new TextBox();
-			applyPrimaryButton = new Button();
-			primaryCheck = new CheckBox();
-			secondaryAddressBox = new TextBox();
-			applySecondaryButton = new Button();
+			kmlPresetCheck = new CheckBox();
+			kmlFolderBox = new TextBox();
+			kmlBrowseButton = new Button();
+			kmzPresetCheck = new CheckBox();
+			kmzFolderBox = new TextBox();
+			kmzBrowseButton = new Button();
 			groupGamma = new GroupBox();
 			lteComPortCombo = new ComboBox();
 			lteBaudCombo = new ComboBox();
@@ -581,8 +581,8 @@ namespace AliasEditor
 			groupTheta = new GroupBox();
 			groupEta = new GroupBox();
 			groupLambda = new GroupBox();
-			radioBeta = new RadioButton();
-			satBaudRateComboBox = new ComboBox();
+			satSerialRadio = new RadioButton();
+			satComPortCombo = new ComboBox();
 			satBaudCombo = new ComboBox();
 			ipAddressRadio = new RadioButton();
 			ipAddressBox = new TextBox();
@@ -598,27 +598,27 @@ namespace AliasEditor
 			baudRateBox = new ComboBox();
 			groupRho = new GroupBox();
 			groupPi = new GroupBox();
-			spareButtonOne = new Button();
-			spareButtonTwo = new Button();
+			okButton = new Button();
+			cancelButton = new Button();
 			SuspendLayout();
 			// general page: options, preset folders, radio serial port and baud, modes
-			checkAlpha.Location = new System.Drawing.Point(16, 20);
-			checkBeta.Location = new System.Drawing.Point(16, 44);
-			checkGamma.Location = new System.Drawing.Point(16, 68);
-			groupAlpha.Controls.AddRange(new Control[] { checkAlpha, checkBeta, checkGamma });
+			autoDetectRadioDirectoryCheck.Location = new System.Drawing.Point(16, 20);
+			useRadioIdInFileNameCheck.Location = new System.Drawing.Point(16, 44);
+			useLocalTimeCheck.Location = new System.Drawing.Point(16, 68);
+			groupAlpha.Controls.AddRange(new Control[] { autoDetectRadioDirectoryCheck, useRadioIdInFileNameCheck, useLocalTimeCheck });
 			groupAlpha.Location = new System.Drawing.Point(8, 8);
 			groupAlpha.Size = new System.Drawing.Size(580, 96);
-			secondaryCheck.Location = new System.Drawing.Point(16, 20);
-			secondaryCheck.Size = new System.Drawing.Size(20, 24);
-			primaryAddressBox.Location = new System.Drawing.Point(40, 22);
-			primaryAddressBox.Size = new System.Drawing.Size(440, 20);
-			applyPrimaryButton.Location = new System.Drawing.Point(490, 20);
-			primaryCheck.Location = new System.Drawing.Point(16, 50);
-			primaryCheck.Size = new System.Drawing.Size(20, 24);
-			secondaryAddressBox.Location = new System.Drawing.Point(40, 52);
-			secondaryAddressBox.Size = new System.Drawing.Size(440, 20);
-			applySecondaryButton.Location = new System.Drawing.Point(490, 50);
-			groupBeta.Controls.AddRange(new Control[] { secondaryCheck, primaryAddressBox, applyPrimaryButton, primaryCheck, secondaryAddressBox, applySecondaryButton });
+			kmlPresetCheck.Location = new System.Drawing.Point(16, 20);
+			kmlPresetCheck.Size = new System.Drawing.Size(20, 24);
+			kmlFolderBox.Location = new System.Drawing.Point(40, 22);
+			kmlFolderBox.Size = new System.Drawing.Size(440, 20);
+			kmlBrowseButton.Location = new System.Drawing.Point(490, 20);
+			kmzPresetCheck.Location = new System.Drawing.Point(16, 50);
+			kmzPresetCheck.Size = new System.Drawing.Size(20, 24);
+			kmzFolderBox.Location = new System.Drawing.Point(40, 52);
+			kmzFolderBox.Size = new System.Drawing.Size(440, 20);
+			kmzBrowseButton.Location = new System.Drawing.Point(490, 50);
+			groupBeta.Controls.AddRange(new Control[] { kmlPresetCheck, kmlFolderBox, kmlBrowseButton, kmzPresetCheck, kmzFolderBox, kmzBrowseButton });
 			groupBeta.Location = new System.Drawing.Point(8, 110);
 			groupBeta.Size = new System.Drawing.Size(580, 84);
 			lteComPortCombo.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -665,13 +665,13 @@ namespace AliasEditor
 			groupEta.Size = new System.Drawing.Size(286, 330);
 			tabPageTwo.Controls.AddRange(new Control[] { groupIota, groupTheta, groupEta });
 			tabPageTwo.Text = "LTE";
-			// SAT page: serial (radioBeta) or TCP (ipAddressRadio) link, and the IMEI alias grid
-			radioBeta.Location = new System.Drawing.Point(16, 20);
-			radioBeta.Size = new System.Drawing.Size(20, 24);
-			radioBeta.CheckedChanged += OnConnectionModeChanged;
-			satBaudRateComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-			satBaudRateComboBox.Location = new System.Drawing.Point(40, 22);
-			satBaudRateComboBox.Size = new System.Drawing.Size(300, 21);
+			// SAT page: serial (satSerialRadio) or TCP (ipAddressRadio) link, and the IMEI alias grid
+			satSerialRadio.Location = new System.Drawing.Point(16, 20);
+			satSerialRadio.Size = new System.Drawing.Size(20, 24);
+			satSerialRadio.CheckedChanged += OnConnectionModeChanged;
+			satComPortCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+			satComPortCombo.Location = new System.Drawing.Point(40, 22);
+			satComPortCombo.Size = new System.Drawing.Size(300, 21);
 			satBaudCombo.DropDownStyle = ComboBoxStyle.DropDownList;
 			satBaudCombo.Location = new System.Drawing.Point(350, 22);
 			satBaudCombo.Size = new System.Drawing.Size(120, 21);
@@ -682,7 +682,7 @@ namespace AliasEditor
 			ipAddressBox.Size = new System.Drawing.Size(300, 20);
 			ipPortBox.Location = new System.Drawing.Point(350, 52);
 			ipPortBox.Size = new System.Drawing.Size(120, 20);
-			groupLambda.Controls.AddRange(new Control[] { radioBeta, satBaudRateComboBox, satBaudCombo, ipAddressRadio, ipAddressBox, ipPortBox });
+			groupLambda.Controls.AddRange(new Control[] { satSerialRadio, satComPortCombo, satBaudCombo, ipAddressRadio, ipAddressBox, ipPortBox });
 			groupLambda.Location = new System.Drawing.Point(8, 8);
 			groupLambda.Size = new System.Drawing.Size(580, 84);
 			groupKappa.Location = new System.Drawing.Point(8, 98);
@@ -726,14 +726,14 @@ namespace AliasEditor
 			mainTabs.Size = new System.Drawing.Size(604, 462);
 			// OK and Cancel close the dialog with their DialogResult; ValidateAndSaveOnClose
 			// checks and saves on OK.
-			spareButtonOne.DialogResult = DialogResult.OK;
-			spareButtonOne.Location = new System.Drawing.Point(456, 482);
-			spareButtonOne.Text = StringTable.ReadString(7075);
-			spareButtonTwo.DialogResult = DialogResult.Cancel;
-			spareButtonTwo.Location = new System.Drawing.Point(537, 482);
-			spareButtonTwo.Text = StringTable.ReadString(7099);
+			okButton.DialogResult = DialogResult.OK;
+			okButton.Location = new System.Drawing.Point(456, 482);
+			okButton.Text = StringTable.ReadString(7075);
+			cancelButton.DialogResult = DialogResult.Cancel;
+			cancelButton.Location = new System.Drawing.Point(537, 482);
+			cancelButton.Text = StringTable.ReadString(7099);
 			ClientSize = new System.Drawing.Size(620, 516);
-			Controls.AddRange(new Control[] { mainTabs, spareButtonOne, spareButtonTwo });
+			Controls.AddRange(new Control[] { mainTabs, okButton, cancelButton });
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;

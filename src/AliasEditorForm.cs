@@ -41,17 +41,17 @@ namespace AliasEditor
                 bool check_ok = true;
                 string message = "";
 
-                string appConfPath = primaryAddressBox.Text.Trim();
+                string kmlFolder = kmlFolderBox.Text.Trim();
 
-                string accumConfPath = secondaryAddressBox.Text.Trim();
+                string kmzFolder = kmzFolderBox.Text.Trim();
 
                 //Folder Check 
-                if (PrimaryEnabled == true)
+                if (UseKmzPresetLocation == true)
                 {
-                    // While PrimaryEnabled is set, this checks the secondary box path. An empty,
+                    // While UseKmzPresetLocation is set, this checks the KMZ folder path. An empty,
                     // whitespace-only (after Trim) or non-existent folder blocks the save.
-                    if (string.IsNullOrEmpty(accumConfPath) ||
-                        !Directory.Exists(accumConfPath))
+                    if (string.IsNullOrEmpty(kmzFolder) ||
+                        !Directory.Exists(kmzFolder))
                     {
                         check_ok = false;
 
@@ -62,10 +62,10 @@ namespace AliasEditor
 
                 // Runs only if the first folder check passed, so at most one folder alert is shown
                 // per close attempt.
-                if (check_ok == true && SecondaryEnabled == true)
+                if (check_ok == true && UseKmlPresetLocation == true)
                 {
-                    if (string.IsNullOrEmpty(appConfPath) ||
-                        !Directory.Exists(appConfPath))
+                    if (string.IsNullOrEmpty(kmlFolder) ||
+                        !Directory.Exists(kmlFolder))
                     {
                         check_ok = false;
 
@@ -111,13 +111,12 @@ namespace AliasEditor
 
                 if (check_ok == true)
                 {
-                    // The two paths are stored crosswise: the secondary box text goes to
-                    // DefaultPortName and the primary box text to ConfigFileName. RestoreControls
-                    // reads them back the same way, primaryAddressBox from ConfigFileName and
-                    // secondaryAddressBox from DefaultPortName, so both sides must change
-                    // together.
-                    DefaultPortName = accumConfPath;
-                    ConfigFileName = appConfPath;
+                    // The KMZ box text goes to KmzFileLocation and the KML box text to
+                    // KmlFileLocation. RestoreControls reads them back the same way, kmlFolderBox
+                    // from KmlFileLocation and kmzFolderBox from KmzFileLocation, so both sides
+                    // must change together.
+                    KmzFileLocation = kmzFolder;
+                    KmlFileLocation = kmlFolder;
                     SaveSettings();
                     return;
                 }
@@ -131,19 +130,19 @@ namespace AliasEditor
             }
             return;
         }
-        private void StoreOptionOneChecked(object sender, EventArgs e)
+        private void OnUseRadioIdInFileNameClicked(object sender, EventArgs e)
         {
-            OptionBeta = checkBeta.Checked;
+            UseRadioIdInFileName = useRadioIdInFileNameCheck.Checked;
 
         }
-        private void StoreOptionTwoChecked(object sender, EventArgs e)
+        private void OnUseLocalTimeClicked(object sender, EventArgs e)
         {
-            OptionGamma = checkGamma.Checked;
+            UseLocalTime = useLocalTimeCheck.Checked;
 
         }
-        private void StoreOptionThreeChecked(object sender, EventArgs e)
+        private void OnAutoDetectRadioDirectoryClicked(object sender, EventArgs e)
         {
-            OptionAlpha = checkAlpha.Checked;
+            AutoDetectRadioDirectory = autoDetectRadioDirectoryCheck.Checked;
 
         }
 
@@ -151,12 +150,12 @@ namespace AliasEditor
         {
             // Pages are removed from the tab control, not hidden. Calling this again does not
             // bring them back, and Remove on a page already gone has no effect.
-            if (statusSink == DistanceUnit.Primary)
+            if (radioType == DistanceUnit.Primary)
             {
                 mainTabs.TabPages.Remove(tabPageTwo);
                 mainTabs.TabPages.Remove(tabPageThree);
             }
-            else if (statusSink == DistanceUnit.Secondary)
+            else if (radioType == DistanceUnit.Secondary)
             {
                 mainTabs.TabPages.Remove(tabPageOne);
             }
@@ -220,13 +219,13 @@ namespace AliasEditor
         /// </summary>
         private void RestoreControls()
         {
-            checkBeta.Checked = OptionBeta;
-            checkGamma.Checked = OptionGamma;
-            checkAlpha.Checked = OptionAlpha;
-            secondaryCheck.Checked = SecondaryEnabled;
-            primaryCheck.Checked = PrimaryEnabled;
+            useRadioIdInFileNameCheck.Checked = UseRadioIdInFileName;
+            useLocalTimeCheck.Checked = UseLocalTime;
+            autoDetectRadioDirectoryCheck.Checked = AutoDetectRadioDirectory;
+            kmlPresetCheck.Checked = UseKmlPresetLocation;
+            kmzPresetCheck.Checked = UseKmzPresetLocation;
 
-            if (UseAltMode == true)
+            if (DisplayRxVolumeAsPercentage == true)
             {
                 altModeOnRadio.Checked = true;
             }
@@ -235,7 +234,7 @@ namespace AliasEditor
                 altModeOffRadio.Checked = true;
             }
 
-            if (UseCustomMode == true)
+            if (DisplayAsImperialMeasurements == true)
             {
                 customModeOnRadio.Checked = true;
             }
@@ -244,8 +243,8 @@ namespace AliasEditor
                 customModeOffRadio.Checked = true;
             }
 
-            primaryAddressBox.Text = ConfigFileName;
-            secondaryAddressBox.Text = DefaultPortName;
+            kmlFolderBox.Text = KmlFileLocation;
+            kmzFolderBox.Text = KmzFileLocation;
 
             if (ModeSelection == 1)
             {
@@ -390,14 +389,14 @@ namespace AliasEditor
         /// </summary>
         private void InitializeLteGrids()
         {
-            p25Entries = new List<SimpleAliasRecord>();
+            statusMessages = new List<SimpleAliasRecord>();
             aliasRecords = new List<ExtendedAliasRecord>();
 
-            satPage = new ResultsGridControl();
-            satPage.SetTitle("LTEAliasList");
-            satPage.PrimaryButtonClicked += new EventHandler(HandleSatAdd);
-            satPage.SecondaryButtonClicked += new EventHandler(HandleSatDelete);
-            satPage.CellDoubleClicked += new DataGridViewCellMouseEventHandler(HandleSatCellClick);
+            lteAliasGrid = new ResultsGridControl();
+            lteAliasGrid.SetTitle("LTEAliasList");
+            lteAliasGrid.PrimaryButtonClicked += new EventHandler(HandleLteAliasAdd);
+            lteAliasGrid.SecondaryButtonClicked += new EventHandler(HandleLteAliasDelete);
+            lteAliasGrid.CellDoubleClicked += new DataGridViewCellMouseEventHandler(HandleLteAliasCellClick);
 
             satAliasTable = new ResultsGridControl();
             satAliasTable.SetTitle("LTEAliasList");
@@ -412,18 +411,18 @@ namespace AliasEditor
             this.groupKappa.Controls.Add(satAliasTable);
             satAliasTable.Dock = DockStyle.Fill;
 
-            p25Page = new ResultsGridControl();
-            p25Page.SetTitle("LTEStatusListTitle");
-            p25Page.PrimaryButtonClicked += new EventHandler(HandleP25Add);
-            p25Page.SecondaryButtonClicked += new EventHandler(HandleP25Delete);
-            p25Page.CellDoubleClicked += new DataGridViewCellMouseEventHandler(HandleP25CellClick);
+            lteStatusGrid = new ResultsGridControl();
+            lteStatusGrid.SetTitle("LTEStatusListTitle");
+            lteStatusGrid.PrimaryButtonClicked += new EventHandler(HandleLteStatusAdd);
+            lteStatusGrid.SecondaryButtonClicked += new EventHandler(HandleLteStatusDelete);
+            lteStatusGrid.CellDoubleClicked += new DataGridViewCellMouseEventHandler(HandleLteStatusCellClick);
 
-            this.groupEta.Controls.Add(p25Page);
-            p25Page.Dock = DockStyle.Fill;
+            this.groupEta.Controls.Add(lteStatusGrid);
+            lteStatusGrid.Dock = DockStyle.Fill;
 
-            this.groupTheta.Controls.Add(satPage);
+            this.groupTheta.Controls.Add(lteAliasGrid);
 
-            satPage.Dock = DockStyle.Fill;
+            lteAliasGrid.Dock = DockStyle.Fill;
 
             // Only the first LTE process configuration is shown. If the list is empty, both grids
             // stay empty.
@@ -434,9 +433,9 @@ namespace AliasEditor
                 foreach (RadioDiscoveryTool.AliasInformation a in proc.AliasList)
                 {
                     ExtendedAliasRecord itm = new ExtendedAliasRecord();
-                    // Every alias row gets the process's TenantId as its Sequence.
-                    itm.Sequence = proc.TenantId;
-                    itm.Priority = a.UnitId;
+                    // Every alias row gets the process's TenantId.
+                    itm.TenantId = proc.TenantId;
+                    itm.UnitId = a.UnitId;
                     itm.Label = a.UnitAlias;
                     aliasRecords.Add(itm);
                 }
@@ -446,11 +445,11 @@ namespace AliasEditor
                     SimpleAliasRecord itm = new SimpleAliasRecord();
                     itm.Number = s.StatusMsgNumber;
                     itm.Text = s.StatusMsgAlias;
-                    p25Entries.Add(itm);
+                    statusMessages.Add(itm);
                 }
 
                 PopulateLteAliasGrid();
-                RefreshP25Grid();
+                RefreshLteStatusGrid();
             }
 
             hostBox.TabIndex = 5;
@@ -509,12 +508,12 @@ namespace AliasEditor
 
             if (SatConfiguration.connectionMode == RadioDiscoveryTool.SATConfigurationItems.connectionModeType.SERIAL)
             {
-                radioBeta.Checked = true;
+                satSerialRadio.Checked = true;
                 ipAddressRadio.Checked = false;
             }
             else if (SatConfiguration.connectionMode == RadioDiscoveryTool.SATConfigurationItems.connectionModeType.TCP)
             {
-                radioBeta.Checked = false;
+                satSerialRadio.Checked = false;
                 ipAddressRadio.Checked = true;
             }
 
@@ -549,13 +548,13 @@ namespace AliasEditor
                     {
                         if (kvp.Value != String.Empty)
                         {
-                            // Despite its name, this combo holds the SAT COM port list. It uses
+                            // This combo holds the SAT COM port list. It uses
                             // the same caption-or-port-name rule as the LTE port combo.
-                            satBaudRateComboBox.Items.Add(kvp.Value);
+                            satComPortCombo.Items.Add(kvp.Value);
                         }
                         else
                         {
-                            satBaudRateComboBox.Items.Add(kvp.Key);
+                            satComPortCombo.Items.Add(kvp.Key);
                         }
 
                     }
@@ -563,24 +562,24 @@ namespace AliasEditor
                     {
                         if (!String.IsNullOrEmpty(comPortMap[SatConfiguration.SATComPort]))
                         {
-                            satBaudRateComboBox.SelectedItem = comPortMap[SatConfiguration.SATComPort];
+                            satComPortCombo.SelectedItem = comPortMap[SatConfiguration.SATComPort];
                         }
                         else
                         {
-                            satBaudRateComboBox.SelectedItem = SatConfiguration.SATComPort;
+                            satComPortCombo.SelectedItem = SatConfiguration.SATComPort;
                         }
                     }
                     else
                     {
-                        satBaudRateComboBox.SelectedIndex = 0;
+                        satComPortCombo.SelectedIndex = 0;
                     }
                 }
                 else
                 {
-                    int index = satBaudRateComboBox.Items.Add(Resources.NoItem);
+                    int index = satComPortCombo.Items.Add(Resources.NoItem);
 
                     //Port not exit default index select
-                    satBaudRateComboBox.SelectedIndex = 0;
+                    satComPortCombo.SelectedIndex = 0;
                 }
 
             }
@@ -638,26 +637,26 @@ namespace AliasEditor
         /// </summary>
         void PopulateLteAliasGrid()
         {
-            satPage.SetPrimaryButtonEnabled(true);
+            lteAliasGrid.SetPrimaryButtonEnabled(true);
 
             // Delete starts disabled and is enabled only when there is at least one alias to
             // remove.
-            satPage.SetSecondaryButtonEnabled(false);
+            lteAliasGrid.SetSecondaryButtonEnabled(false);
 
             if (aliasRecords.Count() > 0)
             {
-                satPage.SetSecondaryButtonEnabled(true);
+                lteAliasGrid.SetSecondaryButtonEnabled(true);
 
             }
 
             //create alias list
-            satPage.ResultTable.Clear();
+            lteAliasGrid.ResultTable.Clear();
 
             foreach (var itm in aliasRecords)
             {
                 ExtendedAliasRecord i = itm;
 
-                satPage.ResultTable.Rows.Add(i.Priority, i.Label);
+                lteAliasGrid.ResultTable.Rows.Add(i.UnitId, i.Label);
             }
         }
     }

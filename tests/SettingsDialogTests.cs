@@ -11,7 +11,7 @@ using Xunit;
 namespace AliasEditor.Tests
 {
     /// <summary>
-    /// File > Settings (J10): the real AliasEditorForm driven under Xvfb the way MainForm drives
+    /// File > Settings: the real AliasEditorForm driven under Xvfb the way MainForm drives
     /// it. SettingsStore has one fixed file (CommonDataPathB + the string table's file name, no way
     /// to point it elsewhere), so every test keeps what was there and puts it back.
     /// </summary>
@@ -93,20 +93,20 @@ namespace AliasEditor.Tests
         /// <summary>Opens the dialog as MainForm.OnMenuItemClick does and runs drive once it is shown.</summary>
         DialogResult ShowSettings(RDTSettings settings, AliasEditorForm form, Action drive)
         {
-            form.StatusSink = DistanceUnit.FileOnly;
+            form.RadioType = DistanceUnit.FileOnly;
             form.LteConfiguration = settings.LTEConfiguration;
             form.SatConfiguration = settings.SATConfiguration;
             form.P25Configuration = settings.P25Configuration;
             form.IdasConfig = settings.IDASConfiguration;
-            form.OptionGamma = settings.GPSLogConfiguration.UseLocalTime;
-            form.OptionBeta = settings.GPSLogConfiguration.UseRadioIdInFileName;
-            form.OptionAlpha = settings.AutoDetectRadioDirectory;
-            form.ConfigFileName = settings.GPSLogConfiguration.KmlFileLocation;
-            form.DefaultPortName = settings.GPSVoiceLogConfiguration.KmzFileLocation;
-            form.SecondaryEnabled = settings.GPSLogConfiguration.UsePresetLocation;
-            form.PrimaryEnabled = settings.GPSVoiceLogConfiguration.UsePresetLocation;
-            form.UseAltMode = settings.GPSVoiceLogConfiguration.DisplayRxVolumeAsPercentage;
-            form.UseCustomMode = settings.GPSVoiceLogConfiguration.DisplayAsImperialMeasurements;
+            form.UseLocalTime = settings.GPSLogConfiguration.UseLocalTime;
+            form.UseRadioIdInFileName = settings.GPSLogConfiguration.UseRadioIdInFileName;
+            form.AutoDetectRadioDirectory = settings.AutoDetectRadioDirectory;
+            form.KmlFileLocation = settings.GPSLogConfiguration.KmlFileLocation;
+            form.KmzFileLocation = settings.GPSVoiceLogConfiguration.KmzFileLocation;
+            form.UseKmlPresetLocation = settings.GPSLogConfiguration.UsePresetLocation;
+            form.UseKmzPresetLocation = settings.GPSVoiceLogConfiguration.UsePresetLocation;
+            form.DisplayRxVolumeAsPercentage = settings.GPSVoiceLogConfiguration.DisplayRxVolumeAsPercentage;
+            form.DisplayAsImperialMeasurements = settings.GPSVoiceLogConfiguration.DisplayAsImperialMeasurements;
             form.LteBaudRate = settings.RadioSerialConfiguration.baudRate;
             form.SelectedComPort = settings.RadioSerialConfiguration.comPort;
             form.ModeSelection = settings.RadioSerialConfiguration.UseUSBMode;
@@ -162,7 +162,7 @@ namespace AliasEditor.Tests
                 Field<TabControl>(form, "mainTabs").SelectedTab = Field<TabPage>(form, "tabPageFour");
                 AnswerDialog("NumberInputDialog", "numberTextBox", "1234", "nameTextBox", "Car 5");
                 Click(Field<ResultsGridControl>(form, "p25Grid"), "primaryButton");
-                Click(form, "spareButtonOne");
+                Click(form, "okButton");
             });
             Assert.Equal(DialogResult.OK, result);
 
@@ -188,7 +188,7 @@ namespace AliasEditor.Tests
             Assert.Equal(DialogResult.Cancel, ShowSettings(saved, second, () =>
             {
                 Field<TextBox>(second, "hostBox").Text = "localhost";
-                Click(second, "spareButtonTwo");
+                Click(second, "cancelButton");
             }));
             Assert.Equal("127.0.0.1", second.LteConfiguration.LTEGPSIPAddress);
             Assert.Equal(xml, File.ReadAllText(SettingsPath));
@@ -216,11 +216,11 @@ namespace AliasEditor.Tests
             DialogResult result = ShowSettings(settings, form, () =>
             {
                 if (bad == "folder")
-                    Field<TextBox>(form, "secondaryAddressBox").Text = Path.Combine(folder, "missing");
+                    Field<TextBox>(form, "kmzFolderBox").Text = Path.Combine(folder, "missing");
                 else
                     Field<TextBox>(form, "ipAddressBox").Text = "bad host!";
                 OnMessage(text => alert = text);
-                OkRefusedThenCancel(form, "spareButtonOne", "spareButtonTwo");
+                OkRefusedThenCancel(form, "okButton", "cancelButton");
             });
             Assert.Equal(DialogResult.Cancel, result);
             Assert.Equal(bad == "folder" ? ResourceTextTable.GetCommonRDTMessage("MsgFolderNotFound") : StringTable.ReadString(6046), alert);
@@ -246,7 +246,7 @@ namespace AliasEditor.Tests
                 });
                 Field<TabControl>(form, "mainTabs").SelectedTab = Field<TabPage>(form, "tabPageFive");
                 Click(Field<ResultsGridControl>(form, "idasUnitAliasTable"), "primaryButton");
-                Click(form, "spareButtonTwo");
+                Click(form, "cancelButton");
             });
             Assert.Equal(string.Format(StringTable.ReadString(52889), 16777213), alert);
             Assert.Empty(form.IdasConfig.IDASUnitAliasList);

@@ -206,8 +206,8 @@ namespace AliasEditor
                         menuItem2.Tag = dataGridView;
                         menuItem2.Click += new EventHandler(HandleMenuItemClick);
 
-                        int x = m.MenuItems.Add(menuItem1);
-                        int y = m.MenuItems.Add(menuItem2);
+                        m.MenuItems.Add(menuItem1);
+                        m.MenuItems.Add(menuItem2);
 
                         m.Show(dataGridView, new Point(e.X, e.Y));
 
@@ -237,7 +237,7 @@ namespace AliasEditor
                 MenuItem menuItem = new MenuItem(StringTable.ReadString(11475));        // copy with headers
                 menuItem.Tag = dataGridView;
                 menuItem.Click += new EventHandler(HandleMenuItemClick);
-                int xi = m1.MenuItems.Add(menuItem);
+                m1.MenuItems.Add(menuItem);
 
                 m1.Show(dataGridView, new Point(e.X, e.Y));
             }
@@ -263,7 +263,7 @@ namespace AliasEditor
                     }
                     catch (ExternalException)
                     {
-                        DialogResult res = MessageBox.Show(StringTable.ReadString(22117));
+                        MessageBox.Show(StringTable.ReadString(22117));
                     }
                 }
             }
@@ -340,10 +340,10 @@ namespace AliasEditor
                     dataGridView[e.ColumnIndex, e.RowIndex].Value = !(bool)dataGridView[e.ColumnIndex, e.RowIndex].Value;
 
                     // set the data displayed boolean
-                    bool m = (bool)dataGridView[e.ColumnIndex, e.RowIndex].Value;
+                    bool visible = (bool)dataGridView[e.ColumnIndex, e.RowIndex].Value;
                     string IMEI = (string)dataGridView[StringTable.ReadString(4282), e.RowIndex].Value;
 
-                    SetSignalsVisibility(IMEI, m);
+                    SetSignalsVisibility(IMEI, visible);
 
                     UpdateStatus();
                 }
@@ -402,7 +402,7 @@ namespace AliasEditor
             if (InvokeRequired)
             {
                 RefreshAction method = new RefreshAction(RefreshGrids);
-                var t = Invoke(method);
+                Invoke(method);
                 return;
             }
 
@@ -474,8 +474,8 @@ namespace AliasEditor
                             row[StringTable.ReadString(19585)] = t.UnitAlias;
                         }
 
-                        var rigthRows = signalsTable.Select(string.Format(StringTable.ReadString(36275), t.IMEI));
-                        foreach (var row in rigthRows)
+                        var rightRows = signalsTable.Select(string.Format(StringTable.ReadString(36275), t.IMEI));
+                        foreach (var row in rightRows)
                         {
                             row[StringTable.ReadString(19585)] = t.UnitAlias;
                         }
@@ -496,7 +496,7 @@ namespace AliasEditor
             if (InvokeRequired)
             {
                 RefreshAction method = new RefreshAction(UpdateStatus);
-                var t = Invoke(method);
+                Invoke(method);
                 return;
             }
             
@@ -617,7 +617,7 @@ namespace AliasEditor
             this.layoutPanel.Size = new System.Drawing.Size(909, 355);
             this.layoutPanel.TabIndex = 5;
             // 
-            // AliasManagerForm
+            // BatteryLogForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;

@@ -58,21 +58,20 @@ namespace AliasEditor
 			processConfig.AliasList.Clear();
 			foreach (ExtendedAliasRecord record in this.aliasRecords)
 			{
-				// Rows whose Priority is zero or negative are dropped. For a kept row, Priority
-				// becomes the unit ID.
-				if (record.Priority > 0)
+				// Rows whose UnitId is zero or negative are dropped.
+				if (record.UnitId > 0)
 				{
 					AliasInformation aliasInfo = new AliasInformation();
-					aliasInfo.UnitId = record.Priority;
+					aliasInfo.UnitId = record.UnitId;
 					aliasInfo.UnitAlias = record.Label;
 					// TenantId is overwritten on every kept row, so the process entry ends up with
-					// the Sequence of the last qualifying record.
-					processConfig.TenantId = record.Sequence;
+					// the TenantId of the last qualifying record.
+					processConfig.TenantId = record.TenantId;
 					processConfig.AliasList.Add(aliasInfo);
 				}
 			}
 			processConfig.StatusMsgList.Clear();
-			foreach (SimpleAliasRecord entry in this.p25Entries)
+			foreach (SimpleAliasRecord entry in this.statusMessages)
 			{
 				// Status messages with empty text are not saved, whatever their number.
 				if (!string.IsNullOrEmpty(entry.Text))
@@ -231,16 +230,16 @@ namespace AliasEditor
 				this.ipPortBox.Enabled = true;
 				this.ipAddressBox.Enabled = true;
 				this.satBaudCombo.Enabled = false;
-				this.satBaudRateComboBox.Enabled = false;
+				this.satComPortCombo.Enabled = false;
 				this.SatConfiguration.connectionMode = SATConfigurationItems.connectionModeType.TCP;
 				return;
 			}
-			if (this.radioBeta.Checked)
+			if (this.satSerialRadio.Checked)
 			{
 				this.ipPortBox.Enabled = false;
 				this.ipAddressBox.Enabled = false;
 				this.satBaudCombo.Enabled = true;
-				this.satBaudRateComboBox.Enabled = true;
+				this.satComPortCombo.Enabled = true;
 				this.SatConfiguration.connectionMode = SATConfigurationItems.connectionModeType.SERIAL;
 			}
 		}
@@ -268,9 +267,9 @@ namespace AliasEditor
 			this.p25TalkGroupTable.ResultTable.Columns.Clear();
 			DataColumn column2 = this.p25TalkGroupTable.ResultTable.Columns.Add(StringTable.ReadString(6555), typeof(int));
 			this.p25TalkGroupTable.ResultTable.Columns.Add(StringTable.ReadString(4291), typeof(string));
-			this.p25TalkGroupTable.PrimaryButtonClicked += this.OnFormLoad;
-			this.p25TalkGroupTable.SecondaryButtonClicked += this.DeleteSelectedAliases;
-			this.p25TalkGroupTable.CellDoubleClicked += this.OnAliasCellClick;
+			this.p25TalkGroupTable.PrimaryButtonClicked += this.OnP25TalkGroupAddClick;
+			this.p25TalkGroupTable.SecondaryButtonClicked += this.OnP25TalkGroupRemoveClick;
+			this.p25TalkGroupTable.CellDoubleClicked += this.OnP25TalkGroupGridCellMouseClick;
 			this.groupNu.Controls.Add(this.p25TalkGroupTable);
 			this.p25TalkGroupTable.Dock = DockStyle.Fill;
 			foreach (int num in this.BaudRates)
